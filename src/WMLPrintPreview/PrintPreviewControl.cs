@@ -1,0 +1,164 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Diagnostics;
+using SELDALIX.SSP;
+namespace WMLPrintPreview
+{
+    /// <summary>
+    /// User control that converts a WordML file to HTML with the external nxslt2 tool and shows the
+    /// result in a browser that fills the control.
+    /// </summary>
+    class PrintPreviewControl : System.Windows.Forms.UserControl
+    {
+
+        private string m_XmlFileName;
+        private string m_HTMLFileName;
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.WebBrowser browserPreview;
+        private SELDALIX.SSP.FormTranslator formTranslator1;
+
+        public PrintPreviewControl()
+        {
+            this.InitializeComponent();
+        }
+        /// <summary>
+        /// Deletes the whole TempSSPWordML folder and everything in it, not just this control's
+        /// files, and reports any failure in a message box.
+        /// </summary>
+        ~PrintPreviewControl()
+        {
+            try
+            {
+                Directory.Delete(this.TemporaryFolderPath(), true);
+            }
+            catch (System.Exception ex)
+            {
+             MessageBox.Show(FormTranslator.Translate("SELDALIX.SSP.Text.ErrorUnableToDeleteTheTemporaryFolder", SELDALIX.SSP.Properties.Settings.Default.WorkingLanguage, "Error: Unable to delete the temporary folder \n") + ex.Message);
+            }
+        }
+
+        public string XmlFileName
+        {
+            get
+            { return m_XmlFileName; }
+            set
+            { m_XmlFileName = value; }
+        }
+
+        public string HTMLFileName
+        {
+            get
+            { return m_HTMLFileName; }
+            set
+            { m_HTMLFileName = value; }
+        }
+
+        public int WebHeight
+        {
+            get { return this.browserPreview.ClientSize.Height; }
+        }
+
+        /// <summary>
+        /// Runs nxslt2 on the file with XSLT.xslt from the startup folder, waits for it, then loads
+        /// the HTML from the temporary folder.
+        /// </summary>
+        public void Preview(string WMLfilepath)
+        {
+
+
+            string xslt2 = Application.StartupPath + "\\nxslt2"; ;
+            string xml = WMLfilepath;
+
+            string xsl = Application.StartupPath + "\\XSLT.xslt";
+            // With no name set, the HTML name is the input path with its last extension swapped,
+            // e.g. Report.xml becomes Report.html. A path with no dot makes LastIndexOf return -1,
+            // and Substring then throws.
+            if (m_HTMLFileName == null || m_HTMLFileName == string.Empty)
+                m_HTMLFileName = string.Format("{0}.html", WMLfilepath.Substring(0, WMLfilepath.LastIndexOf(".")));
+
+            string html = m_HTMLFileName;
+            ProcessStartInfo startInfo = new ProcessStartInfo(string.Format("{0}", xslt2), string.Format("\"{0}\" \"{1}\" -o \"{2}\"", xml, xsl, html));
+            // Relative paths given to nxslt2 resolve against the temporary folder, so a relative
+            // HTML name is written there.
+            startInfo.WorkingDirectory = this.TemporaryFolderPath() + "\\";
+            startInfo.UseShellExecute = false;
+            startInfo.CreateNoWindow = true;
+            Process p = Process.Start(startInfo);
+            // Blocks until the transform ends so the HTML exists before the browser navigates to
+            // it.
+            p.WaitForExit();
+            // The browser reads from the temporary folder, so the HTML name has to be relative to
+            // it.
+            string htmlfile = TemporaryFolderPath() + "\\" + m_HTMLFileName;
+            browserPreview.Navigate(new Uri(htmlfile));
+
+
+        }
+        public void Print()
+        {
+
+            browserPreview.ShowPrintPreviewDialog();
+        }
+
+        /*
+        creates Temperory folder under windows 
+        */
+        private string TemporaryFolderPath()
+        {
+
+            string TempPath = string.Empty;
+            try
+            {
+                TempPath = Path.GetTempPath();
+                if (!Directory.Exists(TempPath + "TempSSPWordML"))
+                {
+                    Directory.CreateDirectory(TempPath + "TempSSPWordML");
+                }
+                // Returned without a trailing separator, so callers add the backslash themselves.
+                // On failure it shows a message and returns an empty string.
+                return TempPath + "TempSSPWordML";
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show("Error:Unable to retrieve TEMP directory path." + ex.Message);
+                return string.Empty;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.browserPreview = new System.Windows.Forms.WebBrowser();
+            this.formTranslator1 = new SELDALIX.SSP.FormTranslator(this.components);
+            ((System.ComponentModel.ISupportInitialize)(this.formTranslator1)).BeginInit();
+            this.SuspendLayout();
+            // browserPreview
+            this.browserPreview.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.browserPreview.Location = new System.Drawing.Point(0, 0);
+            this.browserPreview.MinimumSize = new System.Drawing.Size(20, 20);
+            this.browserPreview.Name = "browserPreview";
+            this.browserPreview.Size = new System.Drawing.Size(396, 294);
+            this.browserPreview.TabIndex = 0;
+            // formTranslator1
+            this.formTranslator1.Namespace = "WMLPrintPreview.PrintPreviewControl";
+            // PrintPreviewControl
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.browserPreview);
+            this.Name = "PrintPreviewControl";
+            this.Size = new System.Drawing.Size(396, 294);
+            ((System.ComponentModel.ISupportInitialize)(this.formTranslator1)).EndInit();
+            this.ResumeLayout(false);
+        }
+    }
+}
