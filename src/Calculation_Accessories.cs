@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using SELDALIX.SSP.DataGridViewWithCategorys;
-using SELDALIX.SSP.Engine;
 using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.Properties;
 

@@ -13,11 +13,8 @@ using System.Text;
 using System.Linq;
 
 using SELDALIX.SSP.Utilities;
-using SSP.CBEEngine.Logic;
 
 using SELDALIX.DataGridViewWithDetails;
-using SELDALIX.SSP.CBEServiceIntegration;
-using SELDALIX.SSP.UserControls.Utils;
 #endregion
 
 namespace SELDALIX.SSP {

@@ -13,7 +13,6 @@ using System.Collections.Specialized;
 using System.Linq;
 using SELDALIX.SSP.Utilities.HelpFunctions;
 using SSP.CBEEngine.GENERAL;
-using SELDALIX.SSP.UserControls.Modify_2D_Dimensions_Tool;
 
 #endregion
 

@@ -3,15 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using SSP;
 using System.Collections.Specialized;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Data;
 using SELDALIX.SSP.FluidEditor;
 using SELDALIX.SSP.Utilities;
-using SELDALIX.SSP.Settings;
-using SELDALIX.SSP.ComboTree;
 using PopupControl;
 
 namespace SELDALIX.SSP

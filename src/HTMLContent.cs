@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Resources;
-using SELDALIX.SSP.Engine;
 using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.Properties;
 using SELDALIX.SSP.Utilities;

@@ -6,11 +6,9 @@ using System.Data;
 using System.Text;
 using System.Security.Cryptography;
 
-using SELDALIX.Butler;
 using System.Drawing.Drawing2D;
 using SELDALIX.SSP.Filters;
 
-using ssp;
 
 namespace SELDALIX.SSP
 {

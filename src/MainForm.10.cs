@@ -9,11 +9,9 @@ using System.Windows.Forms;
 
 using SELDALIX.SSP;
 using SELDALIX.SSP.Utilities;
-using SELDALIX.SSP.Tabs;
 using SELDALIX.SSP.Utilities.ProductBasket;
 using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.Forms;
-using EnvDTE;
 using System.Xml.XPath;
 
 

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using SELDALIX.SSP.Utilities;
 using System.Globalization;
-using Infralution.Localization.Wpf;
 using SELDALIX.SSP.UserControls;
 
 namespace SELDALIX.SSP

@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 using System.Security.Principal;
-using SSP.FluidPropertiesEngine;
 
 #endregion
 
@@ -16,14 +15,7 @@ using SSP.FluidPropertiesEngine;
 namespace SELDALIX.SSP
 {
     using SELDALIX.SSP.UserControls;
-    using SELDALIX.SSP.UTILITY;
-    using SELDALIX.SSP.SSPInOut.QuickStartOutput;
-    using SELDALIX.SSP.CLASSES;
-    using SELDALIX.SSP.LogFile;
     using SELDALIX.SSP.DataGridViewInput;
-    using SSP.UDFLibrary;
-    using Flowsheeting.Solid;
-    using Flowsheeting.Solid.CBE;
     using System.Web;
 
     internal partial class MainForm : Form

@@ -1,14 +1,9 @@
 namespace SELDALIX.SSP {
     using SELDALIX.SSP;
-    using SELDALIX.SSP.Engine;
-    using SELDALIX.SSP.Engine.Units;
     using SELDALIX.SSP.ErrorHandling;
-    using SELDALIX.SSP.Fluids;
-    using SELDALIX.SSP.UnitsConvert;
     using SELDALIX.SSP.UserControls;
     using SELDALIX.SSP.Utilities;
     using SELDALIX.SSP.Utilities.Notify;
-    using SELDALIX.SSP.Utilities.SettingsHelpers;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -19,11 +19,7 @@ using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.Properties;
 using SELDALIX.SSP.SSPWebServices_Updating;
 using SELDALIX.SSP.SSPWebServices_Licensing;
-using SELDALIX.SSP.UserControls.MDIBase;
-using SELDALIX.SSP.CbeEngine;
-using SELDALIX.SSP.Constants;
 using SELDALIX.SSP.Utilities;
-using SELDALIX.SSP.Exceptions;
 using SELDALIX.SSP.UserControls.FunctionalUtilities.ConnectionImpact;
 #endregion
 

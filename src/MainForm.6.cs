@@ -6,14 +6,8 @@ namespace SELDALIX.SSP {
     using System.Linq;
     using System.Security.Cryptography;
     using System.Web;
-    using System.Windows.Controls;
     using System.Windows.Forms;
-    using System.Windows.Forms.Integration;
     using System.Xml;
-    using UDF;
-    using SELDALIX.SSP.ProductArticleNumber;
-    using SELDALIX.SSP.Api.Data.Entities;
-    using SELDALIX.SSP.Api.Data.Enums;
     using SELDALIX.SSP.Utilities;
     using ZedGraph;
 

@@ -9,20 +9,10 @@ using System.Deployment.Application;
 using System.Security.Principal;
 using System.Web.Services.Protocols;
 
-using SELDALIX.Common;
 using SELDALIX.SSP.Dialogs;
-using SELDALIX.SSP.Charts;
-using SELDALIX.SSP.SqlData;
 using SELDALIX.SSP.UserControls;
-using SELDALIX.SSP.UserControls.Settings;
-using SELDALIX.SSP.Diagnostics;
-using SELDALIX.SSP.UserControls.Calculation_Basket;
-using SELDALIX.SSP.UserControls.Batch;
-using SELDALIX.SSP.UserControls.SelectInputControls;
-using SELDALIX.SSP.WebCBEService;
+using static SELDALIX.SSP.UserControls.Calculation_Basket;
 using ZedGraph;
-using SSP.Controllers;
-using XmlChangeReader;
 
 using ConfigurationManager = System.Configuration.ConfigurationManager;
 using System.Configuration;

@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
 using SSP.Engine;
-using SSP.Engine.Classes;
 using SELDALIX.SSP.Dialogs;
-using SELDALIX.SSP.Language;
+using static SELDALIX.SSP.Language;
 using SELDALIX.SSP.Properties;
-using SELDALIX.SSP.PSHE;
-using SELDALIX.SSP.QuickCalculation;
 using SELDALIX.SSP.UserControls;
-using SELDALIX.SSP.UserControls.Calculation;
-using SELDALIX.SSP.UserControls.Calculation_Basket;
+using static SELDALIX.SSP.UserControls.Calculation;
+using static SELDALIX.SSP.UserControls.Calculation_Basket;
 using ZedGraph;
 
 namespace SELDALIX.SSP

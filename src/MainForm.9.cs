@@ -7,12 +7,11 @@ using SELDALIX.SSP.ErrorHandling;
 using SELDALIX.SSP.Forms;
 using SELDALIX.SSP.Properties;
 using SELDALIX.SSP.UserControls;
-using SELDALIX.SSP.UserControls.Calculation_Basket;
+using static SELDALIX.SSP.UserControls.Calculation_Basket;
 using SELDALIX.SSP.UserControls.FunctionalUtilities.ConnectionImpact;
 using SELDALIX.SSP.Utilities;
 using SELDALIX.SSP.Utilities.ProductBasket;
 using SELDALIX.SSP.Dialogs;
-using SELDALIX.SSP.UserControls.Dialog;
 #endregion
 
 

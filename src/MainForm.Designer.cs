@@ -3,11 +3,6 @@ namespace SELDALIX.SSP
     partial class MainForm
     {
         /// <summary>
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
-        /// <summary>
         /// Clean up any resources being used.
         /// </summary>
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
@@ -20,7 +15,5 @@ namespace SELDALIX.SSP
             base.Dispose(disposing);
         }
 
-        private System.Windows.Forms.ToolStripDropDownButton PrintOutLang;
-        private System.Windows.Forms.ToolStripMenuItem tslpResetThisCalculation;
     }
 }

@@ -5,13 +5,10 @@ using System.Windows.Forms;
 using System.Xml;
 using SELDALIX.SSP.Forms;
 using SELDALIX.SSP.UserControls;
-using SELDALIX.SSP.UserControls.Calculation_Basket;
+using static SELDALIX.SSP.UserControls.Calculation_Basket;
 using SELDALIX.SSP.UserControls.FunctionalUtilities.ConnectionImpact;
 using SELDALIX.SSP.Utilities;
 using SELDALIX.SSP.Utilities.ProductBasket;
-using SSP.CBEEngine;
-using SELDALIX.SSP.UserControls.Constants;
-using Engine = SSP.Engine;
 #endregion
 
 namespace SELDALIX.SSP

@@ -1,5 +1,4 @@
 using SELDALIX.SSP.Utilities;
-using SELDALIX.SSP.ErrHand;
 using SELDALIX.SSP.ErrorHandling;
 using SELDALIX.SSP.Properties;
 

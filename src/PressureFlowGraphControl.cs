@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using SELDALIX.SSP.Utilities;
 using ZedGraph;
-using SELDALIX.SSP.ErrHand;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using SELDALIX.SSP.ErrorHandling;

@@ -1,6 +1,6 @@
 using Microsoft.Win32;
 using SELDALIX.SSP.Dialogs;
-using SELDALIX.SSP.UserControls.Calculation_Basket;
+using static SELDALIX.SSP.UserControls.Calculation_Basket;
 using SELDALIX.SSP.Utilities;
 using SELDALIX.SSP.WMLPrintPreview;
 using System;

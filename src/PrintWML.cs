@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using SELDALIX.SSP.UserControls;
 using SSP.CBEEngine.GENERAL;
-using SELDALIX.SSP.UserControls.Calculation_Basket;
+using static SELDALIX.SSP.UserControls.Calculation_Basket;
 
 namespace SELDALIX.SSP
 {

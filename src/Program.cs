@@ -17,9 +17,6 @@ using System.Resources;
 
 using SELDALIX.SSP.ErrorHandling;
 using SELDALIX.SSP.SSPWebServices_Licensing;
-using SELDALIX.SSP.SSPWebServices_QuickStart;
-using SELDALIX.SSP.SSPWebServices_Calculations;
-using SELDALIX.SSP.SSPWebServices_EnergyServerOverview;
 using SELDALIX.SSP.Utilities;
 
 namespace SELDALIX.SSP

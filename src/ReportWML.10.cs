@@ -7,9 +7,7 @@ using System.Windows.Forms;
 
 using System.Xml;
 
-using SELDALIX.eBrochure;
 using SELDALIX.SSP.Properties;
-using SELDALIX.SSP.Data;
 using SELDALIX.SSP.Utilities;
 using SELDALIX.SSP.Dialogs;
 

@@ -3,8 +3,6 @@ using System.Collections;
 using SELDALIX.SSP.Utilities;
 using System.Text.RegularExpressions;
 using SELDALIX.SSP.Dialogs;
-using SELDALIX.SSP.TableValueGroups;
-using SELDALIX.SSP.TableValueGroups.TableValueFunctions;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Xml;

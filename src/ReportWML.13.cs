@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using SELDALIX.SSPEngine.DXSProcess.Results;
 
 namespace SELDALIX.SSP
 {

@@ -7,11 +7,9 @@ using ZedGraph;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using SELDALIX.SSP.Language;
-using SELDALIX.SSP.Entities;
+using static SELDALIX.SSP.Language;
 using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.Utilities;
-using SELDALIX.SSP.Utilities.Extensions;
 #endregion //Using Directives
 
 namespace SELDALIX.SSP

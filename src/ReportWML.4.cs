@@ -6,11 +6,9 @@ using System.Windows.Forms;
 using System.Web;
 using System.Resources;
 using SELDALIX.SSP.Forms;
-using SELDALIX.SSP.PropertyTableData;
-using SELDALIX.SSP.UserControls.Calculation_Basket;
+using static SELDALIX.SSP.UserControls.Calculation_Basket;
 using SELDALIX.SSP.Utilities;
 using SELDALIX.SSP.UserControls;
-using SELDALIX.SSPUA;
 namespace SELDALIX.SSP
 {
     // This class is for generating the WML file based on the printout object.

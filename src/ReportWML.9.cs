@@ -5,7 +5,6 @@ using System.Xml;
 using System.Xml.Xsl;
 using System.Xml.XPath;
 using System.Windows.Forms;
-using SELDALIX.SSP.EngClass;
 using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.Utilities;
 using SystemData = SELDALIX.SSP.UserControls.Calculation_Basket.SystemData;

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Globalization;
 using System.Text;
-using SELDALIX.SSP.Settings;
 
 namespace SELDALIX.SSP
 {

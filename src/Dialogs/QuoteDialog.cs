@@ -1,4 +1,3 @@
-using SELDALIX.SSP.Functions;
 using SELDALIX.SSP.Properties;
 using System;
 using System.ComponentModel;

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using SELDALIX.Standard.ThermoPhysics.Fluids;
-using SELDALIX.Standard.Utils;
 using System.ComponentModel;
 using System.Globalization;
 using DataGridViewAutoFilter;

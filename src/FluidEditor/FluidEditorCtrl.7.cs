@@ -10,7 +10,6 @@ using System.Globalization;
 using DataGridViewAutoFilter;
 
 using SELDALIX.SSP;
-using SELDALIX.SSP.General;
 
 
 namespace SELDALIX.SSP.FluidEditor

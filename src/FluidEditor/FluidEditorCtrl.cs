@@ -9,11 +9,9 @@ using System.Windows.Forms;
 using System.Data.Odbc;
 using System.Globalization;
 using Microsoft.Win32;
-using SELDALIX.SSP.Multicalc;
 #endregion
 namespace SELDALIX.SSP.FluidEditor
 {
-    using SELDALIX.SSP.Engine;
     using UDFLibrary;
 
     internal partial class FluidEditorCtrl : System.Windows.Forms.UserControl

@@ -1,4 +1,3 @@
-using SELDALIX.SSP.Creators;
 
 namespace SELDALIX.SSP.Forms
 {

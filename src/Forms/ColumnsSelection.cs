@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System;
 using System.Collections;
-using SELDALIX.SSP.Creators;
 using System.Reflection;
 
 namespace SELDALIX.SSP.Forms

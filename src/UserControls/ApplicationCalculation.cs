@@ -9,13 +9,9 @@ using System.Xml.Serialization;
 using System.IO;
 
 
-using SELDALIX.SSP.Database;
 using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.Forms;
-using SELDALIX.SSP.Printing;
 using SELDALIX.SSP.Utilities;
-using SELDALIX.SSP.GlobalSettings;
-using DataSheet = SELDALIX.SSP.Printing.DataSheet;
 using Resource = SELDALIX.SSP.Properties.Resources;
 using Settings = SELDALIX.SSP.Properties.Settings;
 using SELDALIX.SSP.DataGridViewInput;

@@ -5,10 +5,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using SELDALIX.SSP.Exchangers;
-using SELDALIX.SSP.Helpdoc;
 using SELDALIX.SSP.UserControls.ESEERPartLoad;
-using SELDALIX.SSP.Controls;
-using SELDALIX.SSP.UserControls.FluidProperties;
 
 namespace SELDALIX.SSP.UserControls
 {

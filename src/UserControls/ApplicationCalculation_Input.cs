@@ -8,11 +8,8 @@ using System.Text;
 using System.Windows.Forms;
 
 using SELDALIX.SSP.AntiAliasingLabel;
-using SELDALIX.SSP.Controls;
 using SELDALIX.SSP.Exchangers;
 using SELDALIX.SSP.Filters;
-using SELDALIX.SSP.Helpdoc;
-using SELDALIX.SSP.UserControls.FluidProperties;
 using SELDALIX.SSP.UserControls.ESEERPartLoad;
 
 namespace SELDALIX.SSP.UserControls

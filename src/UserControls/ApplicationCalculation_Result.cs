@@ -5,8 +5,6 @@ using System.Data;
 using global::System.Drawing;
 using System.Text;
 using global::System.Windows.Forms;
-using global::SSP.CBEEngine.Components;
-using global::SSP.CBEEngine.Core;
 using global::SSP.CBEEngine.GENERAL;
 using SELDALIX.SSP.DataGridViewInput;
 using SELDALIX.SSP.ErrorHandling;

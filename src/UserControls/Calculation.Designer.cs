@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using SELDALIX.SSP.Forms;
-using SELDALIX.SSP.Common;
 using SELDALIX.SSP.Utilities;
 using SELDALIX.SSP.DataGridViewInput;
 

@@ -4,25 +4,10 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using SELDALIX.SSP.Forms;
-using SELDALIX.SSP.Common;
-using SELDALIX.SSP.Filters.HE.HAGF;
-using SELDALIX.SSP.Filters.HE.XPE;
-using SELDALIX.SSP.Filters.RGC;
-using SELDALIX.SSP.Filters.HE.FlangeMaterial;
-using SELDALIX.SSP.Filters.Chiller.Compressor;
-using SELDALIX.SSP.DataBase;
 using SELDALIX.SSP.DataGridViewInput;
 using System.ComponentModel;
 using SELDALIX.SSP.Utilities;
-using SELDALIX.SSP.Filters.HE.HGV;
 using System.Drawing;
-using SELDALIX.SSP.Filters.AHX;
-using SELDALIX.SSP.Filters.PHE.PlateMaterial;
-using SELDALIX.SSP.Filters.NEW;
-using SELDALIX.SSP.Filters.Steam.BGC;
-using SELDALIX.SSP.Filters.Steam.XR;
-using SELDALIX.SSP.Filters.Steam.Connection;
-using SELDALIX.SSP.CommonData;
 
 namespace SELDALIX.SSP.UserControls
 {

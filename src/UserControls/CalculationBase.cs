@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using SELDALIX.SSP.Filters;
-using SELDALIX.SSP.OptionalProductsForm;
 using SELDALIX.SSP.Utilities;
 
 namespace SELDALIX.SSP.UserControls

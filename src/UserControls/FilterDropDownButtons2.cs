@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using SELDALIX.SSP.UserControls;
-using SELDALIX.SSP.Utility;
 using SELDALIX.SSP.Properties;
 
 namespace SELDALIX.SSP.UserControls

@@ -1,7 +1,6 @@
 using SSP.Fluids;
 using System;
 using System.Collections.Generic;
-using SSP;
 namespace SELDALIX.SSP.UserControls
 {
 	public class PlotFunctions 

@@ -12,7 +12,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using SELDALIX.SSP;
-using SELDALIX.SSP.BLL.DocumentHandling;
 using SELDALIX.SSP.ErrorHandling;
 using SELDALIX.SSP.Exchangers;
 using SELDALIX.SSP.Properties;

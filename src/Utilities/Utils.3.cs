@@ -1,26 +1,12 @@
-using haxe.root;
-using SSP_SD.Controllers;
-using SSP_SD.DataModels;
-using SSP_SD.Fluids;
-using SSP_SD.Helpers;
-using SSP_SD.Utilities.HelpFunctions;
-using SELDALIX.SSP.SD.Controllers;
-using SELDALIX.SSP.SD.DataModels;
-using SELDALIX.SSP.SD.Fluids;
-using SELDALIX.SSP.SD.Helpers;
-using SELDALIX.SSP.SD.Utilities.HelpFunctions;
-using SELDALIX.SSP.SD.Utilities.HelpObjects.PopUp;
-using SELDALIX.SSP.UserControls.GlobalSettings;
 using SELDALIX.SSP.Utilities.HelpFunctions;
 using System;
 using System.Data;
 using System.Linq;
 using System.Windows;
-using  Global = SELDALIX.SSP.SD.UserControls.GlobalSettings.GlobalSettings;
 
 namespace SELDALIX.SSP.Utilities
 {
-	public static class Utils
+	public static partial class Utils
 	{        
        
         /// <summary>

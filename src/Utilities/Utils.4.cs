@@ -5,9 +5,8 @@ using System.IO;
 using System.Data;
 using System.Xml;
 using SELDALIX.SSP.UserControls;
-using SELDALIX.SSP.ErrorLogging;
 using SELDALIX.SSP.Properties;
-using SELDALIX.SSP.UserControls.Calculation_Basket;
+using static SELDALIX.SSP.UserControls.Calculation_Basket;
 using SELDALIX.SSP.Utilities.ProductBasket;
 namespace SELDALIX.SSP.Utilities
 {

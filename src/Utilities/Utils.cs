@@ -3,9 +3,8 @@ using System.Data;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using SELDALIX.SSP.UserControls;
-using SELDALIX.SSP.UYMM;
 using SELDALIX.SSP.Utilities.HelpFunctions;
-using SELDALIX.SSP.UserControls.Calculation_Basket;
+using static SELDALIX.SSP.UserControls.Calculation_Basket;
 
 namespace SELDALIX.SSP.Utilities
 {

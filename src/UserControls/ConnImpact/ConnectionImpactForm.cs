@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 
 
-using ResourceManager = SELDALIX.SSP.Utility.ResourceManager;
-using SELDALIX.SSP.Utility;
 using SELDALIX.SSP.Properties;
 using System.Windows.Forms;
 

@@ -9,7 +9,7 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
   using System.Windows.Forms;
 
   using SS = SELDALIX.SSP;
-  using SSC = SELDALIX.SSP.Controller;
+  using SSC = SELDALIX.SSP;
 
  	internal class ImpactData
   {

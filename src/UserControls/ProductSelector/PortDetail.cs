@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Forms;
 using SELDALIX.SSP.Filters;
-using SELDALIX.SSP.Localization;
 using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.UserControls.ConnImpact;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using SELDALIX.SSP.Filters;
-using SELDALIX.SSP.UserControls.ConnImpact.Utils;
+using static SELDALIX.SSP.UserControls.ConnImpact.Utils;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;

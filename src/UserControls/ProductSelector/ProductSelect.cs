@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
-using SELDALIX.UserControls;
 
 namespace SELDALIX.SSP.UserControls.ProductSelector
 {

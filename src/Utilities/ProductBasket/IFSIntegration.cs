@@ -5,8 +5,6 @@ using System.Xml;
 using SELDALIX.SSP.IFSIntegrationService;
 using SELDALIX.SSP.Utilities;
 using System.Windows.Forms;
-using SELDALIX.SSP.Utilization;
-using SELDALIX.SSP.Serialization;
 
 namespace SELDALIX.SSP.Utilities.ProductBasket
 {

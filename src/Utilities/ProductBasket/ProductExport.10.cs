@@ -7,14 +7,6 @@ using System.Xml;
 using System.Data;
 using System.Windows.Forms;
 using System.Resources;
-using SELDALIX.SSP.Resources;
-using SELDALIX.SSP.Data;
-using SELDALIX.SSP.Data.Flow;
-using SELDALIX.SSP.Data.Gauge;
-using SELDALIX.SSP.Data.DimensionData;
-using SELDALIX.SSP.Data.PD2.Test_runs_and_Optimization;
-using SELDALIX.SSP.Data.Optimization_configuration;
-using SELDALIX.SSP.UserControls.Product_basket;
 
 
 namespace SELDALIX.SSP.Utilities.ProductBasket
@@ -23,8 +15,6 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
     {
         #region Global Variables
 
-        XmlDocument xmlProdDoc;
-        XmlElement xmlProduct;
 
         #endregion
 

@@ -7,10 +7,9 @@ using System.Data;
 using System.IO;
 using System.IO.Compression;
 using SELDALIX.SSP.UserControls;
-using SELDALIX.SSP.Utilities.Serialization;
 using SELDALIX.SSP.Properties;
 using SELDALIX.SSP.Utilities.HelpFunctions;
-using SELDALIX.SSP.UserControls.ConnImpact.Utils;
+using static SELDALIX.SSP.UserControls.ConnImpact.Utils;
 using ProductData = SELDALIX.SSP.UserControls.Calculation_Basket.ProductData;
 using PortFlowInfoConfiguration = SELDALIX.SSP.UserControls.ProductSelector.PortFlowInfoConfiguration;
 

@@ -6,14 +6,8 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Linq;
 
-using SELDALIX.SSP.ProductSelection;  //for serialize and deserialize
-using SELDALIX.SSP.CondenserSelector; // for serialize and deserialize condenser
 using System.Data;
-using SELDALIX.SSP.ExportWRBExtension;
-using SELDALIX.SSP.ExportSDFExtension;
-using SELDALIX.SSP.UserControls.ConnImpact.Utils;
-using SELDALIX.SSP.UserControls.ConnImpact.Control;
-using System.Windows.Interop;
+using static SELDALIX.SSP.UserControls.ConnImpact.Utils;
 
 
 namespace SELDALIX.SSP.Utilities.ProductBasket
@@ -22,10 +16,6 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
     {
         #region Members
 
-          XmlTextWriter twProdBask;
-          XmlDocument xmlProdDoc;
-          XmlElement xmlProduct;
-          XmlElement xmlSystem;
 
         #endregion
 

@@ -10,13 +10,10 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
     /// <summary>
     /// Class that exports all products in the product basket to a specified xml-file.
     /// </summary>
-    public class ProductExport
+    public partial class ProductExport
     {
-        private XmlDocument xmlProdDoc;
 
-        private XmlElement xmlProduct;
 
-        XmlElement xmlSystem;
 
         /// <summary>
         /// Creates a CBE-node fo specified XmlElement

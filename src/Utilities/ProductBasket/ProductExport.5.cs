@@ -1,22 +1,16 @@
 using System;
 using System.Data;
 using System.Linq;
-using SELDALIX.StatusHandler;
-using SELDALIX.UserInfo;
 using System.Web.Services;
 using System.Xml;
 using System.Windows.Forms;
 using SELDALIX.SSP.Utilities.HelpFunctions;
-using SELDALIX.SSP.Utilities.InitializationTask.InitializationHelp;
-using SELDALIX.SSP.UserControls.Calculation_Basket;
+using static SELDALIX.SSP.UserControls.Calculation_Basket;
 
 namespace SELDALIX.SSP.Utilities.ProductBasket
 {
     public partial class ProductExport
     {
-        private XmlDocument xmlProdDoc;
-        private XmlElement xmlProduct;
-        private XmlElement xmlSystem;
 
         private void AppendCBEToPB_2S(CalculationResult calRes, ref XmlElement xmlSystem, int iProductIndex, DataRow[] drCBEInfo)
         {

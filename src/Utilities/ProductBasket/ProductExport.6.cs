@@ -2,18 +2,10 @@
 
 using System;
 using System.Xml;
-using SSP;
-using SSP.Configuration;
-using SSP.Utility.Registry;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Data;
-using CBEEngine;
-using CBEEngine.CalculationTypes;
-using CBEEngine.CalculationTypes.CBECalcTypes;
-using CBEEngine.CalculationTypes.CBECalcTypes.CBEInData;
-using CBEEngine.CalculationTypes.CBECalcTypes.CBEOutData;
-using SELDALIX.SSP.UserControls.Calculation_Basket;
+using static SELDALIX.SSP.UserControls.Calculation_Basket;
 
 using System.IO.Compression;
 using SELDALIX.SSP.Utilities.HelpFunctions;
@@ -24,18 +16,6 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 {
     public partial class ProductExport
     {
-        /// <summary>
-        /// An Xml Document containing the products we have made calculations on in the Product Basket
-        /// </summary>
-        private XmlDocument xmlProdDoc;
-        /// <summary>
-        /// The XmlElement containing information on a given product
-        /// </summary>
-        private XmlElement xmlProduct;
-        /// <summary>
-        /// The XmlElement containing information on a given product
-        /// </summary>
-        private XmlElement xmlSystem;
 
         /// <summary>
         /// Appends SDF information to the file being written in the Save function.

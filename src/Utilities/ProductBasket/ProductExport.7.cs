@@ -6,29 +6,17 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Linq;
 using System.Data.SqlClient;
-using SELDALIX.SSP.Utilities.Compare;
 using System.Xml.Xsl;
-using SELDALIX.SSP.Utilities.Forms;
-using SELDALIX.SSP.UserControls.CheckBoxComboBox;
-using SELDALIX.SSP.UserControls.Compare;
-using SELDALIX.SSP.UserControls.ConnImpact.Utils;
-using SELDALIX.SSP.UserControls.GeneralInformation;
-using SELDALIX.SSP.UserControls.ModifyMinMaxPlatesForAll;
-using SELDALIX.SSP.UserControls.CustomerApproval;
-using Engine = SSP.Engine;
+using static SELDALIX.SSP.UserControls.ConnImpact.Utils;
 using SELDALIX.SSP.UserControls;
-using SELDALIX.SSP.UserControls.SerialNumber;
-using SELDALIX.SSP.UserControls.Calculation_Basket;
+using static SELDALIX.SSP.UserControls.Calculation_Basket;
 using SELDALIX.SSP.UserControls.ProductSelector;
-using SELDALIX.SSP.UserControls.UserInputSelector;
 using System.Net.NetworkInformation;
 
 namespace SELDALIX.SSP.Utilities.ProductBasket
 {
     public partial class ProductExport
     {
-        XmlDocument xmlProdDoc;
-        XmlElement xmlProduct;
         /// <summary>
         /// Builds one single-phase "Product" element on xmlProdDoc and keeps it in xmlProduct. The
         /// ref tables and drProd are overwritten here so the caller sees the lookups made for

@@ -4,13 +4,10 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Text;
 using System.Data;
-using SELDALIX.SSP.Engine;
-using SELDALIX.SSP.Engine.Fluids;
-using SELDALIX.SSP.Utilities.FluidHelp;
 using SELDALIX.SSP.UserControls.ProductSelector;
-using SELDALIX.SSP.UserControls.Calculation_Basket;
+using static SELDALIX.SSP.UserControls.Calculation_Basket;
 using SELDALIX.SSP.Utilities.HelpFunctions;
-using SELDALIX.SSP.UserControls.ConnImpact.Utils;
+using static SELDALIX.SSP.UserControls.ConnImpact.Utils;
 
 
 namespace SELDALIX.SSP.Utilities.ProductBasket
@@ -18,8 +15,6 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 	public partial class ProductExport
 	{
 		#region Instance fields
-        private XmlDocument xmlProdDoc = null;
-		private XmlElement xmlProduct=null;
 		#endregion
 
 	/// <summary>

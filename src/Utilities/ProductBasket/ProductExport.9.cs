@@ -1,33 +1,19 @@
-using SELDALIX.SSP.Engine;
 using SELDALIX.SSP.Utilities.HelpFunctions;
-using SELDALIX.SSP.Utilities.PDFExport;
 using SELDALIX.SSP.Utilities.ProductBasket;
-using SELDALIX.SSP.Utilities.Resources.Services;
-using SELDALIX.SSP.Utilities.ServiceLibrary;
 using System;
 using System.Data;
 using System.Xml;
 
-using SELDALIX.SSP.Utilities.Import_Export;
 
 using System.Windows.Forms;
 
-using SELDALIX.SSP.Utilities.Resources.ProductCatalog;
 
 namespace SELDALIX.SSP.Utilities.ProductBasket
 {
     public partial class ProductExport
     {
         #region variables
-        /// <summary>
-        /// Temporary XML document to handle the product parameters
-        /// </summary>
-        private XmlDocument xmlProdDoc;
 
-        /// <summary>
-        /// Product XML node
-        /// </summary>
-        private XmlElement xmlProduct;
         #endregion
 
         #region private methods
