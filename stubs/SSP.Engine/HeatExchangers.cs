@@ -1,8 +1,10 @@
 // Stand-in for the SSP.Engine calculation engine (heat-exchanger models), which the program loads with
 // Assembly.Load("SSP.Engine") and which can't be had here. Only what the program calls.
+// The models are the rows of table Models of the database file (ps.bin).
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 
 namespace SELDALIX.SSP
 {
@@ -12,41 +14,170 @@ namespace SELDALIX.SSP
     public enum BPHEUnitType { Default, BPHE_SinglePass, BPHE_TwoStage, TwoStage }
     public enum HEUnitType { BPHE, Sweep }
 
+    /// <summary>A channel (circuit) of a model, with the diameters of its ports.</summary>
+    [Serializable]
+    public class Channel
+    {
+        public int ChannelID;
+        public string ChannelName;
+        /// <summary>m</summary>
+        public double PortDiameterUp, PortDiameterDown;
+    }
+
+    [Serializable]
+    public class ChannelCollection : List<Channel> { }
+
+    [Serializable]
+    public class VRing
+    {
+        public int VRingID;
+        /// <summary>m</summary>
+        public double DiameterIN;
+    }
+
+    /// <summary>Construction data of a model.</summary>
+    [Serializable]
+    public class CBEData
+    {
+        public bool Dual;
+        public VRing VRing;
+        public string Information = string.Empty;
+        public string Information2 = string.Empty;
+    }
+
+    /// <summary>A model, with what the calculations need of it (SI units).</summary>
     [Serializable]
     public class HeatExchanger : IComparable
     {
-        public string Alias;
         public int ModelID;
-        public int Channels;
-        public int MaxPlates;
+        public string Alias;
         public int Sort;
+        public int MinPlates, MaxPlates;
+        /// <summary>Heat transfer area of one plate, m².</summary>
+        public double PlateArea;
+        /// <summary>Overall heat transfer coefficient of the model for water/water, W/m²,°C.</summary>
+        public double UValue;
+        /// <summary>Flow cross-section of one channel, m², its hydraulic diameter and the plate's flow length, m.</summary>
+        public double ChannelCrossSection, HydraulicDiameter, PlateLength;
+        public ChannelCollection Channels = new ChannelCollection();
+        public string XpcClass, XpcType, XpcSize, XpcMaterial, XpcSubtype, XpcExecution, XpcPressure;
+        public CBEData CBE = new CBEData();
+        public double? AutoPerformance;
+        public double? IncludeFlowRadiator;
+        public bool PortSwitchAllowed;
+        public string PureType;
+        public bool IsCrossFlow;
+
+        public HeatExchanger(DataRow model)
+        {
+            ModelID = (int)model["ModelID"];
+            Alias = (string)model["Alias"];
+            Sort = (int)model["Sort"];
+            MinPlates = (int)model["MinPlates"];
+            MaxPlates = (int)model["MaxPlates"];
+            PlateArea = (double)model["PlateArea"];
+            UValue = (double)model["UValue"];
+            ChannelCrossSection = (double)model["ChannelCrossSection"];
+            HydraulicDiameter = (double)model["HydraulicDiameter"];
+            PlateLength = (double)model["PlateLength"];
+            XpcClass = model["XpcClass"] as string;
+            XpcType = model["XpcType"] as string;
+            XpcSize = model["XpcSize"] as string;
+            XpcMaterial = model["XpcMaterial"] as string;
+            XpcSubtype = model["XpcSubtype"] as string;
+            XpcExecution = model["XpcExecution"] as string;
+            XpcPressure = model["XpcPressure"] as string;
+            PureType = model["PureType"] as string;
+            PortSwitchAllowed = (bool)model["PortSwitchAllowed"];
+            IsCrossFlow = (bool)model["IsCrossFlow"];
+            CBE.Dual = (bool)model["Dual"];
+            CBE.Information = model["Information"] as string ?? string.Empty;
+            CBE.Information2 = IsCrossFlow ? "CrossFlow" : string.Empty;
+            string[] names = CBE.Dual ? new[] { "Side 1", "Side 2", "Side 3" } : new[] { "Side 1", "Side 2" };
+            for (int i = 0; i < names.Length; i++)
+            {
+                Channel channel = new Channel();
+                channel.ChannelID = i;
+                channel.ChannelName = names[i];
+                channel.PortDiameterUp = channel.PortDiameterDown = (double)model["PortDiameter"];
+                Channels.Add(channel);
+            }
+        }
 
         public int CompareTo(object obj) { return Sort.CompareTo(((HeatExchanger)obj).Sort); }
         public override string ToString() { return Alias; }
     }
 
+    /// <summary>A set of models, such as those chosen for or valid for a calculation.</summary>
     [Serializable]
-    public class HeatExchangerCollection : IEnumerable
+    public class HeatExchangerCollection : CollectionBase
     {
-        private readonly List<HeatExchanger> m_List = new List<HeatExchanger>();
-        public HeatExchanger this[int index] { get { return m_List[index]; } }
-        public int Count { get { return m_List.Count; } }
-        public void Add(HeatExchanger he) { m_List.Add(he); }
-        public void Remove(HeatExchanger he) { m_List.Remove(he); }
-        public bool Contains(HeatExchanger he) { return m_List.Contains(he); }
-        public void Clear() { m_List.Clear(); }
-        public IEnumerator GetEnumerator() { return m_List.GetEnumerator(); }
-        public HeatExchanger GetHeatExchangerByAlias(string alias) { return m_List.Find(h => h.Alias == alias); }
-        public HeatExchanger GetHeatExchangerById(int id) { return m_List.Find(h => h.ModelID == id); }
+        public bool ValidExchangers = true;
+        public bool Warning;
+        public string WarningText = string.Empty;
+        /// <summary>Models in the set that may only be used with restrictions (table ModelRestrictions).</summary>
+        public List<int> RestrictedIds = new List<int>();
+
+        public HeatExchanger this[int index] { get { return (HeatExchanger)List[index]; } }
+        public void Add(HeatExchanger heatExchanger) { List.Add(heatExchanger); }
+        public void Remove(HeatExchanger heatExchanger) { List.Remove(heatExchanger); }
+        public bool Contains(HeatExchanger heatExchanger) { return heatExchanger != null && List.Contains(heatExchanger); }
+        public bool Contains(int modelId) { return GetHeatExchangerById(modelId) != null; }
+        public bool IsRestricted(HeatExchanger heatExchanger) { return RestrictedIds.Contains(heatExchanger.ModelID); }
+
+        public HeatExchanger GetHeatExchangerById(int modelId)
+        {
+            foreach (HeatExchanger heatExchanger in List)
+                if (heatExchanger.ModelID == modelId)
+                    return heatExchanger;
+            return null;
+        }
+
+        public HeatExchanger GetHeatExchangerByAlias(string alias)
+        {
+            foreach (HeatExchanger heatExchanger in List)
+                if (string.Equals(heatExchanger.Alias, alias, StringComparison.OrdinalIgnoreCase))
+                    return heatExchanger;
+            return null;
+        }
     }
 
     public static class HeatExchangers
     {
-        public static HeatExchangerCollection AllHeatExchangers = new HeatExchangerCollection();
+        private static HeatExchangerCollection s_All;
+
+        /// <summary>Every model of the database.</summary>
+        public static HeatExchangerCollection AllHeatExchangers
+        {
+            get
+            {
+                if (s_All == null)
+                {
+                    HeatExchangerCollection all = new HeatExchangerCollection();
+                    foreach (DataRow row in Database.GetDatabase().Data.Tables["Models"].Select(string.Empty, "Sort ASC"))
+                        all.Add(new HeatExchanger(row));
+                    s_All = all;
+                }
+                return s_All;
+            }
+        }
+
+        internal static void Reset() { s_All = null; }
     }
 
+    /// <summary>A connection article (table Connections), with the bore it gives the port.</summary>
     [Serializable]
     public class Connection
     {
+        public int ArtNo;
+        /// <summary>m</summary>
+        public double InnerDiameter;
+
+        public Connection(int artNo)
+        {
+            ArtNo = artNo;
+            DataRow[] rows = Database.GetDatabase().Products.Tables["Connections"].Select(string.Format("ArtNo = {0}", artNo));
+            InnerDiameter = rows.Length > 0 && rows[0]["InnerDiameter"] != DBNull.Value ? Convert.ToDouble(rows[0]["InnerDiameter"]) : 0.0;
+        }
     }
 }
