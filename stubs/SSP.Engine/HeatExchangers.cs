@@ -115,15 +115,24 @@ namespace SELDALIX.SSP
         public bool ValidExchangers = true;
         public bool Warning;
         public string WarningText = string.Empty;
-        /// <summary>Models in the set that may only be used with restrictions (table ModelRestrictions).</summary>
-        public List<int> RestrictedIds = new List<int>();
+        private readonly List<HeatExchanger> m_Restricted = new List<HeatExchanger>();
+
+        protected override void OnClear() { m_Restricted.Clear(); }
 
         public HeatExchanger this[int index] { get { return (HeatExchanger)List[index]; } }
         public void Add(HeatExchanger heatExchanger) { List.Add(heatExchanger); }
-        public void Remove(HeatExchanger heatExchanger) { List.Remove(heatExchanger); }
+
+        /// <summary>restricted: the model may be used only by bypassing its restriction (table ModelRestrictions).</summary>
+        public void Add(HeatExchanger heatExchanger, bool restricted)
+        {
+            List.Add(heatExchanger);
+            if (restricted)
+                m_Restricted.Add(heatExchanger);
+        }
+        public void Remove(HeatExchanger heatExchanger) { List.Remove(heatExchanger); m_Restricted.Remove(heatExchanger); }
         public bool Contains(HeatExchanger heatExchanger) { return heatExchanger != null && List.Contains(heatExchanger); }
         public bool Contains(int modelId) { return GetHeatExchangerById(modelId) != null; }
-        public bool IsRestricted(HeatExchanger heatExchanger) { return RestrictedIds.Contains(heatExchanger.ModelID); }
+        public bool IsRestricted(HeatExchanger heatExchanger) { return m_Restricted.Contains(heatExchanger); }
 
         public HeatExchanger GetHeatExchangerById(int modelId)
         {

@@ -147,7 +147,7 @@ namespace SELDALIX.SSP
             }
         }
 
-        public void Add(SSPValue value) { List.Add(value); }
+        public int Add(SSPValue value) { return List.Add(value); }
         public void Remove(SSPValue value) { List.Remove(value); }
         public bool Contains(SSPValue value) { return List.Contains(value); }
         public bool Contains(string name) { return this[name] != null; }
