@@ -59,6 +59,10 @@ namespace SELDALIX.SSP
         public double UValue;
         /// <summary>Flow cross-section of one channel, m², its hydraulic diameter and the plate's flow length, m.</summary>
         public double ChannelCrossSection, HydraulicDiameter, PlateLength;
+        /// <summary>Diameter of the ports, m.</summary>
+        public double PortDiameter;
+        /// <summary>The calculation method family the model is sized with: Standard, Dual, SingleMix or TwoStage.</summary>
+        public string CalcMethod;
         public ChannelCollection Channels = new ChannelCollection();
         public string XpcClass, XpcType, XpcSize, XpcMaterial, XpcSubtype, XpcExecution, XpcPressure;
         public CBEData CBE = new CBEData();
@@ -80,6 +84,8 @@ namespace SELDALIX.SSP
             ChannelCrossSection = (double)model["ChannelCrossSection"];
             HydraulicDiameter = (double)model["HydraulicDiameter"];
             PlateLength = (double)model["PlateLength"];
+            PortDiameter = (double)model["PortDiameter"];
+            CalcMethod = (string)model["CalcMethod"];
             XpcClass = model["XpcClass"] as string;
             XpcType = model["XpcType"] as string;
             XpcSize = model["XpcSize"] as string;
@@ -99,7 +105,7 @@ namespace SELDALIX.SSP
                 Channel channel = new Channel();
                 channel.ChannelID = i;
                 channel.ChannelName = names[i];
-                channel.PortDiameterUp = channel.PortDiameterDown = (double)model["PortDiameter"];
+                channel.PortDiameterUp = channel.PortDiameterDown = PortDiameter;
                 Channels.Add(channel);
             }
         }
