@@ -105,12 +105,12 @@ namespace SELDALIX.SSP
             {
                 switch (SettingsTools.DefaultMeasuringSystem)
                 {
-                    case Engine.MeasuringSystem.Metric:
+                    case MeasuringSystem.Metric:
                         m_Value.Unit = m_Value.Unit.UnitGroup.MetricDefault;
                         m_Value.Unit.UnitGroup.DefaultUnit = m_Value.Unit.UnitGroup.MetricDefault;
                         break;
 
-                    case Engine.MeasuringSystem.US:
+                    case MeasuringSystem.US:
                         m_Value.Unit = m_Value.Unit.UnitGroup.USDefault;
                         m_Value.Unit.UnitGroup.DefaultUnit = m_Value.Unit.UnitGroup.USDefault;
                         break;
