@@ -315,7 +315,7 @@ namespace SELDALIX.SSP
             }
         }
 
-        protected override bool Accepts(HeatExchanger he) { return Sizing.Family(he) == "TwoStage"; }
+        protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "TwoStage"; }
 
         internal override CalculationResult CalculateHeatExchanger(HeatExchanger he, Duty duty)
         {

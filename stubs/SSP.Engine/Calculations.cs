@@ -176,7 +176,7 @@ namespace SELDALIX.SSP
                 m_HeatExchangers.Add(he);
         }
 
-        protected virtual bool Accepts(HeatExchanger he) { return Sizing.Family(he) == "Standard"; }
+        protected virtual bool Accepts(HeatExchanger he) { return he.CalcMethod == "Standard"; }
 
         /// <summary>Adds this calculation's inputs to InputValues.</summary>
         protected abstract void AddInputs();

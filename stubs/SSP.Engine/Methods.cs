@@ -107,7 +107,7 @@ namespace SELDALIX.SSP
     {
         public override string Name { get { return "Single Phase Dual"; } }
 
-        protected override bool Accepts(HeatExchanger he) { return Sizing.Family(he) == "Dual"; }
+        protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "Dual"; }
 
         internal override void SetStacks(CalculationResult result, int ch1, int ch2) { Sizing.SetDualStacks(result, ch1, ch2); }
     }
@@ -121,7 +121,7 @@ namespace SELDALIX.SSP
 
         public override string MethodName { get { return "Two Stacks"; } }
 
-        protected override bool Accepts(HeatExchanger he) { return Sizing.Family(he) == "SingleMix"; }
+        protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "SingleMix"; }
 
         internal override void SetStacks(CalculationResult result, int ch1, int ch2) { Sizing.SetMixStacks(result, ch1, ch2); }
     }
@@ -133,7 +133,12 @@ namespace SELDALIX.SSP
 
         internal override string[] ExtraOutputs
         {
-            get { return new[] { "EvapTemp", "Evaporation temperature", "Temperatures", "SuperHeating", "Superheating", "Temperature Differances", "Xin", "Vapour quality in", "-", "Xout", "Vapour quality out", "-" }; }
+            get
+            {
+                return new[] { "EvapTemp", "Evaporation temperature", "Temperatures", "SuperHeating", "Superheating", "Temperature Differances",
+                    "Xin", "Vapour quality in", "-", "Xout", "Vapour quality out", "-",
+                    "VRingPressureDropMin", "Distribution pressure drop (min)", "Pressure", "VRingPressureDropMax", "Distribution pressure drop (max)", "Pressure" };
+            }
         }
 
         protected override void AddInputs()
@@ -191,6 +196,16 @@ namespace SELDALIX.SSP
             Sizing.Set(result, "SuperHeating", s.SuperHeating);
             Sizing.Set(result, "Xin", s.Xin);
             Sizing.Set(result, "Xout", s.Xout);
+            VRing vring = result.HeatExchanger.CBE.VRing;
+            if (vring != null)
+            {
+                // The distribution ring is an orifice: Δp = (m / (Cd·A))² / 2ρ of the inlet mixture, Cd 0.8 to 0.6.
+                double rhoLiquid = s.Fluid.Fluid.Density(s.Tsat);
+                double rho = 1 / (s.Xin * Sizing.VapourRatio / rhoLiquid + (1 - s.Xin) / rhoLiquid);
+                double flux = s.Flow.Value / result.OutputValues["ParallelUnits"].SIValue.Value / (Math.PI / 4 * vring.DiameterIN * vring.DiameterIN);
+                Sizing.Set(result, "VRingPressureDropMin", Math.Pow(flux / 0.8, 2) / (2 * rho));
+                Sizing.Set(result, "VRingPressureDropMax", Math.Pow(flux / 0.6, 2) / (2 * rho));
+            }
         }
     }
 
@@ -199,7 +214,7 @@ namespace SELDALIX.SSP
     {
         public override string Name { get { return "Evaporator Dual"; } }
 
-        protected override bool Accepts(HeatExchanger he) { return Sizing.Family(he) == "Dual"; }
+        protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "Dual"; }
 
         internal override void SetStacks(CalculationResult result, int ch1, int ch2) { Sizing.SetDualStacks(result, ch1, ch2); }
     }
@@ -222,7 +237,11 @@ namespace SELDALIX.SSP
 
         internal override string[] ExtraOutputs
         {
-            get { return new[] { "CondTemp", "Condensation temperature", "Temperatures", "SuperHeating", "Superheating", "Temperature Differances", "Subcooling", "Subcooling", "Temperature Differances" }; }
+            get
+            {
+                return new[] { "CondTemp", "Condensation temperature", "Temperatures", "SuperHeating", "Superheating", "Temperature Differances",
+                    "Subcooling", "Subcooling", "Temperature Differances", "Xin", "Vapour quality in", "-", "Xout", "Vapour quality out", "-" };
+            }
         }
 
         protected override void AddInputs()
@@ -279,6 +298,8 @@ namespace SELDALIX.SSP
             Sizing.Set(result, "CondTemp", duty.S1.Tsat);
             Sizing.Set(result, "SuperHeating", duty.S1.SuperHeating);
             Sizing.Set(result, "Subcooling", duty.S1.Subcooling);
+            Sizing.Set(result, "Xin", duty.S1.Xin);
+            Sizing.Set(result, "Xout", duty.S1.Xout);
         }
     }
 
@@ -287,7 +308,7 @@ namespace SELDALIX.SSP
     {
         public override string Name { get { return "Condenser Dual"; } }
 
-        protected override bool Accepts(HeatExchanger he) { return Sizing.Family(he) == "Dual"; }
+        protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "Dual"; }
 
         internal override void SetStacks(CalculationResult result, int ch1, int ch2) { Sizing.SetDualStacks(result, ch1, ch2); }
     }
@@ -303,7 +324,7 @@ namespace SELDALIX.SSP
         public override string GetPrintoutModuleName() { return typeof(Condenser).FullName; }
     }
 
-    /// <summary>A refrigerant condensing on side 1 evaporates another refrigerant on side 2.</summary>
+    /// <summary>A refrigerant evaporating on side 1 condenses another refrigerant on side 2.</summary>
     [Serializable]
     public class Cascade : Condenser
     {
@@ -311,17 +332,23 @@ namespace SELDALIX.SSP
 
         internal override string[] ExtraOutputs
         {
-            get { return new[] { "CondTemp", "Condensation temperature", "Temperatures", "Subcooling", "Subcooling", "Temperature Differances", "EvapTemp", "Evaporation temperature", "Temperatures", "SuperHeating", "Superheating", "Temperature Differances", "Xin", "Vapour quality in", "-" }; }
+            get
+            {
+                return new[] { "EvapTemp", "Evaporation temperature", "Temperatures", "SuperHeating", "Superheating", "Temperature Differances",
+                    "Xin1", "Vapour quality in side 1", "-", "Xout1", "Vapour quality out side 1", "-",
+                    "CondTemp", "Condensation temperature", "Temperatures", "Subcooling", "Subcooling", "Temperature Differances",
+                    "Xin2", "Vapour quality in side 2", "-", "Xout2", "Vapour quality out side 2", "-" };
+            }
         }
 
         protected override void AddInputs()
         {
             AddInput("HeatLoad", "Heat load", "Power", 0, null);
-            AddInput("CondTemp", "Condensation temperature", "Temperatures", 1, Sizing.Side1Column);
-            AddInput("EvapTemp", "Evaporation temperature", "Temperatures", 1, Sizing.Side2Column);
-            AddInput("Subcooling", "Subcooling", "Temperature Differances", 2, Sizing.Side1Column);
-            AddInput("SuperHeating", "Superheating", "Temperature Differances", 2, Sizing.Side2Column);
-            AddInput("Xin", "Vapour quality in", "-", 3, Sizing.Side2Column);
+            AddInput("EvapTemp", "Evaporation temperature", "Temperatures", 1, Sizing.Side1Column);
+            AddInput("CondTemp", "Condensation temperature", "Temperatures", 1, Sizing.Side2Column);
+            AddInput("SuperHeating", "Superheating", "Temperature Differances", 2, Sizing.Side1Column);
+            AddInput("Subcooling", "Subcooling", "Temperature Differances", 2, Sizing.Side2Column);
+            AddInput("Xin", "Vapour quality in", "-", 3, Sizing.Side1Column);
             AddSide("Flow", "Flow", "Flows", 4);
             AddSide("MDP", "Max pressure drop", "Pressure", 5);
             AddCommonInputs(6);
@@ -329,8 +356,8 @@ namespace SELDALIX.SSP
 
         protected override void CheckInputs()
         {
-            Rule(SV.Exact, 1, "CondTemp");
             Rule(SV.Exact, 1, "EvapTemp");
+            Rule(SV.Exact, 1, "CondTemp");
             if (!IsType(Performance))
                 Rule(SV.Exact, 1, "HeatLoad", "Flow1", "Flow2");
             CheckCommon();
@@ -343,25 +370,28 @@ namespace SELDALIX.SSP
 
         internal override Duty SolveDuty()
         {
-            Side evaporating = new Side(FluidInputs[1], Phase.Evaporating);
+            Side evaporating = new Side(FluidInputs[0], Phase.Evaporating);
             evaporating.Tsat = In("EvapTemp") ?? 0;
             evaporating.SuperHeating = In("SuperHeating") ?? 0;
             evaporating.Xin = In("Xin") ?? 0;
             evaporating.Xout = 1;
-            evaporating.Flow = In("Flow2");
-            evaporating.MaxDP = In("MDP2");
-            Side condensing = Condensing(0, 1);
+            evaporating.Flow = In("Flow1");
+            evaporating.MaxDP = In("MDP1");
+            Side condensing = Condensing(1, 2);
             condensing.SuperHeating = 0;
-            return Balance(new Duty(condensing, evaporating));
+            return Balance(new Duty(evaporating, condensing));
         }
 
         internal override void SetExtraOutputs(CalculationResult result, Duty duty)
         {
-            Sizing.Set(result, "CondTemp", duty.S1.Tsat);
-            Sizing.Set(result, "Subcooling", duty.S1.Subcooling);
-            Sizing.Set(result, "EvapTemp", duty.S2.Tsat);
-            Sizing.Set(result, "SuperHeating", duty.S2.SuperHeating);
-            Sizing.Set(result, "Xin", duty.S2.Xin);
+            Sizing.Set(result, "EvapTemp", duty.S1.Tsat);
+            Sizing.Set(result, "SuperHeating", duty.S1.SuperHeating);
+            Sizing.Set(result, "Xin1", duty.S1.Xin);
+            Sizing.Set(result, "Xout1", duty.S1.Xout);
+            Sizing.Set(result, "CondTemp", duty.S2.Tsat);
+            Sizing.Set(result, "Subcooling", duty.S2.Subcooling);
+            Sizing.Set(result, "Xin2", duty.S2.Xin);
+            Sizing.Set(result, "Xout2", duty.S2.Xout);
         }
     }
 }

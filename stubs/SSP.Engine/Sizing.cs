@@ -166,6 +166,8 @@ namespace SELDALIX.SSP
                 { "Velocity2", "Channel velocity side 2", "Velocity" },
                 { "Re1", "Reynolds number side 1", null },
                 { "Re2", "Reynolds number side 2", null },
+                { "MDP1", "Max pressure drop side 1", "Pressure" },
+                { "MDP2", "Max pressure drop side 2", "Pressure" },
                 { "RefTemp1", "Reference temperature side 1", "Temperatures" },
                 { "RefTemp2", "Reference temperature side 2", "Temperatures" },
                 { "Density1", "Density side 1", "Density" },
@@ -226,22 +228,32 @@ namespace SELDALIX.SSP
         public static void PressureDrop(HeatExchanger he, Side s, int channels, int parallel, int passes,
             out double velocity, out double dp, out double portDp, out double re)
         {
-            double t = s.MeanTemperature;
-            double rho = s.Fluid.Fluid.Density(t);
-            double mu = s.Fluid.Fluid.Viscosity(t);
-            double flow = s.Flow ?? 0;
-            double perChannel = flow / parallel / Math.Max(1, channels / passes);
-            velocity = perChannel / (rho * he.ChannelCrossSection);
-            re = Math.Max(1, rho * velocity * he.HydraulicDiameter / mu);
-            double zeta = 10 * Math.Pow(re, -0.25);
-            dp = zeta * (he.PlateLength * passes / he.HydraulicDiameter) * rho * velocity * velocity / 2;
             // Evaporating or condensing: the vapour raises the pressure drop; homogeneous flow at
             // the mean quality with a vapour 50 times lighter than the liquid.
-            if (s.TwoPhase)
-                dp *= 1 + (s.Xin + s.Xout) / 2 * 49;
-            double portVelocity = flow / parallel / (rho * Math.PI / 4 * he.Channels[0].PortDiameterUp * he.Channels[0].PortDiameterUp);
+            double twoPhase = s.TwoPhase ? 1 + (s.Xin + s.Xout) / 2 * (VapourRatio - 1) : 1;
+            dp = ChannelPressureDrop(he, s.Fluid.Fluid, s.MeanTemperature, (s.Flow ?? 0) / parallel, channels / passes, passes,
+                he.PortDiameter, twoPhase, out velocity, out portDp, out re);
+        }
+
+        /// <summary>Liquid to vapour density ratio of the two-phase model.</summary>
+        public const double VapourRatio = 50;
+
+        /// <summary>
+        /// Pressure drop of a flow (kg/s, one unit) through channels of one pass, passes in series:
+        /// Δp = ζ·(L/Dh)·ρv²/2 per pass with ζ = 10·Re^-0.25, times the two-phase factor, plus the
+        /// ports 1.5·ρv²/2.
+        /// </summary>
+        public static double ChannelPressureDrop(HeatExchanger he, Fluid fluid, double t, double flow, int channels, int passes,
+            double portDiameter, double twoPhase, out double velocity, out double portDp, out double re)
+        {
+            double rho = fluid.Density(t), mu = fluid.Viscosity(t);
+            velocity = flow / Math.Max(1, channels) / (rho * he.ChannelCrossSection);
+            re = Math.Max(1, rho * velocity * he.HydraulicDiameter / mu);
+            double zeta = 10 * Math.Pow(re, -0.25);
+            double dp = zeta * (he.PlateLength * passes / he.HydraulicDiameter) * rho * velocity * velocity / 2 * twoPhase;
+            double portVelocity = flow / (rho * Math.PI / 4 * portDiameter * portDiameter);
             portDp = 1.5 * rho * portVelocity * portVelocity / 2;
-            dp += portDp;
+            return dp + portDp;
         }
 
         /// <summary>
@@ -332,6 +344,8 @@ namespace SELDALIX.SSP
             Set(r, "Velocity2", v2);
             Set(r, "Re1", re1);
             Set(r, "Re2", re2);
+            Set(r, "MDP1", duty.S1.MaxDP);
+            Set(r, "MDP2", duty.S2.MaxDP);
             Set(r, "RefTemp1", duty.S1.MeanTemperature);
             Set(r, "RefTemp2", duty.S2.MeanTemperature);
             Set(r, "Density1", duty.S1.Fluid.Fluid.Density(duty.S1.MeanTemperature));
@@ -384,12 +398,6 @@ namespace SELDALIX.SSP
             }
             d.Complete(hot);
             d.Complete(cold);
-        }
-
-        /// <summary>The calculations a model is for: Dual, TwoStage or Standard.</summary>
-        public static string Family(HeatExchanger he)
-        {
-            return he.CBE.Dual ? "Dual" : he.Alias.Contains("/2S") ? "TwoStage" : "Standard";
         }
 
         /// <summary>Dual: side 1 in two circuits of half its channels.</summary>
