@@ -16,6 +16,7 @@ namespace SELDALIX.SSP
     public class Database
     {
         public const string FileName = "ps.bin";
+        private const string ServiceNamespace = "http://webservices.example/sspg7/";
         private static Database s_Database;
 
         public static Database GetDatabase()
@@ -80,8 +81,7 @@ namespace SELDALIX.SSP
 
         /// <summary>
         /// Fetches the data file from the update service when its hash (md5, hex) differs from the local
-        /// file's, then reloads. The file comes from the service's GetFile operation over HTTP GET
-        /// (serviceUrl/GetFile?fileName=ps.bin), which answers the file as base64Binary.
+        /// file's, then reloads. The file comes from the service's GetFile operation (SOAP 1.1, base64).
         /// </summary>
         public void UpdateDatabases(string serviceUrl, IWebProxy proxy, string md5)
         {
@@ -90,10 +90,15 @@ namespace SELDALIX.SSP
             using (WebClient client = new WebClient())
             {
                 client.Proxy = proxy;
+                client.Headers[HttpRequestHeader.ContentType] = "text/xml; charset=utf-8";
+                client.Headers["SOAPAction"] = "\"" + ServiceNamespace + "GetFile\"";
+                string reply = client.UploadString(serviceUrl, string.Format(
+                    "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\">" +
+                    "<soap:Body><GetFile xmlns=\"{0}\"><fileName>{1}</fileName></GetFile></soap:Body></soap:Envelope>", ServiceNamespace, FileName));
                 XmlDocument answer = new XmlDocument();
                 answer.XmlResolver = null;
-                answer.LoadXml(client.DownloadString(serviceUrl + "/GetFile?fileName=" + FileName));
-                byte[] file = Convert.FromBase64String(answer.DocumentElement.InnerText);
+                answer.LoadXml(reply);
+                byte[] file = Convert.FromBase64String(answer.GetElementsByTagName("GetFileResult", ServiceNamespace)[0].InnerText);
                 if (!string.Equals(md5, Hex(MD5.Create().ComputeHash(file)), StringComparison.OrdinalIgnoreCase))
                     return;
                 File.WriteAllBytes(DatabasePath + FileName, file);
