@@ -69,10 +69,14 @@ namespace SSP.Fluids
             }
         }
 
+        /// <summary>The number in a cell; NaN for an empty or non-numeric one.</summary>
         private static double ToDouble(object o)
         {
-            return o == null || o == DBNull.Value || o.ToString().Length == 0 ? double.NaN
-                : Convert.ToDouble(o, System.Globalization.CultureInfo.InvariantCulture);
+            double value;
+            if (o is double)
+                return (double)o;
+            return o != null && double.TryParse(o.ToString(), System.Globalization.NumberStyles.Float,
+                System.Globalization.CultureInfo.InvariantCulture, out value) ? value : double.NaN;
         }
 
         internal Fluid Clone() { return (Fluid)MemberwiseClone(); }
@@ -174,7 +178,13 @@ namespace SSP.Fluids
             return fluid;
         }
 
-        /// <summary>A user fluid from the DataSet the fluid editor saves: table Info (FluidID, name, category) and its samples.</summary>
+        /// <summary>
+        /// A user fluid from the DataSet the fluid editor exports (Documents\SELDALIX\SSP\Fluids\Fluids.xml, element
+        /// SSP/Fluid): table Info with FluidID, the name as its second column and optionally Category (LIQ, LIQVAP),
+        /// and a table of samples in SI units with Temperature (°C), DensityLiquid, CpLiquid, LamLiquid, MuLiquid and
+        /// for two-phase fluids BubPressure, DewPressure (Pa), LatentHeat, CpVapor, LamVapor, MuVapor. The editor's
+        /// own input tables (UserSample*) are not read.
+        /// </summary>
         public static Fluid CreateUserFluid(int fluidId, DataSet data, FluidPropertyType properties)
         {
             if (data == null || data.Tables["Info"] == null)
