@@ -14,7 +14,7 @@ namespace SELDALIX.SSP
     [Serializable]
     public class Unit
     {
-        public string Name;
+        public string Name { get; private set; }
         public double Multiplier = 1;
         public double Offset;
         public MeasuringSystem MeasuringSystem;
