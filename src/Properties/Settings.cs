@@ -19,6 +19,19 @@ namespace SELDALIX.SSP.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Mono's settings provider saves a setting that still holds its default value as empty
+        /// text, which then reads back empty; each value is set again so that it is written.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsPropertyValue value in PropertyValues)
+            {
+                value.PropertyValue = value.PropertyValue;
+            }
+            base.Save();
+        }
+
         #region Languages and printouts
 
         [UserScopedSetting, DefaultSettingValue("en-US")]
