@@ -779,4 +779,159 @@ namespace SELDALIX.SSP.UserControls
         #endregion
     }
     #endregion  
+
+    #region TabStripButton
+    /// <summary>
+    /// The tab button the designer places on tab strips; it is an MDITabStripButton.
+    /// </summary>
+    [ToolStripItemDesignerAvailability(ToolStripItemDesignerAvailability.ToolStrip)]
+    public class TabStripButton : MDITabStripButton
+    {
+    }
+    #endregion
+
+    #region MDITab Renderer
+    /// <summary>
+    /// Paints an MDITabStrip: the strip itself as the chosen RenderMode does (System or
+    /// Professional), and each MDITabStripButton as a tab. The selected tab is drawn raised in the
+    /// window colour with its SelectedFont and SelectedTextColor, a hot tab with HotTextColor.
+    /// Mirrored turns the tabs upside down for strips at the bottom; UseVS draws them with the
+    /// system's visual styles where those are available.
+    /// </summary>
+    public class MDITabStripRenderer : ToolStripRenderer
+    {
+        private ToolStripRenderMode m_RenderMode = ToolStripRenderMode.System;
+        private ToolStripRenderer m_StripRenderer = new ToolStripSystemRenderer();
+        private bool m_UseVS = Application.RenderWithVisualStyles;
+        private bool m_Mirrored;
+
+        public ToolStripRenderMode RenderMode
+        {
+            get { return m_RenderMode; }
+            set
+            {
+                m_RenderMode = value;
+                if (value == ToolStripRenderMode.Professional)
+                {
+                    m_StripRenderer = new ToolStripProfessionalRenderer();
+                }
+                else if (value == ToolStripRenderMode.ManagerRenderMode)
+                {
+                    m_StripRenderer = ToolStripManager.Renderer;
+                }
+                else
+                {
+                    m_StripRenderer = new ToolStripSystemRenderer();
+                }
+            }
+        }
+
+        public bool UseVS
+        {
+            get { return m_UseVS; }
+            set { m_UseVS = value; }
+        }
+
+        public bool Mirrored
+        {
+            get { return m_Mirrored; }
+            set { m_Mirrored = value; }
+        }
+
+        protected override void OnRenderToolStripBackground(ToolStripRenderEventArgs e)
+        {
+            m_StripRenderer.DrawToolStripBackground(e);
+        }
+
+        protected override void OnRenderToolStripBorder(ToolStripRenderEventArgs e)
+        {
+            m_StripRenderer.DrawToolStripBorder(e);
+        }
+
+        protected override void OnRenderButtonBackground(ToolStripItemRenderEventArgs e)
+        {
+            MDITabStripButton tab = e.Item as MDITabStripButton;
+            if (tab == null)
+            {
+                m_StripRenderer.DrawButtonBackground(e);
+                return;
+            }
+
+            Rectangle bounds = new Rectangle(Point.Empty, tab.Size);
+            if (!tab.IsSelected)
+            {
+                // Unselected tabs sit 2 px lower (higher when mirrored) than the selected one.
+                bounds = new Rectangle(bounds.X, m_Mirrored ? 0 : 2, bounds.Width, bounds.Height - 2);
+            }
+
+            if (m_UseVS && System.Windows.Forms.VisualStyles.VisualStyleRenderer.IsSupported)
+            {
+                System.Windows.Forms.VisualStyles.VisualStyleElement element = tab.IsSelected
+                    ? System.Windows.Forms.VisualStyles.VisualStyleElement.Tab.TabItem.Pressed
+                    : (tab.Selected ? System.Windows.Forms.VisualStyles.VisualStyleElement.Tab.TabItem.Hot
+                                    : System.Windows.Forms.VisualStyles.VisualStyleElement.Tab.TabItem.Normal);
+                if (System.Windows.Forms.VisualStyles.VisualStyleRenderer.IsElementDefined(element))
+                {
+                    System.Windows.Forms.VisualStyles.VisualStyleRenderer renderer = new System.Windows.Forms.VisualStyles.VisualStyleRenderer(element);
+                    if (m_Mirrored)
+                    {
+                        using (Bitmap bitmap = new Bitmap(bounds.Width, bounds.Height))
+                        {
+                            using (Graphics g = Graphics.FromImage(bitmap))
+                            {
+                                renderer.DrawBackground(g, new Rectangle(Point.Empty, bounds.Size));
+                            }
+                            bitmap.RotateFlip(RotateFlipType.RotateNoneFlipY);
+                            e.Graphics.DrawImage(bitmap, bounds.Location);
+                        }
+                    }
+                    else
+                    {
+                        renderer.DrawBackground(e.Graphics, bounds);
+                    }
+                    return;
+                }
+            }
+
+            Color fill = tab.IsSelected ? SystemColors.Window : (tab.Selected ? SystemColors.ControlLightLight : SystemColors.Control);
+            using (Brush brush = new SolidBrush(fill))
+            {
+                e.Graphics.FillRectangle(brush, bounds);
+            }
+            int open = m_Mirrored ? bounds.Top : bounds.Bottom - 1;
+            int closed = m_Mirrored ? bounds.Bottom - 1 : bounds.Top;
+            e.Graphics.DrawLine(SystemPens.ControlDark, bounds.Left, open, bounds.Left, closed);
+            e.Graphics.DrawLine(SystemPens.ControlDark, bounds.Left, closed, bounds.Right - 1, closed);
+            e.Graphics.DrawLine(SystemPens.ControlDark, bounds.Right - 1, closed, bounds.Right - 1, open);
+        }
+
+        protected override void OnRenderItemText(ToolStripItemTextRenderEventArgs e)
+        {
+            MDITabStripButton tab = e.Item as MDITabStripButton;
+            if (tab != null)
+            {
+                if (tab.IsSelected)
+                {
+                    e.TextFont = tab.SelectedFont;
+                    e.TextColor = tab.SelectedTextColor;
+                }
+                else if (tab.Selected)
+                {
+                    e.TextColor = tab.HotTextColor;
+                }
+            }
+            m_StripRenderer.DrawItemText(e);
+        }
+
+        protected override void OnRenderItemImage(ToolStripItemImageRenderEventArgs e)
+        {
+            m_StripRenderer.DrawItemImage(e);
+        }
+
+        protected override void OnRenderSeparator(ToolStripSeparatorRenderEventArgs e)
+        {
+            m_StripRenderer.DrawSeparator(e);
+        }
+    }
+    #endregion
 }
