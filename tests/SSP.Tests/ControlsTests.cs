@@ -1,6 +1,10 @@
 using System;
 using System.Data;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using PopupControl;
+using SELDALIX.SSP.Exchangers;
 using SELDALIX.SSP.UserControls.ExpandableGridView;
 using Xunit;
 
@@ -110,6 +114,53 @@ namespace SELDALIX.SSP.Tests
 
                 Assert.Equal(new[] { "System A", "A1", "A2", "System B" }, Texts(grid));
                 Assert.Equal(SortOrder.Descending, grid.Columns["PF"].HeaderCell.SortGlyphDirection);
+            }
+        }
+
+        private static void PressKey(Control control, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
+        // Typing the start of a model name into the heat exchanger box pops up the list of models that
+        // start with it (then those containing it); Down writes the first into the box, which selects that
+        // model for the calculation; Return closes the list.
+        [Fact]
+        public void ExchangerTextBoxPopsUpMatchingModelsWhileTypingAndTakesTheChosenOne()
+        {
+            HeatExchangerCollection valid = new HeatExchangerCollection();
+            foreach (HeatExchanger model in HeatExchangers.AllHeatExchangers)
+            {
+                valid.Add(model);
+            }
+            HeatExchangerCollection chosen = new HeatExchangerCollection();
+            using (Form form = new Form())
+            {
+                ExchangerTextBox box = new ExchangerTextBox(chosen, valid);
+                form.Controls.Add(box);
+                form.Show();
+                TextBox text = (TextBox)box.Controls["tbExchanger"];
+                string typed = valid[0].Alias.Substring(0, 2);
+
+                PressKey(text, Keys.A);
+                text.SelectedText = typed;
+
+                Popup popup = (Popup)typeof(ExchangerTextBox).GetField("m_AutoCompletePopupWindow", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                Assert.True(popup.Visible);
+                ListBox list = (ListBox)((ToolStripControlHost)popup.Items[0]).Control;
+                Assert.Contains(valid[0].Alias, list.Items.Cast<string>());
+                Assert.All(list.Items.Cast<string>(), name => Assert.Contains(typed.ToUpperInvariant(), name.ToUpperInvariant()));
+
+                PressKey(text, Keys.Down);
+
+                string first = (string)list.Items[0];
+                Assert.Equal(first, text.Text);
+                Assert.Single(chosen);
+                Assert.Equal(first, chosen[0].Alias);
+
+                PressKey(text, Keys.Return);
+                Assert.False(popup.Visible);
             }
         }
 
