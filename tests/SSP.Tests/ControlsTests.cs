@@ -1,9 +1,13 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
+using System.Drawing;
 using System.Windows.Forms;
 using PopupControl;
+using SELDALIX.SSP.DataGridViewWithCategorys;
 using SELDALIX.SSP.Exchangers;
 using SELDALIX.SSP.UserControls.ExpandableGridView;
 using Xunit;
@@ -161,6 +165,61 @@ namespace SELDALIX.SSP.Tests
 
                 PressKey(text, Keys.Return);
                 Assert.False(popup.Visible);
+            }
+        }
+
+        private static void ClickCell(DataGridView grid, int column, int row)
+        {
+            typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(column, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+        }
+
+        // The accessories grid as Calculation_Accessories fills it: category headings, article rows filed under
+        // their type, the product's preset articles checked (a configured one, true, fixed and shown in Snow).
+        // A click on a heading shows or hides its rows; a click on an article row's check box shows what the
+        // OnAccEval handler decided.
+        [Fact]
+        public void AccessoryGridFilesRowsUnderCategoriesAndChecksWhatTheHandlerAllows()
+        {
+            using (Form form = new Form())
+            {
+                DataGridViewWithCategory grid = new DataGridViewWithCategory();
+                grid.AllowUserToAddRows = false;
+                grid.Columns.Add(new DGVCheckboxColumn { Name = "Checkbox" });
+                grid.Columns.Add("AccAvlArtNo", "Art");
+                grid.Columns.Add("AccAvlType", "Type");
+                form.Controls.Add(grid);
+                form.Show();
+                CategoryCollection categories = new CategoryCollection();
+                categories.Add(new Categorys("CO", "Connections", form.Font, 0, false));
+                categories.Add(new Categorys("WB", "Welding bolts", form.Font, 0, false));
+                grid.AddCategorysToDGV(categories);
+                grid.AddRowToCategory(new[] { "", "101", "WB" }, "WB");
+                grid.AddRowToCategory(new[] { "", "201", "CO" }, "CO");
+                grid.AddRowToCategory(new[] { "", "202", "CO" }, "CO");
+                grid.AddRowToCategory(new[] { "", "999", "XX" }, "XX");
+
+                Assert.Equal(new[] { "CO", null, null, "WB", null }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Tag as string).ToArray());
+                Assert.Equal("202", grid["AccAvlArtNo", 2].Value);
+                Assert.False(grid.Rows[1].Visible);
+
+                ClickCell(grid, 1, 0);
+                Assert.True(grid.Rows[1].Visible && grid.Rows[2].Visible);
+                Assert.False(grid.Rows[4].Visible);
+
+                grid.SelectedList = new ArrayList();
+                grid.DrawDGV(new Dictionary<string, bool> { { "201", false }, { "101", true } }, true, new ArrayList { "101" });
+                Assert.Equal(new[] { "201", "101" }, grid.SelectedList.Cast<string>().ToArray());
+                Assert.True(grid.PreSelectedList["101"]);
+                Assert.Equal(Color.Snow, grid.Rows[4].DefaultCellStyle.BackColor);
+                Assert.NotEqual(Color.Snow, grid.Rows[1].DefaultCellStyle.BackColor);
+                Assert.Equal(true, grid["Checkbox", 1].Value);
+
+                grid.OnAccEval += (sender, e) => grid.EvaluatedCheckBox = e.RowIndex == 2;
+                ClickCell(grid, 0, 2);
+                ClickCell(grid, 0, 1);
+                Assert.Equal(true, grid["Checkbox", 2].Value);
+                Assert.Equal(false, grid["Checkbox", 1].Value);
             }
         }
 
