@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Settings = SELDALIX.SSP.User_Interface;
 
 namespace SELDALIX.SSP
 {

@@ -521,6 +521,8 @@ namespace SELDALIX.SSP
             Text = GetCaptionName();
 
             SettingsTools.OnPrintoutLanguage += SettingsTools_OnPrintoutLanguage;
+            User_Interface.SettingsForm.OnSDFPathChange += AllSettings_OnSDFPathChange;
+            User_Interface.SettingsForm.OnWorkingLanguageChange += AllSettings_OnWorkingLanguageChange;
         }
 
         private void Calculation_ProdSel_0_btnImpact()

@@ -408,12 +408,12 @@ namespace SELDALIX.SSP
         private void tsbConnectionImpact_Click(object sender, EventArgs e)
         {
             ConnectionImpactWrapper connection = ConnectionImpactWrapper.InstanceConnectionImpactWrapper;
-            // The connection-impact dialog is opened only when the bb handler has been assigned.
-            if (bb != null)
+            // The connection-impact dialog is opened only when a handler of onConnectionImpactLoadClicked has been assigned.
+            if (onConnectionImpactLoadClicked != null)
             {
 
                 CalculationBase calc = GetActiveCalculation();
-                bb(ConnectionImpactCaller.Default, calc.GetResult() as CalculationResult, calc, this);
+                onConnectionImpactLoadClicked(ConnectionImpactCaller.Default, calc.GetResult() as CalculationResult, calc, this);
             }
                 
             
