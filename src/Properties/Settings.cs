@@ -41,14 +41,14 @@ namespace SELDALIX.SSP.Properties
             set { this["WorkingLanguage"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("en-US")]
+        [UserScopedSetting, DefaultSettingValue("en")]
         public string DefaultPrintoutLanguage
         {
             get { return (string)this["DefaultPrintoutLanguage"]; }
             set { this["DefaultPrintoutLanguage"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("en-US")]
+        [UserScopedSetting, DefaultSettingValue("en")]
         public string SecondaryPrintoutLanguage
         {
             get { return (string)this["SecondaryPrintoutLanguage"]; }
@@ -94,28 +94,28 @@ namespace SELDALIX.SSP.Properties
 
         #region Result and export columns
 
-        [UserScopedSetting, DefaultSettingValue("Model;NumberOfPlates;HeatTransferArea;PressureDrop1;PressureDrop2;Stock")]
+        [UserScopedSetting, DefaultSettingValue("HeatLoad;Plates;HeatTransferArea;DP1;DP2;OS;Stock")]
         public MyListOfStrings CalcResult_StartHeaderText
         {
             get { return (MyListOfStrings)this["CalcResult_StartHeaderText"]; }
             set { this["CalcResult_StartHeaderText"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("Model;NumberOfPlates;HeatTransferArea;PressureDrop1;PressureDrop2;Stock")]
+        [UserScopedSetting, DefaultSettingValue("HeatLoad;Plates;HeatTransferArea;DP1;DP2;OS;Stock")]
         public MyListOfStrings CalcResultDE_StartHeaderText
         {
             get { return (MyListOfStrings)this["CalcResultDE_StartHeaderText"]; }
             set { this["CalcResultDE_StartHeaderText"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("Model;NumberOfPlates;HeatTransferArea;PressureDrop1;PressureDrop2")]
+        [UserScopedSetting, DefaultSettingValue("Calculation Type;HeatLoad;Plates;HeatTransferArea;DP1;DP2;OS")]
         public MyListOfStrings ExcelExport_Columns
         {
             get { return (MyListOfStrings)this["ExcelExport_Columns"]; }
             set { this["ExcelExport_Columns"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("Model;NumberOfPlates;HeatTransferArea;PressureDrop1;PressureDrop2")]
+        [UserScopedSetting, DefaultSettingValue("Calculation Type;HeatLoad;Plates;HeatTransferArea;DP1;DP2;OS")]
         public MyListOfStrings ExcelExport_DefaultColumns
         {
             get { return (MyListOfStrings)this["ExcelExport_DefaultColumns"]; }
@@ -256,7 +256,7 @@ namespace SELDALIX.SSP.Properties
             set { this["AccDataCatExp"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("Connections;Insulation;Mounting;Other")]
+        [UserScopedSetting, DefaultSettingValue("INS;MB;WB")]
         public string AccessoriesGroupOrder
         {
             get { return (string)this["AccessoriesGroupOrder"]; }
@@ -302,7 +302,7 @@ namespace SELDALIX.SSP.Properties
             set { this["RecentlyUsedFluids"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("B10T")]
         public string PDDefaultHE
         {
             get { return (string)this["PDDefaultHE"]; }

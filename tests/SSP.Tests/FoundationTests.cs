@@ -6,6 +6,16 @@ namespace SELDALIX.SSP.Tests
 {
     public class FoundationTests
     {
+        // Every form's texts and the printouts go through FormTranslator: a key the engine's
+        // translations hold in that language gives its translation, any other the default text.
+        [Fact]
+        public void TranslatorGivesTheTranslationOfAKeyOrElseTheDefaultText()
+        {
+            Assert.Equal("Datum", FormTranslator.PrintoutTranslate("Date", "de", "Date"));
+            Assert.Equal("Seite", FormTranslator.Translate("Page", "de", "Page"));
+            Assert.Equal("Absolute pressure:", FormTranslator.Translate("SELDALIX.SSP.AbsolutePressure", "de", "Absolute pressure:"));
+        }
+
         // Program.Main reads the user's License.xml through License.CurrentLicense. A licence is only
         // as good as the vendor's signature on it: a file that lists packages and features but carries
         // no valid signature gives a demo licence that unlocks nothing, whatever its expiry date.
