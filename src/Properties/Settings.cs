@@ -34,7 +34,7 @@ namespace SELDALIX.SSP.Properties
 
         #region Languages and printouts
 
-        [UserScopedSetting, DefaultSettingValue("en-US")]
+        [UserScopedSetting, DefaultSettingValue("en")]
         public string WorkingLanguage
         {
             get { return (string)this["WorkingLanguage"]; }
