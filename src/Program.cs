@@ -43,7 +43,7 @@ namespace SELDALIX.SSP
                 DebugLogging.LogWrite("########## SSPG7 Started ############");
 
                 // Manage certificate and signing information
-                CodeSigningCertificate.CodeSigningClass.ManageCertificate(Application.StartupPath);
+                Utilities.CodeSigningCertificate.CodeSigningClass.ManageCertificate(Application.StartupPath);
 
                 AddUserSettingsValueForcefully("CalcResult_StartHeaderText", new[] { "Stock" });
 
