@@ -47,6 +47,20 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
+        // At start Program checks the footprints: a licence issued for another machine is invalid.
+        [Fact]
+        public void LicenceOfAnotherMachineIsInvalidWhenFootprintsAreChecked()
+        {
+            License license = new License();
+            license.GetUserLicense("<SSPLicense><Email>user@example.com</Email><Footprint>another machine</Footprint></SSPLicense>");
+
+            license.CheckFootprints = true;
+            Assert.Equal(LicenseStatus.Invalid, license.CheckLicense());
+
+            license.Footprint = license.CurrentFootprint;
+            Assert.NotEqual(LicenseStatus.Invalid, license.CheckLicense());
+        }
+
         // Every job keeps the user's choices with Settings.Default.Save. A setting still at its default
         // must read back as that value after a save, not as empty text.
         [Fact]
