@@ -109,6 +109,8 @@ namespace SELDALIX.SSP
 
         protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "Dual"; }
 
+        internal override string[] ExtraOutputs { get { return Sizing.DualOutputs(base.ExtraOutputs); } }
+
         internal override void SetStacks(CalculationResult result, int ch1, int ch2) { Sizing.SetDualStacks(result, ch1, ch2); }
     }
 
@@ -216,6 +218,8 @@ namespace SELDALIX.SSP
 
         protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "Dual"; }
 
+        internal override string[] ExtraOutputs { get { return Sizing.DualOutputs(base.ExtraOutputs); } }
+
         internal override void SetStacks(CalculationResult result, int ch1, int ch2) { Sizing.SetDualStacks(result, ch1, ch2); }
     }
 
@@ -309,6 +313,8 @@ namespace SELDALIX.SSP
         public override string Name { get { return "Condenser Dual"; } }
 
         protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "Dual"; }
+
+        internal override string[] ExtraOutputs { get { return Sizing.DualOutputs(base.ExtraOutputs); } }
 
         internal override void SetStacks(CalculationResult result, int ch1, int ch2) { Sizing.SetDualStacks(result, ch1, ch2); }
     }

@@ -400,9 +400,18 @@ namespace SELDALIX.SSP
             d.Complete(cold);
         }
 
+        /// <summary>A dual's outputs: its third port pair carries side 2, whose pressure drop is DP3.</summary>
+        public static string[] DualOutputs(string[] extra)
+        {
+            List<string> outputs = new List<string>(extra);
+            outputs.AddRange(new[] { "DP3", "Pressure drop side 3", "Pressure" });
+            return outputs.ToArray();
+        }
+
         /// <summary>Dual: side 1 in two circuits of half its channels.</summary>
         public static void SetDualStacks(CalculationResult r, int ch1, int ch2)
         {
+            Set(r, "DP3", r.OutputValues["DP2"].SIValue);
             Set(r, "Channels11", ch1 - ch1 / 2);
             Set(r, "Channels12", ch1 / 2);
             Set(r, "Channels21", ch2);
