@@ -85,12 +85,17 @@ namespace SELDALIX.SSP
             return unit;
         }
 
-        public UnitCollection GetUnits() { return m_Units; }
+        /// <summary>A new list of the group's units (lists bound to it keep positions of their own).</summary>
+        public UnitCollection GetUnits()
+        {
+            UnitCollection units = new UnitCollection();
+            units.AddRange(m_Units);
+            return units;
+        }
 
         public UnitCollection GetSortedUnits()
         {
-            UnitCollection sorted = new UnitCollection();
-            sorted.AddRange(m_Units);
+            UnitCollection sorted = GetUnits();
             sorted.Sort((a, b) => string.Compare(a.Name, b.Name, StringComparison.Ordinal));
             return sorted;
         }
