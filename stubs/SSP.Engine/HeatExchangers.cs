@@ -52,7 +52,7 @@ namespace SELDALIX.SSP
         public int ModelID;
         public string Alias;
         public int Sort;
-        public int MinPlates, MaxPlates;
+        public int MinPlates, MaxPlates, MaxPasses;
         /// <summary>Heat transfer area of one plate, m².</summary>
         public double PlateArea;
         /// <summary>Overall heat transfer coefficient of the model for water/water, W/m²,°C.</summary>
@@ -79,6 +79,7 @@ namespace SELDALIX.SSP
             Sort = (int)model["Sort"];
             MinPlates = (int)model["MinPlates"];
             MaxPlates = (int)model["MaxPlates"];
+            MaxPasses = (int)model["MaxPasses"];
             PlateArea = (double)model["PlateArea"];
             UValue = (double)model["UValue"];
             ChannelCrossSection = (double)model["ChannelCrossSection"];
