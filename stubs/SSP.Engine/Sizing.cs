@@ -281,7 +281,7 @@ namespace SELDALIX.SSP
                 bool found = false;
                 for (parallel = 1; parallel <= MaxParallelUnits && !found; parallel++)
                 {
-                    int nMin = Math.Max(3, (int)Math.Ceiling(areaRequired * (1 + requiredOverdesign / 100) / (parallel * plateArea)) + 2);
+                    int nMin = Math.Max(Math.Max(3, he.MinPlates), (int)Math.Ceiling(areaRequired * (1 + requiredOverdesign / 100) / (parallel * plateArea)) + 2);
                     for (n = nMin; n <= he.MaxPlates && !found; n++)
                     {
                         calc.ChannelsOf(n, out ch1, out ch2);

@@ -1,0 +1,125 @@
+using System;
+using System.Globalization;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+
+namespace SELDALIX.SSP.Tests
+{
+    public class EngineCalcTests
+    {
+        public EngineCalcTests()
+        {
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        }
+
+        // A quickstart as Mainform.3 hands it to QuickStart.Load: water on both sides of model 102.
+        private static string Quickstart(string calculationType, string inputs)
+        {
+            string fluid = "<Fluid index=\"{0}\"><Id>1</Id><Name>Water</Name><Gas>False</Gas><Pressure>0</Pressure><Concentration>0</Concentration></Fluid>";
+            return "<SSP><Quickstart name=\"Water\" origin=\"Single Phase\" module=\"SELDALIX.SSP.SinglePhase\">" +
+                "<CalculationType>" + calculationType + "</CalculationType>" + string.Format(fluid, 0) + string.Format(fluid, 1) +
+                "<HeatExchangers><HeatExchanger>102</HeatExchanger></HeatExchangers>" + inputs + "</Quickstart></SSP>";
+        }
+
+        private static SinglePhase LoadSinglePhase(string calculationType, string inputs)
+        {
+            SinglePhase calculation = new SinglePhase();
+            QuickStart.Load(Quickstart(calculationType, inputs), calculation);
+            return calculation;
+        }
+
+        private const string DesignInputs = "<InputValue name=\"InTemp1\">80</InputValue><InputValue name=\"OutTemp1\">60</InputValue>" +
+            "<InputValue name=\"Flow1\">0.5</InputValue><InputValue name=\"InTemp2\">20</InputValue><InputValue name=\"OutTemp2\">50</InputValue>";
+
+        // Job 4/10: a quickstart loaded into a Single Phase calculation is calculated from its inputs: the
+        // duty is m·cp·ΔT of side 1, side 2's flow balances it, and the plates give the area Q/(U·LMTD)
+        // with the overdesign the area leaves.
+        [Fact]
+        public void SinglePhaseDesignFromQuickstartBalancesTheDuty()
+        {
+            SinglePhase calculation = LoadSinglePhase("Design", DesignInputs);
+
+            calculation.Calculate();
+
+            CalculationResult result = Assert.Single(calculation.Results);
+            double cp1 = calculation.FluidInputs[0].Fluid.SpecificHeat(70), cp2 = calculation.FluidInputs[1].Fluid.SpecificHeat(35);
+            double q = 0.5 * cp1 * 20;
+            Assert.Equal(q, result.OutputValues["HeatLoad"].SIValue.Value, 6);
+            Assert.Equal(q / (cp2 * 30), result.OutputValues["Flow2"].SIValue.Value, 6);
+            double lmtd = (30 - 40) / Math.Log(30.0 / 40.0);
+            Assert.Equal(lmtd, result.OutputValues["LMTD"].SIValue.Value, 6);
+            HeatExchanger he = result.HeatExchanger;
+            double plates = result.OutputValues["Plates"].SIValue.Value;
+            Assert.Equal(Math.Ceiling(q / (he.UValue * lmtd * he.PlateArea)) + 2, plates);
+            Assert.Equal((he.UValue * (plates - 2) * he.PlateArea * lmtd / q - 1) * 100, result.OutputValues["OS"].SIValue.Value, 6);
+            Assert.Equal("SinglePhase", result.CalculationMethod);
+        }
+
+        // The inputs must decide the duty: three of heat load, outlet temperatures and flows. With two the
+        // calculation gives no result and the inputs carry the rule the program shows as their tooltip.
+        [Fact]
+        public void MissingInputGivesValidationMessageAndNoResult()
+        {
+            SinglePhase calculation = LoadSinglePhase("Design", DesignInputs.Replace("<InputValue name=\"OutTemp2\">50</InputValue>", ""));
+
+            calculation.Calculate();
+
+            Assert.Empty(calculation.Results);
+            ValidationMessage message = Assert.Single(calculation.InputValues["OutTemp2"].ValidationMsgList,
+                m => m.ValidationOperation == ValidationMessage.Operation.Exact);
+            Assert.Equal(3, message.NoOfValues);
+            Assert.Contains(calculation.InputValues["HeatLoad"], message.PossibleInputs);
+        }
+
+        // A design whose outlet temperatures cross can't be met by any model: the program catches
+        // DesignIncorrectParametersException and shows its message.
+        [Fact]
+        public void CrossingTemperaturesAreNoDesign()
+        {
+            SinglePhase calculation = LoadSinglePhase("Design", DesignInputs.Replace(">50<", ">85<"));
+
+            Assert.Throws<DesignIncorrectParametersException>(() => calculation.Calculate());
+        }
+
+        // Job 18: the Single Phase printout layout (Printouts.xml, module of the calculation) lists rows that
+        // name the calculation's result values, so the printout of a result shows its numbers.
+        [Fact]
+        public void SinglePhasePrintoutListsTheValuesOfAResult()
+        {
+            SinglePhase calculation = LoadSinglePhase("Design", DesignInputs);
+            calculation.Calculate();
+            CalculationResult result = calculation.Results[0];
+
+            PrintOutCollection printOuts = new PrintOutCollection();
+            XmlDocument document = new XmlDocument();
+            document.Load(Database.GetDatabase().DatabasePath + "Printouts.xml");
+            XmlElement layout = (XmlElement)document.SelectSingleNode(string.Format("Printouts/{0}[@{1}='{2}']",
+                Printout.THIS, Printout.MODULE, calculation.GetPrintoutModuleName()));
+            PrintOut printOut = new PrintOut();
+            foreach (XmlElement c in layout.GetElementsByTagName(Column.THIS))
+                printOut.Columns.Add(new Column(c.GetAttribute(Column.NAME), int.Parse(c.GetAttribute(Column.INDEX)), c.InnerText, printOut));
+            foreach (XmlElement g in layout.GetElementsByTagName(ValueGroup.THIS))
+                printOut.ValueGroups.Add(new ValueGroup(g.GetAttribute(ValueGroup.NAME), int.Parse(g.GetAttribute(ValueGroup.INDEX)), g.InnerText, printOut));
+            foreach (XmlElement v in layout.GetElementsByTagName(PrintOutValue.THIS))
+                printOut.PrintOutValues.Add(new PrintOutValue(v.GetAttribute(PrintOutValue.NAME), int.Parse(v.GetAttribute(PrintOutValue.INDEX)), v.InnerText,
+                    v.GetAttribute(PrintOutValue.VALUENAME), v.GetAttribute(PrintOutValue.VALUENAME2), v.GetAttribute(PrintOutValue.FORMAT), false,
+                    (HorizontalAlignment)Enum.Parse(typeof(HorizontalAlignment), v.GetAttribute(PrintOutValue.HORIZONTALALIGNMENT), true),
+                    printOut.Columns[v.GetAttribute(PrintOutValue.COLUMN)], printOut.ValueGroups[v.GetAttribute(PrintOutValue.VALUEGROUP)], false, printOut));
+            printOuts.Add(printOut);
+
+            foreach (PrintOutValue value in printOuts[0].PrintOutValues)
+            {
+                Assert.NotNull(value.Column);
+                Assert.NotNull(value.Group);
+                if (value.Group.Name != ValueGroup.DIMENSIONS)
+                    Assert.NotNull(result.OutputValues[value.ValueName]);
+            }
+            PrintOutValue heatLoad = printOuts[0].PrintOutValues["HeatLoad"];
+            Assert.Equal("DutyRequirements", heatLoad.Group.Name);
+            Assert.Equal(result.OutputValues["HeatLoad"].SIValue, result.OutputValues[heatLoad.ValueName].SIValue);
+            Assert.NotNull(calculation.InputValues[printOuts[0].PrintOutValues["OutTemp2"].Name]);
+        }
+    }
+}
