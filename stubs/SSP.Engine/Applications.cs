@@ -344,6 +344,13 @@ namespace SELDALIX.SSP
             }
             foreach (string name in new[] { "Plates", "DP1", "DP2", "HeatTransferArea", "PF" })
                 Sizing.Set(r, name, p.OutputValues[name].SIValue + a.OutputValues[name].SIValue);
+            // Overdesign of both stages together: their area over the area their duties need.
+            double areaRequired = 0;
+            foreach (CalculationResult stage in new[] { p, a })
+                areaRequired += stage.OutputValues["HeatTransferArea"].SIValue.Value / (1 + stage.OutputValues["OS"].SIValue.Value / 100);
+            double area = r.OutputValues["HeatTransferArea"].SIValue.Value;
+            Sizing.Set(r, "OS", (area / areaRequired - 1) * 100);
+            Sizing.Set(r, "OHTC_required", he.UValue * areaRequired / area);
             Sizing.Set(r, "OutTemp1", pre.S1.Tout);
             r.Warnings.AddRange(p.Warnings);
             r.Warnings.AddRange(a.Warnings);

@@ -233,7 +233,7 @@ namespace SELDALIX.SSP
         protected void Range(string name, double min, double max)
         {
             SSPValue v = m_InputValues[name];
-            if (v.SIValue != null && (v.SIValue < min || v.SIValue > max))
+            if (v != null && v.SIValue != null && (v.SIValue < min || v.SIValue > max))
                 v.ExtraValidationMessage = string.Format("{0} must be between {1} and {2}", v.Text, Sizing.Show(v, min), Sizing.Show(v, max));
         }
 

@@ -354,7 +354,7 @@ namespace SELDALIX.SSP
             calc.SetExtraOutputs(r, duty);
 
             CoreWarningType warning = calc.WarningType;
-            if (overdesign < 0)
+            if (overdesign < 0 && !performance)
                 r.Warnings.Add(new Warning(warning, "UNDERSIZED", "Undersized",
                     string.Format("The heat transfer area is {0:0.#} % too small for the duty", -overdesign)));
             if (duty.S1.MaxDP != null && dp1 > duty.S1.MaxDP)
@@ -389,15 +389,14 @@ namespace SELDALIX.SSP
                     e = (1 - Math.Exp(-ntu * (1 + cr))) / (1 + cr);
                 d.Q = e * cmin * (th - tc);
             }
+            // Outlets with the same heat capacity rates, so they stay between the inlets.
             foreach (Side s in new[] { hot, cold })
             {
-                if (!s.TwoPhase)
-                    s.Tout = null;
+                if (s.TwoPhase)
+                    s.Flow = d.Q / s.DeltaH;
                 else
-                    s.Flow = null;
+                    s.Tout = s.Tin + (s == hot ? -1 : 1) * d.Q / (s.Flow.Value * s.Fluid.Fluid.SpecificHeat(s.Tin.Value));
             }
-            d.Complete(hot);
-            d.Complete(cold);
         }
 
         /// <summary>A dual's outputs: its third port pair carries side 2, whose pressure drop is DP3.</summary>
