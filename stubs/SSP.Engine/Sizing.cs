@@ -281,7 +281,7 @@ namespace SELDALIX.SSP
                 bool found = false;
                 for (parallel = 1; parallel <= MaxParallelUnits && !found; parallel++)
                 {
-                    int nMin = Math.Max(3, (int)Math.Ceiling(areaRequired * (1 + requiredOverdesign / 100) / (parallel * plateArea)) + 2);
+                    int nMin = Math.Max(Math.Max(3, he.MinPlates), (int)Math.Ceiling(areaRequired * (1 + requiredOverdesign / 100) / (parallel * plateArea)) + 2);
                     for (n = nMin; n <= he.MaxPlates && !found; n++)
                     {
                         calc.ChannelsOf(n, out ch1, out ch2);
@@ -354,7 +354,7 @@ namespace SELDALIX.SSP
             calc.SetExtraOutputs(r, duty);
 
             CoreWarningType warning = calc.WarningType;
-            if (overdesign < 0)
+            if (overdesign < 0 && !performance)
                 r.Warnings.Add(new Warning(warning, "UNDERSIZED", "Undersized",
                     string.Format("The heat transfer area is {0:0.#} % too small for the duty", -overdesign)));
             if (duty.S1.MaxDP != null && dp1 > duty.S1.MaxDP)
@@ -389,20 +389,28 @@ namespace SELDALIX.SSP
                     e = (1 - Math.Exp(-ntu * (1 + cr))) / (1 + cr);
                 d.Q = e * cmin * (th - tc);
             }
+            // Outlets with the same heat capacity rates, so they stay between the inlets.
             foreach (Side s in new[] { hot, cold })
             {
-                if (!s.TwoPhase)
-                    s.Tout = null;
+                if (s.TwoPhase)
+                    s.Flow = d.Q / s.DeltaH;
                 else
-                    s.Flow = null;
+                    s.Tout = s.Tin + (s == hot ? -1 : 1) * d.Q / (s.Flow.Value * s.Fluid.Fluid.SpecificHeat(s.Tin.Value));
             }
-            d.Complete(hot);
-            d.Complete(cold);
+        }
+
+        /// <summary>A dual's outputs: its third port pair carries side 2, whose pressure drop is DP3.</summary>
+        public static string[] DualOutputs(string[] extra)
+        {
+            List<string> outputs = new List<string>(extra);
+            outputs.AddRange(new[] { "DP3", "Pressure drop side 3", "Pressure" });
+            return outputs.ToArray();
         }
 
         /// <summary>Dual: side 1 in two circuits of half its channels.</summary>
         public static void SetDualStacks(CalculationResult r, int ch1, int ch2)
         {
+            Set(r, "DP3", r.OutputValues["DP2"].SIValue);
             Set(r, "Channels11", ch1 - ch1 / 2);
             Set(r, "Channels12", ch1 / 2);
             Set(r, "Channels21", ch2);
