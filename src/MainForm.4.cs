@@ -523,7 +523,7 @@ namespace SELDALIX.SSP
             // Passed to END of Updater_RunWorkerCompleted event...
             if (!m_License.IsDemo)
             {
-                this.CheckExpiryLicenseNotification(); // Check To see if License is Expired. If not then check to see if it is near Expiry.
+                CheckExpiryLicenseNotification(); // Check To see if License is Expired. If not then check to see if it is near Expiry.
             }
 
             Utils.CheckForUpdatesNotificationToUser();

@@ -27,9 +27,9 @@ namespace SELDALIX.SSP {
             List<string> SelAccessory_DenumList2 = new List<string>();
             // ProductIndex is an int, so the filter text is always a plain number. With zero
             // matching rows the dr[0] access in the else branch throws.
-            DataRow[] dr = ProductBasket.ProductBasketDataBase.SDFData.Select("ProductIndex='" + ProductIndex + "'");
+            DataRow[] dr = Utilities.ProductBasket.ProductBasketDataBase.SDFData.Select("ProductIndex='" + ProductIndex + "'");
             if (dr.Length > 1) {
-                xmlProductToQuote = (XmlElement)ProductBasket.ProductBasketDataBase.GetProduct(ProductIndex);
+                xmlProductToQuote = (XmlElement)Utilities.ProductBasket.ProductBasketDataBase.GetProduct(ProductIndex);
                 // The accessory columns are AddArtNo1 to AddArtNo10. An empty slot holds the
                 // literal text "null", not DBNull.
                 for (int i = 1; i <= 10; i++) {
@@ -93,7 +93,7 @@ namespace SELDALIX.SSP {
                     {
                         UserControls.ProductSelector.ProductSelect ProductSelect = new UserControls.ProductSelector.ProductSelect();
                         string[] strXPC = ProductType.Split(new Char[] { '*' });
-                        this.SetXPCToProductData(null, strXPC);
+                        SetXPCToProductData(null, strXPC);
                         // LoadData and RowInSDFData both take ProductIndex. The dialog edits the
                         // basket entry in place.
                         ProductSelect.LoadData(ProductIndex);
@@ -102,13 +102,13 @@ namespace SELDALIX.SSP {
                         // The product XML is read again only after OK, so the quote reflects what
                         // the dialog changed. On Cancel no quote is made.
                         if (ProductSelect.ShowDialog(this) == DialogResult.OK) {
-                            xmlProductToQuote = (XmlElement)ProductBasket.ProductBasketDataBase.GetProduct(ProductIndex);
+                            xmlProductToQuote = (XmlElement)Utilities.ProductBasket.ProductBasketDataBase.GetProduct(ProductIndex);
                             this.CreatQuoteFromProduct(xmlProductToQuote, SelAccessory_ArtNoList.ToArray(), SelAccessory_DenumList.ToArray(), null, null);
                         }
                     }
                 }
                 else {
-                    xmlProductToQuote = (XmlElement)ProductBasket.ProductBasketDataBase.GetProduct(ProductIndex);
+                    xmlProductToQuote = (XmlElement)Utilities.ProductBasket.ProductBasketDataBase.GetProduct(ProductIndex);
                     this.CreatQuoteFromProduct(xmlProductToQuote, SelAccessory_ArtNoList.ToArray(), SelAccessory_DenumList.ToArray(), null, null);
                 }
             }

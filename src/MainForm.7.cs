@@ -185,7 +185,7 @@ namespace SELDALIX.SSP
                         }
                         // The Material row is added whenever a plate material is selected, whether
                         // or not CBE data is present.
-                        if (!string.IsNullOrEmpty(ProductData.SelMaterial))
+                        if (!string.IsNullOrEmpty(Calculation_Basket.ProductData.SelMaterial))
                         {
                             printOut.PrintOutValues.Add(new PrintOutValue("Material", 2000 + i2, 
                                 FormTranslator.PrintoutTranslate("PlateMaterial", SettingsTools.DefaultPrintoutLanguage, "Plate material"), "Material", string.Empty, string.Empty, false, HorizontalAlignment.Left, printOut.Columns["General"], printOut.ValueGroups["Totals"], false, printOut));
@@ -478,7 +478,7 @@ namespace SELDALIX.SSP
                                 }
                             }
                         }
-                        if (!string.IsNullOrEmpty(ProductData.SelMaterial))
+                        if (!string.IsNullOrEmpty(Calculation_Basket.ProductData.SelMaterial))
                         {
                             // In the short layout, Material goes into PhysicalProperties instead
                             // of Totals.

@@ -188,7 +188,7 @@ namespace SELDALIX.SSP
                         }
                         // Products are keyed by basket position, so the first product reads key
                         // "0".
-                        if (!string.IsNullOrEmpty(SystemData.Products[(i).ToString()].SelMaterial))
+                        if (!string.IsNullOrEmpty(Calculation_Basket.SystemData.Products[(i).ToString()].SelMaterial))
                         {
                             prnOut.PrintOutValues.Add(new PrintOutValue("Material", 2000 + rowOrder,
                                 FormTranslator.Translate("PlateMaterial", SettingsTools.DefaultPrintoutLanguage,
@@ -332,7 +332,7 @@ namespace SELDALIX.SSP
                     finally
                     {
                         // i and the printout list advance even when filling fails, so i keeps
-                        // matching the product's position. SystemData.Products is looked up by
+                        // matching the product's position. Calculation_Basket.SystemData.Products is looked up by
                         // that position as a string ("0", "1", ...).
                         i++;
                         prnOutRep.PrintoutList.Add(prnOut);
@@ -564,7 +564,7 @@ namespace SELDALIX.SSP
                                 }
                             }
 
-                            if (!string.IsNullOrEmpty(ProductData.SelMaterial))
+                            if (!string.IsNullOrEmpty(Calculation_Basket.ProductData.SelMaterial))
                             {
                                 prnOut.PrintOutValues.Add(new PrintOutValue("Material", 2000 + rowOrder,
                                     FormTranslator.Translate("PlateMaterial", SettingsTools.DefaultPrintoutLanguage,

@@ -330,7 +330,7 @@ namespace SELDALIX.SSP
 
             // The product type is reset to false on every start and set to true only for "Two
             // Stacks" windows.
-            ProductData.ProductType = false;
+            Calculation_Basket.ProductData.ProductType = false;
             Utilities.Utils.CloseFilterDropDownIfOpened(sender, e);
             Utilities.Utils.CloseFluidAutoIfOpened(sender, e);
             CalculationBase calc = default(CalculationBase);
@@ -342,25 +342,25 @@ namespace SELDALIX.SSP
             // The first control of a non-start child is assumed to be a CalculationBase. Any other
             // control causes an invalid cast here.
             calc = (CalculationBase)(x.Controls[0]);
-            ProductData.DisplayName = calc.CalculationName;
+            Calculation_Basket.ProductData.DisplayName = calc.CalculationName;
 
             if (calc is ApplicationCalculation)
             {
-                ProductData.SystemOutputValues = ((ApplicationCalculation)calc).calculation_Result1.appResult.OutputValues;
+                Calculation_Basket.ProductData.SystemOutputValues = ((ApplicationCalculation)calc).calculation_Result1.appResult.OutputValues;
                 if (((ApplicationCalculation)calc).calculation_Result1.crResult != null)
                 {
-                    ProductData.CalculationType = ((ApplicationCalculation)calc).calculation_Result1.crResult.CalculationType.Text.ToString();
+                    Calculation_Basket.ProductData.CalculationType = ((ApplicationCalculation)calc).calculation_Result1.crResult.CalculationType.Text.ToString();
                 }
 
-                ProductData.CalculationInputs = ((IApplicationInput)((ApplicationCalculation)GetActiveCalculation()).CalculationData).InputValues;
+                Calculation_Basket.ProductData.CalculationInputs = ((IApplicationInput)((ApplicationCalculation)GetActiveCalculation()).CalculationData).InputValues;
             }
             else
             {
-                ProductData.CalculationType = ((Calculation)calc).calculation_Result1.crResult.CalculationType.Text.ToString();
-                ProductData.CalculationInputs = ((ICalculationInput)((Calculation)GetActiveCalculation()).CalculationData).InputValues;
+                Calculation_Basket.ProductData.CalculationType = ((Calculation)calc).calculation_Result1.crResult.CalculationType.Text.ToString();
+                Calculation_Basket.ProductData.CalculationInputs = ((ICalculationInput)((Calculation)GetActiveCalculation()).CalculationData).InputValues;
             }
             if (x.Text.Contains("Two Stacks"))
-                ProductData.ProductType = true;
+                Calculation_Basket.ProductData.ProductType = true;
             switch (calc.CalculationName)
             {
                 // These two application types do not open the selector from here.
@@ -394,7 +394,7 @@ namespace SELDALIX.SSP
             // ProductType is only ever set to true here, never reset, so a value set earlier stays
             // in effect.
             if (strCalcName.Contains("SingleMix"))
-                ProductData.ProductType = true;
+                Calculation_Basket.ProductData.ProductType = true;
 
             if (calc.GetResult() is CalculationResult)
             {
@@ -436,7 +436,7 @@ namespace SELDALIX.SSP
             CalculationResult crResult = null;
 
             XmlNode compNode = null;
-            compNode = GetProduct(Convert.ToInt16( ProductData.ProductIndex),ProductData.HEDisplayName);
+            compNode = GetProduct(Convert.ToInt16( Calculation_Basket.ProductData.ProductIndex),Calculation_Basket.ProductData.HEDisplayName);
             XmlNode resultsNode = GetOutputValues(@"CalculatedData", compNode);
             XmlNode miscDataNode = GetOutputValues(@"MiscData", compNode);
             XmlNode heatExchangerNode = GetOutputValues(@"General/HeatExchanger", compNode);
@@ -448,11 +448,11 @@ namespace SELDALIX.SSP
             ApplicationBPHEComponent appComp = null;
             // Only Radiator and Two-Stage units set appComp. Any other unit type leaves it null,
             // which fails when its description is read below.
-            if (ProductData.BPHEUnitType == BPHEType.Radiator)
+            if (Calculation_Basket.ProductData.BPHEUnitType == BPHEType.Radiator)
             {
                 appComp = (ApplicationBPHEComponent)app.ApplicationComponents["Radiator"];
             }
-            else if (ProductData.BPHEUnitType == BPHEType.TwoStage)
+            else if (Calculation_Basket.ProductData.BPHEUnitType == BPHEType.TwoStage)
             {
                 appComp = (ApplicationBPHEComponent)app.ApplicationComponents["Two-Stage"];
             }
@@ -498,7 +498,7 @@ namespace SELDALIX.SSP
                 {
                     crResult.OutputValues = appResult.OutputValues;
                     crResult.HeatExchanger = hexNode;
-                    crResult.CalculationMethod = ProductData.CalculationMethod;
+                    crResult.CalculationMethod = Calculation_Basket.ProductData.CalculationMethod;
                     ////Data formatting..Use this format when writing to db
                     String strXpcData = compNode.Attributes["XPC"].Value;
                     // XPC is stored with '*' as separator and must have at least seven parts (0 to

@@ -9,6 +9,14 @@ namespace SELDALIX.SSP.ErrorHandling
     /// </summary>
     public class ErrorReporting : Form
     {
+        private readonly Label message;
+
+        /// <summary>The dialog with the caller's own message in place of the general one.</summary>
+        public ErrorReporting(string customMessage, string exceptionText) : this(exceptionText)
+        {
+            message.Text = customMessage;
+        }
+
         public ErrorReporting(string exceptionText)
         {
             string language = Properties.Settings.Default.WorkingLanguage;
@@ -17,7 +25,7 @@ namespace SELDALIX.SSP.ErrorHandling
             MinimizeBox = false;
             ClientSize = new Size(520, 320);
 
-            Label message = new Label
+            message = new Label
             {
                 Text = FormTranslator.Translate("SELDALIX.SSP.ErrorHandling.ErrorReporting.Message", language,
                     "An error has occurred. It has been logged and reported to SELDALIX. Please save your work; restart SSP if it does not work as expected."),

@@ -1,12 +1,12 @@
-using System.Windows.Forms;
 using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.UserControls.FunctionalUtilities.ConnectionImpact;
 
 namespace SELDALIX.SSP
 {
     /// <summary>
-    /// MainForm.onConnectionImpactLoadClicked: the Connection Impact button asks its listener to open
-    /// the connection impact for the active calculation's result.
+    /// MainForm.onConnectionImpactLoadClicked: the Connection Impact button asks its listener
+    /// (ConnectionImpactWrapper.ShowConnectionImpact) to open the connection impact for the active
+    /// calculation's result.
     /// </summary>
-    internal delegate void ConnectionImpactLoadHandler(ConnectionImpactCaller caller, CalculationResult result, CalculationBase calculation, Form owner);
+    internal delegate void ConnectionImpactLoadHandler(ConnectionImpactCaller caller, CalculationResult result, CalculationBase calculation, MainForm parent);
 }

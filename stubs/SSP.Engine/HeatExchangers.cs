@@ -72,6 +72,11 @@ namespace SELDALIX.SSP
         public string PureType;
         public bool IsCrossFlow;
 
+        /// <summary>An empty model (the program replaces it by one looked up by alias).</summary>
+        public HeatExchanger()
+        {
+        }
+
         public HeatExchanger(DataRow model)
         {
             ModelID = (int)model["ModelID"];
