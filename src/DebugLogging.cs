@@ -6,7 +6,8 @@ namespace SELDALIX.SSP
 {
     /// <summary>
     /// Trace of the program's start and update steps: each line goes, with its time, to Debug.log
-    /// in the user's data folder.
+    /// beside the program (as error.log): the main window reads every file of the user's data folder
+    /// as a quickstart package.
     /// </summary>
     public static class DebugLogging
     {
@@ -18,7 +19,7 @@ namespace SELDALIX.SSP
             {
                 lock (s_Lock)
                 {
-                    File.AppendAllText(Path.Combine(Application.LocalUserAppDataPath, "Debug.log"),
+                    File.AppendAllText(Path.Combine(Application.StartupPath, "Debug.log"),
                         string.Format("{0:yyyy-MM-dd HH:mm:ss} {1}{2}", DateTime.Now, message, Environment.NewLine));
                 }
             }

@@ -28,7 +28,7 @@ namespace SELDALIX.SSP {
             // DWM glass exists only on Windows Vista and later (major version 6+), and only while
             // composition is on. Otherwise the normal frame is left alone. The top margin of 25
             // pixels extends the glass 25 px down into the client area for the tab strip.
-            if (Environment.OSVersion.Version.Major >= 6 && DWM.DwmIsCompositionEnabled()) {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6 && DWM.DwmIsCompositionEnabled()) {
                 Margins = new DWM.MARGINS();
                 Margins.Top = 25;
                 Margins.Left = 0;
@@ -56,7 +56,7 @@ namespace SELDALIX.SSP {
         /// area. Change it only through here or OnLoad, so painting stays in step.
         /// </summary>
         private void setDwmMargins(int top, int left, int right, int bottom) {
-            if (Environment.OSVersion.Version.Major >= 6 && DWM.DwmIsCompositionEnabled()) {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6 && DWM.DwmIsCompositionEnabled()) {
                 Margins = new DWM.MARGINS();
                 Margins.Top = top;
                 Margins.Left = left;
@@ -70,7 +70,7 @@ namespace SELDALIX.SSP {
         protected override void OnPaintBackground (PaintEventArgs e) {
             base.OnPaintBackground(e);
 
-            if (Environment.OSVersion.Version.Major >= 6 && DWM.DwmIsCompositionEnabled()) {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6 && DWM.DwmIsCompositionEnabled()) {
                 // Everything is cleared to black so the margin band renders as glass. Then the
                 // inner rectangle is refilled with BackColor. With Top = 25 on an 800x600 client,
                 // the filled area is (0,25,800,575).

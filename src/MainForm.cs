@@ -248,7 +248,8 @@ namespace SELDALIX.SSP
         {
             // Only the frame is refreshed; the size, position, Z order and activation flags keep
             // the window where it is.
-            SetWindowPos(mdiClient.Handle, IntPtr.Zero, 0, 0, 0, 0, SWP_NOSIZE | SWP_NOMOVE | SWP_NOZORDER | SWP_NOACTIVATE | SWP_NOOWNERZORDER | SWP_FRAMECHANGED);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT) // user32.dll exists on Windows only
+                SetWindowPos(mdiClient.Handle, IntPtr.Zero, 0, 0, 0, 0, SWP_NOSIZE | SWP_NOMOVE | SWP_NOZORDER | SWP_NOACTIVATE | SWP_NOOWNERZORDER | SWP_FRAMECHANGED);
         }
 
         /// <summary>
@@ -259,7 +260,7 @@ namespace SELDALIX.SSP
             for (int i = 0; i < Controls.Count; i++)
             {
                 mdiClient = Controls[i] as MdiClient;
-                if (mdiClient != null)
+                if (mdiClient != null && Environment.OSVersion.Platform == PlatformID.Win32NT) // user32.dll exists on Windows only
                 {
                     // Border styles are changed directly on the MdiClient window; the
                     // SWP_FRAMECHANGED repositioning below makes Windows recalculate and redraw
@@ -480,8 +481,9 @@ namespace SELDALIX.SSP
             int value = MainForm.FEATURE_DISABLE_NAVIGATION_SOUNDS;
             // Process-wide flag, so embedded browser controls in every window stop playing the
             // navigation click.
-            CoInternetSetFeatureEnabled(
-                value, MainForm.SET_FEATURE_ON_PROCESS, true);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT) // urlmon.dll exists on Windows only
+                CoInternetSetFeatureEnabled(
+                    value, MainForm.SET_FEATURE_ON_PROCESS, true);
             #endregion
 
             Program.RunUpdate += new EventHandler(Program_RunUpdate);

@@ -1830,7 +1830,7 @@ namespace SELDALIX.SSP.UserControls
     /// <summary>
     /// Setup the Valid Heat Exchangers to be loaded for the user to chose from
     /// </summary>
-    internal static HeatExchangerCollection SetupValidHeatExchangerslists()
+    internal HeatExchangerCollection SetupValidHeatExchangerslists()
     {
       DataSet database = Database.GetDatabase().Data;
       DataView Models = null;
