@@ -4,7 +4,6 @@
 // sizes its heat exchangers with one of the calculations (Methods.cs) on the application's fluids.
 using System;
 using System.Collections.Generic;
-using SELDALIX.SSP.Filters;
 using SSP.CBEEngine.GENERAL;
 using SV = SELDALIX.SSP.ValidationMessage.Operation;
 

@@ -5,7 +5,6 @@
 // plates from the area, pressure drop from one channel correlation (Sizing.cs).
 using System;
 using System.Collections.Generic;
-using SELDALIX.SSP.Filters;
 using SSP.CBEEngine.GENERAL;
 
 namespace SELDALIX.SSP

@@ -1,12 +1,14 @@
 // Stand-in for the SSP.Engine calculation engine (the result filter interface), which the program loads
 // with Assembly.Load("SSP.Engine") and which can't be had here. Only what the program calls.
 // The program's filters (src/Filters) implement IFilter; a calculation keeps them in its Filters and
-// drops every result one of them rejects.
+// drops every result one of them rejects. IFilter and FilterCollection are in SELDALIX.SSP, where the
+// callers without a using of SELDALIX.SSP.Filters find them; FilterSelectionItem is written
+// Filters.FilterSelectionItem.
 using System;
 using System.Collections.Generic;
-using SELDALIX.SSP;
+using SELDALIX.SSP.Filters;
 
-namespace SELDALIX.SSP.Filters
+namespace SELDALIX.SSP
 {
     public interface IFilter
     {
@@ -16,6 +18,14 @@ namespace SELDALIX.SSP.Filters
         bool CheckResult(CalculationResult result);
     }
 
+    [Serializable]
+    public class FilterCollection : List<IFilter>
+    {
+    }
+}
+
+namespace SELDALIX.SSP.Filters
+{
     [Serializable]
     public class FilterSelectionItem
     {
@@ -31,10 +41,5 @@ namespace SELDALIX.SSP.Filters
         }
 
         public override string ToString() { return Description; }
-    }
-
-    [Serializable]
-    public class FilterCollection : List<IFilter>
-    {
     }
 }
