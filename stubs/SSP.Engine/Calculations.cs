@@ -135,6 +135,9 @@ namespace SELDALIX.SSP
         /// <summary>What a result names as its CalculationMethod (the class name, which the program turns back into a type).</summary>
         public virtual string MethodName { get { return GetType().Name; } }
 
+        /// <summary>What a result is described as in a printout heading.</summary>
+        internal virtual string ResultDescription { get { return Name.ToUpperInvariant(); } }
+
         /// <summary>The module of this calculation's layouts in Printouts.xml.</summary>
         public virtual string GetPrintoutModuleName() { return GetType().FullName; }
 

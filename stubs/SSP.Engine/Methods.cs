@@ -123,6 +123,8 @@ namespace SELDALIX.SSP
 
         public override string MethodName { get { return "Two Stacks"; } }
 
+        internal override string ResultDescription { get { return "SINGLE MIX"; } }
+
         protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "SingleMix"; }
 
         internal override void SetStacks(CalculationResult result, int ch1, int ch2) { Sizing.SetMixStacks(result, ch1, ch2); }

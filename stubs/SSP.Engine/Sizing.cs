@@ -312,7 +312,7 @@ namespace SELDALIX.SSP
             r.HeatExchanger = he;
             r.CalculationMethod = calc.MethodName;
             r.CalculationType = calc.CalculationType;
-            r.Description = string.Format("{0} {1}", he.Alias, calc.Name.ToUpperInvariant());
+            r.Description = calc.ResultDescription;
             r.CounterCurrent = counterCurrent;
             foreach (FluidInput fi in calc.FluidInputs)
                 r.Fluids.Add(fi);
