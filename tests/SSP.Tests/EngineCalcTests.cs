@@ -83,6 +83,24 @@ namespace SELDALIX.SSP.Tests
             Assert.Throws<DesignIncorrectParametersException>(() => calculation.Calculate());
         }
 
+        // Two Stacks sizes only the data's two-stack models (CalcMethod SingleMix): a quickstart naming one gives
+        // a result on it, each side's channels split over its two stacks.
+        [Fact]
+        public void TwoStacksDesignSizesTheTwoStackModel()
+        {
+            SingleMix calculation = new SingleMix();
+            QuickStart.Load(Quickstart("Design", DesignInputs).Replace("<HeatExchanger>102<", "<HeatExchanger>106<"), calculation);
+
+            calculation.Calculate();
+
+            CalculationResult result = Assert.Single(calculation.Results);
+            Assert.Equal("SingleMix", result.HeatExchanger.CalcMethod);
+            Assert.Equal("Two Stacks", result.CalculationMethod);
+            SSPValueCollection o = result.OutputValues;
+            Assert.Equal(o["Channels1"].SIValue, o["Channels11"].SIValue + o["Channels12"].SIValue);
+            Assert.Equal(o["Channels2"].SIValue, o["Channels21"].SIValue + o["Channels22"].SIValue);
+        }
+
         // Job 18: the Single Phase printout layout (Printouts.xml, module of the calculation) lists rows that
         // name the calculation's result values, so the printout of a result shows its numbers.
         [Fact]

@@ -104,7 +104,7 @@ namespace SELDALIX.SSP.Tests
 
             chosen = Choose("B-series; DB300H");
             Assert.True(chosen.ValidExchangers);
-            Assert.Equal(new[] { "B10T", "B25T", "B25T/2S", "B56H", "DB300H" }, Aliases(chosen));
+            Assert.Equal(new[] { "B10T", "B25T", "B25T/2S", "B25TM", "B56H", "DB300H" }, Aliases(chosen));
 
             chosen = Choose("B99");
             Assert.False(chosen.ValidExchangers);
