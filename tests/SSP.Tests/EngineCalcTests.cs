@@ -101,6 +101,27 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(o["Channels2"].SIValue, o["Channels21"].SIValue + o["Channels22"].SIValue);
         }
 
+        // The Air Dryer quickstart puts humid air (fluid 335) on both sides of the air-to-air precooler; its duty is
+        // the compressed air's m·cp·ΔT from the inlet to the precooled temperature, cp that of humid air.
+        [Fact]
+        public void AirDryerQuickstartPrecoolsHumidAir()
+        {
+            AirDryerApplication application = new AirDryerApplication();
+            QuickStart.Load("<SSP><QuickstartApp name=\"Air\" origin=\"Air Dryer Application\" module=\"SELDALIX.SSP.AirDryerApplication\">" +
+                "<CalculationType>Design</CalculationType><Fluid index=\"0\"><Id>323</Id><Name>R134a</Name><Gas>False</Gas><Pressure>0</Pressure>" +
+                "<Concentration>0</Concentration></Fluid><InputValue name=\"Flow\">0.1</InputValue><InputValue name=\"InTemp\">35</InputValue>" +
+                "<InputValue name=\"PreCooledTemp\">20</InputValue><InputValue name=\"DewPoint\">3</InputValue>" +
+                "<BpheComponent name=\"RefToAir\"><HeatExchangers><HeatExchanger>102</HeatExchanger></HeatExchangers><Inputs name=\"EvapTemp\">-2</Inputs></BpheComponent>" +
+                "<BpheComponent name=\"AirToAir\"><HeatExchangers><HeatExchanger>102</HeatExchanger></HeatExchangers></BpheComponent></QuickstartApp></SSP>", application);
+
+            Assert.Equal(global::SSP.Fluids.FluidCategory.Humid_air, application.FluidInputs[1].Fluid.Category);
+            Assert.Equal(335, application.FluidInputs[3].Fluid.FluidID);
+            application.Calculate();
+
+            CalculationResult precooler = application.Results[0].ComponentCalculationResults[1];
+            Assert.Equal(0.1 * application.FluidInputs[1].Fluid.SpecificHeat(27.5) * 15, precooler.OutputValues["HeatLoad"].SIValue.Value, 6);
+        }
+
         // Job 18: the Single Phase printout layout (Printouts.xml, module of the calculation) lists rows that
         // name the calculation's result values, so the printout of a result shows its numbers.
         [Fact]
