@@ -100,7 +100,9 @@ namespace SELDALIX.SSP
             CBE.Dual = (bool)model["Dual"];
             CBE.Information = model["Information"] as string ?? string.Empty;
             CBE.Information2 = IsCrossFlow ? "CrossFlow" : string.Empty;
-            string[] names = CBE.Dual ? new[] { "Side 1", "Side 2", "Side 3" } : new[] { "Side 1", "Side 2" };
+            // Slots as the program reads them: [0] side 1 (both circuits of a dual), [2] the other side;
+            // [1] and [3], a second channel type of those sides, are empty here.
+            string[] names = CBE.Dual ? new[] { "Side 1", "Side 3" } : new[] { "Side 1", "Side 2" };
             for (int i = 0; i < names.Length; i++)
             {
                 Channel channel = new Channel();
@@ -108,6 +110,7 @@ namespace SELDALIX.SSP
                 channel.ChannelName = names[i];
                 channel.PortDiameterUp = channel.PortDiameterDown = PortDiameter;
                 Channels.Add(channel);
+                Channels.Add(null);
             }
         }
 
