@@ -16,7 +16,7 @@ namespace SELDALIX.SSP
     public class Database
     {
         public const string FileName = "ps.bin";
-        private const string ServiceNamespace = "http://webservices.example/sspg7/";
+        private const string ServiceNamespace = "http://webservices.example/sspg7";
         private static Database s_Database;
 
         public static Database GetDatabase()
@@ -91,7 +91,7 @@ namespace SELDALIX.SSP
             {
                 client.Proxy = proxy;
                 client.Headers[HttpRequestHeader.ContentType] = "text/xml; charset=utf-8";
-                client.Headers["SOAPAction"] = "\"" + ServiceNamespace + "GetFile\"";
+                client.Headers["SOAPAction"] = "\"" + ServiceNamespace + "/GetFile\"";
                 string reply = client.UploadString(serviceUrl, string.Format(
                     "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\">" +
                     "<soap:Body><GetFile xmlns=\"{0}\"><fileName>{1}</fileName></GetFile></soap:Body></soap:Envelope>", ServiceNamespace, FileName));
