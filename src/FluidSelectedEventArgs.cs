@@ -2,6 +2,8 @@ using System;
 
 namespace SELDALIX.SSP
 {
+    internal delegate void FluidSelectedDelegate(object sender, FluidSelectedEventArgs e);
+
   
     /// <summary>
     /// Immutable payload for a fluid choice. Gas/pressure and concentration come from separate

@@ -347,7 +347,7 @@ namespace SELDALIX.SSP
                             }
                         }
 
-                        SELDALIX.SSP.Forms.QuickStart.Load(valuesXml, calc);
+                        SELDALIX.SSP.QuickStart.Load(valuesXml, calc);
                         CreateCalculationForm(calc);
                     }
                     else if (type == CALCULATIONINTERFACETYPE.IAPPLICATION)
@@ -385,7 +385,7 @@ namespace SELDALIX.SSP
                                 }
                             }
                         }
-                        SELDALIX.SSP.Forms.QuickStart.Load(valuesXml, calc);
+                        SELDALIX.SSP.QuickStart.Load(valuesXml, calc);
                         CreateCalculationForm(calc);
                     }
                     // This relies on CreateCalculationForm having left the new or converted child
@@ -449,13 +449,13 @@ namespace SELDALIX.SSP
                     if (type == CALCULATIONINTERFACETYPE.ICALCULATION)
                     {
                         ICalculation calc = Activator.CreateInstance(Assembly.Load("SSP.Engine").GetType(quickStartClass)) as ICalculation;
-                        SELDALIX.SSP.Forms.QuickStart.Load(valuesXml, calc);
+                        SELDALIX.SSP.QuickStart.Load(valuesXml, calc);
                         CreateCalculationForm(calc);
                     }
                     else if (type == CALCULATIONINTERFACETYPE.IAPPLICATION)
                     {
                         IApplication calc = Activator.CreateInstance(Assembly.Load("SSP.Engine").GetType(quickStartClass)) as IApplication;
-                        SELDALIX.SSP.Forms.QuickStart.Load(valuesXml, calc);
+                        SELDALIX.SSP.QuickStart.Load(valuesXml, calc);
                         CreateCalculationForm(calc);
                     }
 

@@ -12,6 +12,7 @@ using System.IO;
 using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.Forms;
 using SELDALIX.SSP.Utilities;
+using SELDALIX.SSP.Filters;
 using Resource = SELDALIX.SSP.Properties.Resources;
 using Settings = SELDALIX.SSP.Properties.Settings;
 using SELDALIX.SSP.DataGridViewInput;
@@ -869,9 +870,9 @@ namespace SELDALIX.SSP.UserControls
             this.cPic = new System.Windows.Forms.DataGridViewImageColumn();
             this.cWarningText = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.sHorizontal = new SELDALIX.SSP.UserControls.SplitterEx();
-            this.calculation_Result1 = new SELDALIX.SSP.ApplicationCalculation_Result(this.m_Calculation);
+            this.calculation_Result1 = new SELDALIX.SSP.UserControls.ApplicationCalculation_Result(this.m_Calculation);
             this.sVertical = new SELDALIX.SSP.UserControls.SplitterEx();
-            this.calculation_Input_21 = new SELDALIX.SSP.ApplicationCalculation_Input();
+            this.calculation_Input_21 = new SELDALIX.SSP.UserControls.ApplicationCalculation_Input();
             this.formTranslator1 = new SELDALIX.SSP.FormTranslator(this.components);
             this.panelCalculationWrapper.SuspendLayout();
             this.pRightPanel.SuspendLayout();
@@ -1198,9 +1199,9 @@ namespace SELDALIX.SSP.UserControls
             this.calculation_Result1.Size = new System.Drawing.Size(677, 172);
             this.calculation_Result1.TabIndex = 3;
             this.calculation_Result1.Tag = "";
-            this.calculation_Result1.OnQuoteCreate += new SELDALIX.SSP.ApplicationCalculation_Result.OnQuoteCreateHandler(this.calculation_Result1_OnQuoteCreate);
-            this.calculation_Result1.OnAddToBasket += new SELDALIX.SSP.ApplicationCalculation_Result.OnAddToBasketHandler(this.calculation_Result1_OnAddToBasket);
-            this.calculation_Result1.OnAddSystemToBasket += new SELDALIX.SSP.ApplicationCalculation_Result.OnAddSystemToBasketHandler(this.calculation_Result1_OnAddSystemToBasket);
+            this.calculation_Result1.OnQuoteCreate += new SELDALIX.SSP.UserControls.ApplicationCalculation_Result.OnQuoteCreateHandler(this.calculation_Result1_OnQuoteCreate);
+            this.calculation_Result1.OnAddToBasket += new SELDALIX.SSP.UserControls.ApplicationCalculation_Result.OnAddToBasketHandler(this.calculation_Result1_OnAddToBasket);
+            this.calculation_Result1.OnAddSystemToBasket += new SELDALIX.SSP.UserControls.ApplicationCalculation_Result.OnAddSystemToBasketHandler(this.calculation_Result1_OnAddSystemToBasket);
             // 
             // sVertical
             // 

@@ -837,6 +837,35 @@ namespace SELDALIX.SSP.UserControls
             return groupBox;
         }
 
+        /// <summary>
+        /// A component that is no heat exchanger: its inputs in rows of text, value and unit,
+        /// laid out as the system group.
+        /// </summary>
+        private Control CreateNonBpheGroup(ApplicationNonBPHEComponent nonBpheComponent)
+        {
+            GroupBox groupBox = new GroupBox();
+            groupBox.Name = nonBpheComponent.ComponentName;
+            groupBox.Text = nonBpheComponent.ComponentName;
+            groupBox.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
+
+            TableLayoutPanelEX newTable = new TableLayoutPanelEX();
+            newTable.Dock = DockStyle.Fill;
+            newTable.GrowStyle = TableLayoutPanelGrowStyle.AddRows;
+            newTable.ColumnCount = 5;
+            for (int column = 0; column < newTable.ColumnCount; column++)
+            {
+                newTable.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, column == 0 ? m_TextColumnWidth : column == newTable.ColumnCount - 1 ? m_UnitLabelWidth : m_ColumnWidth));
+            }
+            SSPValueCollection sspValues = nonBpheComponent.Inputs.SortedOnIndex;
+            for (int i = 0; i < sspValues.Count; i++)
+            {
+                CreateRow(newTable, sspValues[i], nonBpheComponent.ComponentName);
+            }
+            groupBox.Height = newTable.RowCount * m_RowHeight + (m_RowHeight);
+            groupBox.Controls.Add(newTable);
+            return groupBox;
+        }
+
         private TableLayoutPanelEX CreateBPHETable(ApplicationBPHEComponent bpheComponent, out int groupHeight)
         {
             SSPValueCollection sspValues = bpheComponent.Inputs.SortedOnIndex;

@@ -7,6 +7,7 @@ using SELDALIX.SSP.Forms;
 using SELDALIX.SSP.DataGridViewInput;
 using System.ComponentModel;
 using SELDALIX.SSP.Utilities;
+using SELDALIX.SSP.Filters;
 using System.Drawing;
 
 namespace SELDALIX.SSP.UserControls
@@ -559,7 +560,7 @@ namespace SELDALIX.SSP.UserControls
         }
         #endregion
         #region Event Handlers
-        private void calculation_Input_21_OnInputUnitChange(object sender, EventArgs e, Common.SSPValue ChangedValue)
+        private void calculation_Input_21_OnInputUnitChange(object sender, EventArgs e, SSPValue ChangedValue)
         {
             // If results exist, the result table is rebuilt. Otherwise only the header units of
             // the changed value are updated.

@@ -112,7 +112,7 @@ namespace SELDALIX.SSP
         protected ApplicationMethod(int fluidCount)
         {
             for (int i = 0; i < fluidCount; i++)
-                m_FluidInputs.Add(new FluidInput(FluidInputTypes.Fluid));
+                m_FluidInputs.Add(new FluidInput("Fluid" + (i + 1), "Fluid side " + (i + 1), FluidInputTypes.Fluid));
             m_CalculationTypes.Add(new CalculationType(CalculationMethod.Design));
             m_CalculationTypes.Add(new CalculationType(CalculationMethod.Rating));
             m_CalculationTypes.Add(new CalculationType(CalculationMethod.Performance));

@@ -122,7 +122,7 @@ namespace SELDALIX.SSP
         protected CalculationMethod(int fluidCount)
         {
             for (int i = 0; i < fluidCount; i++)
-                m_FluidInputs.Add(new FluidInput(FluidInputTypes.Fluid));
+                m_FluidInputs.Add(new FluidInput("Fluid" + (i + 1), "Fluid side " + (i + 1), FluidInputTypes.Fluid));
             m_CalculationTypes.Add(new CalculationType(Design));
             m_CalculationTypes.Add(new CalculationType(Rating));
             m_CalculationTypes.Add(new CalculationType(Performance));

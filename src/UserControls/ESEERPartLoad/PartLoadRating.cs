@@ -6,6 +6,10 @@ using System.Windows.Forms;
 
 namespace SELDALIX.SSP.UserControls.ESEERPartLoad
 {
+    public delegate void useLoadWeightConditionDelegate(object sender);
+    public delegate void WeightingValueDelegate(object sender);
+    public delegate void LoadWeightTypeConditionDelegate(object sender);
+
     public class PartLoadRating : UserControl
     {
         #region SSPValueCollection for loads and Weightings
