@@ -229,11 +229,11 @@ namespace SELDALIX.SSP
             }
         }
 
-        /// <summary>A value outside [min, max] gets an extra validation message.</summary>
+        /// <summary>A value outside [min, max] gets an extra validation message (an input the calculation lacks, none).</summary>
         protected void Range(string name, double min, double max)
         {
             SSPValue v = m_InputValues[name];
-            if (v.SIValue != null && (v.SIValue < min || v.SIValue > max))
+            if (v != null && v.SIValue != null && (v.SIValue < min || v.SIValue > max))
                 v.ExtraValidationMessage = string.Format("{0} must be between {1} and {2}", v.Text, Sizing.Show(v, min), Sizing.Show(v, max));
         }
 

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Xml;
+using SELDALIX.SSP.Filters;
+using Xunit;
+
+namespace SELDALIX.SSP.Tests
+{
+    public class CalculationScreenTests
+    {
+        public CalculationScreenTests()
+        {
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        }
+
+        /// <summary>The quickstart elements of the shipped Default Quickstarts.xml.</summary>
+        private static List<XmlNode> DefaultQuickstarts()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            return doc.SelectSingleNode("SSP").ChildNodes.Cast<XmlNode>().Where(n => n is XmlElement).ToList();
+        }
+
+        /// <summary>A calculation started as the main window starts one: the engine type of the quickstart's module, loaded from its XML.</summary>
+        private static object Start(XmlNode quickstart)
+        {
+            object calculation = Activator.CreateInstance(Assembly.Load("SSP.Engine").GetType(quickstart.Attributes["module"].Value));
+            if (calculation is ICalculation)
+                QuickStart.Load(quickstart.OuterXml, (ICalculation)calculation);
+            else
+                QuickStart.Load(quickstart.OuterXml, (IApplication)calculation);
+            return calculation;
+        }
+
+        private static ICalculation StartCalculation(string name)
+        {
+            return (ICalculation)Start(DefaultQuickstarts().First(n => n.Attributes["name"].Value == name));
+        }
+
+        // Job 4: every default quickstart opens (its module is an engine calculation, its values load)
+        // and calculates to at least one result.
+        [Fact]
+        public void EveryDefaultQuickstartLoadsAndCalculates()
+        {
+            List<string> failed = new List<string>();
+            foreach (XmlNode quickstart in DefaultQuickstarts())
+            {
+                object calculation = Start(quickstart);
+                int results;
+                if (calculation is ICalculation)
+                {
+                    ((ICalculation)calculation).Calculate();
+                    results = ((ICalculation)calculation).Results.Count;
+                }
+                else
+                {
+                    ((IApplication)calculation).Calculate();
+                    results = ((IApplication)calculation).Results.Count;
+                }
+                if (results == 0)
+                    failed.Add(quickstart.Attributes["name"].Value);
+            }
+            Assert.Empty(failed);
+        }
+
+        // Job 11: an application quickstart gives system results, each with its component results.
+        [Fact]
+        public void TwoStageQuickstartGivesSystemResultsWithComponentRows()
+        {
+            IApplication application = (IApplication)Start(DefaultQuickstarts().First(n => n.Attributes["name"].Value == "Two Stage Application"));
+            application.Calculate();
+
+            Assert.NotEmpty(application.Results);
+            Assert.All(application.Results, r => Assert.Equal(2, r.ComponentCalculationResults.Count));
+        }
+
+        // Job 14: the pressure filter keeps only the models that are made for the chosen pressure
+        // class (of the three single-phase models only B25T has a high-pressure execution).
+        [Fact]
+        public void PressureFilterDropsModelsWithoutThePressureClass()
+        {
+            ICalculation unfiltered = StartCalculation("Single Phase");
+            unfiltered.Calculate();
+            ICalculation filtered = StartCalculation("Single Phase");
+            PressureFilter filter = new PressureFilter();
+            filter.ExecuteSelection(new FilterSelectionItem("H", "High Pressure", true));
+            filtered.Filters.Add(filter);
+            filtered.Calculate();
+
+            Assert.Contains(unfiltered.Results, r => r.HeatExchanger.Alias != "B25T");
+            Assert.NotEmpty(filtered.Results);
+            Assert.All(filtered.Results, r => Assert.Equal("B25T", r.HeatExchanger.Alias));
+        }
+    }
+}
