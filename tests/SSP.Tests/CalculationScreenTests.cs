@@ -5,7 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
+using SELDALIX.SSP.Forms;
 using SELDALIX.SSP.Filters;
 using Xunit;
 
@@ -95,6 +97,37 @@ namespace SELDALIX.SSP.Tests
             Assert.Contains(unfiltered.Results, r => r.HeatExchanger.Alias != "B25T");
             Assert.NotEmpty(filtered.Results);
             Assert.All(filtered.Results, r => Assert.Equal("B25T", r.HeatExchanger.Alias));
+        }
+        // Job 17: a column added in the column selection and saved is stored in the user settings as
+        // this calculation's result columns, which the result grid then reads.
+        [Fact]
+        public void ColumnSelectionStoresTheChosenResultColumns()
+        {
+            ICalculation calculation = StartCalculation("Single Phase");
+            var permitted = new List<KeyValuePair<string, CalculationOutputInfo>>
+            {
+                new KeyValuePair<string, CalculationOutputInfo>("SinglePhase",
+                    new CalculationOutputInfo("Single Phase", "SELDALIX.SSP.SinglePhase", calculation.EmptyResult, calculation.FluidInputs))
+            };
+            ColumnsSelection selection = new ColumnsSelection(new License(), "UserColumns", permitted);
+            try
+            {
+                selection.Show();
+                ListBox available = (ListBox)selection.Controls.Find("lstBxAvailableValues", true)[0];
+                available.SelectedItem = available.Items.Cast<ColumnDataObj>().First(c => c.Key == "LMTD");
+                ((Button)selection.Controls.Find("btnAdd", true)[0]).PerformClick();
+                ((Button)selection.Controls.Find("btnSave", true)[0]).PerformClick();
+
+                string[] columns = SettingsTools.GetCalculationColumnsFromSettings(calculation);
+                Assert.Contains("LMTD", columns);
+                Assert.Contains("HeatTransferArea", columns);
+            }
+            finally
+            {
+                selection.Close();
+                SettingsTools.RemoveCalculationTypeIfExist(calculation);
+                Properties.Settings.Default.Save();
+            }
         }
     }
 }
