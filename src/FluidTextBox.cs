@@ -68,6 +68,9 @@ namespace SELDALIX.SSP
             Fluids.FluidsUpdated += new Fluids.FluidEventHandler(Fluids_FluidsUpdated);
             this.Leave += new EventHandler(FluidTextBox_Leave);
             FluidEditorCtrl.OnFluidSave += new FluidEditorCtrl.OnFluidSaveHandler(FluidEditorCtrl_OnFluidSave);
+            // Utils.CloseFluidAutoIfOpened closes the open suggestion list of every fluid box.
+            Utils_OnFluidAutoClose = new Utils.FluidAutoCloseHandler(Utils_FluidAutoClose);
+            Utils.OnFluidAutoClose += Utils_OnFluidAutoClose;
 
             UpdateFluid();
             UpdateLayout();
@@ -88,6 +91,7 @@ namespace SELDALIX.SSP
         {
             // This static event would otherwise keep a reference to the disposed control.
             Fluids.FluidsUpdated -= new Fluids.FluidEventHandler(Fluids_FluidsUpdated);
+            Utils.OnFluidAutoClose -= Utils_OnFluidAutoClose;
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -1480,6 +1484,11 @@ namespace SELDALIX.SSP
         #region Helper functions
 
         public Utils.FluidAutoCloseHandler Utils_OnFluidAutoClose { get; set; }
+
+        private void Utils_FluidAutoClose(object sender, EventArgs e)
+        {
+            tbFluid.HideSuggestionListBox();
+        }
 
         private bool IsVista()
         {
