@@ -1576,7 +1576,7 @@ namespace SELDALIX.SSP
 
                                     GetHeatExchangerXpcValues(resultsList[resultIndex]);
 
-                                    Utils.CreateMaxMinDimensionList(resultsList[resultIndex], calc);
+                                    Utils.CreateMaxMinDimensionList(resultsList[resultIndex], null);
                                     string length1 = Utils.GetHeatExchangerLength(resultsList[resultIndex]);
                                     // The dimension helpers return either a single number or a
                                     // range containing "-". Ranges are written as text and single

@@ -1661,7 +1661,7 @@ namespace SELDALIX.SSP
         #endregion
         
         #region Operations
-        public enum LayoutLocation{ Header, Footer, Body }
+        public enum LayoutLocation{ Header, Footer, Body, main = Body }
         
         public void MergeTableCells(GenericWML.LayoutLocation Location, int StartRowId, int StartColumnId, int EndRowId, int EndColumnId)
         {
@@ -2085,7 +2085,7 @@ namespace SELDALIX.SSP
         
         #region New Added
         
-        public void AddBodyText(string sText, string sFont, double Size, string sAlignment, string sColor, bool bBold, bool bItalic, bool bUnderLine)
+        public void AddBodyText(string sText, string sFont, double Size, string sAlignment, string sColor = "", bool bBold = false, bool bItalic = false, bool bUnderLine = false)
         {
             System.Xml.XmlElement BodyPNode = fn_CreateParagraph_p();
             sectNode.AppendChild(BodyPNode);
@@ -2102,8 +2102,8 @@ namespace SELDALIX.SSP
         }
         
         public void AddBodyTextWithTab(string[] sFluidInfo, int TabPosition, int NoOfTabs,
-                                        string sFont, double Size, string sAlignment, string sColor, 
-                                        bool bBold, bool bItalic, bool bUnderLine)
+                                        string sFont, double Size, string sAlignment, string sColor = "", 
+                                        bool bBold = false, bool bItalic = false, bool bUnderLine = false)
         {
             System.Xml.XmlElement BodyPNode = fn_CreateParagraph_p();
             sectNode.AppendChild(BodyPNode);
@@ -2146,8 +2146,8 @@ namespace SELDALIX.SSP
         }
 
         public void AddBodyTextWithTab(string[] sText, int[] NoOfTabs,
-                                        string sFont, double Size, string sAlignment, string sColor,
-                                        bool bBold, bool bItalic, bool bUnderLine)
+                                        string sFont, double Size, string sAlignment, string sColor = "",
+                                        bool bBold = false, bool bItalic = false, bool bUnderLine = false)
         {
             // Entry i of NoOfTabs gives the number of tabs before text i. The entry for the first
             // text is never used.
@@ -2192,10 +2192,19 @@ namespace SELDALIX.SSP
         #region Invalid
         
         /// <summary>
-        /// Same as InsertTableIntoDoc, but the new table is not returned. Both do nothing when the
-        /// location has no node yet.
+        /// What InsertTableIntoDocument made: the table node and its column widths in twips.
         /// </summary>
-        public void InsertTableIntoDocument(GenericWML.LayoutLocation Location, int NoOfRows, int NoOfColumns, string[] ColumnWidth, bool BorderVisible, bool RowCantSplit, double Indentation)
+        public class TableLayoutProperties
+        {
+            public System.Xml.XmlNode Table;
+            public string[] ColumnWidths;
+        }
+
+        /// <summary>
+        /// Same as InsertTableIntoDoc, but returns the new table with its column widths. Both do
+        /// nothing and return null when the location has no node yet.
+        /// </summary>
+        public GenericWML.TableLayoutProperties InsertTableIntoDocument(GenericWML.LayoutLocation Location, int NoOfRows, int NoOfColumns, string[] ColumnWidth, bool BorderVisible, bool RowCantSplit = true, double Indentation = 0)
         {
             try
             {
@@ -2223,7 +2232,7 @@ namespace SELDALIX.SSP
                 }
 
                 // This can be null when DefaultWmlLayout has not run or the body has no wx:sect.
-                if (InsertNode == null) return;
+                if (InsertNode == null) return null;
 
                 //Create Table Node - <w:tbl>
                 System.Xml.XmlNode tblNode = myDocument.CreateNode(XmlNodeType.Element, "w", "tbl", WORDML_NAMESPACE);
@@ -2432,15 +2441,16 @@ namespace SELDALIX.SSP
                         fn_RunProperty_rPr(pPr, "Arial", false, string.Empty, false, false, false, 10, "EN-US");
                     }
                 }
+                return new TableLayoutProperties { Table = tblNode, ColumnWidths = values };
             }
             catch (Exception ex)
             {
                 MessageBox.Show("Error : InsertTableIntoDocument \n" + ex.Message);
-
+                return null;
             }
         }
         
-        public System.Xml.XmlNode InsertTableIntoDoc(GenericWML.LayoutLocation Location, int NoOfRows, int NoOfColumns, string[] ColumnWidth, bool BorderVisible, bool RowCantSplit, double Indentation)
+        public System.Xml.XmlNode InsertTableIntoDoc(GenericWML.LayoutLocation Location, int NoOfRows, int NoOfColumns, string[] ColumnWidth, bool BorderVisible, bool RowCantSplit = true, double Indentation = 0)
         {
             try
             {

@@ -7,8 +7,6 @@ using SELDALIX.SSP.Properties;
 using SELDALIX.SSP.Utilities;
 using System.Text;
 using System.IO;
-using ProductData = SELDALIX.SSP.UserControls.Calculation_Basket.ProductData;
-using SystemData = SELDALIX.SSP.UserControls.Calculation_Basket.SystemData;
 
 namespace SELDALIX.SSP
 {
@@ -61,13 +59,13 @@ namespace SELDALIX.SSP
             ClearContentInWebBrowser();
             SetCalculatedData();
             SetDimensionalData();
-            if (ApplicationHelpMethods.IsTwoStage(ProductData.ProdSelCalcResult) && m_ApplicationHelper != null)
+            if (ApplicationHelpMethods.IsTwoStage(Calculation_Basket.ProductData.ProdSelCalcResult) && m_ApplicationHelper != null)
             {
-                m_HETypeForTechData = Utils.Get2SHeatExchangerNameForResult(m_ApplicationHelper, ProductData.ProdSelCalcResult);
+                m_HETypeForTechData = Utils.Get2SHeatExchangerNameForResult(m_ApplicationHelper, Calculation_Basket.ProductData.ProdSelCalcResult);
             }
             else
             {
-                m_HETypeForTechData = Utils.GetHeatExchangerNameForResult(ProductData.ProdSelCalcResult);
+                m_HETypeForTechData = Utils.GetHeatExchangerNameForResult(Calculation_Basket.ProductData.ProdSelCalcResult);
             }
        
             techdata = CreateHTMLContentForTechnicalData();
@@ -99,13 +97,13 @@ namespace SELDALIX.SSP
             ClearContentInWebBrowser();
             SetCalculatedData();
             SetDimensionalData();
-            if (ApplicationHelpMethods.IsTwoStage(ProductData.ProdSelCalcResult) && m_ApplicationHelper != null)
+            if (ApplicationHelpMethods.IsTwoStage(Calculation_Basket.ProductData.ProdSelCalcResult) && m_ApplicationHelper != null)
             {
-                m_HETypeForTechData = Utils.Get2SHeatExchangerNameForResult(m_ApplicationHelper, ProductData.ProdSelCalcResult);
+                m_HETypeForTechData = Utils.Get2SHeatExchangerNameForResult(m_ApplicationHelper, Calculation_Basket.ProductData.ProdSelCalcResult);
             }
             else
             {
-                m_HETypeForTechData = Utils.GetHeatExchangerNameForResult(ProductData.ProdSelCalcResult);                
+                m_HETypeForTechData = Utils.GetHeatExchangerNameForResult(Calculation_Basket.ProductData.ProdSelCalcResult);                
             }
 
             techdata = CreateHTMLContentForTechnicalData();
@@ -171,8 +169,8 @@ namespace SELDALIX.SSP
         {
 
            
-            FluidInputCollection FluidCollection = ProductData.ProdSelCalcResult.Fluids;
-            CalculationResult ProdSelCalcResult = ProductData.ProdSelCalcResult;
+            FluidInputCollection FluidCollection = Calculation_Basket.ProductData.ProdSelCalcResult.Fluids;
+            CalculationResult ProdSelCalcResult = Calculation_Basket.ProductData.ProdSelCalcResult;
 
             string[] techDataFluid;
 
@@ -449,7 +447,7 @@ namespace SELDALIX.SSP
         private void SetCalculatedSystemData()
         {
 
-            ApplicationResult HydronicModuleOutputValues = SystemData.SystemSelCalcResult;
+            ApplicationResult HydronicModuleOutputValues = Calculation_Basket.SystemData.SystemSelCalcResult;
             CalculationResult ProdSelCalcResult = HydronicModuleOutputValues.ComponentCalculationResults[0];
             CalculationResult ProdSelCalcResult2 = HydronicModuleOutputValues.ComponentCalculationResults[1];
 
@@ -527,7 +525,7 @@ namespace SELDALIX.SSP
         {
             try
             {
-                ApplicationResult HydronicModuleOutputValues = SystemData.SystemSelCalcResult;
+                ApplicationResult HydronicModuleOutputValues = Calculation_Basket.SystemData.SystemSelCalcResult;
                 CalculationResult[] ProdSelCalcResult;
 
                 string BackupPrintoutLanguage = m_Printout.Language;
@@ -938,14 +936,14 @@ namespace SELDALIX.SSP
             }
 
             // Publishes the quote rows so the basket sees the same data that was rendered.
-            ProductData.ExtraDataForQuote = m_ExtraDataForQuoteHTMLContent;
+            Calculation_Basket.ProductData.ExtraDataForQuote = m_ExtraDataForQuoteHTMLContent;
         }
 
         internal void SetDimensionalData(CalculationResult calRes, List<KeyValuePair<string, List<string[]>>> DimensionDataList)
         {
             // Overwrites the globally selected result before building, so the rest of the pipeline
             // reads calRes.
-            ProductData.ProdSelCalcResult = calRes;
+            Calculation_Basket.ProductData.ProdSelCalcResult = calRes;
             CreateSSPDimValuesForCalcResult(DimensionDataList);
 
             if (Settings.Default.DefaultMeasuringSystem == MeasuringSystem.US)
@@ -957,13 +955,13 @@ namespace SELDALIX.SSP
                 FillTabWithData();
             }
 
-            ProductData.ExtraDataForQuote = m_ExtraDataForQuoteHTMLContent;
+            Calculation_Basket.ProductData.ExtraDataForQuote = m_ExtraDataForQuoteHTMLContent;
         }
 
         private void CreateSSPDimValuesForCalcResult()
         {
-            CalculationResult calRes = ProductData.ProdSelCalcResult;
-            List<KeyValuePair<string, List<string[]>>> DimensionDataList = ProductData.DimensionalDataForSelectedResult;
+            CalculationResult calRes = Calculation_Basket.ProductData.ProdSelCalcResult;
+            List<KeyValuePair<string, List<string[]>>> DimensionDataList = Calculation_Basket.ProductData.DimensionalDataForSelectedResult;
 
             // m_DimValues is cleared first so that values from a previously selected result cannot
             // survive into this one.
@@ -1295,7 +1293,7 @@ namespace SELDALIX.SSP
 
             FillTabWithData();
 
-            ProductData.ExtraDataForQuote = m_ExtraDataForQuoteHTMLContent;
+            Calculation_Basket.ProductData.ExtraDataForQuote = m_ExtraDataForQuoteHTMLContent;
         }
 
         /// <summary>
@@ -1343,8 +1341,8 @@ namespace SELDALIX.SSP
         {
             try
             {
-                CalculationResult result = ProductData.ProdSelCalcResult;
-                List<KeyValuePair<string, List<string[]>>> dimVals = ProductData.DimensionalDataForSelectedResult;
+                CalculationResult result = Calculation_Basket.ProductData.ProdSelCalcResult;
+                List<KeyValuePair<string, List<string[]>>> dimVals = Calculation_Basket.ProductData.DimensionalDataForSelectedResult;
 
                 // Clearing here keeps the quote data from accumulating across repeated fills.
                 m_ExtraDataForQuoteHTMLContent.Clear();
@@ -1507,7 +1505,7 @@ namespace SELDALIX.SSP
                         "BasicDimensions", "");
                 }
                 //Totals category
-                if (ProductData.DisplayName != "Single Phase" && ProductData.DisplayName != "Single Phase Dual" && ProductData.DisplayName != "SingleMix")
+                if (Calculation_Basket.ProductData.DisplayName != "Single Phase" && Calculation_Basket.ProductData.DisplayName != "Single Phase Dual" && Calculation_Basket.ProductData.DisplayName != "SingleMix")
                 {
                     if (IfDimensionValueExist("Total weight"))
                     {
@@ -1944,7 +1942,7 @@ namespace SELDALIX.SSP
         {
             string sName = string.Empty;
 
-            CalculationResult calResult = ProductData.ProdSelCalcResult;
+            CalculationResult calResult = Calculation_Basket.ProductData.ProdSelCalcResult;
 
             int parallelUnits = 0;
             if (calResult.OutputValues["ParallelUnits"] != null)
@@ -1973,7 +1971,7 @@ namespace SELDALIX.SSP
         private string GetHeatExchangerNameForSystemTechData()
         {
 
-            return (Utils.GetSystemBPHENameForTGV(m_ApplicationHelper, SystemData.SystemSelCalcResult));
+            return (Utils.GetSystemBPHENameForTGV(m_ApplicationHelper, Calculation_Basket.SystemData.SystemSelCalcResult));
         }
 
         /// <summary>
@@ -2047,7 +2045,7 @@ namespace SELDALIX.SSP
             m_HTML.Append("<body>");
             m_HTML.Append("<table class=\"Header\">");
             m_HTML.Append("	<tr><td>&nbsp;</td></tr>");
-            m_HTML.AppendFormat("	<tr><td><strong>Heat Exchanger : {0} &nbsp;<a onclick=window.open('http://www.product-catalog.example/en/products_solutions/productfinder/Pages/{1}.aspx')><img style='border:0;' src='{2}' alt='View product sheet' width='18px' height='18px'></a></p> </strong></td></tr>", new object[]  { m_HETypeForTechData, ProductData.ProdSelCalcResult.HeatExchanger.PureType, strImgPath });
+            m_HTML.AppendFormat("	<tr><td><strong>Heat Exchanger : {0} &nbsp;<a onclick=window.open('http://www.product-catalog.example/en/products_solutions/productfinder/Pages/{1}.aspx')><img style='border:0;' src='{2}' alt='View product sheet' width='18px' height='18px'></a></p> </strong></td></tr>", new object[]  { m_HETypeForTechData, Calculation_Basket.ProductData.ProdSelCalcResult.HeatExchanger.PureType, strImgPath });
             m_HTML.Append("	<tr><td>&nbsp;</td></tr>");
             m_HTML.Append("	<tr><td>&nbsp;</td></tr>");
             m_HTML.Append("</table>");
@@ -2712,9 +2710,9 @@ namespace SELDALIX.SSP
 
             try
             {
-                if (ProductData.ProdSelCalcResult.UserData != null && ((HeatExchangerData)ProductData.ProdSelCalcResult.UserData).CBESketch != null)
+                if (Calculation_Basket.ProductData.ProdSelCalcResult.UserData != null && ((HeatExchangerData)Calculation_Basket.ProductData.ProdSelCalcResult.UserData).CBESketch != null)
                 {
-                    System.Drawing.Image Image = CalculatePicture(((HeatExchangerData)ProductData.ProdSelCalcResult.UserData).CBESketch);
+                    System.Drawing.Image Image = CalculatePicture(((HeatExchangerData)Calculation_Basket.ProductData.ProdSelCalcResult.UserData).CBESketch);
                     strImgPath = Path.GetTempPath() + "BPHE.bmp";
                     Image.Save(strImgPath, System.Drawing.Imaging.ImageFormat.Bmp);
                 }               
@@ -3007,7 +3005,7 @@ namespace SELDALIX.SSP
                 FillTabWithData(mResult, dimList);
             }
 
-            ProductData.ExtraDataForQuote = m_ExtraDataForQuoteHTMLContent;
+            Calculation_Basket.ProductData.ExtraDataForQuote = m_ExtraDataForQuoteHTMLContent;
             return m_ExtraDataForQuoteHTMLContent;
         }
 
@@ -3348,7 +3346,7 @@ namespace SELDALIX.SSP
 
             FillTabWithData(mResult, dimList);
 
-            ProductData.ExtraDataForQuote = m_ExtraDataForQuoteHTMLContent;
+            Calculation_Basket.ProductData.ExtraDataForQuote = m_ExtraDataForQuoteHTMLContent;
         }
     }
 }

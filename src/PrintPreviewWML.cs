@@ -1,6 +1,5 @@
 using Microsoft.Win32;
 using SELDALIX.SSP.Dialogs;
-using static SELDALIX.SSP.UserControls.Calculation_Basket;
 using SELDALIX.SSP.Utilities;
 using SELDALIX.SSP.WMLPrintPreview;
 using System;
@@ -424,7 +423,7 @@ namespace SELDALIX.SSP
             if (result.Name.Equals("System"))
                 m_report.CreatePrintoutDocument2S(content, strArticleNo, strDenomination, strArticleNo2S, strDenomination2S, displayName);
             else
-                m_report.CreatePrintoutDocument(content, ProductData.ExBasicArtNo, strArticleNo, strDenomination, displayName, SELDALIX.SSP.UserControls.Calculation_Basket.ProductData);
+                m_report.CreatePrintoutDocument(content, SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.ExBasicArtNo, strArticleNo, strDenomination, displayName, SELDALIX.SSP.UserControls.Calculation_Basket.ProductData);
 
             m_report.SaveAndClose();
             #endregion

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using SELDALIX.SSP.UserControls;
 using SSP.CBEEngine.GENERAL;
-using static SELDALIX.SSP.UserControls.Calculation_Basket;
 
 namespace SELDALIX.SSP
 {
@@ -147,7 +146,7 @@ namespace SELDALIX.SSP
                         {
                             // Products are keyed by the sub-printout index as a string ("0", "1",
                             // ...), so a product entry must exist for every index used.
-                            List<string[]> tempList = SystemData.Products[i.ToString()].ExtraDataForQuote.GetList;
+                            List<string[]> tempList = Calculation_Basket.SystemData.Products[i.ToString()].ExtraDataForQuote.GetList;
                             List<string[]> totalsList = tempList.FindAll(((string[] kvp) =>
                             {
                                 return kvp[6] == "Totals";
@@ -159,7 +158,7 @@ namespace SELDALIX.SSP
                     {
                         for (int i = 0; i < printOut.PrintoutList.Count; i++)
                         {
-                            List<string[]> tempList = SystemData.Products[i.ToString()].ExtraDataForQuote.GetList;
+                            List<string[]> tempList = Calculation_Basket.SystemData.Products[i.ToString()].ExtraDataForQuote.GetList;
                             List<string[]> totalsList = tempList.FindAll(((string[] kvp) =>
                             {
                                 return kvp[6] == "Totals";
@@ -309,7 +308,7 @@ namespace SELDALIX.SSP
                     {
                         case "District Energy Application":
                             {
-                                List<string[]> tempList = SystemData.Products[i.ToString()].ExtraDataForQuote.GetList;
+                                List<string[]> tempList = Calculation_Basket.SystemData.Products[i.ToString()].ExtraDataForQuote.GetList;
                                 List<string[]> totalsList = tempList.FindAll(((string[] kvp) =>
                                 {
                                     return kvp[6] == "Totals";
@@ -321,7 +320,7 @@ namespace SELDALIX.SSP
                             {
                                 if (i < 2)
                                 {
-                                    List<string[]> tempList = SystemData.Products[i.ToString()].ExtraDataForQuote.GetList;
+                                    List<string[]> tempList = Calculation_Basket.SystemData.Products[i.ToString()].ExtraDataForQuote.GetList;
                                     List<string[]> totalsList = tempList.FindAll(((string[] kvp) =>
                                     {
                                         return kvp[6] == "Totals";

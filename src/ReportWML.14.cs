@@ -145,6 +145,56 @@ namespace SELDALIX.SSP
             }
         }
         /// <summary>
+        /// One row of a report table: a group heading (bGrpHeading, sHeadCol the group's text) or a
+        /// value row with its label, the calculated values per column and their units. A row of an
+        /// image group carries the sketch in CBEImage.
+        /// </summary>
+        private class TableData
+        {
+            public string sHeadCol;
+            public string[] sCalColVal;
+            public string[] sUnits;
+            public string sAlignment;
+            public bool bBold;
+            public bool bGrpHeading;
+            public bool bMergeValues;
+            public int iIndex;
+            public int iValGroupIndex;
+            public string ValGroup;
+            public System.Drawing.Image CBEImage;
+        }
+        /// <summary>
+        /// A printout image placed beside the rows of its value group. Position is the side the
+        /// layouts compare: "left" for an image beside the text (Horizontal), "right" for Right;
+        /// UnderText keeps its own name. Sorted by Index, like the value groups.
+        /// </summary>
+        private class CBEImage : IComparable
+        {
+            public string sName;
+            public int iIndex;
+            public string sImageName;
+            public string sSourceClass;
+            public System.Windows.Forms.HorizontalAlignment horizontalAlignment;
+            public string Position;
+            public ValueGroup valueGroup;
+
+            public CBEImage(string sName, int iIndex, string sImageName, string sSourceClass, System.Windows.Forms.HorizontalAlignment horizontalAlignment, PrintoutImage.ImagePosition position, ValueGroup valueGroup)
+            {
+                this.sName = sName;
+                this.iIndex = iIndex;
+                this.sImageName = sImageName;
+                this.sSourceClass = sSourceClass;
+                this.horizontalAlignment = horizontalAlignment;
+                this.Position = position == PrintoutImage.ImagePosition.Horizontal ? "left" : position.ToString().ToLowerInvariant();
+                this.valueGroup = valueGroup;
+            }
+
+            public int CompareTo(Object obj)
+            {
+                return this.iIndex.CompareTo(((CBEImage)obj).iIndex);
+            }
+        }
+        /// <summary>
         /// This method builds a single report table for the air dryer printout found in
         /// printOut.PrintoutList. It appends the table to m_ReportWMLList only if every step
         /// succeeds.

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Web;
 using System.Resources;
 using SELDALIX.SSP.Forms;
-using static SELDALIX.SSP.UserControls.Calculation_Basket;
+using SELDALIX.SSP.Filters;
 using SELDALIX.SSP.Utilities;
 using SELDALIX.SSP.UserControls;
 namespace SELDALIX.SSP
@@ -22,7 +22,7 @@ namespace SELDALIX.SSP
             ReportWML report;
             PrintOut appPrintOut = null;
             Heading = new PrintoutHeading();
-            Heading.sHEDisplayName = SystemData.DisplayName;
+            Heading.sHEDisplayName = Calculation_Basket.SystemData.DisplayName;
 
             // If both the bilingal languages are available in the printout both the languages description will be printed. 
             if (IsBilingual(printOut.Language))
@@ -174,7 +174,7 @@ namespace SELDALIX.SSP
                 // The product is looked up by the position of successful units as a string key,
                 // "0", "1", and so on. This assumes the product keys follow the same order as the
                 // component results.
-                componentHeading.sHEDisplayName = SystemData.Products[productIndex.ToString()].HEDisplayName;
+                componentHeading.sHEDisplayName = Calculation_Basket.SystemData.Products[productIndex.ToString()].HEDisplayName;
                 #region HE Product
                 // The product info is expected as seven '*'-separated fields: class, type, size,
                 // material, subtype, execution and pressure. Any other field count leaves these
@@ -281,7 +281,7 @@ namespace SELDALIX.SSP
                 // The first product whose calculated alias equals this unit's alias supplies the
                 // quote data. Duplicate aliases therefore all resolve to the first matching
                 // product.
-                foreach (KeyValuePair<string, ProductData> dr in SystemData.Products)
+                foreach (KeyValuePair<string, ProductData> dr in Calculation_Basket.SystemData.Products)
                 {
                     if (appRes.ComponentCalculationResults[appResItr].HeatExchanger.Alias.Equals(dr.Value.ProdSelCalcResult.HeatExchanger.Alias))
                     {

@@ -7,7 +7,6 @@ using System.Xml.XPath;
 using System.Windows.Forms;
 using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.Utilities;
-using SystemData = SELDALIX.SSP.UserControls.Calculation_Basket.SystemData;
 
 namespace SELDALIX.SSP
 {
@@ -30,18 +29,18 @@ namespace SELDALIX.SSP
                             // The cast holds only if the active calculation is an
                             // ApplicationCalculation with DistrictEnergyApplication data; a
                             // different type throws here and ends in the error box below.
-                            if (SystemData.CalculationType.Equals("Design") || ((DistrictEnergyApplication)((ApplicationCalculation)MainForm.ActiveCalculation).CalculationData).CalculationType.Text.Equals("Design"))
+                            if (Calculation_Basket.SystemData.CalculationType.Equals("Design") || ((DistrictEnergyApplication)((ApplicationCalculation)MainForm.ActiveCalculation).CalculationData).CalculationType.Text.Equals("Design"))
                             {
                                 if (ApplicationCalculation_Input.bIsWeightedLoadCondition == true)
                                 {
                                     // SystemData.CalculationType is shared state. Setting it here
                                     // changes the title line below and anything else that reads it
                                     // later.
-                                    SystemData.CalculationType = "Seasonal Design";
+                                    Calculation_Basket.SystemData.CalculationType = "Seasonal Design";
                                 }
                                 else
                                 {
-                                    SystemData.CalculationType = "Design";
+                                    Calculation_Basket.SystemData.CalculationType = "Design";
                                 }
                                 Heading.sDescription = sCalcName;              
                            }
@@ -84,7 +83,7 @@ namespace SELDALIX.SSP
 
                 this.Generic.AddBodyText(string.Empty, "Arial", 12, "left", string.Empty, true, false, false);
 
-                this.Generic.AddBodyText(string.Format("{0} - {1}", sCalcName, SystemData.CalculationType), "Arial", 12, "left", string.Empty, true, false, false);
+                this.Generic.AddBodyText(string.Format("{0} - {1}", sCalcName, Calculation_Basket.SystemData.CalculationType), "Arial", 12, "left", string.Empty, true, false, false);
 
 
                 string heName = Heading.sHEDisplayName;

@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Diagnostics;
 using SELDALIX.SSP;
-namespace WMLPrintPreview
+namespace SELDALIX.SSP.WMLPrintPreview
 {
     /// <summary>
     /// User control that converts a WordML file to HTML with the external nxslt2 tool and shows the
