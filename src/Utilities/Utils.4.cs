@@ -6,6 +6,7 @@ using System.Data;
 using System.Xml;
 using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.Properties;
+using SELDALIX.SSP.Filters;
 using static SELDALIX.SSP.UserControls.Calculation_Basket;
 using SELDALIX.SSP.Utilities.ProductBasket;
 namespace SELDALIX.SSP.Utilities

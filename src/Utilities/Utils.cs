@@ -10,6 +10,9 @@ namespace SELDALIX.SSP.Utilities
 {
     public static partial class Utils
     {
+        /// <summary>The basket's shared data, read under the names the Utils pieces use.</summary>
+        private static ProductData ProductData { get { return Calculation_Basket.ProductData; } }
+        private static SystemData SystemData { get { return Calculation_Basket.SystemData; } }
 
 
         /// <summary>

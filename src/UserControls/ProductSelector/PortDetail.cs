@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using SELDALIX.SSP.Filters;
 using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.UserControls.ConnImpact;
+using StandardSizes = SELDALIX.SSP.Filters.StandardSizes;
 
 namespace SELDALIX.SSP.UserControls.ProductSelector
 {

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
+using SWEPSSPCalResult_Gen = SELDALIX.SSP;
 
 namespace SELDALIX.SSP.UserControls.ProductSelector
 {

@@ -10,7 +10,6 @@ using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.Properties;
 using SELDALIX.SSP.Utilities.HelpFunctions;
 using static SELDALIX.SSP.UserControls.ConnImpact.Utils;
-using ProductData = SELDALIX.SSP.UserControls.Calculation_Basket.ProductData;
 using PortFlowInfoConfiguration = SELDALIX.SSP.UserControls.ProductSelector.PortFlowInfoConfiguration;
 
 namespace SELDALIX.SSP.Utilities.ProductBasket
