@@ -69,7 +69,7 @@ namespace SELDALIX.SSP {
 				}
 				else
 				{
-					if(SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.BPHEUnitType == HEUnitType.Sweep)
+					if(SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.BPHEUnitType == BPHEType.Single)
 					{
 						dicPortConfigInfo = SELDALIX.SSP.UserControls.ConnImpact.Utils.GetConnectionInfo(MainForm.GetCalcResultFromProductBasket());
 					}

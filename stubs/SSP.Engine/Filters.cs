@@ -36,5 +36,10 @@ namespace SELDALIX.SSP.Filters
     [Serializable]
     public class FilterCollection : List<IFilter>
     {
+        /// <summary>The filter of the given type (full name), or null.</summary>
+        public IFilter this[string typeName]
+        {
+            get { return Find(delegate(IFilter filter) { return filter.GetType().FullName == typeName; }); }
+        }
     }
 }
