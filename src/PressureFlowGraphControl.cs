@@ -375,6 +375,17 @@ namespace SELDALIX.SSP
             ZedGraphControl.Size = new Size(ClientRectangle.Width - 20, ClientRectangle.Height - 100);
         }
 
+        /// <summary>
+        /// The tooltip of a point: the curve, then x and y with the names and units of the axes.
+        /// </summary>
+        private string MyPointValueHandler(ZedGraphControl control, GraphPane pane, CurveItem curve, int iPt)
+        {
+            PointPair point = curve[iPt];
+            return string.Format("{0}\n{1}: {2:0.###} {3}\n{4}: {5:0.###} {6}", curve.Label.Text,
+                splitXAxis[0].Trim(), point.X, splitXAxis.Length > 1 ? splitXAxis[1] : string.Empty,
+                splitYAxis[0].Trim(), point.Y, splitYAxis.Length > 1 ? splitYAxis[1] : string.Empty);
+        }
+
         private void MyZoomEvent(ZedGraphControl control, ZoomState oldState, ZoomState newState)
         {
             //Do Nothing

@@ -79,8 +79,8 @@ namespace SELDALIX.SSP.FluidEditor
 
                         // This is raised only after the file has been saved, with the saved
                         // fluid's name.
-                        if (nm != null)
-                            nm(this, new EventArgs(), tbFluidName.Text);
+                        if (OnFluidSave != null)
+                            OnFluidSave(this, new EventArgs(), tbFluidName.Text);
 
                     }
                     else

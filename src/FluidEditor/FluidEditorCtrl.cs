@@ -17,7 +17,7 @@ namespace SELDALIX.SSP.FluidEditor
     internal partial class FluidEditorCtrl : System.Windows.Forms.UserControl
     {
         #region variables and constants
-        public delegate void OnFluidSaveHandler(object sender, EventArgs e);
+        public delegate void OnFluidSaveHandler(object sender, EventArgs e, string FluidName);
         public static event OnFluidSaveHandler OnFluidSave;
 
         UDFInfo udfInfo;

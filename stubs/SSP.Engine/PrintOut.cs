@@ -119,6 +119,8 @@ namespace SELDALIX.SSP
         public bool MergeValues;
         public PrintOut Printout;
 
+        public PrintOutValue() { }
+
         public PrintOutValue(string name, int index, string text, string valueName, string valueName2, string format, bool bold,
             HorizontalAlignment alignment, Column column, ValueGroup group, bool mergeValues, PrintOut printout)
         {

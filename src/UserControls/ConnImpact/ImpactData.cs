@@ -46,7 +46,7 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
 
     }
 
-    public ImpactData(CalculationResult calcResult, SELDALIX.SSP.CalculationBase calculation, ConnectionWarnings warningUI, SSP.UserControls.TwoPhaseFlMap.TwoPhaseFlowMap twophaseflowmap)
+    public ImpactData(CalculationResult calcResult, SELDALIX.SSP.UserControls.CalculationBase calculation, ConnectionWarnings warningUI, SSP.UserControls.TwoPhaseFlMap.TwoPhaseFlowMap twophaseflowmap)
     {
       this.m_CalculationResult = calcResult;
       this.m_Calculation = calculation;
@@ -326,18 +326,18 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
 
     private void GetConnectionOnOppositePort(PORT port, out DataTable table)
     {
-      string portString = SSC.Utils.PortToString(port);
+      string portString = Utils.PortToString(port);
       // Swaps the F or P prefix and keeps only the second character, so ports with two-digit
       // numbers would not map correctly.
       switch (portString[0])
       {
         case 'F':
           portString = "P" + portString[1];
-          table = GetDistinctTable(SSC.Utils.StringToPort(portString));
+          table = GetDistinctTable(Utils.StringToPort(portString));
           break;
         default:
           portString = "F" + portString[1];
-          table = GetDistinctTable(SSC.Utils.StringToPort(portString));
+          table = GetDistinctTable(Utils.StringToPort(portString));
           break;
       }
     }
@@ -804,10 +804,10 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
       foreach (SelectorData data in inlets)
       {
         PrintOutValue POV = new PrintOutValue();
-        POV.Name = SSC.Utils.PortToString(data.Port);
+        POV.Name = Utils.PortToString(data.Port);
         POV.Index = index;
         POV.Text = "- inlet connections";
-        POV.ValueName = SSC.Utils.PortToString(data.Port);
+        POV.ValueName = Utils.PortToString(data.Port);
         POV.ValueName2 = "";
         POV.Format = "";
         POV.Bold = false;
@@ -846,10 +846,10 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
       foreach (SelectorData data in outlets)
       {
         PrintOutValue POV = new PrintOutValue();
-        POV.Name = SSC.Utils.PortToString(data.Port);
+        POV.Name = Utils.PortToString(data.Port);
         POV.Index = index;
         POV.Text = "- outlet connections";
-        POV.ValueName = SSC.Utils.PortToString(data.Port);
+        POV.ValueName = Utils.PortToString(data.Port);
         POV.ValueName2 = "";
         POV.Format = "";
         POV.Bold = false;
@@ -962,7 +962,7 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
       foreach (SelectorData data in inlets)
       {
         SSPValue outInlet = new SSPValue();
-        outInlet.Name = SSC.Utils.PortToString(data.Port);
+        outInlet.Name = Utils.PortToString(data.Port);
         outInlet.Index = index;
         outInlet.Text = "Inlet Connections";
         if (Properties.Settings.Default.DefaultMeasuringSystem == MeasuringSystem.Metric)
@@ -974,7 +974,7 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
           outInlet.Unit = Units.AllUnitGroups["Pressure"].USDefault;
         }
 
-        outInlet.ShortText = SSC.Utils.PortToString(data.Port);
+        outInlet.ShortText = Utils.PortToString(data.Port);
         outInlet.SIValue = data.PressureDrop;
         outInlet.TabIndex = 0;
         outInlet.Integer = false;
@@ -1010,7 +1010,7 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
       foreach (SelectorData data in outlets)
       {
         SSPValue outletOutlet = new SSPValue();
-        outletOutlet.Name = SSC.Utils.PortToString(data.Port);
+        outletOutlet.Name = Utils.PortToString(data.Port);
         outletOutlet.Index = index;
         outletOutlet.Text = "Outlet Connections";
         if (Properties.Settings.Default.DefaultMeasuringSystem == MeasuringSystem.Metric)
@@ -1022,7 +1022,7 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
           outletOutlet.Unit = Units.AllUnitGroups["Pressure"].USDefault;
         }
 
-        outletOutlet.ShortText = SSC.Utils.PortToString(data.Port);
+        outletOutlet.ShortText = Utils.PortToString(data.Port);
         outletOutlet.SIValue = data.PressureDrop;
         outletOutlet.TabIndex = 0;
         outletOutlet.Integer = false;
