@@ -85,7 +85,13 @@ namespace SELDALIX.SSP
             return unit;
         }
 
-        public UnitCollection GetUnits() { return m_Units; }
+        /// <summary>A new list each call, so two lists bound to the units keep their own selection.</summary>
+        public UnitCollection GetUnits()
+        {
+            UnitCollection units = new UnitCollection();
+            units.AddRange(m_Units);
+            return units;
+        }
 
         public UnitCollection GetSortedUnits()
         {
