@@ -5,7 +5,6 @@
 // plates from the area, pressure drop from one channel correlation (Sizing.cs).
 using System;
 using System.Collections.Generic;
-using SELDALIX.SSP.Filters;
 using SSP.CBEEngine.GENERAL;
 
 namespace SELDALIX.SSP
@@ -136,6 +135,9 @@ namespace SELDALIX.SSP
         /// <summary>What a result names as its CalculationMethod (the class name, which the program turns back into a type).</summary>
         public virtual string MethodName { get { return GetType().Name; } }
 
+        /// <summary>What a result is described as in a printout heading.</summary>
+        internal virtual string ResultDescription { get { return Name.ToUpperInvariant(); } }
+
         /// <summary>The module of this calculation's layouts in Printouts.xml.</summary>
         public virtual string GetPrintoutModuleName() { return GetType().FullName; }
 
@@ -233,7 +235,7 @@ namespace SELDALIX.SSP
         protected void Range(string name, double min, double max)
         {
             SSPValue v = m_InputValues[name];
-            if (v.SIValue != null && (v.SIValue < min || v.SIValue > max))
+            if (v != null && v.SIValue != null && (v.SIValue < min || v.SIValue > max))
                 v.ExtraValidationMessage = string.Format("{0} must be between {1} and {2}", v.Text, Sizing.Show(v, min), Sizing.Show(v, max));
         }
 

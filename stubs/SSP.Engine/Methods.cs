@@ -109,6 +109,8 @@ namespace SELDALIX.SSP
 
         protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "Dual"; }
 
+        internal override string[] ExtraOutputs { get { return Sizing.DualOutputs(base.ExtraOutputs); } }
+
         internal override void SetStacks(CalculationResult result, int ch1, int ch2) { Sizing.SetDualStacks(result, ch1, ch2); }
     }
 
@@ -120,6 +122,8 @@ namespace SELDALIX.SSP
         public override string Name { get { return "Two Stacks"; } }
 
         public override string MethodName { get { return "Two Stacks"; } }
+
+        internal override string ResultDescription { get { return "SINGLE MIX"; } }
 
         protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "SingleMix"; }
 
@@ -216,6 +220,8 @@ namespace SELDALIX.SSP
 
         protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "Dual"; }
 
+        internal override string[] ExtraOutputs { get { return Sizing.DualOutputs(base.ExtraOutputs); } }
+
         internal override void SetStacks(CalculationResult result, int ch1, int ch2) { Sizing.SetDualStacks(result, ch1, ch2); }
     }
 
@@ -309,6 +315,8 @@ namespace SELDALIX.SSP
         public override string Name { get { return "Condenser Dual"; } }
 
         protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "Dual"; }
+
+        internal override string[] ExtraOutputs { get { return Sizing.DualOutputs(base.ExtraOutputs); } }
 
         internal override void SetStacks(CalculationResult result, int ch1, int ch2) { Sizing.SetDualStacks(result, ch1, ch2); }
     }

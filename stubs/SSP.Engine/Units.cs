@@ -85,7 +85,7 @@ namespace SELDALIX.SSP
             return unit;
         }
 
-        /// <summary>A new list each call, so two lists bound to the units keep their own selection.</summary>
+        /// <summary>A new list of the group's units (lists bound to it keep positions of their own).</summary>
         public UnitCollection GetUnits()
         {
             UnitCollection units = new UnitCollection();
@@ -95,8 +95,7 @@ namespace SELDALIX.SSP
 
         public UnitCollection GetSortedUnits()
         {
-            UnitCollection sorted = new UnitCollection();
-            sorted.AddRange(m_Units);
+            UnitCollection sorted = GetUnits();
             sorted.Sort((a, b) => string.Compare(a.Name, b.Name, StringComparison.Ordinal));
             return sorted;
         }

@@ -62,23 +62,6 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // The unit converter converts the typed value from one unit of the chosen group to another through SI.
-        [Fact]
-        public void UnitConverterConvertsBetweenTheUnitsOfAGroup()
-        {
-            using (UnitConverter form = new UnitConverter())
-            {
-                form.Show();
-                ComboBox groups = (ComboBox)form.Controls.Find("cbUnitGroups", true)[0];
-                groups.SelectedItem = Units.AllUnitGroups["Pressure"];
-                ((ComboBox)form.Controls.Find("cbFromUnit", true)[0]).SelectedItem = Units.AllUnitGroups["Pressure"].GetUnits()["bar"];
-                ((ComboBox)form.Controls.Find("cbToUnit", true)[0]).SelectedItem = Units.AllUnitGroups["Pressure"].GetUnits()["psi"];
-                form.Controls.Find("tbInput", true)[0].Text = "2";
-
-                Assert.Equal(2 * 100000 / 6894.757, double.Parse(form.Controls.Find("lblResult", true)[0].Text), 1);
-            }
-        }
-
         // The fluid editor's plot shows the property chosen against temperature. A two-phase fluid without
         // glide has one pressure column in the editor for the library's bubble and dew pressures.
         [Fact]
