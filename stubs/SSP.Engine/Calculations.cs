@@ -5,7 +5,6 @@
 // plates from the area, pressure drop from one channel correlation (Sizing.cs).
 using System;
 using System.Collections.Generic;
-using SELDALIX.SSP.Filters;
 using SSP.CBEEngine.GENERAL;
 
 namespace SELDALIX.SSP
@@ -122,7 +121,7 @@ namespace SELDALIX.SSP
         protected CalculationMethod(int fluidCount)
         {
             for (int i = 0; i < fluidCount; i++)
-                m_FluidInputs.Add(new FluidInput(FluidInputTypes.Fluid));
+                m_FluidInputs.Add(new FluidInput("Fluid" + (i + 1), "Fluid side " + (i + 1), FluidInputTypes.Fluid));
             m_CalculationTypes.Add(new CalculationType(Design));
             m_CalculationTypes.Add(new CalculationType(Rating));
             m_CalculationTypes.Add(new CalculationType(Performance));
@@ -135,6 +134,9 @@ namespace SELDALIX.SSP
 
         /// <summary>What a result names as its CalculationMethod (the class name, which the program turns back into a type).</summary>
         public virtual string MethodName { get { return GetType().Name; } }
+
+        /// <summary>What a result is described as in a printout heading.</summary>
+        internal virtual string ResultDescription { get { return Name.ToUpperInvariant(); } }
 
         /// <summary>The module of this calculation's layouts in Printouts.xml.</summary>
         public virtual string GetPrintoutModuleName() { return GetType().FullName; }
@@ -229,7 +231,7 @@ namespace SELDALIX.SSP
             }
         }
 
-        /// <summary>A value outside [min, max] gets an extra validation message.</summary>
+        /// <summary>A value outside [min, max] gets an extra validation message (an input the calculation lacks, none).</summary>
         protected void Range(string name, double min, double max)
         {
             SSPValue v = m_InputValues[name];
