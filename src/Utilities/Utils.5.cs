@@ -306,13 +306,5 @@ namespace SELDALIX.SSP.Utilities
         {
             return HeatExchangers.AllHeatExchangers;
         }
-
-        /// <summary>
-        /// The same list, as the Excel export calls it (with the calculation instead of an article).
-        /// </summary>
-        public static void CreateMaxMinDimensionList(CalculationResult CalcResult, ICalculation calculation)
-        {
-            CreateMaxMinDimensionList(CalcResult, (string)null);
-        }
     }
 }
