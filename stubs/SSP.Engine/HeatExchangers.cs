@@ -100,9 +100,16 @@ namespace SELDALIX.SSP
             CBE.Dual = (bool)model["Dual"];
             CBE.Information = model["Information"] as string ?? string.Empty;
             CBE.Information2 = IsCrossFlow ? "CrossFlow" : string.Empty;
-            string[] names = CBE.Dual ? new[] { "Side 1", "Side 2", "Side 3" } : new[] { "Side 1", "Side 2" };
+            // Slots as the program reads them: 0 side 1, 2 side 2, and 1 and 3 a second channel type of
+            // side 1 and 2 (none here); a dual unit's third side follows.
+            string[] names = CBE.Dual ? new[] { "Side 1", null, "Side 2", null, "Side 3" } : new[] { "Side 1", null, "Side 2", null };
             for (int i = 0; i < names.Length; i++)
             {
+                if (names[i] == null)
+                {
+                    Channels.Add(null);
+                    continue;
+                }
                 Channel channel = new Channel();
                 channel.ChannelID = i;
                 channel.ChannelName = names[i];

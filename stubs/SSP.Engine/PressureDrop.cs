@@ -18,7 +18,7 @@ namespace SELDALIX.SSP
             double velocity, portDp, re;
             int side = channel == CalculatedChannel.Side1 ? 0 : 1;
             return Sizing.ChannelPressureDrop(he, fluids[side], refTemp, flow, channels / Math.Max(1, passes), Math.Max(1, passes),
-                he.Channels[side].PortDiameterUp, 1, out velocity, out portDp, out re);
+                he.Channels[side * 2].PortDiameterUp, 1, out velocity, out portDp, out re);
         }
 
         /// <summary>The mass flow (kg/s) that gives the pressure drop (Pa): the pressure drop rises with the flow.</summary>
