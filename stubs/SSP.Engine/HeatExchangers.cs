@@ -72,6 +72,11 @@ namespace SELDALIX.SSP
         public string PureType;
         public bool IsCrossFlow;
 
+        /// <summary>An empty model (the program replaces it by one looked up by alias).</summary>
+        public HeatExchanger()
+        {
+        }
+
         public HeatExchanger(DataRow model)
         {
             ModelID = (int)model["ModelID"];
@@ -100,21 +105,17 @@ namespace SELDALIX.SSP
             CBE.Dual = (bool)model["Dual"];
             CBE.Information = model["Information"] as string ?? string.Empty;
             CBE.Information2 = IsCrossFlow ? "CrossFlow" : string.Empty;
-            // Slots as the program reads them: 0 side 1, 2 side 2, and 1 and 3 a second channel type of
-            // side 1 and 2 (none here); a dual unit's third side follows.
-            string[] names = CBE.Dual ? new[] { "Side 1", null, "Side 2", null, "Side 3" } : new[] { "Side 1", null, "Side 2", null };
+            // Slots as the program reads them: [0] side 1 (both circuits of a dual), [2] the other side;
+            // [1] and [3], a second channel type of those sides, are empty here.
+            string[] names = CBE.Dual ? new[] { "Side 1", "Side 3" } : new[] { "Side 1", "Side 2" };
             for (int i = 0; i < names.Length; i++)
             {
-                if (names[i] == null)
-                {
-                    Channels.Add(null);
-                    continue;
-                }
                 Channel channel = new Channel();
                 channel.ChannelID = i;
                 channel.ChannelName = names[i];
                 channel.PortDiameterUp = channel.PortDiameterDown = PortDiameter;
                 Channels.Add(channel);
+                Channels.Add(null);
             }
         }
 
