@@ -1,17 +1,205 @@
 using System;
+using System.Globalization;
+using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using SELDALIX.SSP.Dialogs;
 using SELDALIX.SSP.Properties;
+using SELDALIX.SSP.UserControls;
+using SELDALIX.SSP.UserControls.ProductSelector;
+using SELDALIX.SSP.Utilities.ProductBasket;
 using Xunit;
 
 namespace SELDALIX.SSP.Tests
 {
-    public class BasketTests
+    /// <summary>
+    /// The product basket (jobs 21-26). Each test keeps its basket files in a folder of its own
+    /// (Settings.SDFDataPath) and starts from empty product data.
+    /// </summary>
+    public class BasketTests : IDisposable
     {
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+        private readonly string m_SavedPath = Settings.Default.SDFDataPath;
+        private readonly AddingProductToPBSetting m_SavedAdding = Settings.Default.AddingProductToBasketSetting;
+        private readonly string m_Folder = Path.Combine(Path.GetTempPath(), "SSPBasket" + Guid.NewGuid().ToString("N"));
+        private SinglePhase m_Calculation;
+
+        public BasketTests()
+        {
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            Directory.CreateDirectory(m_Folder);
+            Settings.Default.SDFDataPath = m_Folder;
+            Settings.Default.AddingProductToBasketSetting = AddingProductToPBSetting.Appending;
+            Calculation_Basket.ProductData = new ProductData();
+            ProductBasketDataBase.ClearSDFTable();
+        }
+
+        public void Dispose()
+        {
+            Settings.Default.SDFDataPath = m_SavedPath;
+            Settings.Default.AddingProductToBasketSetting = m_SavedAdding;
+            Directory.Delete(m_Folder, true);
+        }
+
+        private string BasketFile
+        {
+            get { return Path.Combine(m_Folder, Settings.Default.ProductBasketFileName); }
+        }
+
         private static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+            return (T)owner.GetType().GetField(name, Private).GetValue(owner);
+        }
+
+        private static void Click(object owner, string handler)
+        {
+            owner.GetType().GetMethod(handler, Private).Invoke(owner, new object[] { owner, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// A Single Phase design on model B25T (article 25-0001, B*25T*H*SC*M*1P*S), with the data
+        /// the result screen gives a result and the product data a selected result sets.
+        /// </summary>
+        private CalculationResult CalculatedResult()
+        {
+            string fluid = "<Fluid index=\"{0}\"><Id>1</Id><Name>Water</Name><Gas>False</Gas><Pressure>0</Pressure><Concentration>0</Concentration></Fluid>";
+            m_Calculation = new SinglePhase();
+            QuickStart.Load("<SSP><Quickstart name=\"Water\" origin=\"Single Phase\" module=\"SELDALIX.SSP.SinglePhase\"><CalculationType>Design</CalculationType>" +
+                string.Format(fluid, 0) + string.Format(fluid, 1) + "<HeatExchangers><HeatExchanger>102</HeatExchanger></HeatExchangers>" +
+                "<InputValue name=\"InTemp1\">80</InputValue><InputValue name=\"OutTemp1\">60</InputValue><InputValue name=\"Flow1\">0.5</InputValue>" +
+                "<InputValue name=\"InTemp2\">20</InputValue><InputValue name=\"OutTemp2\">50</InputValue></Quickstart></SSP>", m_Calculation);
+            m_Calculation.Calculate();
+            CalculationResult result = m_Calculation.Results[0];
+            result.UserData = new HeatExchangerData("B", "25T", "H", "SC", "M", "1P", "S");
+
+            ProductData data = Calculation_Basket.ProductData;
+            data.ProdSelCalcResult = result;
+            data.ExXPC = "B*25T*H*SC*M*1P*S";
+            data.HEDisplayName = result.HeatExchanger.Alias;
+            data.DisplayName = "Single Phase";
+            data.CalculationMethod = result.CalculationMethod;
+            data.CalculationInputs = m_Calculation.InputValues;
+            return result;
+        }
+
+        private XmlElement ExportToBasket(CalculationResult result)
+        {
+            Calculation_Basket.ProductData.ProdSelDataSet = Database.GetDatabase().Products;
+            Calculation_Basket.ProductData.ExBasicArtNo = "25-0001";
+            return ProductExport.GetInstance().ExportToProductBasket(null, result, null, "Single Phase");
+        }
+
+        // Job 22: a calculated result added to the basket is written to the basket file and shows
+        // in the Product Browser's basket, selected as the result just added.
+        [Fact]
+        public void ExportedResultShowsInTheBasket()
+        {
+            CalculationResult result = CalculatedResult();
+
+            Assert.NotNull(ExportToBasket(result));
+
+            Calculation_Basket basket = new Calculation_Basket();
+            basket.SelectCalculatedResult();
+            Assert.Equal(1, basket.tvgvProducts.Rows.Count);
+            Assert.Equal("25-0001", basket.tvgvProducts.CurrentRow.Cells["ArtNo"].Value);
+            Assert.Equal("B25T", ((XmlElement)ProductBasketDataBase.GetProduct(0)).GetAttribute("BPHE"));
+        }
+
+        // Job 26: clearing the basket empties it; the browser then shows no product.
+        [Fact]
+        public void ClearingEmptiesTheBasket()
+        {
+            ExportToBasket(CalculatedResult());
+
+            ProductBasketDataBase.ClearSDFTable();
+            ProductBasketDataBase.ClearProductBasketData();
+
+            Assert.False(File.Exists(BasketFile));
+            Assert.Equal(0, ProductBasketDataBase.ReadPBSdfData().Rows.Count);
+            Assert.Equal(0, new Calculation_Basket().tvgvProducts.Rows.Count);
+        }
+
+        // Job 23: the product selector lists the articles that fit the result, selects the first with
+        // its accessories, and OK adds it to the basket with them.
+        [Fact]
+        public void ProductSelectorAddsTheChosenArticleWithItsAccessories()
+        {
+            CalculationResult result = CalculatedResult();
+            Calculation_Basket.ProductData.SelWarehouse = "Unspecified";
+            Calculation_Basket.ProductData.ExNoOfPlates[0] = Convert.ToInt32(result.OutputValues["Plates"].Value);
+
+            using (ProductSelect select = new ProductSelect())
+            {
+                select.LoadData(result);
+                Assert.Equal(1, select.AvailableResults);
+
+                Click(select.calculation_ProdSel1, "btnOk_Click");
+
+                Assert.Equal(DialogResult.OK, select.DialogResult);
+                Assert.Equal("0", select.CurrentlyAddedProduct.GetAttribute("ProductIndex"));
+            }
+            System.Data.DataRow product = ProductBasketDataBase.ReadPBSdfData().Rows[0];
+            Assert.Equal("25-0001", product["ArtNo"]);
+            Assert.Equal("3002/D-3002/Both", product["AddArtNo1"]);
+        }
+
+        // Job 21: a product deleted in the Product Browser leaves the basket file when the browser
+        // closes, and the product data the browser changed is put back.
+        [Fact]
+        public void BrowserWritesDeletionOnCloseAndRestoresProductData()
+        {
+            CalculationResult result = CalculatedResult();
+            ExportToBasket(result);
+            ExportToBasket(result);
+            ProductBasketDataBase.ReadPBSdfData();
+
+            using (Products products = new Products())
+            {
+                Click(products, "Products_Load");
+                Calculation_Basket basket = Field<Calculation_Basket>(products, "calculation_Basket1");
+                basket.SelectFirstArticle();
+                Click(basket, "btnDelete_Click");
+                Assert.Equal(1, basket.tvgvProducts.Rows.Count);
+                Calculation_Basket.ProductData.ExBasicArtNo = "changed in the browser";
+
+                products.GetType().GetMethod("Products_FormClosed", Private).Invoke(products, new object[] { products, null });
+            }
+
+            Assert.Equal("25-0001", Calculation_Basket.ProductData.ExBasicArtNo);
+            System.Data.DataTable basketData = ProductBasketDataBase.ReadPBSdfData();
+            Assert.Equal(1, basketData.Rows.Count);
+            Assert.Equal(1, basketData.Rows[0]["ProductIndex"]);
+        }
+
+        // Job 24: the basket's quote button starts the quote of the selected product.
+        [Fact]
+        public void BasketStartsTheQuoteOfTheSelectedProduct()
+        {
+            CalculationResult result = CalculatedResult();
+            ExportToBasket(result);
+            ExportToBasket(result);
+            Calculation_Basket basket = new Calculation_Basket();
+            basket.SelectCalculatedResult();
+            int quoted = -1;
+            basket.StartQuote += delegate(object sender, EventArgs e, int productIndex) { quoted = productIndex; };
+
+            Click(basket, "btnQuote_Click");
+
+            Assert.Equal(1, quoted);
+        }
+
+        // Error path: a basket file that can't be read is discarded, and the basket reads empty.
+        [Fact]
+        public void UnreadableBasketFileIsDiscarded()
+        {
+            File.WriteAllText(BasketFile, "<PRODUCTBASKET><Product><CBE><NoSuchColumn>1</NoSuchColumn></CBE></Product></PRODUCTBASKET>");
+
+            ProductBasketDataBase.ReadPBSdfData();
+
+            Assert.False(File.Exists(BasketFile));
+            Assert.Equal(0, ProductBasketDataBase.SDFData.Rows.Count);
         }
 
         // Job 24: the quote dialog hands the customer data to the quote (OnQuoteCreate) and keeps the
@@ -30,7 +218,7 @@ namespace SELDALIX.SSP.Tests
                     Field<TextBox>(dialog, "tbReference").Text = "Ref 42";
                     Field<RichTextBox>(dialog, "rtbHeader").Text = "Line 1\n\nLine 2\n\n";
 
-                    typeof(QuoteDialog).GetMethod("btnOk_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { dialog, EventArgs.Empty });
+                    Click(dialog, "btnOk_Click");
 
                     Assert.NotNull(content);
                     Assert.Equal("Customer AB", content.Customer);
@@ -44,6 +232,7 @@ namespace SELDALIX.SSP.Tests
                 Settings.Default.HeaderTextQuote = header;
                 Settings.Default.FooterTextQuote = footer;
                 Settings.Default.UserLogoQuote = logo;
+                Settings.Default.SDFDataPath = m_SavedPath;
                 Settings.Default.Save();
             }
         }
