@@ -145,6 +145,19 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("3002/D-3002/Both", product["AddArtNo1"]);
         }
 
+        // Job 25: in "not appending" mode a product added to the basket replaces what it held.
+        [Fact]
+        public void NotAppendingModeReplacesTheBasket()
+        {
+            CalculationResult result = CalculatedResult();
+            ExportToBasket(result);
+            Settings.Default.AddingProductToBasketSetting = AddingProductToPBSetting.NotAppending;
+
+            ExportToBasket(result);
+
+            Assert.Equal(1, ProductBasketDataBase.ReadPBSdfData().Rows.Count);
+        }
+
         // Job 21: a product deleted in the Product Browser leaves the basket file when the browser
         // closes, and the product data the browser changed is put back.
         [Fact]
