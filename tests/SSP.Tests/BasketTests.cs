@@ -105,6 +105,9 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(1, basket.tvgvProducts.Rows.Count);
             Assert.Equal("25-0001", basket.tvgvProducts.CurrentRow.Cells["ArtNo"].Value);
             Assert.Equal("B25T", ((XmlElement)ProductBasketDataBase.GetProduct(0)).GetAttribute("BPHE"));
+            XmlDocument sdf = new XmlDocument();
+            sdf.Load(Path.Combine(m_Folder, Settings.Default.SDFDataFileName));
+            Assert.Equal("25-0001", sdf.SelectSingleNode("//CBE/ArtNo").InnerText);
         }
 
         // Job 26: clearing the basket empties it; the browser then shows no product.
