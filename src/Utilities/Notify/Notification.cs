@@ -24,7 +24,7 @@ namespace SELDALIX.SSP.Utilities.Notify
             icon.Visible = true;
             icon.ShowBalloonTip(TimeoutMs);
 
-            // The icon is only there for the tip: it goes when the tip's time is up or the form closes.
+            // The icon is only there for the tip: it goes when the tip's time is up or the form goes.
             Timer timer = new Timer { Interval = TimeoutMs };
             EventHandler remove = delegate
             {
@@ -32,7 +32,7 @@ namespace SELDALIX.SSP.Utilities.Notify
                 icon.Dispose();
             };
             timer.Tick += remove;
-            form.FormClosed += delegate { remove(null, EventArgs.Empty); };
+            form.Disposed += remove;
             timer.Start();
         }
     }

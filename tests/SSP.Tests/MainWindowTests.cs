@@ -1,0 +1,310 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using SELDALIX.SSP.UserControls;
+using Xunit;
+
+namespace SELDALIX.SSP.Tests
+{
+    /// <summary>
+    /// The main window and the start as the program runs them (jobs 1, 2, 5, 6, 20, 35, 36): the
+    /// program's MainForm with a licence the test makes, the stand-in web services on the address
+    /// the program's settings name (127.0.0.1:8765).
+    /// </summary>
+    public class MainWindowTests : IDisposable
+    {
+        private const int ServicePort = 8765;
+        private readonly string m_Folder = Path.Combine(Path.GetTempPath(), "ssp-mainwindow-" + Guid.NewGuid().ToString("N"));
+        private readonly List<Form> m_Forms = new List<Form>();
+
+        public MainWindowTests()
+        {
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            Directory.CreateDirectory(m_Folder);
+            Program.WebServiceHealthOk = false;
+        }
+
+        public void Dispose()
+        {
+            foreach (Form form in m_Forms)
+                form.Dispose();
+            Program.WebServiceHealthOk = false;
+            Directory.Delete(m_Folder, true);
+        }
+
+        /// <summary>Runs the message loop until done() or the time is up.</summary>
+        private static void Pump(Func<bool> done, int milliseconds = 20000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>
+        /// Runs action while a timer answers the windows it opens modally: message boxes are closed
+        /// (their captions are returned), any other new form goes to answer.
+        /// </summary>
+        private static List<string> Answering(Action action, Action<Form> answer = null)
+        {
+            List<string> captions = new List<string>();
+            HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            HashSet<Form> answered = new HashSet<Form>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (before.Contains(form) || answered.Contains(form) || !form.Visible)
+                        continue;
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        answered.Add(form);
+                        captions.Add(form.Text);
+                        form.Close();
+                    }
+                    else if (answer != null && form.Modal)
+                    {
+                        answered.Add(form);
+                        answer(form);
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return captions;
+        }
+
+        /// <summary>The main window as Program.Main opens it after the licence check, shown and loaded.</summary>
+        private MainForm StartMainWindow(License license, out List<string> messages)
+        {
+            Splash splash = new Splash();
+            splash.Show();
+            MainForm form = null;
+            messages = Answering(() =>
+            {
+                form = new MainForm(license, splash);
+                m_Forms.Add(form);
+                form.Show();
+                // The background update check the window starts on loading ends (offline or not).
+                Pump(() => !form.Updater.IsBusy);
+                Pump(() => false, 1000);
+            });
+            Assert.True(splash.IsDisposed);
+            return form;
+        }
+
+        /// <summary>A calculation file as the program saves it, of the default Single Phase quickstart with other inlet temperatures.</summary>
+        private string SavedSinglePhase(string name)
+        {
+            XmlDocument defaults = new XmlDocument();
+            defaults.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            XmlElement quickstart = (XmlElement)defaults.SelectSingleNode("/SSP/Quickstart[@name='Single Phase']");
+            quickstart.SelectSingleNode("InputValue[@name='InTemp1']").InnerText = "75";
+            quickstart.SelectSingleNode("InputValue[@name='InTemp2']").InnerText = "15";
+            ICalculation calculation = (ICalculation)Activator.CreateInstance(Assembly.Load("SSP.Engine").GetType("SELDALIX.SSP.SinglePhase"));
+            QuickStart.Load(quickstart.OuterXml, calculation);
+            string path = Path.Combine(m_Folder, name + ".ssp");
+            Assert.True(QuickStart.Save(calculation, path, "Saved"));
+            return path;
+        }
+
+        private static License LicenceWith(params string[] features)
+        {
+            License license = new License();
+            license.Features.AddRange(features);
+            return license;
+        }
+
+        private static HttpListener StartServices(string dataFolder)
+        {
+            return WebServices.Program.Start(ServicePort, dataFolder, Path.Combine(dataFolder, "WebServices.log"));
+        }
+
+        // Job 1/2: with the demo licence of a new user the main window opens with its start page,
+        // says DEMO in its caption and offers no calculation.
+        [Fact]
+        public void StartReachesTheMainWindowInDemoModeWithNoLicensedCalculation()
+        {
+            List<string> messages;
+            MainForm form = StartMainWindow(new License(), out messages);
+
+            Assert.True(form.Visible);
+            Assert.EndsWith("[DEMO]", form.Text);
+            Assert.Equal(0, MainForm.CalculationClasses.Count);
+            Assert.Single(form.MdiChildren);
+            Assert.Equal("start", form.MdiChildren[0].Name);
+            Assert.IsType<StartPage>(form.MdiChildren[0].Controls[0]);
+            // Offline (no licence server) the update check says it could not connect.
+            Assert.Contains("SSP G7 - Update Check", messages);
+        }
+
+        // Jobs 5 and 6: a saved calculation opens in its own tab with its inputs, and saving it
+        // again writes the same inputs.
+        [Fact]
+        public void SavedCalculationOpensAndSavesBackTheSameInputs()
+        {
+            string saved = SavedSinglePhase("pump");
+            List<string> messages;
+            MainForm form = StartMainWindow(LicenceWith("SINGLEPHASE"), out messages);
+
+            Answering(() => form.OpenCalculation(saved));
+
+            Calculation tab = Assert.IsType<Calculation>(form.GetActiveCalculation());
+            Assert.EndsWith("pump", form.ActiveMdiChild.Text);
+            Assert.Equal(75, tab.CalculationData.InputValues["InTemp1"].Value.Value, 6);
+
+            string again = Path.Combine(m_Folder, "again.ssp");
+            Assert.True(QuickStart.Save(tab.CalculationData, again, "Saved"));
+            XmlDocument first = new XmlDocument();
+            first.Load(saved);
+            XmlDocument second = new XmlDocument();
+            second.Load(again);
+            Assert.Equal(first.SelectSingleNode("/SSP/Quickstart").OuterXml, second.SelectSingleNode("/SSP/Quickstart").OuterXml);
+        }
+
+        // Job 20: choosing US in the status bar's units shows the open calculation's inputs in US units.
+        [Fact]
+        public void UnitSystemChangeConvertsTheOpenCalculation()
+        {
+            string saved = SavedSinglePhase("units");
+            List<string> messages;
+            MainForm form = StartMainWindow(LicenceWith("SINGLEPHASE"), out messages);
+            Answering(() => form.OpenCalculation(saved));
+            SSPValue inTemp = ((Calculation)form.GetActiveCalculation()).CalculationData.InputValues["InTemp1"];
+            ToolStripDropDownButton units = (ToolStripDropDownButton)typeof(MainForm).GetField("MeasureSystem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            try
+            {
+                units.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "US").PerformClick();
+                Pump(() => false, 500);
+
+                Assert.Equal("Units : US", units.Text);
+                Assert.Same(inTemp.Unit.UnitGroup.USDefault, inTemp.Unit);
+                Assert.Equal(75 * 9 / 5.0 + 32, inTemp.Value.Value, 6);
+            }
+            finally
+            {
+                SettingsTools.DefaultMeasuringSystem = MeasuringSystem.Metric;
+                Properties.Settings.Default.Save();
+            }
+        }
+
+        // Job 36: Check for updates asks the update service for the data file's hash, fetches the file
+        // when it differs and reloads it; then it tells the user.
+        [Fact]
+        public void CheckForUpdatesFetchesTheDataFileFromTheServiceAndReloadsIt()
+        {
+            string local = Database.GetDatabase().DatabasePath + "ps.bin";
+            byte[] original = File.ReadAllBytes(local);
+            DataSet data = new DataSet();
+            data.ReadXml(local, XmlReadMode.ReadSchema);
+            DataRow row = data.Tables["PrintoutTranslations"].NewRow();
+            row["Key"] = "SELDALIX.SSP.Test.Updated";
+            row["en"] = "from the update service";
+            data.Tables["PrintoutTranslations"].Rows.Add(row);
+            data.WriteXml(Path.Combine(m_Folder, "ps.bin"), XmlWriteMode.WriteSchema);
+
+            List<string> messages;
+            MainForm form = StartMainWindow(new License(), out messages);
+            HttpListener services = StartServices(m_Folder);
+            try
+            {
+                Program.WebServiceHealth_DoWork(null, null);
+                Assert.True(Program.WebServiceHealthOk);
+
+                messages = Answering(() =>
+                {
+                    form.CheckForUpdates();
+                    Pump(() => !form.Updater.IsBusy);
+                    Pump(() => false, 1000);
+                });
+
+                Assert.Equal(File.ReadAllBytes(Path.Combine(m_Folder, "ps.bin")), File.ReadAllBytes(local));
+                Assert.Equal("from the update service", FormTranslator.Translate("SELDALIX.SSP.Test.Updated", "en", null));
+                Assert.Contains("SSP G7 - Update Check", messages);
+            }
+            finally
+            {
+                services.Stop();
+                File.WriteAllBytes(local, original);
+                Database.GetDatabase().ForceLoadDatabases();
+            }
+        }
+
+        // Job 35: License and Registration asks the licence server for this machine's licence (the
+        // stand-in refuses), shows the registration form; the licence stays a demo licence.
+        [Fact]
+        public void LicenceRequestIsRefusedAndTheProgramStaysInDemoMode()
+        {
+            string file = Path.Combine(Application.LocalUserAppDataPath, "License.xml");
+            string backup = File.Exists(file) ? File.ReadAllText(file) : null;
+            File.Delete(file);
+            HttpListener services = StartServices(m_Folder);
+            try
+            {
+                Program.WebServiceHealth_DoWork(null, null);
+                License license = new License();
+                bool registrationShown = false;
+                ApplyResult result = ApplyResult.None;
+                List<string> messages = Answering(
+                    () => result = Program.Apply(license, Program.Origin.LicensAndRegToolBar),
+                    form =>
+                    {
+                        registrationShown = form is LicensingForm;
+                        TextBox email = form.Controls.OfType<TableLayoutPanel>().SelectMany(p => p.Controls.OfType<TextBox>()).ElementAt(2);
+                        email.Text = "user@example.com";
+                        form.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.DialogResult == DialogResult.OK).PerformClick();
+                    });
+
+                Assert.True(registrationShown);
+                Assert.DoesNotContain("License information", messages);
+                Assert.Equal(ApplyResult.Attention, result);
+                Assert.True(license.IsDemo);
+                Assert.Equal(string.Empty, license.Id);
+                Assert.Equal("user@example.com", License.CurrentLicense().Email);
+            }
+            finally
+            {
+                services.Stop();
+                File.Delete(file);
+                if (backup != null)
+                    File.WriteAllText(file, backup);
+            }
+        }
+
+        // Job 5, error path: a file that is not a calculation opens no tab and says it is invalid.
+        [Fact]
+        public void OpeningAFileThatIsNotACalculationSaysItIsInvalid()
+        {
+            string path = Path.Combine(m_Folder, "fluids.ssp");
+            File.WriteAllText(path, "<?xml version=\"1.0\"?><SSP><Fluid name=\"Water\" /></SSP>");
+            List<string> messages;
+            MainForm form = StartMainWindow(LicenceWith("SINGLEPHASE"), out messages);
+
+            messages = Answering(() => form.OpenCalculation(path));
+
+            Assert.Equal(new[] { "Calculation File" }, messages);
+            Assert.Single(form.MdiChildren);
+            Assert.Equal("start", form.MdiChildren[0].Name);
+        }
+    }
+}
