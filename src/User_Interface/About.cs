@@ -16,12 +16,11 @@ namespace SELDALIX.SSP
             MinimizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            ClientSize = new Size(340, 300);
 
             Label lblText = new Label
             {
-                AutoSize = true,
+                Height = 100,
                 Dock = DockStyle.Top,
                 Padding = new Padding(12),
                 Text = string.Format("SSP G7\r\n\r\nVersion {0}\r\nEngine {1}",

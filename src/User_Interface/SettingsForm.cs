@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 
@@ -33,8 +34,6 @@ namespace SELDALIX.SSP.User_Interface
 
         public SettingsForm()
         {
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
 
             foreach (MeasuringSystem ms in Enum.GetValues(typeof(MeasuringSystem)))
             {
@@ -187,10 +186,9 @@ namespace SELDALIX.SSP.User_Interface
             MinimizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            ClientSize = new Size(600, 330);
 
-            SettingsForm settings = new SettingsForm { Dock = DockStyle.Top };
+            SettingsForm settings = new SettingsForm { Dock = DockStyle.Fill };
             Button btnOk = new Button { Text = "OK", DialogResult = DialogResult.OK, AutoSize = true };
             Button btnCancel = new Button { Text = FormTranslator.Translate("SELDALIX.SSP.Text.Cancel", Properties.Settings.Default.WorkingLanguage, "Cancel"), DialogResult = DialogResult.Cancel, AutoSize = true };
             btnOk.Click += delegate
@@ -198,7 +196,7 @@ namespace SELDALIX.SSP.User_Interface
                 settings.Apply();
                 Properties.Settings.Default.Save();
             };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { FlowDirection = FlowDirection.RightToLeft, AutoSize = true, Dock = DockStyle.Bottom, Padding = new Padding(8) };
+            FlowLayoutPanel buttons = new FlowLayoutPanel { FlowDirection = FlowDirection.RightToLeft, Height = 45, Dock = DockStyle.Bottom, Padding = new Padding(8) };
             buttons.Controls.AddRange(new Control[] { btnCancel, btnOk });
             Controls.Add(settings);
             Controls.Add(buttons);

@@ -18,7 +18,7 @@ namespace SELDALIX.SSP
     /// </summary>
     public class UpdateCenter : UserControl
     {
-        private readonly Label lblStatus = new Label { AutoSize = true, Dock = DockStyle.Top, Padding = new Padding(8) };
+        private readonly Label lblStatus = new Label { Dock = DockStyle.Fill, Padding = new Padding(8) };
         private readonly Button btnUpdate = new Button { AutoSize = true, Dock = DockStyle.Bottom };
         private SSPUpdateStatus m_UpdateStatus;
 
@@ -26,8 +26,7 @@ namespace SELDALIX.SSP
 
         public UpdateCenter()
         {
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            Size = new System.Drawing.Size(260, 80);
             btnUpdate.Text = FormTranslator.Translate("SELDALIX.SSP.UpdateCenter.btnUpdate.Text", Properties.Settings.Default.WorkingLanguage, "Restart to update");
             btnUpdate.Click += delegate
             {

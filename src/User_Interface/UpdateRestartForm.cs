@@ -30,17 +30,15 @@ namespace SELDALIX.SSP
             MinimizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            ClientSize = new Size(460, 120);
 
             Label lblMessage = new Label
             {
                 Text = T("Message", "An update of SSP has been installed.\r\nRestart SSP to use it."),
-                AutoSize = true,
-                Dock = DockStyle.Top,
+                Dock = DockStyle.Fill,
                 Padding = new Padding(12)
             };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { AutoSize = true, Dock = DockStyle.Bottom, Padding = new Padding(8) };
+            FlowLayoutPanel buttons = new FlowLayoutPanel { Height = 45, Dock = DockStyle.Bottom, Padding = new Padding(8) };
             buttons.Controls.Add(ResultButton(T("Restart", "Restart now"), UpdateRestartResults.Restart));
             buttons.Controls.Add(ResultButton(T("Postpone10min", "In 10 minutes"), UpdateRestartResults.Postpone10min));
             buttons.Controls.Add(ResultButton(T("Postpone1h", "In 1 hour"), UpdateRestartResults.Postpone1h));

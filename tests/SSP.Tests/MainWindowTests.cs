@@ -31,6 +31,12 @@ namespace SELDALIX.SSP.Tests
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             Directory.CreateDirectory(m_Folder);
             Program.WebServiceHealthOk = false;
+            // The health check worker Program.Main makes before the main window (its timer runs it).
+            if (Program.WebServiceHealth == null)
+            {
+                Program.WebServiceHealth = new System.ComponentModel.BackgroundWorker();
+                Program.WebServiceHealth.DoWork += Program.WebServiceHealth_DoWork;
+            }
         }
 
         public void Dispose()

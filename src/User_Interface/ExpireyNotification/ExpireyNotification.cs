@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace SELDALIX.SSP.User_Interface.ExpireyNotification
@@ -20,11 +21,10 @@ namespace SELDALIX.SSP.User_Interface.ExpireyNotification
             MaximizeBox = false;
             MinimizeBox = false;
             StartPosition = FormStartPosition.CenterScreen;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            ClientSize = new Size(440, 140);
 
-            Label lblMessage = new Label { Text = message, AutoSize = true, Dock = DockStyle.Top, Padding = new Padding(12) };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { AutoSize = true, Dock = DockStyle.Bottom, Padding = new Padding(8) };
+            Label lblMessage = new Label { Text = message, Dock = DockStyle.Fill, Padding = new Padding(12) };
+            FlowLayoutPanel buttons = new FlowLayoutPanel { Height = 45, Dock = DockStyle.Bottom, Padding = new Padding(8) };
             Button btnOk = new Button { Text = "OK", DialogResult = DialogResult.OK, AutoSize = true };
             buttons.Controls.Add(btnOk);
             AcceptButton = btnOk;
