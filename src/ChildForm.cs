@@ -23,6 +23,17 @@ namespace SELDALIX.SSP
             ShowIcon = false;
         }
 
+        /// <summary>
+        /// The tab shown comes to the front with its content: in tab mode the main window hides the
+        /// content of every other tab (MDITabStripButton.OnClick, TDI_Tabs_Click).
+        /// </summary>
+        protected override void OnActivated(System.EventArgs e)
+        {
+            if (Controls.Count > 0)
+                Controls[0].Visible = true;
+            base.OnActivated(e);
+        }
+
         /// <summary>Whether a printout ends with the footer of the result's totals.</summary>
         public bool TotalFooter
         {
