@@ -592,6 +592,7 @@ namespace SELDALIX.SSP.FluidEditor
         {
             // Columns are rebuilt from nothing each time. Their order fixes the indexes that the
             // viscosity handlers use.
+            gvFluid.DataSource = null;
             gvFluid.Columns.Clear();
             gvFluid.AllowUserToResizeRows = false;
 

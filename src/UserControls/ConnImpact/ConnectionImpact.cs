@@ -42,7 +42,8 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
             twoPhaseFlowMap.Visible = result != null && (result.CalculationMethod.StartsWith("Evaporator") || result.CalculationMethod.StartsWith("Condenser"));
 
             m_ImpactData = new ImpactData(result, calc, connectionWarnings, twoPhaseFlowMap);
-            if (m_ImpactData.State == IMPACTDATA_STATE.OK)
+            // The connection articles load after the base articles; until then the state reports them missing.
+            if (result != null)
                 m_ImpactData.LoadData();
             if (m_ImpactData.State != IMPACTDATA_STATE.OK)
             {
