@@ -121,7 +121,7 @@ namespace SELDALIX.SSP
         protected CalculationMethod(int fluidCount)
         {
             for (int i = 0; i < fluidCount; i++)
-                m_FluidInputs.Add(new FluidInput(FluidInputTypes.Fluid));
+                m_FluidInputs.Add(new FluidInput("Fluid" + (i + 1), "Fluid side " + (i + 1), FluidInputTypes.Fluid));
             m_CalculationTypes.Add(new CalculationType(Design));
             m_CalculationTypes.Add(new CalculationType(Rating));
             m_CalculationTypes.Add(new CalculationType(Performance));
@@ -231,7 +231,7 @@ namespace SELDALIX.SSP
             }
         }
 
-        /// <summary>A value outside [min, max] gets an extra validation message.</summary>
+        /// <summary>A value outside [min, max] gets an extra validation message (an input the calculation lacks, none).</summary>
         protected void Range(string name, double min, double max)
         {
             SSPValue v = m_InputValues[name];
