@@ -24,8 +24,12 @@ namespace SELDALIX.SSP.UserControls.FunctionalUtilities.ConnectionImpact
         private static ConnectionImpactWrapper s_Instance;
         private ConnectionImpactForm m_Form;
 
+        /// <summary>
+        /// The wrapper listens to the main window's Connection Impact button from its creation on.
+        /// </summary>
         private ConnectionImpactWrapper()
         {
+            MainForm.onConnectionImpactLoadClicked += new ConnectionImpactLoadHandler(ShowConnectionImpact);
         }
 
         public static ConnectionImpactWrapper InstanceConnectionImpactWrapper
@@ -47,8 +51,8 @@ namespace SELDALIX.SSP.UserControls.FunctionalUtilities.ConnectionImpact
         }
 
         /// <summary>
-        /// Opens Connection Impact for the result of the calculation (MainForm's toolbar button calls this
-        /// through its handler). A window is not shown when the result has no connection articles.
+        /// Opens Connection Impact for the result of the calculation. A window is not shown when the result
+        /// has no connection articles.
         /// </summary>
         public void ShowConnectionImpact(ConnectionImpactCaller caller, CalculationResult result, CalculationBase calc, MainForm parent)
         {
