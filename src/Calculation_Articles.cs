@@ -60,7 +60,7 @@ namespace SELDALIX.SSP {
 		{
 			get {
 				// Recomputed on every read. Configurations come from the product selector result,
-				// or from the product basket when there is none. Sweep units use the single basket
+				// or from the product basket when there is none. Single units use the single basket
 				// result, all others the plural one.
 				Dictionary<string, SELDALIX.SSP.UserControls.ConnImpact.Utils.PortConfiguration[]> dicPortConfigInfo = null;
 				if (SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.ProdSelCalcResult != null)

@@ -21,12 +21,6 @@ namespace SELDALIX.SSP.SSPWebServices_ErrorReporting {
         
         public event ReportErrorWithEmailCompletedEventHandler ReportErrorWithEmailCompleted;
         
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://webservices.example/sspg7/ReportErrorWithEmail", RequestNamespace="http://webservices.example/sspg7", ResponseNamespace="http://webservices.example/sspg7", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        public void ReportErrorWithEmail(string exception, string email) {
-            this.Invoke("ReportErrorWithEmail", new object[] {
-                        exception,
-                        email});
-        }
         
         public void ReportErrorWithEmailAsync(string exception, string email) {
             this.ReportErrorWithEmailAsync(exception, email, null);

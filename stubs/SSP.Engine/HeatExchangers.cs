@@ -12,7 +12,6 @@ namespace SELDALIX.SSP
     public enum PORTLET { NONE, INLET, OUTLET, None = NONE }
     public enum SIDE { NONE, SIDE1, SIDE2, SIDE3, None = NONE }
     public enum BPHEUnitType { Default, BPHE_SinglePass, BPHE_TwoStage, TwoStage }
-    public enum HEUnitType { BPHE, Sweep }
 
     /// <summary>A channel (circuit) of a model, with the diameters of its ports.</summary>
     [Serializable]

@@ -1,13 +1,12 @@
 // Stand-in for the vendor's SOAP web services that the program's proxies call: Licensing.asmx
-// (src/SSPWebServices_Licensing), Updating.asmx (src/SSPWebServices_Updating), ErrorReporting.asmx
-// (src/SSPWebServices_ErrorReporting) and IFS.asmx (src/IFSIntegrationService). One HTTP server on
+// (src/SSPWebServices_Licensing), Updating.asmx (src/SSPWebServices_Updating) and ErrorReporting.asmx
+// (src/SSPWebServices_ErrorReporting). One HTTP server on
 // 127.0.0.1 answers SOAP 1.1 as those proxies expect:
 //   Licensing       refuses everything: GetWebServiceHealth is true, GetDate the server's date, every
 //                   licence, registration, notification or mail request false or empty (no licence).
 //   Updating        GetFileHash(fileName): MD5 of that file in the data folder, 32 lower-case hex digits;
 //                   GetFile(fileName): the file's bytes (base64).
 //   ErrorReporting  ReportErrorWithEmail(exception, email): appended to the log file.
-//   IFS             RecieveSSPData_Operation(BASKET): the basket is appended to the log file.
 // Usage: mono WebServices.exe [port (8765)] [data folder (beside the exe)] [log file (WebServices.log
 // beside the exe)]. It stops on a signal, or by itself when the process that started it ends.
 using System;
@@ -110,28 +109,14 @@ namespace WebServices
                     return Wrapped(call, "true");
                 case "Licensing.GetDate":
                     return Wrapped(call, XmlConvert.ToString(DateTime.Now, XmlDateTimeSerializationMode.Local));
-                case "Licensing.UpdateOfflineActivation":
-                    return Wrapped(call, null);
-                case "Licensing.NotifySeldalix":
-                case "Licensing.NotifySeldalixPowerUser":
-                case "Licensing.NotifySeldalixPowerUserWithKey":
                 case "Licensing.SendMailToSeldalix":
                 case "Licensing.UpdateLicenseXml":
                     return Wrapped(call, "false");
-                case "Licensing.ApplyForLicense":
-                case "Licensing.ApplyForLicense1":
                 case "Licensing.ApplyForLicense2":
-                case "Licensing.ApplyForLicense_V1":
-                case "Licensing.ApplyForLicense_V2":
-                case "Licensing.ApplyForLicense_V3":
-                case "Licensing.GetLicenseDetails":
-                case "Licensing.GetLicenseDetails_V1":
                 case "Licensing.GetLicenseDetailsFromFootprint":
                 case "Licensing.CheckLicense":
                 case "Licensing.UpdateLicenseDetails":
-                case "Licensing.UpdateLicenseDetails_Web":
                 case "Licensing.GetXmlDetails":
-                case "Licensing.SSPServiceVersion":
                     return Wrapped(call, "");
                 case "Updating.GetFileHash":
                     using (var md5 = MD5.Create())
@@ -141,9 +126,6 @@ namespace WebServices
                 case "ErrorReporting.ReportErrorWithEmail":
                     Log("Error report from " + Param(call, "email"), Param(call, "exception"));
                     return Wrapped(call, null);
-                case "IFS.BASKET":
-                    Log("IFS basket", call.OuterXml);
-                    return "<Response xmlns=\"http://SSPCalculationDataToIFS.StatusResponse\" />";
             }
             throw new InvalidOperationException("No operation " + op + " in " + service);
         }
