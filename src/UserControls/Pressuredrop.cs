@@ -1856,7 +1856,8 @@ namespace SELDALIX.SSP.UserControls
       List<KeyValuePair<string, QuickStartHelper>> ssphelperclasslist = new List<KeyValuePair<string, QuickStartHelper>>();
      
       //QuickStart Calculations
-      if (filename != string.Empty)
+      // A licence without features licenses no model; the filter below needs at least one feature.
+      if (filename != string.Empty && license.Features.Count > 0)
       {
           XmlDocument xmlDoc = new XmlDocument();
           // With no resolver, the document loads without fetching any external DTD or entity.
