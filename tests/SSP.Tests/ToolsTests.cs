@@ -157,7 +157,7 @@ namespace SELDALIX.SSP.Tests
 
         private static string FluidsFile
         {
-            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "SELDALIX", "SSP", "Fluids", "Fluids.xml"); }
+            get { return Path.Combine(FluidsFolder, "Fluids.xml"); }
         }
 
         private static T Field<T>(object target, string name)
