@@ -32,13 +32,11 @@ namespace SELDALIX.SSP.Utilities
         }
 
         /// <summary>
-        /// The deployed version of a ClickOnce install, otherwise the product version of the program.
+        /// The product version of the program, as the printout headers show it.
         /// </summary>
         public static string GetCurrentSSPVersion()
         {
-            return System.Deployment.Application.ApplicationDeployment.IsNetworkDeployed
-                ? System.Deployment.Application.ApplicationDeployment.CurrentDeployment.CurrentVersion.ToString()
-                : Application.ProductVersion;
+            return Application.ProductVersion;
         }
 
         /// <summary>
