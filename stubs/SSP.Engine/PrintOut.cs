@@ -29,7 +29,7 @@ namespace SELDALIX.SSP
     public class PrintOut
     {
         public string Name;
-        public string Language = "English";
+        public string Language = "en";
         public string HeatExchangerLabel = "Heat exchanger";
         public PrintOutValueCollection PrintOutValues = new PrintOutValueCollection();
         public ValueGroupCollection ValueGroups = new ValueGroupCollection();
