@@ -1,15 +1,115 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Xml;
 using System.Xml.Xsl;
+using SELDALIX.SSP.UserControls;
 using Xunit;
 
 namespace SELDALIX.SSP.Tests
 {
     public class PrintoutTests
     {
+        private const string WordML = "http://schemas.microsoft.com/office/word/2003/wordml";
+        private static readonly string ReportFolder = Path.Combine(Path.GetTempPath(), "TempSSPWordML");
+
+        public PrintoutTests()
+        {
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        }
+
+        /// <summary>The calculation tab as the main window builds it from the Single Phase default quickstart.</summary>
+        private static Calculation SinglePhaseScreen(out ICalculation calculation)
+        {
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            XmlNode quickstart = quickstarts.SelectSingleNode("SSP/Quickstart[@name='Single Phase']");
+            calculation = (ICalculation)Activator.CreateInstance(Assembly.Load("SSP.Engine").GetType(quickstart.Attributes["module"].Value));
+            QuickStart.Load(quickstart.OuterXml, calculation);
+            return new Calculation(calculation, new License(), CALCULATIONINTERFACETYPE.ICALCULATION);
+        }
+
+        private static string[] ReportFiles()
+        {
+            return Directory.Exists(ReportFolder) ? Directory.GetFiles(ReportFolder, "*.xml") : new string[0];
+        }
+
+        // Job 18: the Technical printout of the selected result is a WordML report in the temporary folder whose
+        // pressure-drop row holds the result's calculated values, each under its side, with the unit. (The
+        // preview step after it needs XSLT.xslt beside the program, Application.StartupPath, which is the test
+        // runner's folder here, and a browser: that part is the host's, the stylesheet is tested below.)
+        [Fact]
+        public void TechnicalPrintoutOfAResultHoldsItsCalculatedValues()
+        {
+            ICalculation calculation;
+            Calculation screen = SinglePhaseScreen(out calculation);
+            screen.Calculate();
+            CalculationResult result = (CalculationResult)screen.GetResult();
+            string[] before = ReportFiles();
+
+            Record.Exception(() => screen.CreatePrintout(false, "Technical"));
+
+            string file = Assert.Single(ReportFiles().Except(before));
+            XmlDocument report = new XmlDocument();
+            report.Load(file);
+            XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
+            ns.AddNamespace("w", WordML);
+            XmlNode row = report.SelectSingleNode("//w:tr[w:tc[1]/w:p/w:r/w:t='Total pressure drop']", ns);
+            string[] cells = row.SelectNodes("w:tc", ns).Cast<XmlNode>().Select(c => c.InnerText.Trim()).ToArray();
+            SSPValue dp1 = result.OutputValues["DP1"], dp2 = result.OutputValues["DP2"];
+            Assert.Equal(new[] { "Total pressure drop", dp1.Unit.Name, dp1.FormattedValue, "", dp2.FormattedValue }, cells);
+        }
+
+        // The plain Printout button with no result: the printout checks for results and writes no report.
+        [Fact]
+        public void PrintoutWithoutResultWritesNoReport()
+        {
+            ICalculation calculation;
+            Calculation screen = SinglePhaseScreen(out calculation);
+            string[] before = ReportFiles();
+
+            PrintWML.CreatePrintout(false, calculation, screen, -1);
+
+            Assert.Empty(ReportFiles().Except(before));
+        }
+
+        // Job 19: exporting all results writes a workbook sheet with the header and unit rows and a row per
+        // result; exporting the selected result to the same file appends its row to that sheet.
+        [Fact]
+        public void ExcelExportWritesARowPerResultAndAppendsTheNextExport()
+        {
+            string savedPath = Properties.Settings.Default.ExcelExport_Path;
+            string file = Path.Combine(Path.GetTempPath(), "ssp-printout-export.xml");
+            File.Delete(file);
+            try
+            {
+                ICalculation calculation;
+                Calculation screen = SinglePhaseScreen(out calculation);
+                screen.Calculate();
+                CalculationResult selected = (CalculationResult)screen.GetResult();
+
+                screen.SaveExcelFile(file, true);
+                ExcelXmlWorksheet sheet = new ExcelXml(File.ReadAllText(file)).Worksheets["Single Phase Outdata"];
+                Assert.Equal(2 + calculation.Results.Count, sheet.Rows.Count);
+
+                screen.SaveExcelFile(file, false);
+                sheet = new ExcelXml(File.ReadAllText(file)).Worksheets["Single Phase Outdata"];
+                Assert.Equal(2 + calculation.Results.Count + 1, sheet.Rows.Count);
+                ExcelXmlRow header = sheet.Rows[0], appended = sheet.Rows[sheet.Rows.Count - 1];
+                int plates = header.Cells.First(c => (string)c.Value.Value == "Plates").Key;
+                Assert.Equal(selected.OutputValues["Plates"].Value.Value, Convert.ToDouble(appended[plates].Value));
+            }
+            finally
+            {
+                Properties.Settings.Default.ExcelExport_Path = savedPath;
+                Properties.Settings.Default.Save();
+            }
+        }
         // Job 18 without Word: the report GenericWML writes (a header table, body text, a bordered table with
         // a picture) becomes Preview.html through XSLT.xslt, the stylesheet the program ships beside SSP.exe,
         // loaded as PrintPreviewWML.CreatePreview loads it.
