@@ -19,8 +19,8 @@
     </html>
   </xsl:template>
 
-  <!-- The header and footer are placed above; properties give nothing to show. -->
-  <xsl:template match="w:sectPr | w:pPr | w:rPr | w:tblPr | w:tblGrid | w:trPr | w:tcPr"/>
+  <!-- The header and footer are placed above; properties and field codes give nothing to show. -->
+  <xsl:template match="w:sectPr | w:pPr | w:rPr | w:tblPr | w:tblGrid | w:trPr | w:tcPr | w:instrText"/>
 
   <xsl:template match="w:p">
     <p style="margin: 0">
