@@ -337,14 +337,13 @@ namespace SELDALIX.SSP
                 }
 
                 // The sort orders by group index, then by row index, with ties broken by name and
-                // text. This comparer is not symmetric: it returns -1 when T1's group is lower and
-                // 0 when it is higher, and it returns -1 for equal items that differ in name.
-                // List.Sort therefore may not order entries in a consistent way.
+                // text. It returns -1 for equal items that differ in name, so entries of one row
+                // may come in either order.
                 PrntOutValue.Sort((T1, T2) =>
                 {
                     int result = -1;
                     if (T2.valueGroup.Index < T1.valueGroup.Index)
-                    { result = 0; }
+                    { result = 1; }
                     else if (T2.valueGroup.Index == T1.valueGroup.Index)
                     {
                         if ((T1.iIndex == T2.iIndex))
