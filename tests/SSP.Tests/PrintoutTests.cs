@@ -39,12 +39,13 @@ namespace SELDALIX.SSP.Tests
             return Directory.Exists(ReportFolder) ? Directory.GetFiles(ReportFolder, "*.xml") : new string[0];
         }
 
-        // Job 18: the Technical printout of the selected result is a WordML report in the temporary folder whose
-        // pressure-drop row holds the result's calculated values, each under its side, with the unit. (The
-        // preview step after it needs XSLT.xslt beside the program, Application.StartupPath, which is the test
-        // runner's folder here, and a browser: that part is the host's, the stylesheet is tested below.)
+        // Job 18: the printout of the selected result (All) is a WordML report in the temporary folder whose
+        // pressure-drop row holds the result's calculated values, each under its side, with the unit, and
+        // which keeps the last group, the dimensions, to its last row. (The preview step after it needs
+        // XSLT.xslt beside the program, Application.StartupPath, which is the test runner's folder here, and a
+        // browser: that part is the host's, the stylesheet is tested below.)
         [Fact]
-        public void TechnicalPrintoutOfAResultHoldsItsCalculatedValues()
+        public void PrintoutOfAResultHoldsItsCalculatedValuesAndDimensions()
         {
             ICalculation calculation;
             Calculation screen = SinglePhaseScreen(out calculation);
@@ -52,7 +53,7 @@ namespace SELDALIX.SSP.Tests
             CalculationResult result = (CalculationResult)screen.GetResult();
             string[] before = ReportFiles();
 
-            Record.Exception(() => screen.CreatePrintout(false, "Technical"));
+            Record.Exception(() => screen.CreatePrintout(false, "All"));
 
             string file = Assert.Single(ReportFiles().Except(before));
             XmlDocument report = new XmlDocument();
@@ -63,6 +64,8 @@ namespace SELDALIX.SSP.Tests
             string[] cells = row.SelectNodes("w:tc", ns).Cast<XmlNode>().Select(c => c.InnerText.Trim()).ToArray();
             SSPValue dp1 = result.OutputValues["DP1"], dp2 = result.OutputValues["DP2"];
             Assert.Equal(new[] { "Total pressure drop", dp1.Unit.Name, dp1.FormattedValue, "", dp2.FormattedValue }, cells);
+            string[] depth = Calculation_Basket.ProductData.ExtraDataForQuote.GetRow("F");
+            Assert.Contains(report.SelectNodes("//w:t", ns).Cast<XmlNode>(), t => t.InnerText == depth[2] + " " + depth[5]);
         }
 
         // The plain Printout button with no result: the printout checks for results and writes no report.
