@@ -18,11 +18,21 @@ using Xunit;
 
 namespace SELDALIX.SSP.Tests
 {
-    public class ToolsTests
+    public class ToolsTests : IDisposable
     {
         public ToolsTests()
         {
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        }
+
+        // The message-box closer lives for one test only, so other tests see their own message boxes.
+        public void Dispose()
+        {
+            if (s_MessageCloser != null)
+            {
+                s_MessageCloser.Dispose();
+                s_MessageCloser = null;
+            }
         }
 
         private static string FluidsFolder
