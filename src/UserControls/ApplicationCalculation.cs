@@ -12,7 +12,6 @@ using System.IO;
 using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.Forms;
 using SELDALIX.SSP.Utilities;
-using SELDALIX.SSP.Filters;
 using Resource = SELDALIX.SSP.Properties.Resources;
 using Settings = SELDALIX.SSP.Properties.Settings;
 using SELDALIX.SSP.DataGridViewInput;

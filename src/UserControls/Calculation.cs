@@ -7,7 +7,6 @@ using SELDALIX.SSP.Forms;
 using SELDALIX.SSP.DataGridViewInput;
 using System.ComponentModel;
 using SELDALIX.SSP.Utilities;
-using SELDALIX.SSP.Filters;
 using System.Drawing;
 
 namespace SELDALIX.SSP.UserControls
