@@ -21,6 +21,11 @@ namespace SELDALIX.SSP
     [Serializable]
     public class FilterCollection : List<IFilter>
     {
+        /// <summary>The filter of the given type (full name), or null.</summary>
+        public IFilter this[string typeName]
+        {
+            get { return Find(delegate(IFilter filter) { return filter.GetType().FullName == typeName; }); }
+        }
     }
 }
 
