@@ -316,7 +316,7 @@ namespace SELDALIX.SSP.UserControls
             Calculation_Basket.ProductData.ProdSelCalcResult = crResult;
             Calculation_Basket.ProductData.CalculationInputs = m_Calculation.InputValues;
             Calculation_Basket.ProductData.DimensionalDataForSelectedResult.Clear();
-            Utils.CreateMaxMinDimensionList(crResult, null);
+            Utils.CreateMaxMinDimensionList(crResult, (string)null);
             if (OnProductSelector != null)
             {
                 OnProductSelector(this, new EventArgs(), crResult);
