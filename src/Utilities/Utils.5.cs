@@ -255,14 +255,15 @@ namespace SELDALIX.SSP.Utilities
         }
 
         /// <summary>
-        /// A system's name in the result tree: its units' names joined with " + ".
+        /// A system's name in the result tree: its units' names as "[first-second]"; the result
+        /// pages split it at the dash.
         /// </summary>
         public static string GetSystemBPHENameForTGV(ApplicationHelpMethods helper, ApplicationResult appResult)
         {
             List<string> names = new List<string>();
             foreach (CalculationResult result in appResult.ComponentCalculationResults)
                 names.Add(ApplicationHelpMethods.IsTwoStage(result) ? Get2SHeatExchangerNameForResult(helper, result) : GetHeatExchangerNameForResult(result));
-            return string.Join(" + ", names.ToArray());
+            return "[" + string.Join("-", names.ToArray()) + "]";
         }
 
         public static string GetSystemBPHENameForTGV(ApplicationHelpMethods helper, ApplicationResult appResult, IApplication application)
@@ -272,7 +273,7 @@ namespace SELDALIX.SSP.Utilities
 
         /// <summary>
         /// The name of a selected system in the basket and on quotes: the application's name and
-        /// its units, e.g. "Two Stage: B10Tx20 + B25T/2Sx30x20".
+        /// its units, e.g. "Two Stage: [B10Tx20-B25T/2Sx30x20]".
         /// </summary>
         public static string GetSystemBPHEName(ApplicationHelpMethods helper, ApplicationResult appResult, IApplication application)
         {

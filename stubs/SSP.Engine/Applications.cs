@@ -479,9 +479,10 @@ namespace SELDALIX.SSP
     }
 
     /// <summary>
-    /// District energy substation rated at its standard load and, for a weighted calculation, at
-    /// three part loads: the secondary flow follows the load at the same temperatures, the primary
-    /// flow is what the sized exchanger needs for that load. The weighted LMTD weighs the LMTDs.
+    /// District energy substation rated at its standard load and at the part loads given (each a
+    /// component result after the standard load's): the secondary flow follows the load at the
+    /// same temperatures, the primary flow is what the sized exchanger needs for that load. The
+    /// weighted LMTD weighs the LMTDs.
     /// </summary>
     [Serializable]
     public class DistrictEnergyApplication : ApplicationMethod
@@ -519,7 +520,7 @@ namespace SELDALIX.SSP
                 {
                     double fraction = (i == 0 ? In("LoadStandard") ?? 100 : In(Loads[i]) ?? 0) / 100;
                     CalculationResult load = i == 0 ? r : PartLoad(standard, r, fraction);
-                    if (load != r && load != null && weighted)
+                    if (load != r && load != null)
                         components.Add(load);
                     double? lmtd = load != null ? load.OutputValues["LMTD"].SIValue : null;
                     double w = In("wt" + Loads[i]) ?? (i == 0 ? 100 : 0);

@@ -108,7 +108,8 @@ namespace SELDALIX.SSP.UserControls.ExpandableGridView
                 node.CreateCells(this);
                 foreach (DataGridViewColumn column in Columns)
                 {
-                    node.Cells[column.Index].Value = dataRow[column.Name];
+                    // An empty image cell holds null: Mono's image cell can't format DBNull.
+                    node.Cells[column.Index].Value = column is DataGridViewImageColumn && dataRow[column.Name] == DBNull.Value ? null : dataRow[column.Name];
                 }
                 if (table.Columns.Contains("Tag") && dataRow["Tag"] != DBNull.Value)
                 {
