@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using SELDALIX.SSP.Forms;
+using SELDALIX.SSP.UserControls;
 using SELDALIX.SSP.Filters;
 using Xunit;
 
@@ -127,6 +128,78 @@ namespace SELDALIX.SSP.Tests
                 selection.Close();
                 SettingsTools.RemoveCalculationTypeIfExist(calculation);
                 Properties.Settings.Default.Save();
+            }
+        }
+        private static Form Show(Control control)
+        {
+            Form form = new Form();
+            control.Dock = DockStyle.Fill;
+            form.Controls.Add(control);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static string[] Column(DataGridView grid, string name)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[name].Value).ToArray();
+        }
+
+        // Job 10: the calculation tab of a single phase calculation calculates from its inputs and
+        // lists one row per result; the first result is the selected product.
+        [Fact]
+        public void SinglePhaseTabListsResultsOfItsInputs()
+        {
+            ICalculation calculation = StartCalculation("Single Phase");
+            Calculation tab = new Calculation(calculation, new License(), CALCULATIONINTERFACETYPE.ICALCULATION);
+            Form form = Show(tab);
+            try
+            {
+                tab.Calculate();
+                DataGridView grid = (DataGridView)tab.Controls.Find("dgvResults", true)[0];
+                Assert.True(tab.HasResults());
+                Assert.Equal(calculation.Results.Count, grid.Rows.Count);
+                Assert.All(Column(grid, "HeatLoad"), v => Assert.Equal("50.0", v));
+                Assert.Same(calculation.Results[0], Calculation_Basket.ProductData.ProdSelCalcResult);
+
+                calculation.InputValues["HeatLoad"].SIValue = 80000;
+                tab.Calculate();
+                Assert.All(Column(grid, "HeatLoad"), v => Assert.Equal("80.0", v));
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        // Job 10, the error path: an input out of its range gets the calculation's message and the
+        // Calculate button is disabled until the input is corrected.
+        [Fact]
+        public void OutOfRangeInputDisablesCalculate()
+        {
+            ICalculation calculation = StartCalculation("Single Phase");
+            Calculation_Input input = new Calculation_Input();
+            Form form = Show(input);
+            try
+            {
+                input.Calculation = calculation;
+                Button calculate = (Button)input.Controls.Find("btnCalculate", true)[0];
+                TextBoxWithUnitDynamic overdesign = (TextBoxWithUnitDynamic)input.Controls.Find("Inputs_OS", true)[0];
+                MethodInfo leave = typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.True(calculate.Enabled);
+
+                overdesign.TextValue = "500";
+                leave.Invoke(overdesign, new object[] { new System.ComponentModel.CancelEventArgs() });
+                Assert.NotEqual(string.Empty, calculation.InputValues["OS"].ExtraValidationMessage);
+                Assert.False(calculate.Enabled);
+
+                overdesign.TextValue = "10";
+                leave.Invoke(overdesign, new object[] { new System.ComponentModel.CancelEventArgs() });
+                Assert.True(calculate.Enabled);
+            }
+            finally
+            {
+                form.Close();
             }
         }
     }
