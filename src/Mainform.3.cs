@@ -297,9 +297,10 @@ namespace SELDALIX.SSP
         private string GetPackageName(string fileName)
         {
             // Cuts the last four characters (the extension) and keeps what follows the last
-            // backslash. For example, "C:\Data\Basics Plus.xml" gives "Basics Plus". It assumes a
-            // three-letter extension, so other file names come out shortened wrongly.
-            return fileName.Remove(fileName.Length - 4).Substring(fileName.LastIndexOf('\\') + 1);
+            // directory separator (a backslash on Windows). For example, "C:\Data\Basics Plus.xml"
+            // gives "Basics Plus". It assumes a three-letter extension, so other file names come
+            // out shortened wrongly.
+            return fileName.Remove(fileName.Length - 4).Substring(fileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
         }
         #endregion
