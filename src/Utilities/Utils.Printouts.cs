@@ -57,7 +57,8 @@ namespace SELDALIX.SSP.Utilities
         }
 
         /// <summary>
-        /// The names of the heat exchangers of a system, in the order of its components, joined by " + ".
+        /// The names of the heat exchangers of a system, in the order of its components, as
+        /// "[first-second]"; the result pages split it at the dash.
         /// </summary>
         public static string GetSystemBPHENameForTGV(ApplicationHelpMethods helper, ApplicationResult result)
         {
@@ -66,7 +67,7 @@ namespace SELDALIX.SSP.Utilities
             {
                 names.Add(ApplicationHelpMethods.IsTwoStage(component) ? Get2SHeatExchangerNameForResult(helper, component) : GetHeatExchangerNameForResult(component));
             }
-            return string.Join(" + ", names.ToArray());
+            return "[" + string.Join("-", names.ToArray()) + "]";
         }
 
         public static string GetSystemBPHENameForTGV(ApplicationHelpMethods helper, ApplicationResult result, IApplication application)
