@@ -104,17 +104,20 @@ namespace SELDALIX.SSP
             CBE.Dual = (bool)model["Dual"];
             CBE.Information = model["Information"] as string ?? string.Empty;
             CBE.Information2 = IsCrossFlow ? "CrossFlow" : string.Empty;
-            // Slots as the program reads them: [0] side 1 (both circuits of a dual), [2] the other side;
-            // [1] and [3], a second channel type of those sides, are empty here.
-            string[] names = CBE.Dual ? new[] { "Side 1", "Side 3" } : new[] { "Side 1", "Side 2" };
-            for (int i = 0; i < names.Length; i++)
+            // Slots as the program reads them: [0] side 1 (both circuits of a dual), [2] the other side, each
+            // named by the letter of its channel type, one ChannelID per type; the plates are symmetric, so both
+            // sides are H. [1] and [3], the second type of a two-stack (mixed) model's second stack (L), else empty.
+            string[] types = CalcMethod == "SingleMix" ? new[] { "H", "L" } : new[] { "H", null };
+            for (int i = 0; i < 4; i++)
             {
-                Channel channel = new Channel();
-                channel.ChannelID = i;
-                channel.ChannelName = names[i];
-                channel.PortDiameterUp = channel.PortDiameterDown = PortDiameter;
+                Channel channel = types[i % 2] == null ? null : new Channel();
+                if (channel != null)
+                {
+                    channel.ChannelID = i % 2;
+                    channel.ChannelName = types[i % 2];
+                    channel.PortDiameterUp = channel.PortDiameterDown = PortDiameter;
+                }
                 Channels.Add(channel);
-                Channels.Add(null);
             }
         }
 

@@ -1,8 +1,13 @@
 using System;
 using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using SELDALIX.SSP.Exchangers;
+using SELDALIX.SSP.UserControls;
 using Xunit;
 
 namespace SELDALIX.SSP.Tests
@@ -94,6 +99,29 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("DutyRequirements", heatLoad.Group.Name);
             Assert.Equal(result.OutputValues["HeatLoad"].SIValue, result.OutputValues[heatLoad.ValueName].SIValue);
             Assert.NotNull(calculation.InputValues[printOuts[0].PrintOutValues["OutTemp2"].Name]);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        // The pressure-drop tool offers a choice of side only for a model whose two sides have channels of
+        // different types; a symmetric model (both sides of the same type) is calculated on side 1.
+        [Fact]
+        public void PressureDropToolOffersNoSideChoiceForASymmetricModel()
+        {
+            using (Pressuredrop tool = new Pressuredrop())
+            {
+                tool.Show();
+                tool.SelectedHeatExchangers.Add(HeatExchangers.AllHeatExchangers.GetHeatExchangerByAlias("B25T"));
+
+                Assert.Equal(SinglePhasePressureDropCalculation.CalculatedChannel.Side1, tool.CalculatedChannel);
+                tool.GetType().GetMethod("checkinputsforheatExchanger", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tool, new object[] { Field<ExchangerTextBox>(tool, "tbExchanger") });
+
+                Assert.False(Field<ComboBox>(tool, "cmbAsyChannels").Visible);
+            }
         }
     }
 }
