@@ -123,5 +123,41 @@ namespace SELDALIX.SSP.Tests
                 Assert.False(Field<ComboBox>(tool, "cmbAsyChannels").Visible);
             }
         }
+
+        // The printout of a Single Phase result with the total footer: the number of channels is followed by
+        // the channel type's letter, the total pressure drop (row 110) is marked with the footnote that the
+        // note under the report explains; without the footer (connection impact) the mark goes.
+        [Fact]
+        public void PrintoutMarksTheTotalPressureDropWithTheFootnoteOfTheTotalFooter()
+        {
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            XmlNode quickstart = quickstarts.SelectSingleNode("SSP/Quickstart[@name='Single Phase']");
+            ICalculation calculation = (ICalculation)Activator.CreateInstance(Assembly.Load("SSP.Engine").GetType(quickstart.Attributes["module"].Value));
+            QuickStart.Load(quickstart.OuterXml, calculation);
+            Calculation screen = new Calculation(calculation, new License(), CALCULATIONINTERFACETYPE.ICALCULATION);
+            screen.Calculate();
+            CalculationResult result = (CalculationResult)screen.GetResult();
+
+            Func<bool, string[]> texts = footer =>
+            {
+                string folder = Path.Combine(Path.GetTempPath(), "TempSSPWordML");
+                string[] before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.xml") : new string[0];
+                Record.Exception(() => screen.CreatePrintout(footer, "All"));
+                XmlDocument report = new XmlDocument();
+                report.Load(Assert.Single(Directory.GetFiles(folder, "*.xml").Except(before)));
+                XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
+                ns.AddNamespace("w", "http://schemas.microsoft.com/office/word/2003/wordml");
+                return report.SelectNodes("//w:t", ns).Cast<XmlNode>().Select(t => t.InnerText).ToArray();
+            };
+
+            string[] withFooter = texts(true);
+            Assert.Contains("Total pressure drop*", withFooter);
+            Assert.Contains("*Excluding pressure drop in connections.", withFooter);
+            Assert.Contains(result.OutputValues["Channels11"].FormattedValue + "H", withFooter);
+            string[] withoutFooter = texts(false);
+            Assert.Contains("Total pressure drop", withoutFooter);
+            Assert.DoesNotContain("*Excluding pressure drop in connections.", withoutFooter);
+        }
     }
 }
