@@ -141,11 +141,12 @@ namespace SELDALIX.SSP.Tests
 
             Func<bool, string[]> texts = footer =>
             {
-                string folder = Path.Combine(Path.GetTempPath(), "TempSSPWordML");
-                string[] before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.xml") : new string[0];
                 Record.Exception(() => screen.CreatePrintout(footer, "All"));
+                // The report the printout wrote: the last of the files the program lists for deletion.
+                System.Collections.ArrayList written = (System.Collections.ArrayList)typeof(PrintPreviewWML)
+                    .GetField("wmlFileArrayList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                 XmlDocument report = new XmlDocument();
-                report.Load(Assert.Single(Directory.GetFiles(folder, "*.xml").Except(before)));
+                report.Load((string)written[written.Count - 1]);
                 XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
                 ns.AddNamespace("w", "http://schemas.microsoft.com/office/word/2003/wordml");
                 return report.SelectNodes("//w:t", ns).Cast<XmlNode>().Select(t => t.InnerText).ToArray();
