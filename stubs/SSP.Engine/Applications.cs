@@ -388,7 +388,8 @@ namespace SELDALIX.SSP
             AddInput("InTemp", "Air inlet temperature", "Temperatures", "TextBoxWithUnit");
             AddInput("PreCooledTemp", "Precooled air temperature", "Temperatures", "TextBoxWithUnit");
             AddInput("DewPoint", "Dew point", "Temperatures", "TextBoxWithUnit");
-            AddComponent("RefToAir", new LinkedEvaporator(this), 0, 2);
+            // Fluids as the program sets them (QuickStart.Load): 1 and 3 air, 2 the refrigerant.
+            AddComponent("RefToAir", new LinkedEvaporator(this), 2, 1);
             AddComponent("AirToAir", new LinkedAirToAir(this), 1, 3);
         }
 

@@ -160,5 +160,24 @@ namespace SELDALIX.SSP.Tests
             Assert.Contains("Total pressure drop", withoutFooter);
             Assert.DoesNotContain("*Excluding pressure drop in connections.", withoutFooter);
         }
+
+        // Job 11, Air Dryer: the program sets the air dryer's fluids itself (air, R134a, air in fluids 1-3);
+        // its evaporator evaporates the refrigerant and cools the air, by m·cp·ΔT of the air from the
+        // precooled temperature to the dew point.
+        [Fact]
+        public void AirDryerEvaporatorCoolsTheAirWithTheRefrigerantTheProgramSets()
+        {
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            IApplication application = new AirDryerApplication();
+            QuickStart.Load(quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='Air Dryer Application']").OuterXml, application);
+
+            application.Calculate();
+
+            CalculationResult evaporator = application.Results[0].ComponentCalculationResults[0];
+            Assert.Equal(new long[] { 323, 335 }, evaporator.Fluids.Cast<FluidInput>().Select(f => (long)f.Fluid.FluidID));
+            double cp = application.FluidInputs[1].Fluid.SpecificHeat((20 + 3) / 2.0);
+            Assert.Equal(0.1 * cp * (20 - 3), evaporator.OutputValues["HeatLoad"].SIValue.Value, 6);
+        }
     }
 }
