@@ -1,8 +1,13 @@
 using System;
 using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using SELDALIX.SSP.Exchangers;
+using SELDALIX.SSP.UserControls;
 using Xunit;
 
 namespace SELDALIX.SSP.Tests
@@ -94,6 +99,85 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("DutyRequirements", heatLoad.Group.Name);
             Assert.Equal(result.OutputValues["HeatLoad"].SIValue, result.OutputValues[heatLoad.ValueName].SIValue);
             Assert.NotNull(calculation.InputValues[printOuts[0].PrintOutValues["OutTemp2"].Name]);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        // The pressure-drop tool offers a choice of side only for a model whose two sides have channels of
+        // different types; a symmetric model (both sides of the same type) is calculated on side 1.
+        [Fact]
+        public void PressureDropToolOffersNoSideChoiceForASymmetricModel()
+        {
+            using (Pressuredrop tool = new Pressuredrop())
+            {
+                tool.Show();
+                tool.SelectedHeatExchangers.Add(HeatExchangers.AllHeatExchangers.GetHeatExchangerByAlias("B25T"));
+
+                Assert.Equal(SinglePhasePressureDropCalculation.CalculatedChannel.Side1, tool.CalculatedChannel);
+                tool.GetType().GetMethod("checkinputsforheatExchanger", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tool, new object[] { Field<ExchangerTextBox>(tool, "tbExchanger") });
+
+                Assert.False(Field<ComboBox>(tool, "cmbAsyChannels").Visible);
+            }
+        }
+
+        // The printout of a Single Phase result with the total footer: the number of channels is followed by
+        // the channel type's letter, the total pressure drop (row 110) is marked with the footnote that the
+        // note under the report explains; without the footer (connection impact) the mark goes.
+        [Fact]
+        public void PrintoutMarksTheTotalPressureDropWithTheFootnoteOfTheTotalFooter()
+        {
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            XmlNode quickstart = quickstarts.SelectSingleNode("SSP/Quickstart[@name='Single Phase']");
+            ICalculation calculation = (ICalculation)Activator.CreateInstance(Assembly.Load("SSP.Engine").GetType(quickstart.Attributes["module"].Value));
+            QuickStart.Load(quickstart.OuterXml, calculation);
+            Calculation screen = new Calculation(calculation, new License(), CALCULATIONINTERFACETYPE.ICALCULATION);
+            screen.Calculate();
+            CalculationResult result = (CalculationResult)screen.GetResult();
+
+            Func<bool, string[]> texts = footer =>
+            {
+                Record.Exception(() => screen.CreatePrintout(footer, "All"));
+                // The report the printout wrote: the last of the files the program lists for deletion.
+                System.Collections.ArrayList written = (System.Collections.ArrayList)typeof(PrintPreviewWML)
+                    .GetField("wmlFileArrayList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                XmlDocument report = new XmlDocument();
+                report.Load((string)written[written.Count - 1]);
+                XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
+                ns.AddNamespace("w", "http://schemas.microsoft.com/office/word/2003/wordml");
+                return report.SelectNodes("//w:t", ns).Cast<XmlNode>().Select(t => t.InnerText).ToArray();
+            };
+
+            string[] withFooter = texts(true);
+            Assert.Contains("Total pressure drop*", withFooter);
+            Assert.Contains("*Excluding pressure drop in connections.", withFooter);
+            Assert.Contains(result.OutputValues["Channels11"].FormattedValue + "H", withFooter);
+            string[] withoutFooter = texts(false);
+            Assert.Contains("Total pressure drop", withoutFooter);
+            Assert.DoesNotContain("*Excluding pressure drop in connections.", withoutFooter);
+        }
+
+        // Job 11, Air Dryer: the program sets the air dryer's fluids itself (air, R134a, air in fluids 1-3);
+        // its evaporator evaporates the refrigerant and cools the air, by m·cp·ΔT of the air from the
+        // precooled temperature to the dew point.
+        [Fact]
+        public void AirDryerEvaporatorCoolsTheAirWithTheRefrigerantTheProgramSets()
+        {
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            IApplication application = new AirDryerApplication();
+            QuickStart.Load(quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='Air Dryer Application']").OuterXml, application);
+
+            application.Calculate();
+
+            CalculationResult evaporator = application.Results[0].ComponentCalculationResults[0];
+            Assert.Equal(new long[] { 323, 335 }, evaporator.Fluids.Cast<FluidInput>().Select(f => (long)f.Fluid.FluidID));
+            double cp = application.FluidInputs[1].Fluid.SpecificHeat((20 + 3) / 2.0);
+            Assert.Equal(0.1 * cp * (20 - 3), evaporator.OutputValues["HeatLoad"].SIValue.Value, 6);
         }
     }
 }
