@@ -498,7 +498,7 @@ namespace SELDALIX.SSP
             foreach (string load in Loads)
                 AddInput("wt" + load, "Weighting " + load, "Percentage", "TextBoxWithUnit");
             AddInput("IsWeightedCalculation", "Weighted calculation", null, "CheckBox");
-            ApplicationBPHEComponent standard = AddComponent("StandardLoad", new SinglePhase(), 0, 1);
+            ApplicationBPHEComponent standard = AddComponent("StandardLoad", new StandardLoadMethod(), 0, 1);
             standard.AddInput("Chan11", "Channels stack 1", "DualTextBox", 101, Sizing.Side1Column);
             standard.AddInput("Chan12", "", "DualTextBox", 101, Sizing.Side1Column);
             standard.AddInput("Chan21", "Channels stack 2", "DualTextBox", 101, Sizing.Side2Column);
@@ -565,6 +565,24 @@ namespace SELDALIX.SSP
         static double? MinRe(ApplicationBPHEComponent c, CalculationResult r)
         {
             return Math.Min(r.OutputValues["Re1"].SIValue ?? 0, r.OutputValues["Re2"].SIValue ?? 0);
+        }
+
+        /// <summary>The substation's exchanger: a standard model, or a two-stack one whose stacks split each side (Chan11-Chan22).</summary>
+        [Serializable]
+        internal class StandardLoadMethod : SinglePhase
+        {
+            /// <summary>District energy products keep the method SinglePhase (the program's printouts look them up so).</summary>
+            public override string MethodName { get { return "SinglePhase"; } }
+
+            protected override bool Accepts(HeatExchanger he) { return he.CalcMethod == "Standard" || he.CalcMethod == "SingleMix"; }
+
+            internal override void SetStacks(CalculationResult result, int ch1, int ch2)
+            {
+                if (result.HeatExchanger.CalcMethod == "SingleMix")
+                    Sizing.SetMixStacks(result, ch1, ch2);
+                else
+                    base.SetStacks(result, ch1, ch2);
+            }
         }
     }
 }

@@ -179,5 +179,42 @@ namespace SELDALIX.SSP.Tests
             double cp = application.FluidInputs[1].Fluid.SpecificHeat((20 + 3) / 2.0);
             Assert.Equal(0.1 * cp * (20 - 3), evaporator.OutputValues["HeatLoad"].SIValue.Value, 6);
         }
+
+        // Job 11, District Energy rated on a two-stack model: the substation's exchanger may be a two-stack
+        // model; the input screen then takes its plates from the stacks' channels (Plates off, channel boxes
+        // on) and the result splits each side's channels over the two stacks.
+        [Fact]
+        public void DistrictEnergyRatesATwoStackModelFromTheChannelsOfItsStacks()
+        {
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            XmlElement quickstart = (XmlElement)quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='District Energy Application']");
+            quickstart["CalculationType"].InnerText = "Rating";
+            XmlElement component = quickstart["BpheComponent"];
+            component["HeatExchangers"].InnerXml = "<HeatExchanger>106</HeatExchanger>";
+            foreach (string chan in new[] { "Chan11", "Chan12", "Chan21", "Chan22" })
+                component.InnerXml += "<Inputs name=\"" + chan + "\">10</Inputs>";
+            IApplication application = new DistrictEnergyApplication();
+            QuickStart.Load(quickstart.OuterXml, application);
+            Form host = new Form { Size = new System.Drawing.Size(1200, 900) };
+            ApplicationCalculation screen = new ApplicationCalculation(application, new License(), CALCULATIONINTERFACETYPE.IAPPLICATION) { Dock = DockStyle.Fill };
+            host.Controls.Add(screen);
+            host.Show();
+            ApplicationCalculation_Input input = screen.calculation_Input_21;
+
+            input.GetType().GetMethod("ValidateInputs", BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(input, null);
+
+            Func<string, Control> control = name => (Control)input.GetType().GetMethod("GetControlFromGroupByName", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(input, new object[] { "StandardLoad", name });
+            Assert.False(control("Plates").Enabled);
+            Assert.True(control("Chan11").Enabled);
+            application.Calculate();
+            CalculationResult result = application.Results[0].ComponentCalculationResults[0];
+            Assert.Equal("B25TM", result.HeatExchanger.Alias);
+            Assert.Equal(41, result.OutputValues["Plates"].SIValue);
+            Assert.Equal(result.OutputValues["Channels1"].SIValue, result.OutputValues["Channels11"].SIValue + result.OutputValues["Channels12"].SIValue);
+            Assert.True(result.OutputValues["Channels12"].SIValue > 0);
+            host.Dispose();
+        }
     }
 }
