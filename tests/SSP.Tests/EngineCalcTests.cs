@@ -208,12 +208,13 @@ namespace SELDALIX.SSP.Tests
                 .Invoke(input, new object[] { "StandardLoad", name });
             Assert.False(control("Plates").Enabled);
             Assert.True(control("Chan11").Enabled);
-            application.Calculate();
+            input.Calculate();
             CalculationResult result = application.Results[0].ComponentCalculationResults[0];
             Assert.Equal("B25TM", result.HeatExchanger.Alias);
             Assert.Equal(41, result.OutputValues["Plates"].SIValue);
             Assert.Equal(result.OutputValues["Channels1"].SIValue, result.OutputValues["Channels11"].SIValue + result.OutputValues["Channels12"].SIValue);
             Assert.True(result.OutputValues["Channels12"].SIValue > 0);
+            screen.TabClosing();
             host.Dispose();
         }
     }
