@@ -6,7 +6,7 @@ dotnet build tests/SSP.Tests/SSP.Tests.csproj -nologo -v q || exit 1
 out=tests/SSP.Tests/bin/Debug/net48
 export MONO_IOMAP=all
 log=$(mktemp)
-xvfb-run -a mono "$(cat $out/runner.path)" "$out/SSP.Tests.dll" -noshadow -parallel none 2>&1 | tee "$log"
+timeout 1500 xvfb-run -a mono "$(cat $out/runner.path)" "$out/SSP.Tests.dll" -noshadow -parallel none 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 t=$(grep -oE 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+' "$log" | tail -1)
 if [ -n "$t" ]; then

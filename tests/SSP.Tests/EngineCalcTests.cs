@@ -208,12 +208,16 @@ namespace SELDALIX.SSP.Tests
                 .Invoke(input, new object[] { "StandardLoad", name });
             Assert.False(control("Plates").Enabled);
             Assert.True(control("Chan11").Enabled);
-            input.Calculate();
+            application.Calculate();
             CalculationResult result = application.Results[0].ComponentCalculationResults[0];
             Assert.Equal("B25TM", result.HeatExchanger.Alias);
             Assert.Equal(41, result.OutputValues["Plates"].SIValue);
             Assert.Equal(result.OutputValues["Channels1"].SIValue, result.OutputValues["Channels11"].SIValue + result.OutputValues["Channels12"].SIValue);
             Assert.True(result.OutputValues["Channels12"].SIValue > 0);
+            // The result grid listens to unit changes for as long as the program runs; this one goes with the test.
+            MethodInfo onUnitChange = typeof(ApplicationCalculation_Result).GetMethod("SettingsTools_OnUnitChange", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int i = 0; i < 2; i++)
+                SettingsTools.OnUnitChange -= (SettingsTools.OnUnitChangeHandler)Delegate.CreateDelegate(typeof(SettingsTools.OnUnitChangeHandler), screen.calculation_Result1, onUnitChange);
             screen.TabClosing();
             host.Dispose();
         }
