@@ -630,6 +630,8 @@ namespace SELDALIX.SSP
         #region /// Designer ///
         protected override void Dispose(bool disposing)
         {
+            // This static event would otherwise keep calling the disposed box on a unit change.
+            SettingsTools.OnUnitChange -= new SettingsTools.OnUnitChangeHandler(SettingsTools_OnUnitChange);
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -130,13 +130,14 @@ namespace SELDALIX.SSP.Tests
                 Properties.Settings.Default.Save();
             }
         }
-        private static Form Show(Control control)
+        private static Form Host(Control control)
         {
+            // Not shown: a shown form stays Mono's active form after it is closed, and later
+            // message boxes of other tests would take the disposed form as their owner.
             Form form = new Form();
             control.Dock = DockStyle.Fill;
             form.Controls.Add(control);
-            form.Show();
-            Application.DoEvents();
+            form.CreateControl();
             return form;
         }
 
@@ -152,7 +153,7 @@ namespace SELDALIX.SSP.Tests
         {
             ICalculation calculation = StartCalculation("Single Phase");
             Calculation tab = new Calculation(calculation, new License(), CALCULATIONINTERFACETYPE.ICALCULATION);
-            Form form = Show(tab);
+            Form form = Host(tab);
             try
             {
                 tab.Calculate();
@@ -168,7 +169,7 @@ namespace SELDALIX.SSP.Tests
             }
             finally
             {
-                form.Close();
+                form.Dispose();
             }
         }
 
@@ -179,7 +180,7 @@ namespace SELDALIX.SSP.Tests
         {
             ICalculation calculation = StartCalculation("Single Phase");
             Calculation_Input input = new Calculation_Input();
-            Form form = Show(input);
+            Form form = Host(input);
             try
             {
                 input.Calculation = calculation;
@@ -199,7 +200,7 @@ namespace SELDALIX.SSP.Tests
             }
             finally
             {
-                form.Close();
+                form.Dispose();
             }
         }
     }
