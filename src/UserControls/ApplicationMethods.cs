@@ -26,8 +26,9 @@ namespace SELDALIX.SSP.UserControls
         }
 
         /// <summary>
-        /// The result columns of the application named applicationName (its Name, or its class
-        /// name without spaces): the outputs of its heat-exchanger components, each name once.
+        /// The result columns of the application named applicationName (its Name, or its Name
+        /// without "Application" as the quickstarts name it): the outputs of its heat-exchanger
+        /// components, each name once.
         /// </summary>
         internal static SSPValueCollection GetSystemColumns(string applicationName)
         {
@@ -37,7 +38,7 @@ namespace SELDALIX.SSP.UserControls
                 if (type.IsAbstract || !typeof(IApplication).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null)
                     continue;
                 IApplication application = (IApplication)Activator.CreateInstance(type);
-                if (application.Name != applicationName && type.Name != applicationName.Replace(" ", string.Empty))
+                if (application.Name != applicationName && application.Name.Replace("Application", string.Empty).Trim() != applicationName)
                     continue;
                 foreach (ApplicationComponent component in application.ApplicationComponents.Values)
                 {

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Diagnostics;
 using System.Windows.Forms;
 using System.Xml;
 using SELDALIX.SSP.Forms;
@@ -75,7 +76,7 @@ namespace SELDALIX.SSP.Tests
         [Fact]
         public void TwoStageQuickstartGivesSystemResultsWithComponentRows()
         {
-            IApplication application = (IApplication)Start(DefaultQuickstarts().First(n => n.Attributes["name"].Value == "Two Stage Application"));
+            IApplication application = (IApplication)Start(DefaultQuickstarts().First(n => n.Attributes["name"].Value == "Two Stage"));
             application.Calculate();
 
             Assert.NotEmpty(application.Results);
@@ -169,6 +170,8 @@ namespace SELDALIX.SSP.Tests
             }
             finally
             {
+                // As the tab strip closes a tab: the tab leaves the settings' events.
+                tab.TabClosing();
                 form.Dispose();
             }
         }
@@ -201,6 +204,116 @@ namespace SELDALIX.SSP.Tests
             finally
             {
                 form.Dispose();
+            }
+        }
+        /// <summary>Runs action while a timer closes the message boxes it shows.</summary>
+        private static void Answering(Action action)
+        {
+            HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!before.Contains(form) && form.Visible && form.GetType().Name == "MessageBoxForm")
+                        form.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < 20000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+
+        /// <summary>Clicks the start page's label of the quickstart, as the user starts it.</summary>
+        private static Calculation StartFromStartPage(MainForm form, string quickstart)
+        {
+            Control label = All(form.MdiChildren.First(c => c.Name == "start"))
+                .First(c => c is AntiAliasingLabel.AntiAliasingLabel && c.Text == quickstart);
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(label, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            Application.DoEvents();
+            return (Calculation)form.ActiveMdiChild.Controls[0];
+        }
+
+        private static double QuickstartHeatLoad(string file)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            return double.Parse(doc.SelectSingleNode("SSP/Quickstart[@module='SELDALIX.SSP.SinglePhase']/InputValue[@name='HeatLoad']").InnerText, CultureInfo.InvariantCulture);
+        }
+
+        // Jobs 3, 4 and 16: the start page's quickstart opens its calculation tab; the inputs set as
+        // default are what the quickstart starts with from then on, until that default is reset.
+        [Fact]
+        public void StartPageQuickstartOpensItsTabAndItsInputsCanBeMadeTheDefault()
+        {
+            string userFile = Path.Combine(Application.LocalUserAppDataPath, "User Quickstarts.xml");
+            File.Delete(userFile);
+            License license = new License();
+            license.Features.Add("SINGLEPHASE");
+            MainForm form = null;
+            Answering(() =>
+            {
+                form = new MainForm(license);
+                form.Show();
+                Pump(() => !form.Updater.IsBusy);
+            });
+            try
+            {
+                Calculation tab = StartFromStartPage(form, "Single Phase");
+                Assert.Equal(50000, tab.CalculationData.InputValues["HeatLoad"].SIValue);
+
+                tab.CalculationData.InputValues["HeatLoad"].SIValue = 70000;
+                FieldInfo setAsDefault = typeof(MainForm).GetField("setAsDefaultToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance);
+                FieldInfo resetDefault = typeof(MainForm).GetField("reToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance);
+                Answering(() => ((ToolStripMenuItem)setAsDefault.GetValue(form)).PerformClick());
+                Assert.Equal(70000, QuickstartHeatLoad(userFile));
+
+                form.AddStartTab();
+                Assert.Equal(70000, StartFromStartPage(form, "Single Phase").CalculationData.InputValues["HeatLoad"].SIValue);
+
+                Answering(() => ((ToolStripMenuItem)resetDefault.GetValue(form)).PerformClick());
+                Assert.Equal(50000, QuickstartHeatLoad(userFile));
+            }
+            finally
+            {
+                foreach (Form child in form.MdiChildren)
+                {
+                    if (child.Controls.Count > 0 && child.Controls[0] is CalculationBase)
+                        ((CalculationBase)child.Controls[0]).TabClosing();
+                }
+                form.Dispose();
+                // The window's statics go back to no window, as before the test.
+                MainForm.ActiveCalculation = null;
+                MainForm.m_MainForm = null;
+                File.Delete(userFile);
             }
         }
     }
