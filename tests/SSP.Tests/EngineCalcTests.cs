@@ -1,8 +1,13 @@
 using System;
 using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using SELDALIX.SSP.Exchangers;
+using SELDALIX.SSP.UserControls;
 using Xunit;
 
 namespace SELDALIX.SSP.Tests
@@ -94,6 +99,123 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("DutyRequirements", heatLoad.Group.Name);
             Assert.Equal(result.OutputValues["HeatLoad"].SIValue, result.OutputValues[heatLoad.ValueName].SIValue);
             Assert.NotNull(calculation.InputValues[printOuts[0].PrintOutValues["OutTemp2"].Name]);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        // The pressure-drop tool offers a choice of side only for a model whose two sides have channels of
+        // different types; a symmetric model (both sides of the same type) is calculated on side 1.
+        [Fact]
+        public void PressureDropToolOffersNoSideChoiceForASymmetricModel()
+        {
+            using (Pressuredrop tool = new Pressuredrop())
+            {
+                tool.Show();
+                tool.SelectedHeatExchangers.Add(HeatExchangers.AllHeatExchangers.GetHeatExchangerByAlias("B25T"));
+
+                Assert.Equal(SinglePhasePressureDropCalculation.CalculatedChannel.Side1, tool.CalculatedChannel);
+                tool.GetType().GetMethod("checkinputsforheatExchanger", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tool, new object[] { Field<ExchangerTextBox>(tool, "tbExchanger") });
+
+                Assert.False(Field<ComboBox>(tool, "cmbAsyChannels").Visible);
+            }
+        }
+
+        // The printout of a Single Phase result with the total footer: the number of channels is followed by
+        // the channel type's letter, the total pressure drop (row 110) is marked with the footnote that the
+        // note under the report explains; without the footer (connection impact) the mark goes.
+        [Fact]
+        public void PrintoutMarksTheTotalPressureDropWithTheFootnoteOfTheTotalFooter()
+        {
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            XmlNode quickstart = quickstarts.SelectSingleNode("SSP/Quickstart[@name='Single Phase']");
+            ICalculation calculation = (ICalculation)Activator.CreateInstance(Assembly.Load("SSP.Engine").GetType(quickstart.Attributes["module"].Value));
+            QuickStart.Load(quickstart.OuterXml, calculation);
+            Calculation screen = new Calculation(calculation, new License(), CALCULATIONINTERFACETYPE.ICALCULATION);
+            screen.Calculate();
+            CalculationResult result = (CalculationResult)screen.GetResult();
+
+            Func<bool, string[]> texts = footer =>
+            {
+                Record.Exception(() => screen.CreatePrintout(footer, "All"));
+                // The report the printout wrote: the last of the files the program lists for deletion.
+                System.Collections.ArrayList written = (System.Collections.ArrayList)typeof(PrintPreviewWML)
+                    .GetField("wmlFileArrayList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                XmlDocument report = new XmlDocument();
+                report.Load((string)written[written.Count - 1]);
+                XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
+                ns.AddNamespace("w", "http://schemas.microsoft.com/office/word/2003/wordml");
+                return report.SelectNodes("//w:t", ns).Cast<XmlNode>().Select(t => t.InnerText).ToArray();
+            };
+
+            string[] withFooter = texts(true);
+            Assert.Contains("Total pressure drop*", withFooter);
+            Assert.Contains("*Excluding pressure drop in connections.", withFooter);
+            Assert.Contains(result.OutputValues["Channels11"].FormattedValue + "H", withFooter);
+            string[] withoutFooter = texts(false);
+            Assert.Contains("Total pressure drop", withoutFooter);
+            Assert.DoesNotContain("*Excluding pressure drop in connections.", withoutFooter);
+        }
+
+        // Job 11, Air Dryer: the program sets the air dryer's fluids itself (air, R134a, air in fluids 1-3);
+        // its evaporator evaporates the refrigerant and cools the air, by m·cp·ΔT of the air from the
+        // precooled temperature to the dew point.
+        [Fact]
+        public void AirDryerEvaporatorCoolsTheAirWithTheRefrigerantTheProgramSets()
+        {
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            IApplication application = new AirDryerApplication();
+            QuickStart.Load(quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='Air Dryer Application']").OuterXml, application);
+
+            application.Calculate();
+
+            CalculationResult evaporator = application.Results[0].ComponentCalculationResults[0];
+            Assert.Equal(new long[] { 323, 335 }, evaporator.Fluids.Cast<FluidInput>().Select(f => (long)f.Fluid.FluidID));
+            double cp = application.FluidInputs[1].Fluid.SpecificHeat((20 + 3) / 2.0);
+            Assert.Equal(0.1 * cp * (20 - 3), evaporator.OutputValues["HeatLoad"].SIValue.Value, 6);
+        }
+
+        // Job 11, District Energy rated on a two-stack model: the substation's exchanger may be a two-stack
+        // model; the input screen then takes its plates from the stacks' channels (Plates off, channel boxes
+        // on) and the result splits each side's channels over the two stacks.
+        [Fact]
+        public void DistrictEnergyRatesATwoStackModelFromTheChannelsOfItsStacks()
+        {
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            XmlElement quickstart = (XmlElement)quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='District Energy Application']");
+            quickstart["CalculationType"].InnerText = "Rating";
+            XmlElement component = quickstart["BpheComponent"];
+            component["HeatExchangers"].InnerXml = "<HeatExchanger>106</HeatExchanger>";
+            foreach (string chan in new[] { "Chan11", "Chan12", "Chan21", "Chan22" })
+                component.InnerXml += "<Inputs name=\"" + chan + "\">10</Inputs>";
+            IApplication application = new DistrictEnergyApplication();
+            QuickStart.Load(quickstart.OuterXml, application);
+            Form host = new Form { Size = new System.Drawing.Size(1200, 900) };
+            ApplicationCalculation screen = new ApplicationCalculation(application, new License(), CALCULATIONINTERFACETYPE.IAPPLICATION) { Dock = DockStyle.Fill };
+            host.Controls.Add(screen);
+            host.Show();
+            ApplicationCalculation_Input input = screen.calculation_Input_21;
+
+            input.GetType().GetMethod("ValidateInputs", BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(input, null);
+
+            Func<string, Control> control = name => (Control)input.GetType().GetMethod("GetControlFromGroupByName", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(input, new object[] { "StandardLoad", name });
+            Assert.False(control("Plates").Enabled);
+            Assert.True(control("Chan11").Enabled);
+            input.Calculate();
+            CalculationResult result = application.Results[0].ComponentCalculationResults[0];
+            Assert.Equal("B25TM", result.HeatExchanger.Alias);
+            Assert.Equal(41, result.OutputValues["Plates"].SIValue);
+            Assert.Equal(result.OutputValues["Channels1"].SIValue, result.OutputValues["Channels11"].SIValue + result.OutputValues["Channels12"].SIValue);
+            Assert.True(result.OutputValues["Channels12"].SIValue > 0);
+            screen.TabClosing();
+            host.Dispose();
         }
     }
 }
