@@ -170,7 +170,7 @@ namespace SELDALIX.SSP.Tests
             XmlDocument quickstarts = new XmlDocument();
             quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
             IApplication application = new AirDryerApplication();
-            QuickStart.Load(quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='Air Dryer Application']").OuterXml, application);
+            QuickStart.Load(quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='Air Dryer']").OuterXml, application);
 
             application.Calculate();
 
@@ -188,7 +188,7 @@ namespace SELDALIX.SSP.Tests
         {
             XmlDocument quickstarts = new XmlDocument();
             quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
-            XmlElement quickstart = (XmlElement)quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='District Energy Application']");
+            XmlElement quickstart = (XmlElement)quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='District Energy']");
             quickstart["CalculationType"].InnerText = "Rating";
             XmlElement component = quickstart["BpheComponent"];
             component["HeatExchangers"].InnerXml = "<HeatExchanger>106</HeatExchanger>";
