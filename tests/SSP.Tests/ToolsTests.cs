@@ -296,6 +296,26 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
+        // A column with fewer than two samples stops the export with the column's name, and nothing is saved.
+        [Fact]
+        public void FluidEditorRefusesAColumnWithoutTwoSamples()
+        {
+            File.Delete(FluidsFile);
+            List<string> messages = CloseMessageBoxes();
+            using (Form host = new Form())
+            {
+                FluidEditorCtrl editor = OpenFluidEditor(host, "\"Thin oil\"\n20;50;80\n870;850;830\n30;12;6\n1,9;2,0;2,1\n0,13;0,125;0,12\n\"Handbook\"\n\"None\"\n");
+                DataGridView grid = Field<DataGridView>(editor, "gvFluid");
+                grid[4, 1].Value = DBNull.Value;
+                grid[4, 2].Value = DBNull.Value;
+
+                Click(editor, "createFluidToolStripButton_Click", Field<ToolStripButton>(editor, "createFluidToolStripButton"));
+
+                Assert.Contains(messages, m => m.Contains("Dynamic Viscosity [Ns/m²]") && m.Contains("insufficient sample data"));
+                Assert.False(File.Exists(FluidsFile));
+            }
+        }
+
         // Multicalc writes the calculation's input workbook, then calculates each of its cases and writes
         // the results of each case to the output workbook; a case the engine cannot size is written as such.
         [Fact]
