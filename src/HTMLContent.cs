@@ -12,10 +12,6 @@ namespace SELDALIX.SSP
 {
     internal class HTMLContent
     {
-        /// <summary>The basket's shared data, read under the names this class uses.</summary>
-        private static ProductData ProductData { get { return UserControls.Calculation_Basket.ProductData; } }
-        private static SystemData SystemData { get { return UserControls.Calculation_Basket.SystemData; } }
-
         List<string[]> ListAllTechData = new List<string[]>();
         List<string[]> ListExtraDimData = new List<string[]>();
         List<string[]> ListAllDimData = new List<string[]>();
