@@ -311,6 +311,7 @@ namespace SELDALIX.SSP.UserControls
             dgvResults.CurrentCell = dgvResults["BPHE", row];
             crResult = (CalculationResult)dgvResults.Rows[row].Tag;
             Calculation_Basket.ProductData.Clear();
+            Calculation_Basket.ProductData.DisplayName = m_Calculation.Name;
             Calculation_Basket.ProductData.HEDisplayName = crResult.HeatExchanger.Alias;
             Calculation_Basket.ProductData.MaxAllowedNoOfPlates = crResult.HeatExchanger.MaxPlates;
             Calculation_Basket.ProductData.ProdSelCalcResult = crResult;
