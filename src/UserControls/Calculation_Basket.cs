@@ -31,6 +31,7 @@ namespace SELDALIX.SSP.UserControls
         private static SystemData m_SystemData = new SystemData();
 
         private string m_Email;
+        private int m_SelectedOnShow = -1;
 
         public TreeGridView tvgvProducts;
         public TreeGridView tvgvAccessories;
@@ -46,6 +47,14 @@ namespace SELDALIX.SSP.UserControls
         {
             InitializeComponent();
             LoadBasket();
+            // Mono's grid moves the current cell to the first row when its form is created, so
+            // the entry SelectCalculatedResult chose is selected again once the grid shows.
+            tvgvProducts.VisibleChanged += delegate
+            {
+                if (m_SelectedOnShow >= 0 && m_SelectedOnShow < tvgvProducts.Rows.Count)
+                    tvgvProducts.CurrentCell = tvgvProducts.Rows[m_SelectedOnShow].Cells[0];
+                m_SelectedOnShow = -1;
+            };
         }
 
         /// <summary>
@@ -99,6 +108,7 @@ namespace SELDALIX.SSP.UserControls
             }
             if (newest >= 0)
                 tvgvProducts.CurrentCell = tvgvProducts.Rows[newest].Cells[0];
+            m_SelectedOnShow = newest;
         }
 
         /// <summary>
