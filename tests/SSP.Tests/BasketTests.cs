@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -25,6 +28,7 @@ namespace SELDALIX.SSP.Tests
         private readonly AddingProductToPBSetting m_SavedAdding = Settings.Default.AddingProductToBasketSetting;
         private readonly string m_Folder = Path.Combine(Path.GetTempPath(), "SSPBasket" + Guid.NewGuid().ToString("N"));
         private SinglePhase m_Calculation;
+        private MainForm m_Form;
 
         public BasketTests()
         {
@@ -34,10 +38,27 @@ namespace SELDALIX.SSP.Tests
             Settings.Default.AddingProductToBasketSetting = AddingProductToPBSetting.Appending;
             Calculation_Basket.ProductData = new ProductData();
             ProductBasketDataBase.ClearSDFTable();
+            // The health check worker Program.Main makes before the main window (its timer runs it).
+            if (Program.WebServiceHealth == null)
+            {
+                Program.WebServiceHealth = new System.ComponentModel.BackgroundWorker();
+                Program.WebServiceHealth.DoWork += Program.WebServiceHealth_DoWork;
+            }
         }
 
         public void Dispose()
         {
+            if (m_Form != null)
+            {
+                foreach (Form child in m_Form.MdiChildren)
+                {
+                    if (child.Controls.Count > 0 && child.Controls[0] is CalculationBase)
+                        ((CalculationBase)child.Controls[0]).TabClosing();
+                }
+                m_Form.Dispose();
+                MainForm.ActiveCalculation = null;
+                MainForm.m_MainForm = null;
+            }
             Settings.Default.SDFDataPath = m_SavedPath;
             Settings.Default.AddingProductToBasketSetting = m_SavedAdding;
             Directory.Delete(m_Folder, true);
@@ -64,12 +85,8 @@ namespace SELDALIX.SSP.Tests
         /// </summary>
         private CalculationResult CalculatedResult()
         {
-            string fluid = "<Fluid index=\"{0}\"><Id>1</Id><Name>Water</Name><Gas>False</Gas><Pressure>0</Pressure><Concentration>0</Concentration></Fluid>";
             m_Calculation = new SinglePhase();
-            QuickStart.Load("<SSP><Quickstart name=\"Water\" origin=\"Single Phase\" module=\"SELDALIX.SSP.SinglePhase\"><CalculationType>Design</CalculationType>" +
-                string.Format(fluid, 0) + string.Format(fluid, 1) + "<HeatExchangers><HeatExchanger>102</HeatExchanger></HeatExchangers>" +
-                "<InputValue name=\"InTemp1\">80</InputValue><InputValue name=\"OutTemp1\">60</InputValue><InputValue name=\"Flow1\">0.5</InputValue>" +
-                "<InputValue name=\"InTemp2\">20</InputValue><InputValue name=\"OutTemp2\">50</InputValue></Quickstart></SSP>", m_Calculation);
+            QuickStart.Load(WaterOn(102), m_Calculation);
             m_Calculation.Calculate();
             CalculationResult result = m_Calculation.Results[0];
             result.UserData = new HeatExchangerData("B", "25T", "H", "SC", "M", "1P", "S");
@@ -82,6 +99,84 @@ namespace SELDALIX.SSP.Tests
             data.CalculationMethod = result.CalculationMethod;
             data.CalculationInputs = m_Calculation.InputValues;
             return result;
+        }
+
+        /// <summary>A Single Phase design quickstart, water on both sides, on the given model.</summary>
+        private static string WaterOn(int model)
+        {
+            string fluid = "<Fluid index=\"{0}\"><Id>1</Id><Name>Water</Name><Gas>False</Gas><Pressure>0</Pressure><Concentration>0</Concentration></Fluid>";
+            return "<SSP><Quickstart name=\"Water\" origin=\"Single Phase\" module=\"SELDALIX.SSP.SinglePhase\"><CalculationType>Design</CalculationType>" +
+                string.Format(fluid, 0) + string.Format(fluid, 1) + "<HeatExchangers><HeatExchanger>" + model + "</HeatExchanger></HeatExchangers>" +
+                "<InputValue name=\"InTemp1\">80</InputValue><InputValue name=\"OutTemp1\">60</InputValue><InputValue name=\"Flow1\">0.5</InputValue>" +
+                "<InputValue name=\"InTemp2\">20</InputValue><InputValue name=\"OutTemp2\">50</InputValue></Quickstart></SSP>";
+        }
+
+        /// <summary>Runs the message loop until done() or the time is up.</summary>
+        private static void Pump(Func<bool> done, int milliseconds = 20000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>
+        /// Runs action while a timer answers the windows it opens: message boxes are closed (their
+        /// captions are returned), other modal forms go to answer.
+        /// </summary>
+        private static List<string> Answering(Action action, Action<Form> answer = null)
+        {
+            List<string> captions = new List<string>();
+            HashSet<Form> answered = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !answered.Contains(f)).ToList())
+                    {
+                        answered.Add(form);
+                        if (form.GetType().Name == "MessageBoxForm")
+                        {
+                            captions.Add(form.Text);
+                            form.Close();
+                        }
+                        else if (answer != null && form.Modal)
+                            answer(form);
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return captions;
+        }
+
+        /// <summary>
+        /// The main window (licensed for Single Phase) with a Single Phase design on the given model
+        /// opened and calculated in a tab.
+        /// </summary>
+        private Calculation CalculatedInMainWindow(int model)
+        {
+            StartMainWindow();
+            Assert.True(m_Form.OpenQuickStartCalculation("SELDALIX.SSP.SinglePhase", WaterOn(model), CALCULATIONINTERFACETYPE.ICALCULATION));
+            Calculation tab = (Calculation)m_Form.GetActiveCalculation();
+            tab.Calculate();
+            return tab;
+        }
+
+        private void StartMainWindow()
+        {
+            License license = new License();
+            license.Features.Add("SINGLEPHASE");
+            Splash splash = new Splash();
+            splash.Show();
+            Answering(() =>
+            {
+                m_Form = new MainForm(license, splash);
+                m_Form.Show();
+                Pump(() => !m_Form.Updater.IsBusy);
+            });
         }
 
         private XmlElement ExportToBasket(CalculationResult result)
@@ -251,6 +346,94 @@ namespace SELDALIX.SSP.Tests
                 Settings.Default.SDFDataPath = m_SavedPath;
                 Settings.Default.Save();
             }
+        }
+
+        // Job 24 from the main window: the toolbar Quote opens the product selector on the result,
+        // then the quote dialog; the quote written from its answers (WordML, shown as Preview.html
+        // without Word) holds the customer and the chosen article with its plate count.
+        [Fact]
+        public void ToolbarQuoteWritesTheQuoteOfTheChosenArticleForTheCustomer()
+        {
+            CalculatedInMainWindow(102);
+            string preview = Path.Combine(Path.GetTempPath(), "TempSSPWordML", "Preview.html");
+            if (File.Exists(preview))
+                File.Delete(preview);
+
+            Answering(() => Field<ToolStripItem>(m_Form, "tsbTheQuote").PerformClick(), form =>
+            {
+                if (form is ProductSelect)
+                    Click(((ProductSelect)form).calculation_ProdSel1, "btnOk_Click");
+                else
+                {
+                    Field<TextBox>(form, "tbCustomer").Text = "Customer AB";
+                    Click(form, "btnOk_Click");
+                }
+            });
+
+            string quote = File.ReadAllText(preview);
+            Assert.Contains("Customer AB", quote);
+            Assert.Matches(@"Art No : 25-0001\d{3}", quote);
+        }
+
+        // Error path of job 24: a basket entry added from a result has no article yet, so the
+        // browser's Quote first opens the product selector to choose one; cancelled, no quote is made.
+        [Fact]
+        public void QuoteOfABasketEntryWithoutArticleAsksForOneAndCancelledMakesNoQuote()
+        {
+            Calculation tab = CalculatedInMainWindow(102);
+            List<string> opened = new List<string>();
+
+            Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form =>
+            {
+                opened.Add(form.GetType().Name);
+                if (form is Products)
+                    form.BeginInvoke((Action)delegate
+                    {
+                        Click(Field<Calculation_Basket>(form, "calculation_Basket1"), "btnQuote_Click");
+                        form.Close();
+                    });
+                else
+                    form.Close();
+            });
+
+            Assert.Equal("null", ProductBasketDataBase.ReadPBSdfData().Rows[0]["ArtNo"]);
+            Assert.Equal(new[] { "Products", "ProductSelect" }, opened);
+        }
+
+        // Job 22 from the main window: the result's "Add to basket" adds it to the basket and opens
+        // the Product Browser on it, the newest entry.
+        [Fact]
+        public void AddToBasketFromTheResultOpensTheBrowserOnTheAddedResult()
+        {
+            ExportToBasket(CalculatedResult());
+            Calculation tab = CalculatedInMainWindow(102);
+            int rows = -1, selected = -1;
+
+            Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form =>
+            {
+                Calculation_Basket basket = Field<Calculation_Basket>(form, "calculation_Basket1");
+                rows = basket.tvgvProducts.Rows.Count;
+                selected = basket.tvgvProducts.CurrentRow.Index;
+                form.Close();
+            });
+
+            Assert.Equal(2, rows);
+            Assert.Equal(1, selected);
+            Assert.Equal(2, ProductBasketDataBase.ReadPBSdfData().Rows.Count);
+        }
+
+        // Job 25 from the main window: the status bar's "Appending" drop-down sets whether products
+        // added to the basket are appended, and shows the choice.
+        [Fact]
+        public void AppendingDropDownSetsTheBasketMode()
+        {
+            StartMainWindow();
+            ToolStripDropDownButton mode = Field<ToolStripDropDownButton>(m_Form, "AddProductOption");
+
+            mode.DropDownItems.Cast<ToolStripItem>().First(item => item.Text == "NotAppending").PerformClick();
+
+            Assert.Equal(AddingProductToPBSetting.NotAppending, Settings.Default.AddingProductToBasketSetting);
+            Assert.Equal("NotAppending", mode.Text);
         }
     }
 }
