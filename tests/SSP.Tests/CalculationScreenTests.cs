@@ -206,16 +206,19 @@ namespace SELDALIX.SSP.Tests
                 form.Dispose();
             }
         }
-        /// <summary>Runs action while a timer closes the message boxes it shows.</summary>
-        private static void Answering(Action action)
+        /// <summary>
+        /// Runs action while a timer answers the windows it opens modally: each new message box or
+        /// modal form goes once to answer, and is closed when answer does not take it.
+        /// </summary>
+        private static void Answering(Action action, Func<Form, bool> answer = null)
         {
-            HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (!before.Contains(form) && form.Visible && form.GetType().Name == "MessageBoxForm")
+                    if (form.Visible && (form.Modal || form.GetType().Name == "MessageBoxForm") && seen.Add(form) && (answer == null || !answer(form)))
                         form.Close();
                 }
             };
@@ -229,6 +232,26 @@ namespace SELDALIX.SSP.Tests
                 timer.Stop();
                 timer.Dispose();
             }
+        }
+
+        /// <summary>Answers a message box with Yes (the other windows are left to Answering).</summary>
+        private static bool ClickYes(Form form)
+        {
+            Button yes = All(form).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", string.Empty) == "Yes");
+            if (yes != null)
+                yes.PerformClick();
+            return yes != null;
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>Raises a control's event as its input does (OnClick, OnMouseClick...).</summary>
+        private static void Raise(object control, string method, EventArgs e)
+        {
+            control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }
 
         private static void Pump(Func<bool> done)
@@ -252,14 +275,45 @@ namespace SELDALIX.SSP.Tests
         }
 
         /// <summary>Clicks the start page's label of the quickstart, as the user starts it.</summary>
-        private static Calculation StartFromStartPage(MainForm form, string quickstart)
+        private static T StartFromStartPage<T>(MainForm form, string quickstart) where T : CalculationBase
         {
             Control label = All(form.MdiChildren.First(c => c.Name == "start"))
                 .First(c => c is AntiAliasingLabel.AntiAliasingLabel && c.Text == quickstart);
-            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(label, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            Raise(label, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             Application.DoEvents();
-            return (Calculation)form.ActiveMdiChild.Controls[0];
+            return (T)form.ActiveMdiChild.Controls[0];
+        }
+
+        /// <summary>The main window with a licence of the features, made in the test.</summary>
+        private static MainForm StartMainWindow(params string[] features)
+        {
+            License license = new License();
+            foreach (string feature in features)
+                license.Features.Add(feature);
+            MainForm form = null;
+            Answering(() =>
+            {
+                form = new MainForm(license);
+                form.Show();
+                Pump(() => !form.Updater.IsBusy);
+            });
+            return form;
+        }
+
+        private static void CloseMainWindow(MainForm form)
+        {
+            foreach (Form child in form.MdiChildren)
+            {
+                if (child.Controls.Count > 0 && child.Controls[0] is CalculationBase)
+                {
+                    ((CalculationBase)child.Controls[0]).TabClosing();
+                    ((CalculationBase)child.Controls[0]).FilterDropDown.FilterDropDown.Dispose();
+                }
+            }
+            form.Dispose();
+            // The window's statics go back to no window, as before the test.
+            MainForm.ActiveCalculation = null;
+            MainForm.m_MainForm = null;
         }
 
         private static double QuickstartHeatLoad(string file)
@@ -276,18 +330,10 @@ namespace SELDALIX.SSP.Tests
         {
             string userFile = Path.Combine(Application.LocalUserAppDataPath, "User Quickstarts.xml");
             File.Delete(userFile);
-            License license = new License();
-            license.Features.Add("SINGLEPHASE");
-            MainForm form = null;
-            Answering(() =>
-            {
-                form = new MainForm(license);
-                form.Show();
-                Pump(() => !form.Updater.IsBusy);
-            });
+            MainForm form = StartMainWindow("SINGLEPHASE");
             try
             {
-                Calculation tab = StartFromStartPage(form, "Single Phase");
+                Calculation tab = StartFromStartPage<Calculation>(form, "Single Phase");
                 Assert.Equal(50000, tab.CalculationData.InputValues["HeatLoad"].SIValue);
 
                 tab.CalculationData.InputValues["HeatLoad"].SIValue = 70000;
@@ -297,23 +343,201 @@ namespace SELDALIX.SSP.Tests
                 Assert.Equal(70000, QuickstartHeatLoad(userFile));
 
                 form.AddStartTab();
-                Assert.Equal(70000, StartFromStartPage(form, "Single Phase").CalculationData.InputValues["HeatLoad"].SIValue);
+                Assert.Equal(70000, StartFromStartPage<Calculation>(form, "Single Phase").CalculationData.InputValues["HeatLoad"].SIValue);
 
                 Answering(() => ((ToolStripMenuItem)resetDefault.GetValue(form)).PerformClick());
                 Assert.Equal(50000, QuickstartHeatLoad(userFile));
             }
             finally
             {
-                foreach (Form child in form.MdiChildren)
-                {
-                    if (child.Controls.Count > 0 && child.Controls[0] is CalculationBase)
-                        ((CalculationBase)child.Controls[0]).TabClosing();
-                }
-                form.Dispose();
-                // The window's statics go back to no window, as before the test.
-                MainForm.ActiveCalculation = null;
-                MainForm.m_MainForm = null;
+                CloseMainWindow(form);
                 File.Delete(userFile);
+            }
+        }
+
+        /// <summary>
+        /// Opens the fluid box's tree as its button does and double-clicks the fluid; the dialog the
+        /// box then asks with gets value in its box textBox and Ok. Returns that dialog.
+        /// </summary>
+        private static Form PickFluid(FluidTextBox box, string fluid, string textBox, string value)
+        {
+            Raise(Field(box, "btnFluidTexBox"), "OnClick", EventArgs.Empty);
+            TreeView tree = ((Control)Field(box, "m_popUpTreeView")).Controls.OfType<TreeView>().First();
+            TreeNode node = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => n.Text == fluid);
+            Form dialog = null;
+            Answering(() => Raise(tree, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0)), form =>
+            {
+                dialog = form;
+                form.Controls.Find(textBox, true)[0].Text = value;
+                ((Button)form.Controls.Find("btnOk", true)[0]).PerformClick();
+                return true;
+            });
+            // What was shown is disposed here: left to the finalizers, Mono's would touch X
+            // resources already gone at the end of the run.
+            ((Control)Field(box, "m_popUp")).Dispose();
+            dialog.Dispose();
+            return dialog;
+        }
+
+        // Job 12: a fluid picked in the fluid box's tree is asked what it needs: a brine in the
+        // Single Phase calculation its concentration, which the calculation's fluid gets; a
+        // refrigerant on an Iw input its phase and pressure, on an Ow input its pressure (the
+        // dialogs show bar, the fluid gets Pa).
+        [Fact]
+        public void FluidPickedInTheFluidBoxGetsWhatItsDialogAsks()
+        {
+            ICalculation calculation = StartCalculation("Single Phase");
+            Calculation_Input input = new Calculation_Input();
+            Form form = Host(input);
+            try
+            {
+                input.Calculation = calculation;
+                Assert.IsType<SetConcentration>(PickFluid((FluidTextBox)input.Controls.Find("Fluid1Textbox", true)[0], "Ethylene glycol", "tbConcentration", "30"));
+                Assert.Equal("Ethylene glycol", calculation.FluidInputs[0].Fluid.HelpName);
+                Assert.Equal(30, calculation.FluidInputs[0].Fluid.Concentration);
+
+                foreach (KeyValuePair<FluidInputTypes, Type> asked in new Dictionary<FluidInputTypes, Type> { { FluidInputTypes.Iw, typeof(SetPhase) }, { FluidInputTypes.Ow, typeof(SetPressure) } })
+                {
+                    FluidInput fluidInput = new FluidInput("Fluid1", "Fluid side 1", asked.Key);
+                    FluidTextBox box = new FluidTextBox(fluidInput);
+                    box.AvailableFluids = Fluids.AllComboFluids;
+                    form.Controls.Add(box);
+                    Assert.IsType(asked.Value, PickFluid(box, "R134a", "tbPressure", "5"));
+                    Assert.True(fluidInput.Fluid.IsGAS);
+                    Assert.Equal(500000, fluidInput.Fluid.Pressure);
+                }
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        // Job 13: the model checked in the exchanger box's model tree is the only one the
+        // calculation then sizes.
+        [Fact]
+        public void ModelCheckedInTheExchangerTreeIsTheOneCalculated()
+        {
+            ICalculation calculation = StartCalculation("Single Phase");
+            Calculation tab = new Calculation(calculation, new License(), CALCULATIONINTERFACETYPE.ICALCULATION);
+            Form form = Host(tab);
+            try
+            {
+                Control box = tab.Controls.Find("Inputs_Heatexchanger", true)[0];
+                // A click on the drop-down button drawn at the box's right edge opens the tree.
+                Cursor.Position = box.PointToScreen(new System.Drawing.Point(box.Width - 8, box.Height / 2));
+                Raise(box, "OnClick", EventArgs.Empty);
+                ToolStripDropDown popup = (ToolStripDropDown)Field(box, "m_TreeViewPopupWindow");
+                TreeNode family = All(popup).OfType<TreeView>().First().Nodes.Cast<TreeNode>().First(n => n.Text == "B-series");
+                family.Checked = false;
+                family.Nodes.Cast<TreeNode>().First(n => n.Text == "B56H").Checked = true;
+                popup.Close();
+                popup.Dispose();
+                Assert.Equal("B56H", box.Text);
+
+                tab.Calculate();
+                Assert.NotEmpty(calculation.Results);
+                Assert.All(calculation.Results, r => Assert.Equal("B56H", r.HeatExchanger.Alias));
+            }
+            finally
+            {
+                tab.TabClosing();
+                form.Dispose();
+            }
+        }
+
+        // Jobs 14 and 15: a pressure class chosen in the main window's filter drop-down and saved
+        // as default for all calculations goes into Filter.xml, leaves the tab's results to the
+        // models of that class and filters the next tab of the calculation as well; Tools > Reset
+        // Filter > This Calculation takes the calculation's entry out, All Calculations deletes the file.
+        [Fact]
+        public void FilterChosenInTheFilterDropDownIsSavedAppliedAndReset()
+        {
+            string filterFile = Path.Combine(Application.LocalUserAppDataPath, "Filter.xml");
+            File.Delete(filterFile);
+            MainForm form = StartMainWindow("SINGLEPHASE", "TWOSTAGEAPPLICATION");
+            try
+            {
+                Calculation tab = StartFromStartPage<Calculation>(form, "Single Phase");
+                tab.Calculate();
+                Assert.Contains(tab.CalculationData.Results, r => r.HeatExchanger.Alias != "B25T");
+
+                ((ToolStripSplitButton)Field(form, "toolStripSplitButtonCustomFilters")).ShowDropDown();
+                ComboBox pressure = All(tab.FilterDropDown).OfType<ComboBox>().First(c => c.Tag is PressureFilter);
+                pressure.SelectedItem = pressure.Items.Cast<FilterSelectionItem>().First(i => i.Name == "H");
+                Answering(() => ((Button)tab.FilterDropDown.Controls.Find("SaveButton", true)[0]).PerformClick(), ClickYes);
+
+                XmlDocument saved = new XmlDocument();
+                saved.Load(filterFile);
+                Assert.Equal("H", saved.SelectSingleNode("SSP/Filter[@calculationName='Single Phase']/Pressure/@name").Value);
+                Assert.NotNull(saved.SelectSingleNode("SSP/Filter[@calculationName='Two Stage Application']"));
+                Assert.All(tab.CalculationData.Results, r => Assert.Equal("B25T", r.HeatExchanger.Alias));
+
+                form.AddStartTab();
+                Calculation next = StartFromStartPage<Calculation>(form, "Single Phase");
+                next.Calculate();
+                Assert.NotEmpty(next.CalculationData.Results);
+                Assert.All(next.CalculationData.Results, r => Assert.Equal("B25T", r.HeatExchanger.Alias));
+
+                Answering(() => ((ToolStripItem)Field(form, "tslpResetThisCalculation")).PerformClick());
+                saved.Load(filterFile);
+                Assert.Null(saved.SelectSingleNode("SSP/Filter[@calculationName='Single Phase']"));
+                Assert.NotNull(saved.SelectSingleNode("SSP/Filter[@calculationName='Two Stage Application']"));
+
+                Answering(() => ((ToolStripItem)Field(form, "tslpFilterSettingAllCalculations")).PerformClick(), ClickYes);
+                Assert.False(File.Exists(filterFile));
+            }
+            finally
+            {
+                CloseMainWindow(form);
+                File.Delete(filterFile);
+                Properties.Settings.Default.MainForm_FilterSettings_Pressure = string.Empty;
+                Properties.Settings.Default.Save();
+            }
+        }
+
+        private static string[] VisibleColumns(DataGridView grid)
+        {
+            return grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.Name).ToArray();
+        }
+
+        // Job 17: "Columns" of the application result grid's header menu opens the column
+        // selection; the column added there shows in the grid until "Restore default".
+        [Fact]
+        public void ColumnAddedFromTheResultGridMenuShowsUntilRestored()
+        {
+            MainForm form = StartMainWindow("TWOSTAGEAPPLICATION");
+            ApplicationCalculation tab = null;
+            Form shown = null;
+            try
+            {
+                tab = StartFromStartPage<ApplicationCalculation>(form, "Two Stage");
+                tab.Calculate();
+                ApplicationCalculation_Result result = All(tab).OfType<ApplicationCalculation_Result>().First();
+                DataGridView grid = (DataGridView)result.Controls.Find("treeGridViewResults", true)[0];
+                Assert.DoesNotContain("LMTD", VisibleColumns(grid));
+
+                Answering(() => ((ToolStripItem)Field(result, "columnsToolStripMenuItem")).PerformClick(), selection =>
+                {
+                    ListBox available = (ListBox)selection.Controls.Find("lstBxAvailableValues", true)[0];
+                    available.SelectedItem = available.Items.Cast<ColumnDataObj>().First(c => c.Key == "LMTD");
+                    ((Button)selection.Controls.Find("btnAdd", true)[0]).PerformClick();
+                    ((Button)selection.Controls.Find("btnSaveAndClose", true)[0]).PerformClick();
+                    shown = selection;
+                    return true;
+                });
+                shown.Dispose();
+                Assert.Contains("LMTD", VisibleColumns(grid));
+
+                ((ToolStripItem)Field(result, "restoreColumnsToolStripMenuItem")).PerformClick();
+                Assert.DoesNotContain("LMTD", VisibleColumns(grid));
+            }
+            finally
+            {
+                if (tab != null)
+                    SettingsTools.RemoveCalculationTypeIfExist(tab.CalculationData);
+                Properties.Settings.Default.Save();
+                CloseMainWindow(form);
             }
         }
     }
