@@ -436,14 +436,19 @@ namespace SELDALIX.SSP.Tests
                 Assert.Equal("B56H", box.Text);
 
                 tab.Calculate();
-                Assert.NotEmpty(calculation.Results);
-                Assert.All(calculation.Results, r => Assert.Equal("B56H", r.HeatExchanger.Alias));
+                Assert.Equal(new[] { "B56H" }, Models(tab));
             }
             finally
             {
                 tab.TabClosing();
                 form.Dispose();
             }
+        }
+
+        /// <summary>The models of the tab's results.</summary>
+        private static string[] Models(Calculation tab)
+        {
+            return tab.CalculationData.Results.Select(r => r.HeatExchanger.Alias).Distinct().OrderBy(a => a).ToArray();
         }
 
         // Jobs 14 and 15: a pressure class chosen in the main window's filter drop-down and saved
@@ -460,9 +465,10 @@ namespace SELDALIX.SSP.Tests
             {
                 Calculation tab = StartFromStartPage<Calculation>(form, "Single Phase");
                 tab.Calculate();
-                Assert.Contains(tab.CalculationData.Results, r => r.HeatExchanger.Alias != "B25T");
+                Assert.Equal(new[] { "B10T", "B25T", "B56H" }, Models(tab));
 
-                ((ToolStripSplitButton)Field(form, "toolStripSplitButtonCustomFilters")).ShowDropDown();
+                ToolStripSplitButton filterButton = (ToolStripSplitButton)Field(form, "toolStripSplitButtonCustomFilters");
+                filterButton.ShowDropDown();
                 ComboBox pressure = All(tab.FilterDropDown).OfType<ComboBox>().First(c => c.Tag is PressureFilter);
                 pressure.SelectedItem = pressure.Items.Cast<FilterSelectionItem>().First(i => i.Name == "H");
                 Answering(() => ((Button)tab.FilterDropDown.Controls.Find("SaveButton", true)[0]).PerformClick(), ClickYes);
@@ -471,13 +477,17 @@ namespace SELDALIX.SSP.Tests
                 saved.Load(filterFile);
                 Assert.Equal("H", saved.SelectSingleNode("SSP/Filter[@calculationName='Single Phase']/Pressure/@name").Value);
                 Assert.NotNull(saved.SelectSingleNode("SSP/Filter[@calculationName='Two Stage Application']"));
-                Assert.All(tab.CalculationData.Results, r => Assert.Equal("B25T", r.HeatExchanger.Alias));
+                Assert.Equal(new[] { "B25T" }, Models(tab));
+                // The button itself turns the chosen filter off and on again.
+                filterButton.PerformButtonClick();
+                Assert.Equal(new[] { "B10T", "B25T", "B56H" }, Models(tab));
+                filterButton.PerformButtonClick();
+                Assert.Equal(new[] { "B25T" }, Models(tab));
 
                 form.AddStartTab();
                 Calculation next = StartFromStartPage<Calculation>(form, "Single Phase");
                 next.Calculate();
-                Assert.NotEmpty(next.CalculationData.Results);
-                Assert.All(next.CalculationData.Results, r => Assert.Equal("B25T", r.HeatExchanger.Alias));
+                Assert.Equal(new[] { "B25T" }, Models(next));
 
                 Answering(() => ((ToolStripItem)Field(form, "tslpResetThisCalculation")).PerformClick());
                 saved.Load(filterFile);
