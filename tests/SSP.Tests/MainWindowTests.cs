@@ -16,7 +16,7 @@ using Xunit;
 namespace SELDALIX.SSP.Tests
 {
     /// <summary>
-    /// The main window and the start as the program runs them (jobs 1, 2, 5, 6, 20, 35, 36): the
+    /// The main window and the start as the program runs them (jobs 1, 2, 5, 6, 8, 9, 20, 34-40): the
     /// program's MainForm with a licence the test makes, the stand-in web services on the address
     /// the program's settings name (127.0.0.1:8765).
     /// </summary>
@@ -144,6 +144,18 @@ namespace SELDALIX.SSP.Tests
         private static HttpListener StartServices(string dataFolder)
         {
             return WebServices.Program.Start(ServicePort, dataFolder, Path.Combine(dataFolder, "WebServices.log"));
+        }
+
+        /// <summary>A private field of the main window (its menu items, tab strip).</summary>
+        private static T Field<T>(MainForm form, string name)
+        {
+            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        /// <summary>Calls a protected or private method as Windows Forms does (mouse, keys, timers).</summary>
+        private static object Call(object target, Type type, string method, params object[] arguments)
+        {
+            return type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, arguments);
         }
 
         // Job 1/2: with the demo licence of a new user the main window opens with its start page,
@@ -311,6 +323,172 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(new[] { "Calculation File" }, messages);
             Assert.Single(form.MdiChildren);
             Assert.Equal("start", form.MdiChildren[0].Name);
+        }
+
+        // Job 8: the tab's right-click Copy opens a second tab of the same calculation with the
+        // inputs the first tab has now.
+        [Fact]
+        public void TabCopyOpensASecondTabWithTheSameInputs()
+        {
+            string saved = SavedSinglePhase("copy");
+            List<string> messages;
+            MainForm form = StartMainWindow(LicenceWith("SINGLEPHASE"), out messages);
+            Answering(() => form.OpenCalculation(saved));
+            Calculation original = (Calculation)form.GetActiveCalculation();
+            original.CalculationData.InputValues["InTemp1"].Value = 80;
+            MDITabStrip strip = Field<MDITabStrip>(form, "mdiTabStrip1");
+
+            Answering(() =>
+            {
+                Call(strip.SelectedTab, typeof(ToolStripItem), "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+                strip.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Copy").PerformClick();
+                Pump(() => false, 500);
+            });
+
+            Assert.Equal(2, form.MdiChildren.Length);
+            Calculation copy = Assert.IsType<Calculation>(form.GetActiveCalculation());
+            Assert.NotSame(original.CalculationData, copy.CalculationData);
+            Assert.Equal(80, copy.CalculationData.InputValues["InTemp1"].Value.Value, 6);
+            Assert.Equal(15, copy.CalculationData.InputValues["InTemp2"].Value.Value, 6);
+        }
+
+        // Job 9: a click on another tab makes it the active calculation and the toolbar follows it
+        // (the product selector only for a tab with results); closing a tab unhooks its calculation.
+        [Fact]
+        public void SwitchingAndClosingTabsMoveTheToolbarAndUnhookTheClosedTab()
+        {
+            string saved = SavedSinglePhase("tabs");
+            List<string> messages;
+            MainForm form = StartMainWindow(LicenceWith("SINGLEPHASE"), out messages);
+            Answering(() => form.OpenCalculation(saved));
+            Calculation first = (Calculation)form.GetActiveCalculation();
+            Answering(() => form.OpenCalculation(saved));
+            Calculation second = (Calculation)form.GetActiveCalculation();
+            Answering(() => second.Calculate());
+            Pump(() => false, 500);
+            ToolStripItem productSelector = Field<ToolStripItem>(form, "tsbProductSelector");
+            MDITabStrip strip = Field<MDITabStrip>(form, "mdiTabStrip1");
+            Assert.True(productSelector.Enabled);
+
+            MDITabStripButton firstTab = strip.Items.OfType<MDITabStripButton>().Single(t => t.GetMdiChild() == first.Parent);
+            Call(firstTab, typeof(ToolStripItem), "OnClick", EventArgs.Empty);
+            Pump(() => false, 500);
+            Assert.Same(first, MainForm.ActiveCalculation);
+            Assert.Same(firstTab, strip.SelectedTab);
+            Assert.False(productSelector.Enabled);
+
+            // The close glyph at the selected tab's right edge.
+            Call(firstTab, typeof(ToolStripItem), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, firstTab.ContentRectangle.Right - 12, firstTab.ContentRectangle.Top + 8, 0));
+            Pump(() => false, 500);
+            Assert.Single(form.MdiChildren);
+            Assert.Null(first.CalculationData);
+            Assert.Same(second, form.GetActiveCalculation());
+            Assert.True(productSelector.Enabled);
+        }
+
+        // Job 34: a printout language chosen in Tools > Options reaches the settings and the
+        // status bar through SettingsTools.
+        [Fact]
+        public void OptionsDialogSetsThePrintoutLanguage()
+        {
+            List<string> messages;
+            MainForm form = StartMainWindow(new License(), out messages);
+            try
+            {
+                Answering(() => Field<ToolStripItem>(form, "tsmiOptions").PerformClick(), dialog =>
+                {
+                    ComboBox language = dialog.Controls.OfType<User_Interface.SettingsForm>().Single().Controls[0].Controls.OfType<ComboBox>().ElementAt(1);
+                    language.SelectedItem = language.Items.Cast<object>().Single(l => l.ToString() == "Deutsch");
+                    dialog.BeginInvoke((Action)(() => ((Button)dialog.AcceptButton).PerformClick()));
+                });
+
+                Assert.Equal("de", SettingsTools.DefaultPrintoutLanguage);
+                Assert.Equal("Printout Language : Deutsch", Field<ToolStripItem>(form, "PrintOutLang").Text);
+            }
+            finally
+            {
+                SettingsTools.DefaultPrintoutLanguage = "en";
+                Properties.Settings.Default.Save();
+            }
+        }
+
+        // Jobs 37 and 38: Help > About names the program's and the engine's versions; F1 with no
+        // help file beside the program (and no browser for the online help) reports the error.
+        [Fact]
+        public void AboutShowsTheVersionsAndHelpWithoutAHelpFileReportsTheError()
+        {
+            List<string> messages;
+            MainForm form = StartMainWindow(new License(), out messages);
+            List<Form> dialogs = new List<Form>();
+            List<string> texts = new List<string>();
+            Action<Form> read = dialog =>
+            {
+                dialogs.Add(dialog);
+                texts.Add(string.Join("\n", dialog.Controls.Cast<Control>().Select(c => c.Text)));
+                dialog.Close();
+            };
+
+            Answering(() => Field<ToolStripItem>(form, "tsmiAboutSSP").PerformClick(), read);
+            Message message = new Message();
+            object handled = null;
+            Answering(() => handled = Call(form, typeof(MainForm), "ProcessCmdKey", message, Keys.F1), read);
+
+            Assert.IsType<About>(dialogs[0]);
+            Assert.Contains("Version " + Application.ProductVersion, texts[0]);
+            Assert.Contains("Engine " + Assembly.Load("SSP.Engine").GetName().Version, texts[0]);
+            Assert.True((bool)handled);
+            Assert.IsType<ErrorHandling.ErrorReporting>(dialogs[1]);
+            Assert.Contains("System.ComponentModel.Win32Exception", texts[1]);
+            Assert.Contains("ShowHelp", texts[1]);
+        }
+
+        // Jobs 39 and 40: with the licence service up the indicator says connected and the feedback
+        // mail opens; the service refuses the mail and the composer says it was not sent. With the
+        // service down the indicator says so and the feedback mail is off.
+        [Fact]
+        public void ConnectionIndicatorFollowsTheServiceAndTheFeedbackMailIsRefused()
+        {
+            List<string> messages;
+            MainForm form = StartMainWindow(new License(), out messages);
+            ToolStripItem indicator = Field<ToolStripItem>(form, "tslblNetworkImage");
+            ToolStripItem mail = Field<ToolStripItem>(form, "toolStripDropDownFeedBackMail");
+            const string Connected = "Connection established with SELDALIX server";
+            const string Failed = "Unable to established connection with SELDALIX server";
+            // The health timer's tick, until the indicator says what is wanted.
+            Action<string> health = state => Pump(() =>
+            {
+                Call(form, typeof(MainForm), "timerWebServiceHealth_Tick", null, EventArgs.Empty);
+                return indicator.ToolTipText == state;
+            });
+            HttpListener services = StartServices(m_Folder);
+            try
+            {
+                health(Connected);
+                Assert.Equal(Connected, indicator.ToolTipText);
+                Assert.True(mail.Enabled);
+
+                Form composer = null;
+                bool openAfterSend = false;
+                messages = Answering(() => mail.PerformClick(), dialog => dialog.BeginInvoke((Action)(() =>
+                {
+                    composer = dialog;
+                    dialog.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).Single(b => b.Text == "Send").PerformClick();
+                    openAfterSend = dialog.Visible;
+                    dialog.Close();
+                })));
+
+                Assert.IsType<Utilities.SendMail.MailComposer>(composer);
+                Assert.Equal(new[] { "Give Feedback" }, messages);
+                Assert.True(openAfterSend);
+            }
+            finally
+            {
+                services.Stop();
+            }
+
+            health(Failed);
+            Assert.Equal(Failed, indicator.ToolTipText);
+            Assert.False(mail.Enabled);
         }
     }
 }
