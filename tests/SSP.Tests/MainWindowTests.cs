@@ -333,10 +333,13 @@ namespace SELDALIX.SSP.Tests
             string saved = SavedSinglePhase("copy");
             List<string> messages;
             MainForm form = StartMainWindow(LicenceWith("SINGLEPHASE"), out messages);
+            MDITabStrip strip = Field<MDITabStrip>(form, "mdiTabStrip1");
+            // The start page's tab offers no Copy.
+            Call(strip.SelectedTab, typeof(ToolStripItem), "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            Assert.Null(strip.ContextMenuStrip);
             Answering(() => form.OpenCalculation(saved));
             Calculation original = (Calculation)form.GetActiveCalculation();
             original.CalculationData.InputValues["InTemp1"].Value = 80;
-            MDITabStrip strip = Field<MDITabStrip>(form, "mdiTabStrip1");
 
             Answering(() =>
             {
@@ -384,6 +387,14 @@ namespace SELDALIX.SSP.Tests
             Assert.Null(first.CalculationData);
             Assert.Same(second, form.GetActiveCalculation());
             Assert.True(productSelector.Enabled);
+
+            // With the last tab closed the calculation's buttons go off.
+            MDITabStripButton secondTab = strip.SelectedTab;
+            Call(secondTab, typeof(ToolStripItem), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, secondTab.ContentRectangle.Right - 12, secondTab.ContentRectangle.Top + 8, 0));
+            Pump(() => false, 500);
+            Assert.Empty(form.MdiChildren);
+            Assert.False(productSelector.Enabled);
+            Assert.False(Field<Control>(form, "pexToolsMain").Visible);
         }
 
         // Job 34: a printout language chosen in Tools > Options reaches the settings and the
