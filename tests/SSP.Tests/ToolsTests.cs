@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -405,6 +406,118 @@ namespace SELDALIX.SSP.Tests
             finally
             {
                 form.Close();
+            }
+        }
+
+        private static void Pump(int milliseconds)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end; Thread.Sleep(10))
+                Application.DoEvents();
+        }
+
+        // The main window (MainWindowTests.StartMainWindow) with a licence for single phase and connection
+        // impact, its Single Phase quickstart calculated in a tab.
+        private static MainForm CalculatedMainWindow()
+        {
+            if (Program.WebServiceHealth == null)
+            {
+                Program.WebServiceHealth = new System.ComponentModel.BackgroundWorker();
+                Program.WebServiceHealth.DoWork += Program.WebServiceHealth_DoWork;
+            }
+            License license = new License();
+            license.Features.AddRange(new[] { "SINGLEPHASE", "CONNECTIONIMPACT" });
+            CloseMessageBoxes();
+            MainForm form = new MainForm(license, new Splash());
+            form.Show();
+            while (form.Updater.IsBusy)
+                Pump(10);
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            Assert.True(form.OpenQuickStartCalculation("SELDALIX.SSP.SinglePhase", quickstarts.SelectSingleNode("SSP/Quickstart[@name='Single Phase']").OuterXml, CALCULATIONINTERFACETYPE.ICALCULATION));
+            form.GetActiveCalculation().Calculate();
+            Pump(300);
+            return form;
+        }
+
+        private static void CloseMainWindow(MainForm form)
+        {
+            foreach (Form tool in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Owner == form).ToList())
+                tool.Dispose();
+            form.GetActiveCalculation().TabClosing();
+            form.Dispose();
+            MainForm.ActiveCalculation = null;
+            MainForm.m_MainForm = null;
+        }
+
+        // The main window's Tools menu and toolbar open their tools; Connection Impact (shown for a licence
+        // with CONNECTIONIMPACT) opens on the selected result of the calculation tab.
+        [Fact]
+        public void MainWindowEntriesOpenTheirToolsAndConnectionImpactTheSelectedResult()
+        {
+            MainForm form = CalculatedMainWindow();
+            try
+            {
+                foreach (KeyValuePair<string, Type> entry in new Dictionary<string, Type> { { "tsmiPressuredrop", typeof(Pressuredrop) }, { "tsbMulticalc", typeof(Multicalc) }, { "tsmiFluidProperties", typeof(FluidProperties) }, { "tsmiFluidEditor", typeof(SELDALIX.SSP.FluidEditor.FluidEditor) } })
+                {
+                    Field<ToolStripItem>(form, entry.Key).PerformClick();
+                    Form tool = Application.OpenForms.Cast<Form>().Single(f => f.GetType() == entry.Value);
+                    Assert.True(tool.Visible);
+                    tool.Dispose();
+                }
+
+                Field<ToolStripItem>(form, "tsbConnectionImpact").PerformClick();
+
+                ConnectionImpactForm impact = ConnectionImpactWrapper.InstanceConnectionImpactWrapper.Form;
+                Assert.True(impact.Visible);
+                Assert.Same(form, impact.Owner);
+                CalculationResult selected = (CalculationResult)form.GetActiveCalculation().GetResult();
+                Assert.Equal(selected.HeatExchanger.Alias, Field<Label>(impact.Controls[0], "lblHeader").Text);
+                Assert.Equal(4, ((ConnectionImpact)impact.Controls[0]).Selectors.Count);
+            }
+            finally
+            {
+                CloseMainWindow(form);
+            }
+        }
+
+        // Connection impact's Print button prints the calculation (WordML in the temporary folder) with the
+        // ports' chosen connections, the inlet connection's pressure drop, and a side total that includes it
+        // (so without the note that totals exclude the connections); the result keeps its own total.
+        [Fact]
+        public void ConnectionImpactPrintoutHoldsThePortsConnectionsAndTheirPressureDrop()
+        {
+            MainForm form = CalculatedMainWindow();
+            try
+            {
+                CalculationResult result = (CalculationResult)form.GetActiveCalculation().GetResult();
+                double total = (double)result.OutputValues["DP1"].SIValue;
+                Field<ToolStripItem>(form, "tsbConnectionImpact").PerformClick();
+                ConnectionImpact impact = (ConnectionImpact)ConnectionImpactWrapper.InstanceConnectionImpactWrapper.Form.Controls[0];
+                SelectorData inlet = impact.Selectors[0];
+                DataRowView connection = inlet.Connections.Cast<DataRowView>().Last(r => r["ArtNo"].ToString() != "0");
+                impact.SelectConnection(inlet, connection);
+                string folder = Path.Combine(Path.GetTempPath(), "TempSSPWordML");
+                string[] before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.xml") : new string[0];
+
+                // The viewer started after the report is written (Word, or the HTML preview's browser) is the host's.
+                Record.Exception(() => Field<Button>(impact, "btnPrint").PerformClick());
+
+                XmlDocument report = new XmlDocument();
+                report.Load(Directory.GetFiles(folder, "*.xml").Except(before).Single());
+                XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
+                ns.AddNamespace("w", "http://schemas.microsoft.com/office/word/2003/wordml");
+                Func<string, string[]> row = text => report.SelectSingleNode("//w:tr[w:tc[1]/w:p/w:r/w:t='" + text + "']", ns).SelectNodes("w:tc", ns).Cast<XmlNode>().Select(c => c.InnerText.Trim()).ToArray();
+                Assert.DoesNotContain("Excluding pressure drop in connections", report.InnerText);
+                string[] port = report.SelectNodes("//w:p[w:r/w:t='F1']/w:r/w:t", ns).Cast<XmlNode>().Select(t => t.InnerText).ToArray();
+                Assert.Equal("F1", port[0]);
+                Assert.Contains("[ArtNo:" + connection["ArtNo"] + ",", port[2]);
+                Assert.Equal(inlet.PressureDrop / 1000, double.Parse(row("- inlet connections")[2], CultureInfo.InvariantCulture), 0.006);
+                Assert.Equal((total + inlet.PressureDrop) / 1000, double.Parse(row("Total pressure drop")[2], CultureInfo.InvariantCulture), 0.006);
+                Assert.Equal(total, (double)result.OutputValues["DP1"].SIValue);
+            }
+            finally
+            {
+                CloseMainWindow(form);
             }
         }
     }

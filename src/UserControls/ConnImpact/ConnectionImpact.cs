@@ -96,14 +96,15 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
 
         /// <summary>
         /// Prints the calculation with the connection pressure drops added to the selected result, then
-        /// leaves the result and the printout as they were.
+        /// leaves the result and the printout as they were. Without the total footer (MainForm.PrintCalculation):
+        /// its note says the totals exclude the connections, which these totals include.
         /// </summary>
         public void CreatePrintout()
         {
             m_ImpactData.InsertAdditionalPrintOutValues();
             try
             {
-                m_Calculation.CreatePrintout(true);
+                m_Calculation.CreatePrintout(false);
             }
             finally
             {
