@@ -356,8 +356,9 @@ namespace SELDALIX.SSP.Tests
         }
 
         /// <summary>
-        /// Opens the fluid box's tree as its button does and double-clicks the fluid; the dialog the
-        /// box then asks with gets value in its box textBox and Ok. Returns that dialog.
+        /// Opens the fluid box's tree as its button does and double-clicks the fluid; the dialog
+        /// that then asks about the fluid gets value typed into its box textBox, and Ok. Returns
+        /// that dialog.
         /// </summary>
         private static Form PickFluid(FluidTextBox box, string fluid, string textBox, string value)
         {
@@ -382,7 +383,8 @@ namespace SELDALIX.SSP.Tests
         // Job 12: a fluid picked in the fluid box's tree is asked what it needs: a brine in the
         // Single Phase calculation its concentration, which the calculation's fluid gets; a
         // refrigerant on an Iw input its phase and pressure, on an Ow input its pressure (the
-        // dialogs show bar, the fluid gets Pa).
+        // dialogs show bar, the fluid gets Pa). The engine's calculations have only Fluid inputs,
+        // so the Iw and Ow boxes get an input made here.
         [Fact]
         public void FluidPickedInTheFluidBoxGetsWhatItsDialogAsks()
         {
