@@ -109,7 +109,6 @@ namespace SELDALIX.SSP.UserControls
 
         public ApplicationCalculation_Result(IApplication appCalculation) : this()
         {
-            SettingsTools.OnUnitChange += SettingsTools_OnUnitChange;
             m_Calculation = appCalculation;
             SetStartColumnsOfResult();
             Calculation_Articles.OnArtNoSelected += Calculation_Articles_OnArtNoSelected;
@@ -3455,6 +3454,8 @@ namespace SELDALIX.SSP.UserControls
 
         protected override void Dispose(bool disposing)
         {
+            // The static event would otherwise rebuild the grid of a closed tab on a unit change.
+            SettingsTools.OnUnitChange -= SettingsTools_OnUnitChange;
             if (disposing && components != null)
             {
                 components.Dispose();
