@@ -538,6 +538,7 @@ namespace SELDALIX.SSP.Tests
                     shown = selection;
                     return true;
                 });
+                // A form shown with ShowDialog is its caller's to dispose; the menu item leaves it.
                 shown.Dispose();
                 Assert.Contains("LMTD", VisibleColumns(grid));
 
