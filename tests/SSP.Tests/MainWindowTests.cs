@@ -101,7 +101,7 @@ namespace SELDALIX.SSP.Tests
         }
 
         /// <summary>The main window as Program.Main opens it after the licence check, shown and loaded.</summary>
-        private MainForm StartMainWindow(License license, out List<string> messages)
+        private MainForm StartMainWindow(License license, out List<string> messages, Action<Form> answer = null)
         {
             Splash splash = new Splash();
             splash.Show();
@@ -114,7 +114,7 @@ namespace SELDALIX.SSP.Tests
                 // The background update check the window starts on loading ends (offline or not).
                 Pump(() => !form.Updater.IsBusy);
                 Pump(() => false, 1000);
-            });
+            }, answer);
             Assert.True(splash.IsDisposed);
             return form;
         }
@@ -265,6 +265,39 @@ namespace SELDALIX.SSP.Tests
                 services.Stop();
                 File.WriteAllBytes(local, original);
                 Database.GetDatabase().ForceLoadDatabases();
+            }
+        }
+
+        // Job 36: after the update check a licence with ten days left gets the expiry reminder; the
+        // postponement chosen there is stored as the day the reminder may come back.
+        [Fact]
+        public void LicenceAboutToExpireIsRemindedAndThePostponementStored()
+        {
+            License license = LicenceWith("SINGLEPHASE");
+            license.Signature = true;
+            license.ExpieryDate = DateTime.Now.Date.AddDays(10);
+            Properties.Settings.Default.NoOfDaysAferNotification = string.Empty;
+            Properties.Settings.Default.PostponeDate = string.Empty;
+            string reminder = null;
+            try
+            {
+                List<string> messages;
+                StartMainWindow(license, out messages, dialog =>
+                {
+                    reminder = dialog.Controls.OfType<Label>().Single().Text;
+                    Button postpone = dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b != dialog.AcceptButton);
+                    dialog.BeginInvoke((Action)postpone.PerformClick);
+                });
+
+                Assert.Contains("expire in 10 day(s)", reminder);
+                DateTime postponed = DateTime.ParseExact(Properties.Settings.Default.PostponeDate, "MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+                Assert.Equal(DateTime.Now.Date.AddDays(1), postponed.Date);
+            }
+            finally
+            {
+                Properties.Settings.Default.NoOfDaysAferNotification = string.Empty;
+                Properties.Settings.Default.PostponeDate = string.Empty;
+                Properties.Settings.Default.Save();
             }
         }
 
