@@ -715,7 +715,7 @@ namespace SELDALIX.SSP
                                                         "Arial", 9.5, System.Drawing.Color.Black,
                                                     model.TblData[j].sAlignment != null ? model.TblData[j].sAlignment : "left", false, false, false);
 
-                                                    Generic.InsertTextIntoTable(subTable, j2 + 1, 2, false, ((TableData)tblCBE[j2]).sCalColVal[1],
+                                                    Generic.InsertTextIntoTable(subTable, j2 + 1, 2, false, ((TableData)tblCBE[j2]).sCalColVal[2],
                                                         "Arial", 9.5, System.Drawing.Color.Black,
                                                     model.TblData[j].sAlignment != null ? model.TblData[j].sAlignment : "left", false, false, false);
                                                 }

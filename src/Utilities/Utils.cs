@@ -755,11 +755,11 @@ namespace SELDALIX.SSP.Utilities
                 if (dtProductCBEMeasurements.Rows.Count > 0)
                 {
                     // i runs from 1 to 6, giving columns PortSize1 to PortSize6 and keys "PortSize
-                    // F1,P1" to "PortSize F6,P6".
+                    // F1/P1" to "PortSize F6/P6".
                     for (int i = 1; i < 7; i++)
                     {
                         string strColumnName = "PortSize" + i.ToString();
-                        string strPortPosition = string.Format("PortSize F{0},P{1}", i, i);
+                        string strPortPosition = string.Format("PortSize F{0}/P{1}", i, i);
                         // This translated tooltip text is built on each pass but not stored in any
                         // entry.
                         string strToltip = string.Format("{0} F{1},P{2}", FormTranslator.Translate("SELDALIX.SSP.Calculation_Dimensions.Portsize", Properties.Settings.Default.WorkingLanguage, "Port size"), i, i);
@@ -781,7 +781,7 @@ namespace SELDALIX.SSP.Utilities
                     for (int i = 1; i < 7; i++)
                     {
                         string strColumnName = string.Format("NND{0}", i);
-                        string strPortPosition = string.Format("NND F{0},P{1}", i, i);
+                        string strPortPosition = string.Format("NND F{0}/P{1}", i, i);
                         // An NND cell holds "min;max" or a single value. For example, "10;20"
                         // gives a minimum of 10 and a maximum of 20. Split always returns at least
                         // one element, so the Length > 0 check always passes.

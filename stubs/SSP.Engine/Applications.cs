@@ -279,6 +279,12 @@ namespace SELDALIX.SSP
             method.Coupled = twoStage.Inputs["CoupleRadiator"].SIValue == 1 ? rad : null;
             foreach (CalculationResult ts in twoStage.Calculate(method.SolveDuty()))
             {
+                // The models of a two-stage system carry its automatic-performance and coupling settings.
+                foreach (CalculationResult cr in new[] { rad, ts })
+                {
+                    cr.HeatExchanger.AutoPerformance = InputValues["AutoPerformance"].SIValue ?? 0;
+                    cr.HeatExchanger.IncludeFlowRadiator = twoStage.Inputs["CoupleRadiator"].SIValue ?? 0;
+                }
                 double q = (rad.OutputValues["HeatLoad"].SIValue ?? 0) + (ts.OutputValues["HeatLoad"].SIValue ?? 0);
                 double m = (rad.OutputValues["Flow1"].SIValue ?? 0) + (method.Coupled == null ? ts.OutputValues["Flow1"].SIValue ?? 0 : 0);
                 yield return NewResult(ts, new[] { rad, ts },

@@ -165,10 +165,10 @@ namespace SELDALIX.SSP.Tests
             return tab;
         }
 
-        private void StartMainWindow()
+        private void StartMainWindow(string feature = "SINGLEPHASE")
         {
             License license = new License();
-            license.Features.Add("SINGLEPHASE");
+            license.Features.Add(feature);
             Splash splash = new Splash();
             splash.Show();
             Answering(() =>
@@ -420,6 +420,85 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(2, rows);
             Assert.Equal(1, selected);
             Assert.Equal(2, ProductBasketDataBase.ReadPBSdfData().Rows.Count);
+        }
+
+        // Job 24, short version (Settings.QuoteShortVersion): the Single Phase quote is written in
+        // its short layout, which joins the pressure ratings in one row and leaves the customer out.
+        [Fact]
+        public void ShortVersionQuoteIsWrittenWhenTheSettingIsOn()
+        {
+            CalculatedInMainWindow(102);
+            string preview = Path.Combine(Path.GetTempPath(), "TempSSPWordML", "Preview.html");
+            if (File.Exists(preview))
+                File.Delete(preview);
+            Settings.Default.QuoteShortVersion = true;
+            try
+            {
+                Answering(() => Field<ToolStripItem>(m_Form, "tsbTheQuote").PerformClick(), form =>
+                {
+                    if (form is ProductSelect)
+                        Click(((ProductSelect)form).calculation_ProdSel1, "btnOk_Click");
+                    else if (form is QuoteDialog)
+                        form.BeginInvoke((Action)delegate
+                        {
+                            Field<TextBox>(form, "tbCustomer").Text = "Customer AB";
+                            Click(form, "btnOk_Click");
+                        });
+                    else
+                        form.Close();
+                });
+            }
+            finally
+            {
+                // The quote dialog saves the settings, this one with them.
+                Settings.Default.QuoteShortVersion = false;
+                Settings.Default.Save();
+            }
+
+            string quote = File.ReadAllText(preview);
+            Assert.Contains("Max operating pressure//Test pressure", quote);
+            Assert.DoesNotContain("Customer AB", quote);
+        }
+
+        // Job 24, two-stage version: a Two Stage system added to the basket from its result goes in
+        // as one system of two products, and the browser's Quote writes the two-stage quote of both
+        // heat exchangers for the customer.
+        [Fact]
+        public void TwoStageSystemFromTheBasketGetsTheTwoStageQuote()
+        {
+            StartMainWindow("TWOSTAGEAPPLICATION");
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            string twoStage = "<SSP>" + quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='Two Stage']").OuterXml + "</SSP>";
+            Assert.True(m_Form.OpenQuickStartCalculation("SELDALIX.SSP.TwoStageApplication", twoStage, CALCULATIONINTERFACETYPE.IAPPLICATION));
+            ApplicationCalculation tab = (ApplicationCalculation)m_Form.GetActiveCalculation();
+            tab.Calculate();
+            string preview = Path.Combine(Path.GetTempPath(), "TempSSPWordML", "Preview.html");
+            if (File.Exists(preview))
+                File.Delete(preview);
+
+            Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form =>
+            {
+                if (form is Products)
+                    form.BeginInvoke((Action)delegate
+                    {
+                        Click(Field<Calculation_Basket>(form, "calculation_Basket1"), "btnQuote_Click");
+                        form.Close();
+                    });
+                else if (form is QuoteDialog)
+                    form.BeginInvoke((Action)delegate
+                    {
+                        Field<TextBox>(form, "tbCustomer").Text = "Customer AB";
+                        Click(form, "btnOk_Click");
+                    });
+                else
+                    form.Close();
+            });
+
+            Assert.Equal(2, ProductBasketDataBase.ReadPBSdfData().Rows.Count);
+            string quote = File.ReadAllText(preview);
+            Assert.Contains("Customer AB", quote);
+            Assert.Contains("B25T/2S", quote);
         }
 
         // Job 25 from the main window: the status bar's "Appending" drop-down sets whether products
