@@ -466,13 +466,7 @@ namespace SELDALIX.SSP.Tests
         [Fact]
         public void TwoStageSystemFromTheBasketGetsTheTwoStageQuote()
         {
-            StartMainWindow("TWOSTAGEAPPLICATION");
-            XmlDocument quickstarts = new XmlDocument();
-            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
-            string twoStage = "<SSP>" + quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='Two Stage']").OuterXml + "</SSP>";
-            Assert.True(m_Form.OpenQuickStartCalculation("SELDALIX.SSP.TwoStageApplication", twoStage, CALCULATIONINTERFACETYPE.IAPPLICATION));
-            ApplicationCalculation tab = (ApplicationCalculation)m_Form.GetActiveCalculation();
-            tab.Calculate();
+            ApplicationCalculation tab = TwoStageInMainWindow();
             string preview = Path.Combine(Path.GetTempPath(), "TempSSPWordML", "Preview.html");
             if (File.Exists(preview))
                 File.Delete(preview);
@@ -499,6 +493,64 @@ namespace SELDALIX.SSP.Tests
             string quote = File.ReadAllText(preview);
             Assert.Contains("Customer AB", quote);
             Assert.Contains("B25T/2S", quote);
+            Assert.Contains("+/-1", quote);
+        }
+
+        // The drawing order of a basket entry ("Order drawing..." in the browser): the dialog steps
+        // through the system's products (radiator, then two-stage unit), and OK gives the chosen
+        // CAD format.
+        [Fact]
+        public void DrawingOrderStepsThroughTheSystemsProducts()
+        {
+            ApplicationCalculation tab = TwoStageInMainWindow();
+            List<string> articles = new List<string>();
+            string format = null;
+
+            Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form =>
+            {
+                if (form is Products)
+                    form.BeginInvoke((Action)delegate
+                    {
+                        try
+                        {
+                            Click(Field<Calculation_Basket>(form, "calculation_Basket1"), "btnOrderDrawing_Click");
+                        }
+                        catch (TargetInvocationException)
+                        {
+                            // No mail program under Mono: the mail to the drawing office can't open.
+                        }
+                        form.Close();
+                    });
+                else if (form is MailOrderDrawing)
+                {
+                    articles.Add(Field<TextBox>(form, "tbArticle").Text);
+                    Click(form, "btnForward_Click");
+                    articles.Add(Field<TextBox>(form, "tbArticle").Text);
+                    Field<CheckBox>(form, "cbxDXF").Checked = true;
+                    Field<Button>(form, "btnOk").PerformClick();
+                    format = ((MailOrderDrawing)form).CadFormat;
+                }
+                else
+                    form.Close();
+            });
+
+            Assert.Equal(2, articles.Count);
+            Assert.Contains("10THM", articles[0]);
+            Assert.Contains("25THM", articles[1]);
+            Assert.Equal("dxf", format);
+        }
+
+        /// <summary>The main window (licensed for Two Stage) with the default Two Stage quickstart calculated in a tab.</summary>
+        private ApplicationCalculation TwoStageInMainWindow()
+        {
+            StartMainWindow("TWOSTAGEAPPLICATION");
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            string twoStage = "<SSP>" + quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='Two Stage']").OuterXml + "</SSP>";
+            Assert.True(m_Form.OpenQuickStartCalculation("SELDALIX.SSP.TwoStageApplication", twoStage, CALCULATIONINTERFACETYPE.IAPPLICATION));
+            ApplicationCalculation tab = (ApplicationCalculation)m_Form.GetActiveCalculation();
+            tab.Calculate();
+            return tab;
         }
 
         // Job 25 from the main window: the status bar's "Appending" drop-down sets whether products
