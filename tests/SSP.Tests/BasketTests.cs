@@ -123,10 +123,10 @@ namespace SELDALIX.SSP.Tests
         }
 
         /// <summary>
-        /// Runs action while a timer answers the windows it opens: message boxes are closed (their
-        /// captions are returned), other modal forms go to answer.
+        /// Runs action while a timer answers the windows it opens: message boxes are closed, or
+        /// answered Yes when yes is set (their captions are returned), other modal forms go to answer.
         /// </summary>
-        private static List<string> Answering(Action action, Action<Form> answer = null)
+        private static List<string> Answering(Action action, Action<Form> answer = null, bool yes = false)
         {
             List<string> captions = new List<string>();
             HashSet<Form> answered = new HashSet<Form>(Application.OpenForms.Cast<Form>());
@@ -140,7 +140,11 @@ namespace SELDALIX.SSP.Tests
                         if (form.GetType().Name == "MessageBoxForm")
                         {
                             captions.Add(form.Text);
-                            form.Close();
+                            Button button = yes ? form.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes") : null;
+                            if (button != null)
+                                button.PerformClick();
+                            else
+                                form.Close();
                         }
                         else if (answer != null && form.Modal)
                             answer(form);
@@ -205,14 +209,18 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("25-0001", sdf.SelectSingleNode("//CBE/ArtNo").InnerText);
         }
 
-        // Job 26: clearing the basket empties it; the browser then shows no product.
+        // Job 26: a double-click on the status bar's bin asks first; answered No the basket stays,
+        // answered Yes it is emptied and the browser then shows no product.
         [Fact]
-        public void ClearingEmptiesTheBasket()
+        public void ClearingEmptiesTheBasketWhenConfirmed()
         {
             ExportToBasket(CalculatedResult());
+            StartMainWindow();
+            Action clear = () => m_Form.GetType().GetMethod("ClearBasket_DoubleClick", Private).Invoke(m_Form, new object[] { m_Form, EventArgs.Empty });
 
-            ProductBasketDataBase.ClearSDFTable();
-            ProductBasketDataBase.ClearProductBasketData();
+            Answering(clear);
+            Assert.True(File.Exists(BasketFile));
+            Answering(clear, yes: true);
 
             Assert.False(File.Exists(BasketFile));
             Assert.Equal(0, ProductBasketDataBase.ReadPBSdfData().Rows.Count);
