@@ -287,6 +287,12 @@ namespace SELDALIX.SSP.Tests
         /// <summary>The main window with a licence of the features, made in the test.</summary>
         private static MainForm StartMainWindow(params string[] features)
         {
+            // The health check worker Program.Main makes before the main window (its timer runs it).
+            if (Program.WebServiceHealth == null)
+            {
+                Program.WebServiceHealth = new System.ComponentModel.BackgroundWorker();
+                Program.WebServiceHealth.DoWork += Program.WebServiceHealth_DoWork;
+            }
             License license = new License();
             foreach (string feature in features)
                 license.Features.Add(feature);

@@ -449,8 +449,8 @@ namespace SELDALIX.SSP.Tests
             MainForm.m_MainForm = null;
         }
 
-        // The main window's Tools menu and toolbar open their tools; Connection Impact (shown for a licence
-        // with CONNECTIONIMPACT) opens on the selected result of the calculation tab.
+        // The main window's Tools menu and toolbar open their tools, its unit converter converts; Connection
+        // Impact (shown for a licence with CONNECTIONIMPACT) opens on the selected result of the calculation tab.
         [Fact]
         public void MainWindowEntriesOpenTheirToolsAndConnectionImpactTheSelectedResult()
         {
@@ -464,6 +464,17 @@ namespace SELDALIX.SSP.Tests
                     Assert.True(tool.Visible);
                     tool.Dispose();
                 }
+
+                // The unit converter (its start-page entry is hidden): 2 bar is 200 kPa.
+                form.UnitConverter();
+                Form converter = Application.OpenForms.Cast<Form>().Single(f => f is UnitConverter);
+                Field<ComboBox>(converter, "cbUnitGroups").SelectedItem = Units.AllUnitGroups["Pressure"];
+                Field<ComboBox>(converter, "cbFromUnit").SelectedIndex = 2;
+                Field<ComboBox>(converter, "cbToUnit").SelectedIndex = 1;
+                Assert.Equal("bar kPa", Field<ComboBox>(converter, "cbFromUnit").Text + " " + Field<ComboBox>(converter, "cbToUnit").Text);
+                Field<TextBox>(converter, "tbInput").Text = "2";
+                Assert.Equal("200", Field<Label>(converter, "lblResult").Text);
+                converter.Dispose();
 
                 Field<ToolStripItem>(form, "tsbConnectionImpact").PerformClick();
 
