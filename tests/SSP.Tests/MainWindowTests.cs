@@ -388,6 +388,30 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(15, copy.CalculationData.InputValues["InTemp2"].Value.Value, 6);
         }
 
+        // Job 7: when the main window closes it saves the user settings (here the remembered
+        // calculation folder), so the next start has them.
+        [Fact]
+        public void ClosingTheMainWindowSavesTheUserSettings()
+        {
+            string saved = Properties.Settings.Default.CalculationSave_Path;
+            List<string> messages;
+            MainForm form = StartMainWindow(LicenceWith(), out messages);
+            try
+            {
+                Properties.Settings.Default.CalculationSave_Path = m_Folder;
+
+                form.Close();
+                Properties.Settings.Default.Reload();
+
+                Assert.Equal(m_Folder, Properties.Settings.Default.CalculationSave_Path);
+            }
+            finally
+            {
+                Properties.Settings.Default.CalculationSave_Path = saved;
+                Properties.Settings.Default.Save();
+            }
+        }
+
         // Job 9: a click on another tab makes it the active calculation and the toolbar follows it
         // (the product selector only for a tab with results); closing a tab unhooks its calculation.
         [Fact]
