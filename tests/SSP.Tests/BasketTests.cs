@@ -183,6 +183,28 @@ namespace SELDALIX.SSP.Tests
             });
         }
 
+        /// <summary>The quote's HTML preview (there is no Word here), deleted so that a test reads the one it makes.</summary>
+        private static string DeletedPreview()
+        {
+            string preview = Path.Combine(Path.GetTempPath(), "TempSSPWordML", "Preview.html");
+            if (File.Exists(preview))
+                File.Delete(preview);
+            return preview;
+        }
+
+        /// <summary>
+        /// Fills in the quote dialog for "Customer AB" and clicks OK once the timer's tick is over, so
+        /// that a message box the quote opens is answered too.
+        /// </summary>
+        private static void QuoteForCustomer(Form dialog)
+        {
+            dialog.BeginInvoke((Action)delegate
+            {
+                Field<TextBox>(dialog, "tbCustomer").Text = "Customer AB";
+                Click(dialog, "btnOk_Click");
+            });
+        }
+
         private XmlElement ExportToBasket(CalculationResult result)
         {
             Calculation_Basket.ProductData.ProdSelDataSet = Database.GetDatabase().Products;
@@ -363,19 +385,14 @@ namespace SELDALIX.SSP.Tests
         public void ToolbarQuoteWritesTheQuoteOfTheChosenArticleForTheCustomer()
         {
             CalculatedInMainWindow(102);
-            string preview = Path.Combine(Path.GetTempPath(), "TempSSPWordML", "Preview.html");
-            if (File.Exists(preview))
-                File.Delete(preview);
+            string preview = DeletedPreview();
 
             Answering(() => Field<ToolStripItem>(m_Form, "tsbTheQuote").PerformClick(), form =>
             {
                 if (form is ProductSelect)
                     Click(((ProductSelect)form).calculation_ProdSel1, "btnOk_Click");
                 else
-                {
-                    Field<TextBox>(form, "tbCustomer").Text = "Customer AB";
-                    Click(form, "btnOk_Click");
-                }
+                    QuoteForCustomer(form);
             });
 
             string quote = File.ReadAllText(preview);
@@ -436,9 +453,7 @@ namespace SELDALIX.SSP.Tests
         public void ShortVersionQuoteIsWrittenWhenTheSettingIsOn()
         {
             CalculatedInMainWindow(102);
-            string preview = Path.Combine(Path.GetTempPath(), "TempSSPWordML", "Preview.html");
-            if (File.Exists(preview))
-                File.Delete(preview);
+            string preview = DeletedPreview();
             Settings.Default.QuoteShortVersion = true;
             try
             {
@@ -447,11 +462,7 @@ namespace SELDALIX.SSP.Tests
                     if (form is ProductSelect)
                         Click(((ProductSelect)form).calculation_ProdSel1, "btnOk_Click");
                     else if (form is QuoteDialog)
-                        form.BeginInvoke((Action)delegate
-                        {
-                            Field<TextBox>(form, "tbCustomer").Text = "Customer AB";
-                            Click(form, "btnOk_Click");
-                        });
+                        QuoteForCustomer(form);
                     else
                         form.Close();
                 });
@@ -475,9 +486,7 @@ namespace SELDALIX.SSP.Tests
         public void TwoStageSystemFromTheBasketGetsTheTwoStageQuote()
         {
             ApplicationCalculation tab = TwoStageInMainWindow();
-            string preview = Path.Combine(Path.GetTempPath(), "TempSSPWordML", "Preview.html");
-            if (File.Exists(preview))
-                File.Delete(preview);
+            string preview = DeletedPreview();
 
             Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form =>
             {
@@ -488,11 +497,7 @@ namespace SELDALIX.SSP.Tests
                         form.Close();
                     });
                 else if (form is QuoteDialog)
-                    form.BeginInvoke((Action)delegate
-                    {
-                        Field<TextBox>(form, "tbCustomer").Text = "Customer AB";
-                        Click(form, "btnOk_Click");
-                    });
+                    QuoteForCustomer(form);
                 else
                     form.Close();
             });
