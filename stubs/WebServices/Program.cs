@@ -2,8 +2,9 @@
 // (src/SSPWebServices_Licensing), Updating.asmx (src/SSPWebServices_Updating) and ErrorReporting.asmx
 // (src/SSPWebServices_ErrorReporting). One HTTP server on
 // 127.0.0.1 answers SOAP 1.1 as those proxies expect:
-//   Licensing       refuses everything: GetWebServiceHealth is true, GetDate the server's date, every
-//                   licence, registration, notification or mail request false or empty (no licence).
+//   Licensing       refuses every licence request: GetWebServiceHealth is true, GetDate the server's date, every
+//                   licence, registration or notification request false or empty (no licence);
+//                   SendMailToSeldalix(Key, From, Body, subject): the feedback mail, appended to the log file.
 //   Updating        GetFileHash(fileName): MD5 of that file in the data folder, 32 lower-case hex digits;
 //                   GetFile(fileName): the file's bytes (base64).
 //   ErrorReporting  ReportErrorWithEmail(exception, email): appended to the log file.
@@ -110,6 +111,8 @@ namespace WebServices
                 case "Licensing.GetDate":
                     return Wrapped(call, XmlConvert.ToString(DateTime.Now, XmlDateTimeSerializationMode.Local));
                 case "Licensing.SendMailToSeldalix":
+                    Log("Mail from " + Param(call, "From") + " (licence " + Param(call, "Key") + "): " + Param(call, "subject"), Param(call, "Body"));
+                    return Wrapped(call, "true");
                 case "Licensing.UpdateLicenseXml":
                     return Wrapped(call, "false");
                 case "Licensing.ApplyForLicense2":

@@ -511,10 +511,11 @@ namespace SELDALIX.SSP.Tests
         }
 
         // Jobs 39 and 40: with the licence service up the indicator says connected and the feedback
-        // mail opens; the service refuses the mail and the composer says it was not sent. With the
-        // service down the indicator says so and the feedback mail is off.
+        // mail opens; the service takes the mail into its log and the composer thanks and closes. With the
+        // service gone the mail is not sent and the composer stays; with the service down the indicator
+        // says so and the feedback mail is off.
         [Fact]
-        public void ConnectionIndicatorFollowsTheServiceAndTheFeedbackMailIsRefused()
+        public void ConnectionIndicatorFollowsTheServiceAndTheFeedbackMailIsSent()
         {
             List<string> messages;
             MainForm form = StartMainWindow(new License(), out messages);
@@ -528,31 +529,40 @@ namespace SELDALIX.SSP.Tests
                 Call(form, typeof(MainForm), "timerWebServiceHealth_Tick", null, EventArgs.Empty);
                 return indicator.ToolTipText == state;
             });
+            // Give Feedback, filled in and sent: whether Send closes the composer as sent.
+            Func<bool> send = () =>
+            {
+                bool sent = false;
+                messages = Answering(() => mail.PerformClick(), dialog => dialog.BeginInvoke((Action)(() =>
+                {
+                    Assert.IsType<Utilities.SendMail.MailComposer>(dialog);
+                    TextBox[] boxes = dialog.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<TextBox>().ToArray();
+                    boxes[0].Text = "user@example.org";
+                    boxes[1].Text = "Plates";
+                    boxes[2].Text = "More models, please.";
+                    dialog.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).Single(b => b.Text == "Send").PerformClick();
+                    sent = dialog.DialogResult == DialogResult.OK;
+                    dialog.Close();
+                })));
+                Assert.Equal(new[] { "Give Feedback" }, messages);
+                return sent;
+            };
             HttpListener services = StartServices(m_Folder);
             try
             {
                 health(Connected);
                 Assert.Equal(Connected, indicator.ToolTipText);
                 Assert.True(mail.Enabled);
-
-                Form composer = null;
-                bool openAfterSend = false;
-                messages = Answering(() => mail.PerformClick(), dialog => dialog.BeginInvoke((Action)(() =>
-                {
-                    composer = dialog;
-                    dialog.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).Single(b => b.Text == "Send").PerformClick();
-                    openAfterSend = dialog.Visible;
-                    dialog.Close();
-                })));
-
-                Assert.IsType<Utilities.SendMail.MailComposer>(composer);
-                Assert.Equal(new[] { "Give Feedback" }, messages);
-                Assert.True(openAfterSend);
+                Assert.True(send());
+                string log = File.ReadAllText(Path.Combine(m_Folder, "WebServices.log"));
+                Assert.Contains("Mail from user@example.org (licence " + License.CurrentLicense().Id + "): Plates", log);
+                Assert.Contains("More models, please.", log);
             }
             finally
             {
                 services.Stop();
             }
+            Assert.False(send());
 
             health(Failed);
             Assert.Equal(Failed, indicator.ToolTipText);

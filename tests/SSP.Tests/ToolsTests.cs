@@ -237,6 +237,17 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
+        // The pressure-drop tool lists the models whose restriction rows name a feature of the licence and a
+        // licensed calculation (SetupValidHeatExchangerslists, here its filter for a Single Phase licence):
+        // the engine's rows name the feature of the calculation they serve.
+        [Fact]
+        public void PressureDropToolListsTheModelsOfTheLicensedCalculation()
+        {
+            DataView rows = new DataView(Database.GetDatabase().Data.Tables["ModelRestrictions"], "(FeatureID = 'SINGLEPHASE' ) AND FeatureID NOT IN "
+                + "('ICEXCHANGERS','TWOSTAGEAPPLICATION','SINGLEMIX') AND (CalcMethodID = 'SINGLEPHASE' ) AND FluidID IS Null ", "ModelID DESC", DataViewRowState.CurrentRows);
+            Assert.Equal(new[] { 105, 104, 103, 102, 101 }, rows.Cast<DataRowView>().Select(row => (int)row["ModelID"]));
+        }
+
         private static FluidEditorCtrl OpenFluidEditor(Form host, string sffLines)
         {
             FluidEditorCtrl editor = new FluidEditorCtrl();
