@@ -121,7 +121,7 @@ namespace SELDALIX.SSP
         protected CalculationMethod(int fluidCount)
         {
             for (int i = 0; i < fluidCount; i++)
-                m_FluidInputs.Add(new FluidInput("Fluid" + (i + 1), "Fluid side " + (i + 1), FluidInputTypes.Fluid));
+                m_FluidInputs.Add(new FluidInput("Fluid" + (i + 1), "Fluid side " + (i + 1), FluidInputType(i)));
             m_CalculationTypes.Add(new CalculationType(Design));
             m_CalculationTypes.Add(new CalculationType(Rating));
             m_CalculationTypes.Add(new CalculationType(Performance));
@@ -179,6 +179,13 @@ namespace SELDALIX.SSP
         }
 
         protected virtual bool Accepts(HeatExchanger he) { return he.CalcMethod == "Standard"; }
+
+        /// <summary>
+        /// The input type of fluid i: Iw on a single-phase side (a fluid that may evaporate is asked for its
+        /// phase, liquid or gas at a pressure; a vapour for its pressure), Lw on an evaporating or condensing
+        /// side (only fluids that may evaporate are offered, the saturation temperature is an input).
+        /// </summary>
+        protected virtual FluidInputTypes FluidInputType(int i) { return FluidInputTypes.Iw; }
 
         /// <summary>Adds this calculation's inputs to InputValues.</summary>
         protected abstract void AddInputs();

@@ -29,6 +29,8 @@ namespace SSP.Fluids
         public double Pressure;
         public bool IsGAS;
         public double Xmin, Xmax, TminC, TmaxC;
+        /// <summary>kg/kmol, which gives a gas its density at its pressure.</summary>
+        public double MolecularWeight;
 
         // Samples: each column of the table as an array, rows sorted on concentration, then temperature.
         private readonly double[] m_Conc;
@@ -81,8 +83,8 @@ namespace SSP.Fluids
 
         internal Fluid Clone() { return (Fluid)MemberwiseClone(); }
 
-        /// <summary>kg/m³</summary>
-        public double Density(double temperature) { return Property("DensityLiquid", temperature); }
+        /// <summary>kg/m³; a gas's is that of an ideal gas at its pressure, p·M/(R·T)</summary>
+        public double Density(double temperature) { return IsGAS ? Pressure * MolecularWeight / (8314.46 * (temperature + 273.15)) : Property("DensityLiquid", temperature); }
         /// <summary>J/kg,°C</summary>
         public double SpecificHeat(double temperature) { return Property(IsGAS ? "CpVapor" : "CpLiquid", temperature); }
         /// <summary>W/m,°C</summary>
@@ -175,12 +177,14 @@ namespace SSP.Fluids
             fluid.Concentration = properties.Concentration;
             fluid.IsGAS = properties.IsGAS;
             fluid.Pressure = properties.Pressure;
+            fluid.MolecularWeight = info[0]["MolecularWeight"] as double? ?? 0;
             return fluid;
         }
 
         /// <summary>
         /// A user fluid from the DataSet the fluid editor exports (Documents\SELDALIX\SSP\Fluids\Fluids.xml, element
-        /// SSP/Fluid): table Info with FluidID, the name as its second column and optionally Category (LIQ, LIQVAP),
+        /// SSP/Fluid): table Info with FluidID, the name as its second column and optionally Category (LIQ, LIQVAP) and
+        /// MolecularWeight (kg/kmol, for its density as a gas),
         /// and a table of samples in SI units with Temperature (°C), DensityLiquid, CpLiquid, LamLiquid, MuLiquid and
         /// for two-phase fluids BubPressure, DewPressure (Pa), LatentHeat, CpVapor, LamVapor, MuVapor. The editor's
         /// own input tables (UserSample*) are not read.
@@ -202,6 +206,8 @@ namespace SSP.Fluids
             fluid.Concentration = properties.Concentration;
             fluid.IsGAS = properties.IsGAS;
             fluid.Pressure = properties.Pressure;
+            if (info[0].Table.Columns.Contains("MolecularWeight"))
+                fluid.MolecularWeight = info[0]["MolecularWeight"] as double? ?? 0;
             return fluid;
         }
     }

@@ -135,6 +135,8 @@ namespace SELDALIX.SSP
     {
         public override string Name { get { return "Evaporator"; } }
 
+        protected override FluidInputTypes FluidInputType(int i) { return i == 0 ? FluidInputTypes.Lw : FluidInputTypes.Iw; }
+
         internal override string[] ExtraOutputs
         {
             get
@@ -241,6 +243,8 @@ namespace SELDALIX.SSP
     {
         public override string Name { get { return "Condenser"; } }
 
+        protected override FluidInputTypes FluidInputType(int i) { return i == 0 ? FluidInputTypes.Lw : FluidInputTypes.Iw; }
+
         internal override string[] ExtraOutputs
         {
             get
@@ -337,6 +341,8 @@ namespace SELDALIX.SSP
     public class Cascade : Condenser
     {
         public override string Name { get { return "Cascade"; } }
+
+        protected override FluidInputTypes FluidInputType(int i) { return FluidInputTypes.Lw; }
 
         internal override string[] ExtraOutputs
         {

@@ -362,12 +362,13 @@ namespace SELDALIX.SSP.Tests
         }
 
         /// <summary>
-        /// Opens the fluid box's tree as its button does and double-clicks the fluid; the dialog
-        /// that then asks about the fluid gets value typed into its box textBox, and Ok. Returns
-        /// that dialog.
+        /// Opens the fluid box's tree as its button does (after a click in the text, as the box
+        /// wants before its tree opens again) and double-clicks the fluid; the dialog that then
+        /// asks about the fluid gets value typed into its box textBox, and Ok. Returns that dialog.
         /// </summary>
         private static Form PickFluid(FluidTextBox box, string fluid, string textBox, string value)
         {
+            Raise(Field(box, "tbFluid"), "OnClick", EventArgs.Empty);
             Raise(Field(box, "btnFluidTexBox"), "OnClick", EventArgs.Empty);
             TreeView tree = ((Control)Field(box, "m_popUpTreeView")).Controls.OfType<TreeView>().First();
             TreeNode node = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => n.Text == fluid);
@@ -386,11 +387,10 @@ namespace SELDALIX.SSP.Tests
             return dialog;
         }
 
-        // Job 12: a fluid picked in the fluid box's tree is asked what it needs: a brine in the
-        // Single Phase calculation its concentration, which the calculation's fluid gets; a
-        // refrigerant on an Iw input its phase and pressure, on an Ow input its pressure (the
-        // dialogs show bar, the fluid gets Pa). The engine's calculations have only Fluid inputs,
-        // so the Iw and Ow boxes get an input made here.
+        // Job 12: a fluid picked in a Single Phase calculation's own fluid boxes is asked what it
+        // needs: a brine its concentration, a refrigerant its phase and pressure, steam its pressure
+        // (the dialogs show bar, the fluid gets Pa), which shows beside the box and gives the steam
+        // side its density in the calculation (about 1.5 kg/m³ at 3 bar and 165 °C).
         [Fact]
         public void FluidPickedInTheFluidBoxGetsWhatItsDialogAsks()
         {
@@ -400,20 +400,20 @@ namespace SELDALIX.SSP.Tests
             try
             {
                 input.Calculation = calculation;
-                Assert.IsType<SetConcentration>(PickFluid((FluidTextBox)input.Controls.Find("Fluid1Textbox", true)[0], "Ethylene glycol", "tbConcentration", "30"));
-                Assert.Equal("Ethylene glycol", calculation.FluidInputs[0].Fluid.HelpName);
-                Assert.Equal(30, calculation.FluidInputs[0].Fluid.Concentration);
+                FluidTextBox side1 = (FluidTextBox)input.Controls.Find("Fluid1Textbox", true)[0], side2 = (FluidTextBox)input.Controls.Find("Fluid2Textbox", true)[0];
+                Assert.IsType<SetPhase>(PickFluid(side2, "R134a", "tbPressure", "5"));
+                Assert.True(calculation.FluidInputs[1].Fluid.IsGAS);
+                Assert.Equal(500000, calculation.FluidInputs[1].Fluid.Pressure);
+                Assert.IsType<SetConcentration>(PickFluid(side2, "Ethylene glycol", "tbConcentration", "30"));
+                Assert.Equal(30, calculation.FluidInputs[1].Fluid.Concentration);
+                Assert.IsType<SetPressure>(PickFluid(side1, "Steam", "tbPressure", "3"));
+                Assert.Equal("3.00 bar", ((Control)Field(side1, "tbExtraInfo")).Text);
 
-                foreach (KeyValuePair<FluidInputTypes, Type> asked in new Dictionary<FluidInputTypes, Type> { { FluidInputTypes.Iw, typeof(SetPhase) }, { FluidInputTypes.Ow, typeof(SetPressure) } })
-                {
-                    FluidInput fluidInput = new FluidInput("Fluid1", "Fluid side 1", asked.Key);
-                    FluidTextBox box = new FluidTextBox(fluidInput);
-                    box.AvailableFluids = Fluids.AllComboFluids;
-                    form.Controls.Add(box);
-                    Assert.IsType(asked.Value, PickFluid(box, "R134a", "tbPressure", "5"));
-                    Assert.True(fluidInput.Fluid.IsGAS);
-                    Assert.Equal(500000, fluidInput.Fluid.Pressure);
-                }
+                calculation.InputValues["InTemp1"].SIValue = 180;
+                calculation.InputValues["OutTemp1"].SIValue = 150;
+                calculation.Calculate();
+                Assert.NotEmpty(calculation.Results);
+                Assert.All(calculation.Results, r => Assert.InRange(r.OutputValues["Density1"].SIValue.Value, 1.4, 1.6));
             }
             finally
             {
