@@ -46,10 +46,13 @@ namespace SELDALIX.SSP
             get { return Controls.Count > 0 ? Controls[0] as CalculationBase : null; }
         }
 
+        /// <summary>Prints the selected result in the printout language of the status bar (as the quotes do).</summary>
         public void CreatePrintout()
         {
-            if (Calculation != null)
-                Calculation.CreatePrintout(m_TotalFooter);
+            if (Calculation == null)
+                return;
+            SetPrintoutLanguage(SettingsTools.DefaultPrintoutLanguage);
+            Calculation.CreatePrintout(m_TotalFooter);
         }
 
         /// <summary>Prints the part printItem (All, Technical, Dimensions, Totals, Weighted Load) in the language culture.</summary>
@@ -57,9 +60,14 @@ namespace SELDALIX.SSP
         {
             if (Calculation == null)
                 return;
+            SetPrintoutLanguage(culture);
+            Calculation.CreatePrintout(m_TotalFooter, printItem);
+        }
+
+        private void SetPrintoutLanguage(string culture)
+        {
             for (int i = 0; i < Calculation.PrintOuts.Count; i++)
                 Calculation.PrintOuts[i].Language = culture;
-            Calculation.CreatePrintout(m_TotalFooter, printItem);
         }
     }
 }

@@ -295,7 +295,7 @@ namespace SELDALIX.SSP.UserControls
                 if (sb.Length > 0)
                     sb.Append(" - ");
                 sb.Append(weight ? SELDALIX.SSP.Utilities.HelpFunctions.HelpFunctions.GetValueInDefaultUnit(MeasuringSystem.Mass, value)
-                    : SELDALIX.SSP.Utilities.HelpFunctions.HelpFunctions.GetLengthInDefaultUnit(MeasuringSystem.Metric, value));
+                    : SELDALIX.SSP.Utilities.HelpFunctions.HelpFunctions.GetLengthInDefaultUnit(MeasuringSystem.Mass, value));
             }
             rangeInfoList.Add(new KeyValuePair<string, string>(name, sb.ToString()));
         }

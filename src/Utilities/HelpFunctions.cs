@@ -1,15 +1,19 @@
 namespace SELDALIX.SSP.Utilities.HelpFunctions
 {
-    /// <summary>Values of the product data (metric: mm, kg, dm³) shown in the user's default units.</summary>
+    /// <summary>
+    /// Values of the product data (metric: mm, kg, dm³) in the default unit of a measuring system: Metric keeps
+    /// them metric (the product data stores them so, and converts them where it reads them), any other system
+    /// (Mass) gives them in the user's default units.
+    /// </summary>
     public static class HelpFunctions
     {
-        /// <summary>A weight given in kg (lb when system is US), in the default mass unit.</summary>
+        /// <summary>A weight given in kg, in the default mass unit of system.</summary>
         public static string GetValueInDefaultUnit(MeasuringSystem system, double value)
         {
             return InDefaultUnit("Mass", system, value);
         }
 
-        /// <summary>A length given in mm (in when system is US), in the default length unit.</summary>
+        /// <summary>A length given in mm, in the default length unit of system.</summary>
         public static string GetLengthInDefaultUnit(MeasuringSystem system, double value)
         {
             return InDefaultUnit("Length", system, value);
@@ -20,7 +24,7 @@ namespace SELDALIX.SSP.Utilities.HelpFunctions
             return InDefaultUnit("Mass", system, value);
         }
 
-        /// <summary>A volume given in dm³ (gal when system is US), in the default volume unit.</summary>
+        /// <summary>A volume given in dm³, in the default volume unit of system.</summary>
         public static string GetVolumeInDefaultUnit(MeasuringSystem system, double value)
         {
             return InDefaultUnit("Volume", system, value);
@@ -29,9 +33,9 @@ namespace SELDALIX.SSP.Utilities.HelpFunctions
         private static string InDefaultUnit(string unitGroup, MeasuringSystem system, double value)
         {
             UnitGroup group = Units.AllUnitGroups[unitGroup];
-            Unit from = system == MeasuringSystem.US ? group.USDefault : group.MetricDefault;
-            SSPValue shown = new SSPValue(unitGroup, 0, unitGroup, unitGroup, null, unitGroup, group.DefaultUnit, "TextBoxWithUnit", 0);
-            shown.SIValue = from.ConvertToSI(value);
+            SSPValue shown = new SSPValue(unitGroup, 0, unitGroup, unitGroup, null, unitGroup,
+                system == MeasuringSystem.Metric ? group.MetricDefault : group.DefaultUnit, "TextBoxWithUnit", 0);
+            shown.SIValue = group.MetricDefault.ConvertToSI(value);
             return shown.FormattedValue;
         }
     }

@@ -275,7 +275,7 @@ namespace SELDALIX.SSP.Tests
         }
 
         /// <summary>Clicks the start page's label of the quickstart, as the user starts it.</summary>
-        private static T StartFromStartPage<T>(MainForm form, string quickstart) where T : CalculationBase
+        internal static T StartFromStartPage<T>(MainForm form, string quickstart) where T : CalculationBase
         {
             Control label = All(form.MdiChildren.First(c => c.Name == "start"))
                 .First(c => c is AntiAliasingLabel.AntiAliasingLabel && c.Text == quickstart);
@@ -285,7 +285,7 @@ namespace SELDALIX.SSP.Tests
         }
 
         /// <summary>The main window with a licence of the features, made in the test.</summary>
-        private static MainForm StartMainWindow(params string[] features)
+        internal static MainForm StartMainWindow(params string[] features)
         {
             // The health check worker Program.Main makes before the main window (its timer runs it).
             if (Program.WebServiceHealth == null)
@@ -306,7 +306,7 @@ namespace SELDALIX.SSP.Tests
             return form;
         }
 
-        private static void CloseMainWindow(MainForm form)
+        internal static void CloseMainWindow(MainForm form)
         {
             foreach (Form child in form.MdiChildren)
             {

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Xsl;
 using SELDALIX.SSP.UserControls;
@@ -39,6 +40,19 @@ namespace SELDALIX.SSP.Tests
             return Directory.Exists(ReportFolder) ? Directory.GetFiles(ReportFolder, "*.xml") : new string[0];
         }
 
+        /// <summary>The rows (their cells' texts) of the one report that print writes.</summary>
+        private static string[][] PrintedRows(Action print)
+        {
+            string[] before = ReportFiles();
+            Record.Exception(print);
+            XmlDocument report = new XmlDocument();
+            report.Load(Assert.Single(ReportFiles().Except(before)));
+            XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
+            ns.AddNamespace("w", WordML);
+            return report.SelectNodes("//w:tr", ns).Cast<XmlNode>()
+                .Select(r => r.SelectNodes("w:tc", ns).Cast<XmlNode>().Select(c => c.InnerText.Trim()).ToArray()).ToArray();
+        }
+
         // Job 18: the printout of the selected result (All) is a WordML report in the temporary folder whose
         // pressure-drop row holds the result's calculated values, each under its side, with the unit, and
         // which keeps the last group, the dimensions, to its last row. (The preview step after it needs
@@ -66,6 +80,32 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(new[] { "Total pressure drop", dp1.Unit.Name, dp1.FormattedValue, "", dp2.FormattedValue }, cells);
             string[] depth = Calculation_Basket.ProductData.ExtraDataForQuote.GetRow("F");
             Assert.Contains(report.SelectNodes("//w:t", ns).Cast<XmlNode>(), t => t.InnerText == depth[2] + " " + depth[5]);
+        }
+
+        // Job 20: the Printout button prints in the printout language chosen in the status bar, also on a
+        // tab opened before the choice.
+        [Fact]
+        public void PrintoutButtonPrintsInTheStatusBarsPrintoutLanguage()
+        {
+            string saved = SettingsTools.DefaultPrintoutLanguage;
+            MainForm form = CalculationScreenTests.StartMainWindow("SINGLEPHASE");
+            try
+            {
+                CalculationScreenTests.StartFromStartPage<Calculation>(form, "Single Phase").Calculate();
+                BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+                ((ToolStripDropDownButton)typeof(MainForm).GetField("PrintOutLang", field).GetValue(form))
+                    .DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Svenska").PerformClick();
+
+                string[][] rows = PrintedRows(((ToolStripSplitButton)typeof(MainForm).GetField("toolStripSplitButtonPrints", field).GetValue(form)).PerformButtonClick);
+
+                Assert.Contains(rows, r => r.Contains("Sida 1"));
+            }
+            finally
+            {
+                SettingsTools.DefaultPrintoutLanguage = saved;
+                Properties.Settings.Default.Save();
+                CalculationScreenTests.CloseMainWindow(form);
+            }
         }
 
         // The plain Printout button with no result: the printout checks for results and writes no report.
@@ -113,6 +153,48 @@ namespace SELDALIX.SSP.Tests
                 Properties.Settings.Default.Save();
             }
         }
+
+        // Job 18: in the All printout each heading stands over its own rows: TOTALS over the weights and
+        // DIMENSIONS over A-F.
+        [Fact]
+        public void AllPrintoutHasItsHeadingsOverTheirRows()
+        {
+            ICalculation calculation;
+            Calculation screen = SinglePhaseScreen(out calculation);
+            screen.Calculate();
+
+            string[][] rows = PrintedRows(() => screen.CreatePrintout(false, "All"));
+
+            Func<string, string> heading = text => rows.Take(Array.FindIndex(rows, r => r.Contains(text))).Last(r => r[0] == "TOTALS" || r[0] == "DIMENSIONS")[0];
+            Assert.Equal("TOTALS", heading("Total weight empty"));
+            Assert.Equal("DIMENSIONS", heading("A"));
+        }
+
+        // Jobs 18, 20: with Units : US the dimensions print in inches, converted once from the metric ones.
+        [Fact]
+        public void UsPrintoutShowsTheDimensionsConvertedOnce()
+        {
+            ICalculation calculation;
+            Calculation screen = SinglePhaseScreen(out calculation);
+            screen.Calculate();
+            Func<string[]> dimensionA = () => PrintedRows(() => screen.CreatePrintout(false, "All"))
+                .Select(r => r.SkipWhile(c => c != "A").Skip(1).ToArray()).First(c => c.Length > 0);
+            string[] metric = dimensionA();
+            try
+            {
+                SettingsTools.DefaultMeasuringSystem = MeasuringSystem.US;
+                string[] us = dimensionA();
+
+                Assert.Equal(new[] { "mm", "in" }, new[] { metric[0], us[0] });
+                Assert.Equal(double.Parse(metric[1].Split(' ')[0]) / 25.4, double.Parse(us[1].Split(' ')[0]), 1);
+            }
+            finally
+            {
+                SettingsTools.DefaultMeasuringSystem = MeasuringSystem.Metric;
+                Properties.Settings.Default.Save();
+            }
+        }
+
         // Job 18 without Word: the report GenericWML writes (a header table, body text, a bordered table with
         // a picture) becomes Preview.html through XSLT.xslt, the stylesheet the program ships beside SSP.exe,
         // loaded as PrintPreviewWML.CreatePreview loads it.
