@@ -324,17 +324,17 @@ namespace SELDALIX.SSP
                         }
                     }
                 }
-                // This comparer never returns a positive number, so it is not a consistent
-                // ordering. With a later group it returns -1, with an earlier group it returns 0,
-                // and within one group it orders by index and then by text in reverse. The table
-                // builder below relies on rows of the same group and index being next to each
-                // other, so check the resulting order before changing the comparer.
+                // The sort orders by group index, then by row index (equal names by text, in
+                // reverse). It returns -1 for entries of one row that differ in name, so they may
+                // come in either order. The table builder below relies on rows of the same group
+                // and index being next to each other, so check the resulting order before
+                // changing the comparer.
                 ReportPritOut.Sort(delegate(TblPrintoutValue T1, TblPrintoutValue T2)
                 {
                     int ret = -1;
                     if (T2.valueGroup.Index < T1.valueGroup.Index)
                     {
-                        ret = 0;
+                        ret = 1;
                     }
                     else if (T2.valueGroup.Index == T1.valueGroup.Index)
                     {

@@ -1076,6 +1076,9 @@ namespace SELDALIX.SSP.UserControls
 
                 if (row != null)
                 {
+                    // Named on every selection, not only on a click: the totals built below read it,
+                    // and another tab's name left here drops the total weight.
+                    Calculation_Basket.ProductData.DisplayName = this.m_Calculation.Name;
                     if (row.Level == 1)
                     {
                         appResult = GetSelectedApplicationResult(treeGridViewResults, _row);

@@ -210,7 +210,7 @@ namespace SELDALIX.SSP.Tests
         /// Runs action while a timer answers the windows it opens modally: each new message box or
         /// modal form goes once to answer, and is closed when answer does not take it.
         /// </summary>
-        private static void Answering(Action action, Func<Form, bool> answer = null)
+        internal static void Answering(Action action, Func<Form, bool> answer = null)
         {
             HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -243,7 +243,7 @@ namespace SELDALIX.SSP.Tests
             return yes != null;
         }
 
-        private static object Field(object owner, string name)
+        internal static object Field(object owner, string name)
         {
             return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
@@ -275,7 +275,7 @@ namespace SELDALIX.SSP.Tests
         }
 
         /// <summary>Clicks the start page's label of the quickstart, as the user starts it.</summary>
-        private static T StartFromStartPage<T>(MainForm form, string quickstart) where T : CalculationBase
+        internal static T StartFromStartPage<T>(MainForm form, string quickstart) where T : CalculationBase
         {
             Control label = All(form.MdiChildren.First(c => c.Name == "start"))
                 .First(c => c is AntiAliasingLabel.AntiAliasingLabel && c.Text == quickstart);
@@ -285,7 +285,7 @@ namespace SELDALIX.SSP.Tests
         }
 
         /// <summary>The main window with a licence of the features, made in the test.</summary>
-        private static MainForm StartMainWindow(params string[] features)
+        internal static MainForm StartMainWindow(params string[] features)
         {
             // The health check worker Program.Main makes before the main window (its timer runs it).
             if (Program.WebServiceHealth == null)
@@ -306,7 +306,7 @@ namespace SELDALIX.SSP.Tests
             return form;
         }
 
-        private static void CloseMainWindow(MainForm form)
+        internal static void CloseMainWindow(MainForm form)
         {
             foreach (Form child in form.MdiChildren)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
@@ -6,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Xsl;
 using SELDALIX.SSP.UserControls;
@@ -79,6 +81,41 @@ namespace SELDALIX.SSP.Tests
             PrintWML.CreatePrintout(false, calculation, screen, -1);
 
             Assert.Empty(ReportFiles().Except(before));
+        }
+
+        // Job 18, Two Stage: printed from a Two Stage tab opened after a Single Phase tab, the Printout
+        // button writes the system's document to its end with no error box (none for the overall heat
+        // transfer coefficient row); the unit's TOTALS hold its total weight and DIMENSIONS stand over A to F.
+        [Fact]
+        public void TwoStagePrintoutFromASecondTabWritesItsDocumentToTheEnd()
+        {
+            MainForm form = CalculationScreenTests.StartMainWindow("SINGLEPHASE", "TWOSTAGEAPPLICATION");
+            List<string> boxes = new List<string>();
+            try
+            {
+                CalculationScreenTests.StartFromStartPage<Calculation>(form, "Single Phase").Calculate();
+                form.AddStartTab();
+                CalculationScreenTests.StartFromStartPage<ApplicationCalculation>(form, "Two Stage").Calculate();
+                ToolStripSplitButton print = (ToolStripSplitButton)CalculationScreenTests.Field(form, "toolStripSplitButtonPrints");
+                string[] before = ReportFiles();
+
+                CalculationScreenTests.Answering(() => Record.Exception(() => print.PerformButtonClick()), box => { boxes.Add(box.Text); return false; });
+
+                XmlDocument report = new XmlDocument();
+                report.Load(Assert.Single(ReportFiles().Except(before)));
+                XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
+                ns.AddNamespace("w", WordML);
+                List<string> texts = report.SelectNodes("//w:t", ns).Cast<XmlNode>().Select(t => t.InnerText).ToList();
+                Assert.Empty(boxes);
+                Assert.Equal("Total weight", texts[texts.LastIndexOf("TOTALS") + 1]);
+                int dimensions = texts.LastIndexOf("DIMENSIONS");
+                Assert.Equal("A", texts[dimensions + 1]);
+                Assert.Equal(new[] { "A", "B", "C", "D", "F" }, texts.Skip(dimensions + 1).Where(t => t.Length == 1));
+            }
+            finally
+            {
+                CalculationScreenTests.CloseMainWindow(form);
+            }
         }
 
         // Job 19: exporting all results writes a workbook sheet with the header and unit rows and a row per
