@@ -221,6 +221,8 @@ namespace SELDALIX.SSP
             ApplicationResult r = new ApplicationResult();
             r.HeatExchanger = main.HeatExchanger;
             r.Description = Name;
+            // Systems are sized at their design load, never to a weighted load condition: each is recommended.
+            r.isRecommendedCalculation = true;
             foreach (FluidInput fi in m_FluidInputs)
                 r.Fluids.Add(fi);
             double pf = 0;

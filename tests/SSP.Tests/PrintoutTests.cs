@@ -118,6 +118,31 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
+        // Job 18: Printout > English > All prints a Two Stage result (unweighted, so recommended) with no box.
+        [Fact]
+        public void LanguageAllPrintsATwoStageResult()
+        {
+            MainForm form = CalculationScreenTests.StartMainWindow("TWOSTAGEAPPLICATION");
+            List<string> boxes = new List<string>();
+            try
+            {
+                CalculationScreenTests.StartFromStartPage<ApplicationCalculation>(form, "Two Stage").Calculate();
+                ToolStripSplitButton print = (ToolStripSplitButton)CalculationScreenTests.Field(form, "toolStripSplitButtonPrints");
+                ToolStripMenuItem english = print.DropDownItems.Cast<ToolStripMenuItem>().First(item => (string)item.Tag == "en");
+                string[] before = ReportFiles();
+
+                CalculationScreenTests.Answering(() => Record.Exception(() => english.DropDownItems.Cast<ToolStripItem>().First(item => item.Text == "All").PerformClick()),
+                    box => { boxes.Add(box.Text); return false; });
+
+                Assert.Empty(boxes);
+                Assert.Single(ReportFiles().Except(before));
+            }
+            finally
+            {
+                CalculationScreenTests.CloseMainWindow(form);
+            }
+        }
+
         // Job 19: exporting all results writes a workbook sheet with the header and unit rows and a row per
         // result; exporting the selected result to the same file appends its row to that sheet.
         [Fact]
