@@ -210,7 +210,7 @@ namespace SELDALIX.SSP.Tests
         /// Runs action while a timer answers the windows it opens modally: each new message box or
         /// modal form goes once to answer, and is closed when answer does not take it.
         /// </summary>
-        private static void Answering(Action action, Func<Form, bool> answer = null)
+        internal static void Answering(Action action, Func<Form, bool> answer = null)
         {
             HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -243,7 +243,7 @@ namespace SELDALIX.SSP.Tests
             return yes != null;
         }
 
-        private static object Field(object owner, string name)
+        internal static object Field(object owner, string name)
         {
             return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
