@@ -136,7 +136,9 @@ namespace SELDALIX.SSP.DataGridViewWithCategorys
         }
 
         /// <summary>
-        /// Replaces the rows by one heading row per category, in the collection's order.
+        /// Replaces the rows by one heading row per category, in the collection's order. Every row
+        /// gets a style of its own: under Mono a new row shares RowTemplate's style, so a heading's
+        /// font or a fixed row's Snow would go to every row, and stay for the next article's rows.
         /// </summary>
         public void AddCategorysToDGV(CategoryCollection categories)
         {
@@ -146,7 +148,7 @@ namespace SELDALIX.SSP.DataGridViewWithCategorys
             {
                 int index = Rows.Add();
                 Rows[index].Tag = category.Name;
-                Rows[index].DefaultCellStyle.Font = category.Font;
+                Rows[index].DefaultCellStyle = new DataGridViewCellStyle(RowTemplate.DefaultCellStyle) { Font = category.Font };
                 category.RowCount = 0;
             }
         }
@@ -175,6 +177,7 @@ namespace SELDALIX.SSP.DataGridViewWithCategorys
             }
             int index = heading + category.RowCount + 1;
             Rows.Insert(index, values);
+            Rows[index].DefaultCellStyle = new DataGridViewCellStyle(RowTemplate.DefaultCellStyle);
             if (CheckboxColumnIndex >= 0)
             {
                 Rows[index].Cells[CheckboxColumnIndex].Value = false;

@@ -590,9 +590,9 @@ namespace SELDALIX.SSP
                         {
                             UserControls.Calculation_Basket newCalBasket = new UserControls.Calculation_Basket();
                             newCalBasket.SelectCalculatedResult();
-                            // The selected row of the new basket gives the index of the product
-                            // the quote starts from.
-                            int index = newCalBasket.tvgvProducts.CurrentRow.Index;
+                            // The selected row of the new basket gives the ProductIndex (its Tag's
+                            // first element) of the product the quote starts from.
+                            int index = Convert.ToInt32(((string[])newCalBasket.tvgvProducts.CurrentRow.Tag)[0]);
                             BrowseProducts_StartQuote(null, null, index);
                         }
                     }

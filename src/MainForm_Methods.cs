@@ -90,11 +90,11 @@ namespace SELDALIX.SSP
                     // layout with 5 matches, or with more than 6, is not taken.
                     if (cFlag == 4 || cFlag==6)
                     {
-                        // This replaces the whole result array with the parts of the qualifying
-                        // layout split on ',' only. The loop bound then follows the new, shorter
-                        // array. If the new array is longer than the index, later entries are the
-                        // parts just produced.
-                        connectionlayout = connectionlayout[i].Split(',');
+                        // This replaces the whole result array with the sides of the qualifying
+                        // layout (split on '/'; each keeps its ','-separated ports). The loop bound
+                        // then follows the new, shorter array. If the new array is longer than the
+                        // index, later entries are the parts just produced.
+                        connectionlayout = connectionlayout[i].Split('/');
                     }
 
                 }

@@ -165,8 +165,8 @@ namespace SELDALIX.SSP
         }
         /// <summary>
         /// A printout image placed beside the rows of its value group. Position is the side the
-        /// layouts compare: "left" for an image beside the text (Horizontal), "right" for Right;
-        /// UnderText keeps its own name. Sorted by Index, like the value groups.
+        /// layouts compare: "left" for an image beside the text (Horizontal, and UnderText, which
+        /// no layout draws apart), "right" for Right. Sorted by Index, like the value groups.
         /// </summary>
         private class CBEImage : IComparable
         {
@@ -185,7 +185,7 @@ namespace SELDALIX.SSP
                 this.sImageName = sImageName;
                 this.sSourceClass = sSourceClass;
                 this.horizontalAlignment = horizontalAlignment;
-                this.Position = position == PrintoutImage.ImagePosition.Horizontal ? "left" : position.ToString().ToLowerInvariant();
+                this.Position = position == PrintoutImage.ImagePosition.Right ? "right" : "left";
                 this.valueGroup = valueGroup;
             }
 

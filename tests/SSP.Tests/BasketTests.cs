@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -578,6 +579,104 @@ namespace SELDALIX.SSP.Tests
 
             Assert.Equal(AddingProductToPBSetting.NotAppending, Settings.Default.AddingProductToBasketSetting);
             Assert.Equal("NotAppending", mode.Text);
+        }
+
+        /// <summary>
+        /// Quotes what start quotes (OK in the product selector, the quote dialog for "Customer AB")
+        /// and gives the quote's text, its tags left out.
+        /// </summary>
+        private static string QuoteText(Action start)
+        {
+            string preview = DeletedPreview();
+            Answering(start, form =>
+            {
+                if (form is ProductSelect)
+                    Click(((ProductSelect)form).calculation_ProdSel1, "btnOk_Click");
+                else
+                    QuoteForCustomer(form);
+            });
+            return TextOf(File.ReadAllText(preview));
+        }
+
+        private void ToolbarQuote()
+        {
+            Field<ToolStripItem>(m_Form, "tsbTheQuote").PerformClick();
+        }
+
+        private static string TextOf(string html)
+        {
+            return Regex.Replace(Regex.Replace(html, "<[^>]+>", " "), @"\s+", " ");
+        }
+
+        // Job 24 after a delete: with the basket's first entry deleted in the browser, its rows'
+        // positions are no longer their ProductIndex values; the toolbar quote still prints the
+        // product just chosen (B10T), not the entry whose ProductIndex is its position (B25T).
+        [Fact]
+        public void ToolbarQuoteAfterADeleteInTheBrowserQuotesTheChosenProduct()
+        {
+            CalculationResult result = CalculatedResult();
+            ExportToBasket(result);
+            ExportToBasket(result);
+            CalculatedInMainWindow(101);
+            Answering(() => Field<ToolStripItem>(m_Form, "tsbProductBrows").PerformClick(), form => form.BeginInvoke((Action)delegate
+            {
+                Calculation_Basket basket = Field<Calculation_Basket>(form, "calculation_Basket1");
+                basket.SelectFirstArticle();
+                Click(basket, "btnDelete_Click");
+                form.Close();
+            }));
+
+            Assert.Contains("Heat exchanger : 10THMx", QuoteText(ToolbarQuote));
+        }
+
+        // Job 24, normal quote of a result (its row's Quote): the sketch's Dimensions group prints
+        // its A-F rows, once, and the Totals group keeps its heading.
+        [Fact]
+        public void NormalQuotePrintsTheDimensionRows()
+        {
+            Calculation tab = CalculatedInMainWindow(102);
+
+            string quote = QuoteText(() => Click(tab.calculation_Result1, "tsmiQuote_Click"));
+
+            Assert.Contains("TOTALS", quote);
+            Assert.Contains("DIMENSIONS A mm 526 +/-1 B mm 119 +/-1 C mm 470 +/-1 D mm 63.0 +/-1 F mm 28.7 +/-3%", quote);
+            Assert.Equal(quote.IndexOf(" A mm "), quote.LastIndexOf(" A mm "));
+        }
+
+        // Job 24: the quote's connection locations list each side's own ports, as the product
+        // selector draws the layout F1,F3/F4,F2 (side 1 on F1 and F3, side 2 on F4 and F2).
+        [Fact]
+        public void QuoteConnectionLocationsListEachSidesPorts()
+        {
+            CalculatedInMainWindow(102);
+
+            Assert.Contains("Connection locations in/out F1,F3 F4,F2", QuoteText(ToolbarQuote));
+        }
+
+        // Job 23: in the product selector, once the second article (10-0002) is chosen, the first
+        // one's fixed accessory 3001 is offered unticked, a click on its box ticks it, and OK adds it.
+        [Fact]
+        public void AccessoryFixedForTheFirstArticleCanBeTickedForTheSecond()
+        {
+            CalculatedInMainWindow(101);
+
+            Answering(() => Field<ToolStripItem>(m_Form, "tsbProductSelector").PerformClick(), form => form.BeginInvoke((Action)delegate
+            {
+                Calculation_ProdSel panel = ((ProductSelect)form).calculation_ProdSel1;
+                Calculation_Articles articles = Field<Calculation_Articles>(panel, "calculation_Articles1");
+                DataGridView grid = Field<DataGridView>(articles, "dgvAN");
+                DataGridViewRow second = grid.Rows.Cast<DataGridViewRow>().First(r => "10-0002".Equals(r.Cells["BaseArtNo"].Value));
+                grid.CurrentCell = second.Cells["BaseArtNo"];
+                articles.GetType().GetMethod("gvProductSelector_CellClick", Private).Invoke(articles, new object[] { grid, new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, second.Index) });
+                DataGridView accessories = articles.calculation_Accessories1.dgvAcc;
+                DataGridViewRow insulation = accessories.Rows.Cast<DataGridViewRow>().First(r => r.Tag == null && "3001".Equals(r.Cells[1].Value));
+                accessories.CurrentCell = insulation.Cells[0];
+                typeof(DataGridView).GetMethod("OnCellMouseClick", Private).Invoke(accessories,
+                    new object[] { new DataGridViewCellMouseEventArgs(0, insulation.Index, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)) });
+                Click(panel, "btnOk_Click");
+            }));
+
+            Assert.Equal("3001/D-3001/Both", ProductBasketDataBase.ReadPBSdfData().Rows[0]["AddArtNo1"]);
         }
     }
 }
