@@ -96,7 +96,7 @@ namespace SELDALIX.SSP.UserControls
                 radBtn.Tag = m_Calculation.CalculationTypes[i];
                 radBtn.AutoSize = true;
                 radBtn.TabIndex = TabOrder++;
-                radBtn.Checked = m_Calculation.CalculationTypes[i] == m_Calculation.CalculationType;
+                radBtn.Checked = m_Calculation.CalculationTypes[i].Text == m_Calculation.CalculationType.Text;
                 radBtn.CheckedChanged += new EventHandler(radBtn_CheckedChanged);
                 pInputsTop.Controls.Add(radBtn);
             }

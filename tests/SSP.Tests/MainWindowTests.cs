@@ -359,7 +359,7 @@ namespace SELDALIX.SSP.Tests
         }
 
         // Job 8: the tab's right-click Copy opens a second tab of the same calculation with the
-        // inputs the first tab has now.
+        // inputs and the calculation type the first tab has now.
         [Fact]
         public void TabCopyOpensASecondTabWithTheSameInputs()
         {
@@ -373,6 +373,7 @@ namespace SELDALIX.SSP.Tests
             Answering(() => form.OpenCalculation(saved));
             Calculation original = (Calculation)form.GetActiveCalculation();
             original.CalculationData.InputValues["InTemp1"].Value = 80;
+            ((RadioButton)original.Controls.Find("radBtnRating", true)[0]).Checked = true;
 
             Answering(() =>
             {
@@ -386,6 +387,7 @@ namespace SELDALIX.SSP.Tests
             Assert.NotSame(original.CalculationData, copy.CalculationData);
             Assert.Equal(80, copy.CalculationData.InputValues["InTemp1"].Value.Value, 6);
             Assert.Equal(15, copy.CalculationData.InputValues["InTemp2"].Value.Value, 6);
+            Assert.True(((RadioButton)copy.Controls.Find("radBtnRating", true)[0]).Checked);
         }
 
         // Job 7: when the main window closes it saves the user settings (here the remembered
