@@ -223,16 +223,16 @@ namespace SELDALIX.SSP.UserControls
         private Control CreateInputGroup()
         {
             TableLayoutPanelEX newTable = CreateTable(3);
-            Column[] columns = new Column[2];
+            Column[] columns = new Column[3];
             foreach (SSPValue value in m_Calculation.InputValues)
             {
-                if (value.Column != null && value.Column.Index < 2)
-                    columns[value.Column.Index] = value.Column;
+                if (value.Column != null)
+                    columns[SideColumn(value.Column)] = value.Column;
             }
-            for (int i = 0; i < columns.Length; i++)
+            for (int i = 1; i < columns.Length; i++)
             {
                 if (columns[i] != null)
-                    newTable.Controls.Add(CreateLabel(GetControlName(InputGroup, columns[i].Name) + "_Lbl", columns[i].Text), i + 1, 0);
+                    newTable.Controls.Add(CreateLabel(GetControlName(InputGroup, columns[i].Name) + "_Lbl", columns[i].Text), i, 0);
             }
             AddRow(newTable);
 
@@ -248,9 +248,18 @@ namespace SELDALIX.SSP.UserControls
                 }
                 Control control = CreateControl(values[i]);
                 if (control != null)
-                    newTable.Controls.Add(control, values[i].Column != null ? values[i].Column.Index + 1 : 1, newTable.RowCount - 1);
+                    newTable.Controls.Add(control, SideColumn(values[i].Column), newTable.RowCount - 1);
             }
             return CreateGroup(InputGroup, FormTranslator.Translate("SELDALIX.SSP.Text.Inputs", Properties.Settings.Default.WorkingLanguage, "Inputs"), newTable);
+        }
+
+        /// <summary>
+        /// The table column of a value's side, read from its column's Index as the application
+        /// input reads it (10 side 1, 20 side 2); no column is side 1.
+        /// </summary>
+        private static int SideColumn(Column column)
+        {
+            return column != null && column.Index == 20 ? 2 : 1;
         }
 
         private Control CreateControl(SSPValue sSPValue)

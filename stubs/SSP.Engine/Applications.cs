@@ -44,7 +44,8 @@ namespace SELDALIX.SSP
             Method.WarningType = CoreWarningType.Warning;
             InputColumns.Add(Sizing.Side1Column);
             InputColumns.Add(Sizing.Side2Column);
-            AddInput("Heatexchanger", "Heat exchanger", "HeatExchanger", -1, null);
+            // The first row, of its own: the input screen reads a row -1 as the row before.
+            AddInput("Heatexchanger", "Heat exchanger", "HeatExchanger", -2, null);
             AddInput("Channel", "Port switch", "ChannelFlip", 100, null);
         }
 

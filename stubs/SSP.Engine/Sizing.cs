@@ -112,8 +112,8 @@ namespace SELDALIX.SSP
     {
         public const int MaxParallelUnits = 10;
 
-        public static readonly Column Side1Column = new Column("Side1", 0, "Side 1");
-        public static readonly Column Side2Column = new Column("Side2", 1, "Side 2");
+        public static readonly Column Side1Column = new Column("Side1", 10, "Side 1");
+        public static readonly Column Side2Column = new Column("Side2", 20, "Side 2");
 
         /// <summary>A new input or output value in the default unit of unitGroup (null: a count, "-": a ratio).</summary>
         public static SSPValue NewValue(string name, int index, string text, string unitGroup, string controlType)

@@ -559,5 +559,36 @@ namespace SELDALIX.SSP.Tests
                 CloseMainWindow(form);
             }
         }
+
+        // Job 11: in a Two Stage tab each input stands in the row of its label and under the label of
+        // its side (side 1 in the table's column 1, side 2 in column 3); the exchanger box has a row
+        // and label of its own.
+        [Fact]
+        public void TwoStageInputsStandUnderTheirLabelsAndSides()
+        {
+            IApplication application = (IApplication)Start(DefaultQuickstarts().First(n => n.Attributes["name"].Value == "Two Stage"));
+            ApplicationCalculation tab = new ApplicationCalculation(application, new License(), CALCULATIONINTERFACETYPE.IAPPLICATION);
+            Form form = Host(tab);
+            try
+            {
+                Func<string, TableLayoutPanelCellPosition> cell = name =>
+                {
+                    Control control = tab.Controls.Find("Radiator_" + name, true)[0];
+                    return ((TableLayoutPanel)control.Parent).GetPositionFromControl(control);
+                };
+                int row = cell("InTemp1_Lbl").Row;
+                Assert.Equal(new TableLayoutPanelCellPosition(1, 0), cell("Side1_Lbl"));
+                Assert.Equal(new TableLayoutPanelCellPosition(3, 0), cell("Side2_Lbl"));
+                Assert.Equal(new TableLayoutPanelCellPosition(1, row), cell("InTemp1"));
+                Assert.Equal(new TableLayoutPanelCellPosition(3, row), cell("InTemp2"));
+                Assert.Equal(cell("Heatexchanger_Lbl").Row, cell("Heatexchanger").Row);
+            }
+            finally
+            {
+                tab.TabClosing();
+                form.Dispose();
+            }
+        }
+
     }
 }
