@@ -338,6 +338,9 @@ namespace SELDALIX.SSP.UserControls
                         }
                         break;
                 }
+                // The height of the input groups, which ApplicationCalculation gives the input
+                // pane (with a margin) when the calculation is set.
+                m_MinSize.Height = flowLPGroupInputs.Height;
             }
             setControlLayout();
         }

@@ -590,5 +590,31 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
+        // Jobs 3 and 11: beside a Two Stage tab, the tab strip's "+" opens a start page whose District
+        // Energy opens without an error (its input pane was laid out 100 px high while its calculation
+        // was set, below its button panel) and with its Calculate button in view.
+        [Fact]
+        public void NewTabBesideATwoStageTabOpensAnApplicationWithoutError()
+        {
+            MainForm form = StartMainWindow("TWOSTAGEAPPLICATION", "DISTRICTENERGYAPPLICATION");
+            List<Exception> errors = new List<Exception>();
+            ThreadExceptionEventHandler error = (sender, e) => errors.Add(e.Exception);
+            Application.ThreadException += error;
+            try
+            {
+                StartFromStartPage<ApplicationCalculation>(form, "Two Stage");
+                ((MDITabStrip)Field(form, "mdiTabStrip1")).Items["newbutton"].PerformClick();
+                ApplicationCalculation tab = StartFromStartPage<ApplicationCalculation>(form, "District Energy");
+
+                Assert.Empty(errors);
+                Control calculate = tab.Controls.Find("btnCalculate", true)[0];
+                Assert.True(tab.calculation_Input_21.ClientRectangle.Contains(tab.calculation_Input_21.RectangleToClient(calculate.RectangleToScreen(calculate.ClientRectangle))));
+            }
+            finally
+            {
+                Application.ThreadException -= error;
+                CloseMainWindow(form);
+            }
+        }
     }
 }
