@@ -168,13 +168,11 @@ namespace SELDALIX.SSP.Tests
                 CalculationScreenTests.StartFromStartPage<ApplicationCalculation>(form, "Two Stage").Calculate();
                 ToolStripSplitButton print = (ToolStripSplitButton)CalculationScreenTests.Field(form, "toolStripSplitButtonPrints");
                 ToolStripMenuItem english = print.DropDownItems.Cast<ToolStripMenuItem>().First(item => (string)item.Tag == "en");
-                string[] before = ReportFiles();
 
-                CalculationScreenTests.Answering(() => Record.Exception(() => english.DropDownItems.Cast<ToolStripItem>().First(item => item.Text == "All").PerformClick()),
-                    box => { boxes.Add(box.Text); return false; });
+                PrintedRows(() => CalculationScreenTests.Answering(english.DropDownItems.Cast<ToolStripItem>().First(item => item.Text == "All").PerformClick,
+                    box => { boxes.Add(box.Text); return false; }));
 
                 Assert.Empty(boxes);
-                Assert.Single(ReportFiles().Except(before));
             }
             finally
             {
