@@ -25,11 +25,12 @@ namespace SELDALIX.SSP.Utilities
 				if ((CalcResult.OutputValues["Density1"] != null) && (CalcResult.OutputValues["Density2"] != null))
 				{
 					double min_Weight = Convert.ToDouble(DimMinRangeCalculated[0]);
-					// Density is divided by 1000 before multiplying by the hold-up volume. For
-					// example, 998 becomes 0.998, so a hold-up of 10 adds 9.98.
-					double? density_1 = CalcResult.OutputValues["Density1"].Value / 1000;
+					// The density in kg/m³ (its SI value, whatever the user's units) is divided by
+					// 1000 before multiplying by the hold-up volume. For example, 998 becomes 0.998,
+					// so a hold-up of 10 adds 9.98.
+					double? density_1 = CalcResult.OutputValues["Density1"].SIValue / 1000;
 					double hui = Convert.ToDouble(max_HoldUpVolumeInner);
-					double? density_2 = CalcResult.OutputValues["Density2"].Value / 1000;
+					double? density_2 = CalcResult.OutputValues["Density2"].SIValue / 1000;
 					double huo = Convert.ToDouble(max_HoldUpVolumeOuter);
 					min_WeightFilled = min_Weight + density_1 * hui + density_2 * huo;
 					min_WeightFilled = Math.Round(Convert.ToDouble(min_WeightFilled), 2);
@@ -44,9 +45,9 @@ namespace SELDALIX.SSP.Utilities
 						if ((CalcResult.OutputValues["Density1"] != null) && (CalcResult.OutputValues["Density2"] != null))
 						{
 							double min_Weight = Convert.ToDouble(DimMinRangeCalculated[1]);
-							double? density_1 = CalcResult.OutputValues["Density1"].Value / 1000;
+							double? density_1 = CalcResult.OutputValues["Density1"].SIValue / 1000;
 							double hui = Convert.ToDouble(max_HoldUpVolumeInner);
-							double? density_2 = CalcResult.OutputValues["Density2"].Value / 1000;
+							double? density_2 = CalcResult.OutputValues["Density2"].SIValue / 1000;
 							double huo = Convert.ToDouble(max_HoldUpVolumeOuter);
 							min_WeightFilled = min_Weight + density_1 * hui + density_2 * huo;
 							min_WeightFilled = Math.Round(Convert.ToDouble(min_WeightFilled), 2);

@@ -492,7 +492,7 @@ namespace SELDALIX.SSP
     /// District energy substation rated at its standard load and at the part loads given (each a
     /// component result after the standard load's): the secondary flow follows the load at the
     /// same temperatures, the primary flow is what the sized exchanger needs for that load. The
-    /// weighted LMTD weighs the LMTDs.
+    /// weighted LMTD weighs the LMTDs; the system's heat load is the standard load's.
     /// </summary>
     [Serializable]
     public class DistrictEnergyApplication : ApplicationMethod
@@ -524,7 +524,7 @@ namespace SELDALIX.SSP
             foreach (CalculationResult r in standard.Calculate(standard.Method.SolveDuty()))
             {
                 List<CalculationResult> components = new List<CalculationResult> { r };
-                List<object> outputs = new List<object>();
+                List<object> outputs = new List<object> { "HeatLoad", "Heat load", "Power", r.OutputValues["HeatLoad"].SIValue };
                 double weightedSum = 0, weights = 0;
                 for (int i = 0; i < Loads.Length; i++)
                 {

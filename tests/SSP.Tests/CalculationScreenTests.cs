@@ -590,6 +590,28 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
+        // Job 11: each District Energy result row shows the system's heat load (its standard load's), as
+        // the other applications' rows show theirs.
+        [Fact]
+        public void DistrictEnergyResultRowsShowTheirHeatLoad()
+        {
+            MainForm form = StartMainWindow("DISTRICTENERGYAPPLICATION");
+            try
+            {
+                ApplicationCalculation tab = StartFromStartPage<ApplicationCalculation>(form, "District Energy");
+                tab.Calculate();
+                DataGridView grid = (DataGridView)tab.Controls.Find("treeGridViewResults", true)[0];
+                IApplication application = (IApplication)tab.CalculationData;
+
+                Assert.Equal(application.Results.Cast<ApplicationResult>().Select(r => r.ComponentCalculationResults[0].OutputValues["HeatLoad"].FormattedValue),
+                    grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["HeatLoad"].FormattedValue));
+            }
+            finally
+            {
+                CloseMainWindow(form);
+            }
+        }
+
         // Jobs 3 and 11: beside a Two Stage tab, the tab strip's "+" opens a start page whose District
         // Energy opens without an error (its input pane was laid out 100 px high while its calculation
         // was set, below its button panel) and with its Calculate button in view.

@@ -254,6 +254,35 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
+        // Jobs 18, 20: with Units : US the filled weight is the empty weight plus the fluids' hold-up mass,
+        // as in metric, in lb (it took the density in lb/ft³ as kg/m³, so it printed the empty weight).
+        [Fact]
+        public void UsPrintoutFilledWeightHoldsTheFluid()
+        {
+            ICalculation calculation;
+            Calculation screen = SinglePhaseScreen(out calculation);
+            screen.Calculate();
+            Func<double[]> weights = () =>
+            {
+                string[][] rows = PrintedRows(() => screen.CreatePrintout(false, "All"));
+                return new[] { "Total weight empty", "Total weight filled" }.Select(name => double.Parse(rows.First(r => r[0] == name)[3].Split(' ')[0])).ToArray();
+            };
+            double[] metric = weights();
+            try
+            {
+                SettingsTools.DefaultMeasuringSystem = MeasuringSystem.US;
+                double[] us = weights();
+
+                Assert.True(metric[1] > metric[0]);
+                Assert.Equal((metric[1] - metric[0]) * 2.20462, us[1] - us[0], 0.35);
+            }
+            finally
+            {
+                SettingsTools.DefaultMeasuringSystem = MeasuringSystem.Metric;
+                Properties.Settings.Default.Save();
+            }
+        }
+
         // Job 18 without Word: the report GenericWML writes (a header table, body text, a bordered table with
         // a picture) becomes Preview.html through XSLT.xslt, the stylesheet the program ships beside SSP.exe,
         // loaded as PrintPreviewWML.CreatePreview loads it.
