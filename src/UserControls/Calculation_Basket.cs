@@ -228,8 +228,13 @@ namespace SELDALIX.SSP.UserControls
                 MessageBox.Show(Translate("NoProductSelected", "Select a product in the basket first."), "Quote", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
+            int selected = tvgvProducts.CurrentRow.Index;
             if (StartQuote != null)
                 StartQuote(this, e, ProductIndexOf(tvgvProducts.CurrentRow));
+            // The quote may have had the product selector complete the entry's article.
+            ChangeInProducts();
+            if (selected < tvgvProducts.Rows.Count)
+                tvgvProducts.CurrentCell = tvgvProducts.Rows[selected].Cells[0];
         }
 
         /// <summary>

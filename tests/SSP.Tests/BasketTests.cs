@@ -426,6 +426,41 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(new[] { "Products", "ProductSelect" }, opened);
         }
 
+        // Job 24 from the browser: a basket entry added from a result without an article gets one in
+        // the product selector the browser's Quote opens; the entry then holds the article's product
+        // code, material and ratings, the quote prints them as the quote of a new entry of that article
+        // does, and the browser lists the article.
+        [Fact]
+        public void BrowserQuoteOfAnEntryWithoutArticlePrintsTheChosenArticle()
+        {
+            Calculation tab = CalculatedInMainWindow(102);
+            string preview = DeletedPreview();
+            object listed = null;
+
+            Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form =>
+            {
+                if (form is Products)
+                    form.BeginInvoke((Action)delegate
+                    {
+                        Calculation_Basket basket = Field<Calculation_Basket>(form, "calculation_Basket1");
+                        Click(basket, "btnQuote_Click");
+                        listed = basket.tvgvProducts.CurrentRow.Cells["ArtNo"].Value;
+                        form.Close();
+                    });
+                else if (form is ProductSelect)
+                    Click(((ProductSelect)form).calculation_ProdSel1, "btnOk_Click");
+                else
+                    QuoteForCustomer(form);
+            });
+
+            System.Data.DataRow entry = ProductBasketDataBase.ReadPBSdfData().Rows[0];
+            Assert.Equal(new object[] { "AISI 316", "31", "45", "225" }, new[] { "PlateMaterial", "MaxWorkPress", "TestPress", "MaxWorkTemp" }.Select(c => entry[c]));
+            string quote = TextOf(File.ReadAllText(preview));
+            Assert.Contains("Heat exchanger : 25THMx8/1P-SC-S", quote);
+            Assert.Contains("Plate material AISI 316 Max operating pressure bar 31 Test pressure bar 45 Max working temperature ºC 225", quote);
+            Assert.Equal("25-0001", listed);
+        }
+
         // Job 22 from the main window: the result's "Add to basket" adds it to the basket and opens
         // the Product Browser on it, the newest entry.
         [Fact]

@@ -179,7 +179,8 @@ namespace SELDALIX.SSP.UserControls.ProductSelector
                         : "null";
                 }
                 row["UserAction"] = "Edit";
-                ProductBasketDataBase.WriteSDFData();
+                ProductExport.GetInstance().CompleteProductInBasket(row, m_RowInSDFData,
+                    Array.IndexOf(ProductBasketDataBase.SDFData.Select("ProductIndex='" + m_RowInSDFData + "'"), row));
                 m_RowInBasket = m_RowInSDFData;
                 m_CurrentlyAddedProduct = (XmlElement)ProductBasketDataBase.GetProduct(m_RowInSDFData);
             }

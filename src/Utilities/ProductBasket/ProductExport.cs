@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -42,6 +44,51 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             m_ProductExport = new ProductExport();
 
             return m_ProductExport;
+        }
+
+        /// <summary>
+        /// Writes the article the product selector chose (ProductData) into a basket entry made
+        /// before one was chosen, as ExportToProductBasket writes a new entry of that article: row (the
+        /// entry's row of the basket data, whose columns become its CBE when the basket data are
+        /// written) gets the plate material and the ratings of the article's CBEMeas row, and the
+        /// entry's product element (of a system, its product at position) the product code (XPC) and,
+        /// in MiscData where the quote reads them, the plate material and ratings.
+        /// </summary>
+        internal void CompleteProductInBasket(DataRow row, int productIndex, int position)
+        {
+            DataRow[] materials = ProductData.ProdSelDataSet.Tables["XPCmaterial"].Select("Material='" + ProductData.ExXPC.Split('*')[3] + "'");
+            DataRow[] meas = ProductData.ProdSelDataSet.Tables["CBEMeas"].Select("XPC='" + ProductData.ExXPC + "'");
+            string[] values = new string[] { materials.Length > 0 ? materials[0]["Plate"].ToString() : string.Empty, string.Empty, string.Empty, string.Empty };
+            if (meas.Length > 0)
+            {
+                DataRow m = meas[0];
+                values[1] = CreateStringToShow(m["CH1PressAlt1"].ToString(), m["CH1PressAlt2"].ToString(), m["CH2PressAlt1"].ToString(), m["CH2PressAlt2"].ToString(), m["CH3PressAlt1"].ToString(), m["CH3PressAlt2"].ToString());
+                values[2] = CreateStringToShow(m["TestPressure1"].ToString(), "", m["TestPressure2"].ToString(), "", m["TestPressure3"].ToString(), "");
+                values[3] = CreateStringToShow(m["CH1TempAlt1"].ToString(), m["CH1TempAlt2"].ToString(), m["CH2TempAlt1"].ToString(), m["CH2TempAlt2"].ToString(), m["CH3TempAlt1"].ToString(), m["CH3TempAlt2"].ToString());
+            }
+            string[] columns = { "PlateMaterial", "MaxWorkPress", "TestPress", "MaxWorkTemp" };
+            string[] miscNames = { "Material", "MaxOpPressure", "TestPressure", "MaxWorkTemp" };
+            string[] units = { null, "bar", "bar", "ºC" };
+
+            XmlElement product = (XmlElement)ProductBasketDataBase.GetProduct(productIndex);
+            if (product.Name == "System")
+                product = (XmlElement)product.SelectNodes("Product")[position];
+            product.SetAttribute("XPC", ProductData.ExXPC);
+            XmlElement miscData = product["MiscData"];
+            for (int i = 0; i < columns.Length; i++)
+            {
+                row[columns[i]] = values[i];
+                if (miscData[miscNames[i]] != null)
+                    miscData.RemoveChild(miscData[miscNames[i]]);
+                XmlElement element = AddPBXMLElement(miscNames[i], values[i], miscData);
+                if (units[i] != null)
+                    element.SetAttribute("Unit", units[i]);
+            }
+            string folder = Properties.Settings.Default.SDFDataPath;
+            if (folder.Equals("") || !Directory.Exists(folder))
+                folder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\SELDALIX\\SSP\\Products";
+            product.OwnerDocument.Save(folder + "\\" + Properties.Settings.Default.ProductBasketFileName);
+            ProductBasketDataBase.WriteSDFData();
         }
 
         /// <summary>
