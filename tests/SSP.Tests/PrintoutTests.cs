@@ -229,52 +229,29 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("DIMENSIONS", heading("A"));
         }
 
-        // Jobs 18, 20: with Units : US the dimensions print in inches, converted once from the metric ones.
+        // Jobs 18, 20: with Units : US the dimensions print in inches, converted once from the metric ones,
+        // and the filled weight is the empty weight plus the fluids' hold-up mass, as in metric, in lb (it
+        // took the density in lb/ft³ as kg/m³, so it printed the empty weight).
         [Fact]
-        public void UsPrintoutShowsTheDimensionsConvertedOnce()
+        public void UsPrintoutShowsTheDimensionsAndWeightsConvertedOnce()
         {
             ICalculation calculation;
             Calculation screen = SinglePhaseScreen(out calculation);
             screen.Calculate();
-            Func<string[]> dimensionA = () => PrintedRows(() => screen.CreatePrintout(false, "All"))
-                .Select(r => r.SkipWhile(c => c != "A").Skip(1).ToArray()).First(c => c.Length > 0);
-            string[] metric = dimensionA();
+            Func<string[][]> print = () => PrintedRows(() => screen.CreatePrintout(false, "All"));
+            Func<string[][], string[]> dimensionA = rows => rows.Select(r => r.SkipWhile(c => c != "A").Skip(1).ToArray()).First(c => c.Length > 0);
+            Func<string[][], double[]> weights = rows => new[] { "Total weight empty", "Total weight filled" }
+                .Select(name => double.Parse(rows.First(r => r[0] == name)[3].Split(' ')[0])).ToArray();
+            string[][] metric = print();
             try
             {
                 SettingsTools.DefaultMeasuringSystem = MeasuringSystem.US;
-                string[] us = dimensionA();
+                string[][] us = print();
 
-                Assert.Equal(new[] { "mm", "in" }, new[] { metric[0], us[0] });
-                Assert.Equal(double.Parse(metric[1].Split(' ')[0]) / 25.4, double.Parse(us[1].Split(' ')[0]), 1);
-            }
-            finally
-            {
-                SettingsTools.DefaultMeasuringSystem = MeasuringSystem.Metric;
-                Properties.Settings.Default.Save();
-            }
-        }
-
-        // Jobs 18, 20: with Units : US the filled weight is the empty weight plus the fluids' hold-up mass,
-        // as in metric, in lb (it took the density in lb/ft³ as kg/m³, so it printed the empty weight).
-        [Fact]
-        public void UsPrintoutFilledWeightHoldsTheFluid()
-        {
-            ICalculation calculation;
-            Calculation screen = SinglePhaseScreen(out calculation);
-            screen.Calculate();
-            Func<double[]> weights = () =>
-            {
-                string[][] rows = PrintedRows(() => screen.CreatePrintout(false, "All"));
-                return new[] { "Total weight empty", "Total weight filled" }.Select(name => double.Parse(rows.First(r => r[0] == name)[3].Split(' ')[0])).ToArray();
-            };
-            double[] metric = weights();
-            try
-            {
-                SettingsTools.DefaultMeasuringSystem = MeasuringSystem.US;
-                double[] us = weights();
-
-                Assert.True(metric[1] > metric[0]);
-                Assert.Equal((metric[1] - metric[0]) * 2.20462, us[1] - us[0], 0.35);
+                Assert.Equal(new[] { "mm", "in" }, new[] { dimensionA(metric)[0], dimensionA(us)[0] });
+                Assert.Equal(double.Parse(dimensionA(metric)[1].Split(' ')[0]) / 25.4, double.Parse(dimensionA(us)[1].Split(' ')[0]), 1);
+                Assert.True(weights(metric)[1] > weights(metric)[0]);
+                Assert.Equal((weights(metric)[1] - weights(metric)[0]) * 2.20462, weights(us)[1] - weights(us)[0], 0.35);
             }
             finally
             {
