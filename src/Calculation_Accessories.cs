@@ -496,7 +496,7 @@ namespace SELDALIX.SSP
             }
              // Miscellaneous accessories are the rows whose Side is 'NA'. The other path excludes
              // exactly these, so each list holds only its own kind.
-             strFilterArt = strFilterArt + "And Side LIKE'NA'";//Added for Misc. WB Side DT
+             strFilterArt = (strFilterArt == "") ? "Side LIKE'NA'" : strFilterArt + "And Side LIKE'NA'";//Added for Misc. WB Side DT
          }
           else
           {
@@ -565,7 +565,7 @@ namespace SELDALIX.SSP
       iWBTypeCount = 0;
 
       //reset lists
-      for (int iAcc = 0; iAcc < 10; iAcc++)
+      for (int iAcc = 0; iAcc < SelectedAccId.GetLength(0); iAcc++)
         for (int iAccPar = 0; iAccPar < 2; iAccPar++)
           SelectedAccId[iAcc, iAccPar] = null;
 
@@ -626,11 +626,10 @@ namespace SELDALIX.SSP
                 foreach (DataRow row in m_tblFilterAccessoriesData.Rows)
                 {
                   count++;
-                  if (row["ArtNo"].ToString().Equals(strAccOption))
+                  if (row["ArtNo"].ToString().Equals(strAccOption) && !localAccOptions.ContainsKey(strAccOption))
                   {
-                    // Dictionary.Add throws on a repeated key. An article that occurs twice in the
-                    // slots, or in two filtered rows, ends this method with an exception, as this
-                    // code runs outside the try block.
+                    // An article that occurs twice in the slots, or in two filtered rows, is
+                    // taken only once.
                     localAccOptions.Add(strAccOption, false);
                     // This list is kept in the same order as the keys, so index i of
                     // selectedAccType belongs to the i-th article copied into SelectedAccId below.
