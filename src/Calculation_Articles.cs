@@ -1194,7 +1194,7 @@ namespace SELDALIX.SSP {
 				{
 					selWarehouse = SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.SelWarehouse;
 				}
-				if (selWarehouse != null || selWarehouse.ToString().Equals("Standard"))
+				if (selWarehouse != null || "Standard".Equals(selWarehouse))
 				{
 					if (selWarehouse.Equals("All"))
 					{
@@ -1304,7 +1304,7 @@ namespace SELDALIX.SSP {
                                     // "green"; everything else gives grey.
                                     // SetUpToolTipTextForStockStatus and the NL replacement test
                                     // compare against these lower-case values.
-                                    if (drStock["U_QTY_AVAIL"] != null && !drStock["U_QTY_AVAIL"].Equals("") && Convert.ToInt16(drStock["U_QTY_AVAIL"]) > 0)
+                                    if (drStock["U_QTY_AVAIL"] != null && drStock["U_QTY_AVAIL"] != DBNull.Value && !drStock["U_QTY_AVAIL"].Equals("") && Convert.ToInt16(drStock["U_QTY_AVAIL"]) > 0)
                                     {
                                         objstockimg = objstockimggreenind;
                                         stockColor = "green";
@@ -1398,7 +1398,7 @@ namespace SELDALIX.SSP {
                                 if (stockValues.Length == 0)
                                 {
 								    DataRow drex;
-                                    if (selWarehouse.Equals("Unspecified") && !drBase["XpcType"].ToString().Contains("Q"))
+                                    if ("Unspecified".Equals(selWarehouse) && !drBase["XpcType"].ToString().Contains("Q"))
                                     {
                                         drex = m_tblBaseArtNoData.NewRow();
 
