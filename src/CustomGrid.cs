@@ -61,7 +61,7 @@ namespace SELDALIX.SSP
 
         /// <summary>
         /// Highlights the clicked column and makes it the working column. Any column other than 0
-        /// and 1 is treated as column 2.
+        /// and 1 is treated as column 2 when the grid has one.
         /// </summary>
         private void dgvRange_CellClick(object sender, DataGridViewCellEventArgs e)
         {
@@ -82,7 +82,7 @@ namespace SELDALIX.SSP
                 dgvRange.Columns[1].DefaultCellStyle.BackColor = Color.LightGray;
                 dgvRange.Columns[0].DefaultCellStyle.BackColor = Color.White;
             }
-            else
+            else if (dgvRange.Columns.Count > 2)
             {
                 m_SelectedGridColumn = 2;
                 dgvRange.Columns[2].DefaultCellStyle.BackColor = Color.LightGray;
@@ -216,16 +216,16 @@ namespace SELDALIX.SSP
                 dgvRange.BeginEdit(true);
 
                 // With two columns this tests for column 0. Tab moves down one row in the same
-                // column, except that from column 0 past row 7 it moves right to column 1 on the
-                // same row.
+                // column, except that from column 0 past row 7, or on the last row, it moves right
+                // to column 1 on the same row.
                 if (columnIndex == dgvRange.Columns.Count - 2)
                 {
-                    if (rowIndex < 8)
+                    if (rowIndex < 8 && rowIndex + 1 < dgvRange.RowCount)
                         dgvRange.CurrentCell = dgvRange[0, rowIndex + 1];
                     else
                         dgvRange.CurrentCell = dgvRange[1, rowIndex];
                 }
-                else
+                else if (rowIndex + 1 < dgvRange.RowCount)
                 {
                     dgvRange.CurrentCell = dgvRange[1, rowIndex + 1];
                 }
@@ -443,10 +443,15 @@ namespace SELDALIX.SSP
                         if (!Cell.ReadOnly)
                         {
                             // A null cell ends this row: the whole clipboard row is appended to
-                            // the table instead of being written cell by cell.
+                            // the table, from the current column, instead of being written cell by cell.
                             if (Cell.Value == null)
                             {
-                                dt.Rows.Add(aClipboardColumnContent);
+                                DataRow newRow = dt.NewRow();
+                                for (int i = 0; i < aClipboardColumnContent.Length && currentColumnIndex + i < dt.Columns.Count; i++)
+                                {
+                                    newRow[currentColumnIndex + i] = aClipboardColumnContent[i];
+                                }
+                                dt.Rows.Add(newRow);
                                 break;
                             }
 
