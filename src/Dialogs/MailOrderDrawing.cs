@@ -101,6 +101,15 @@ namespace SELDALIX.SSP.Dialogs
                         tbArticle.Text = plates;
                     }
                  }
+                 else
+                 {
+                     plates = String.Format("{0} {1} [Plates={2}]",
+                                            m_dtSelectedProducts.Rows[0]["ArtNo"].ToString(),
+                                            m_dtSelectedProducts.Rows[0]["ArtDesc"].ToString(),
+                                            m_dtSelectedProducts.Rows[0]["Plates1"].ToString());
+
+                     tbArticle.Text = plates;
+                 }
             }
             else
             {
@@ -126,6 +135,8 @@ namespace SELDALIX.SSP.Dialogs
                 btnApplyToAll.Enabled = false;
 
             ListPosition = 0;
+            if (m_dtSelectedProducts.Columns.Contains("Note"))
+                tbNote.Text = m_dtSelectedProducts.Rows[0]["Note"].ToString();
             // Goes through the property so tbMail shows the address too.
             MailAdress = email;
           
