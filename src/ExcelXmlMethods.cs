@@ -150,9 +150,8 @@ namespace SELDALIX.SSP
                         SSPValueCollection oldOPvals = new SSPValueCollection();
 
                         // The second component result borrows the units of the first component's
-                        // outputs for this row, and its outputs are then replaced with the copy
-                        // taken beforehand. resIndex stays at 1, so every later component also
-                        // goes through this path.
+                        // outputs for this row, and its outputs are then restored from the copy
+                        // taken beforehand. Later components are written with their own units.
                         if (resIndex == 1)
                         {
                             oldOPvals = mainAppResult.ComponentCalculationResults[1].OutputValues.Copy();
@@ -167,6 +166,7 @@ namespace SELDALIX.SSP
 
                             CreateExcelXmlOutputRown(calc, ref sheet, allCalcRes, AppHelp);
                             allCalcRes.OutputValues = oldOPvals;
+                            resIndex++;
                         }
                         else
                         {
@@ -196,6 +196,7 @@ namespace SELDALIX.SSP
 
                         CreateExcelXmlOutputRown(calc, ref sheet, singleCalcRes, AppHelp);
                         singleCalcRes.OutputValues = oldOPval;
+                        resIndex++;
                     }
                     else
                     {
@@ -495,8 +496,8 @@ namespace SELDALIX.SSP
 
                 for (int i = 0; i < calc.FluidInputs.Count; i++)
                 {
-                    // When a fluid is null its four columns are not written and rowIndex does not
-                    // advance, so every later cell shifts left compared with the header.
+                    // When a fluid is null its four columns are left empty and rowIndex still
+                    // advances by four, so later cells stay under their headers.
                     // GetInputFromExcelXml assumes a fixed four cells per fluid.
                     if (calc.FluidInputs[i].Fluid!=null)
                     {
@@ -512,6 +513,10 @@ namespace SELDALIX.SSP
                     row.Cells.Add(rowIndex, new ExcelXmlCell(rowIndex, calc.FluidInputs[i].Fluid.IsGAS.ToString()));
 
                     rowIndex++;
+                    }
+                    else
+                    {
+                        rowIndex += 4;
                     }
                 }
                 // parentId 0 starts the model family tree at the root. An empty result still
@@ -675,14 +680,14 @@ namespace SELDALIX.SSP
                         }
                         else
                         {
-                            SSPValueCollection outputValues = calc.EmptyResult.SortedOnIndex;
+                            SSPValueCollection outputValues = calc.Results.Count < 1 ? calc.EmptyResult.SortedOnIndex : calc.Results[0].OutputValues.SortedOnIndex;
                             if (outputValues[(string)obj] != null)
                             {
                                 headerRow.Cells.Add(rowIndex, new ExcelXmlCell(rowIndex, outputValues[(string)obj].Name));
 
                                 if (outputValues[(string)obj].Unit != null)
                                 {
-                                    unitRow.Cells.Add(rowIndex, new ExcelXmlCell(rowIndex, outputValues[(string)obj].Unit.UnitGroup.DefaultUnit.Name));
+                                    unitRow.Cells.Add(rowIndex, new ExcelXmlCell(rowIndex, outputValues[(string)obj].Unit.Name));
                                 }
                                 rowIndex++;
                             }
@@ -781,10 +786,17 @@ namespace SELDALIX.SSP
             for (int j = 0; j < fluidFilesInDir.Length; j++)
             {
                 XmlDocument myXmlDocument = new XmlDocument();
-                using (FileStream fileStream = new FileStream(fluidFilesInDir[j], FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
-                using (StreamReader sr = new StreamReader(fileStream))
+                try
                 {
-                    myXmlDocument.Load(sr);
+                    using (FileStream fileStream = new FileStream(fluidFilesInDir[j], FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                    using (StreamReader sr = new StreamReader(fileStream))
+                    {
+                        myXmlDocument.Load(sr);
+                    }
+                }
+                catch
+                {
+                    continue;
                 }
                 XmlNodeList singleFluidNodes = myXmlDocument.SelectNodes("SSP/Fluid");
                 foreach (XmlNode singleFluidNode in singleFluidNodes)
