@@ -368,7 +368,7 @@ namespace SELDALIX.SSP.Exchangers
                 // rewrite once and then clear the flag.
                 m_ListBoxClicked = true;
                 int stringPos = tbExchanger.SelectionStart;
-                int startIndex = tbExchanger.Text.LastIndexOf(m_AutoCompleteDelimiter, stringPos - 1) + 1;
+                int startIndex = stringPos == 0 ? 0 : tbExchanger.Text.LastIndexOf(m_AutoCompleteDelimiter, stringPos - 1) + 1;
                 int endIndex = tbExchanger.Text.IndexOf(m_AutoCompleteDelimiter, stringPos);
 
                 while (startIndex < tbExchanger.Text.Length && tbExchanger.Text[startIndex] == ' ')
@@ -408,7 +408,7 @@ namespace SELDALIX.SSP.Exchangers
                 if (!m_ListBoxClicked)
                 {
                     int stringPos = tbExchanger.SelectionStart;
-                    int startIndex = tbExchanger.Text.LastIndexOf(m_AutoCompleteDelimiter, stringPos - 1) + 1;
+                    int startIndex = stringPos == 0 ? 0 : tbExchanger.Text.LastIndexOf(m_AutoCompleteDelimiter, stringPos - 1) + 1;
                     int endIndex = this.tbExchanger.Text.IndexOf(m_AutoCompleteDelimiter, stringPos);
 
                     while (startIndex < tbExchanger.Text.Length && tbExchanger.Text[startIndex] == ' ')
