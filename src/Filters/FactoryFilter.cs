@@ -73,10 +73,10 @@ namespace SELDALIX.SSP.Filters
             if (result.UserData == null)
                 result.UserData = new HeatExchangerData();
 
-            // When a factory is already recorded on the result, it must match exactly and the
-            // table is not queried.
+            // When a factory is already recorded on the result, it must match the selection exactly,
+            // if one is made, and the table is not queried.
             if (((HeatExchangerData)result.UserData).Factory != null && ((HeatExchangerData)result.UserData).Factory.Length > 0)
-                return ((HeatExchangerData)result.UserData).Factory == this.m_Factory;
+                return string.IsNullOrEmpty(this.m_Factory) || ((HeatExchangerData)result.UserData).Factory == this.m_Factory;
 
             StringBuilder filter = new StringBuilder();
 
