@@ -253,7 +253,10 @@ namespace SELDALIX.SSP.Filters.StandardSizes {
 		}
 
 		private void AddParallel() {
-			m_RowIndex = 0;
+			m_RowIndex = m_StartRowIndex;
+			if (m_Warehouse != Warehouses.Stockholm && m_RowIndex < m_Stock.Count) {
+				CheckXpc((string)m_Stock[m_RowIndex]["XPC"]);
+			}
 			m_Parallel++;
 		}
 
@@ -462,7 +465,7 @@ namespace SELDALIX.SSP.Filters.StandardSizes {
 		string IFilterXPC.Warehouse {
             get
             {
-				return this.Warehouse.ToString();
+				return this.Warehouse;
 			}
 		}
 		#endregion
