@@ -32,12 +32,13 @@ namespace SELDALIX.SSP.Filters
             {
                 if (m_StockData == null)
                 {
-                    m_StockData = new DataSet();
-                    // DataSet.Tables.Add throws if the table already belongs to another DataSet.
-                    // This runs only when the cache is null, so the Stocks table is moved into
-                    // this set at most once.
-                    DataTable dtStocks = Database.GetDatabase().Data.Tables["Stocks"];
-                    m_StockData.Tables.Add(dtStocks);
+                    DataSet stockData = new DataSet();
+                    // DataSet.Tables.Add throws if the table already belongs to another DataSet,
+                    // so a copy of the Stocks table is added. This runs only when the cache is
+                    // null, so the copy is made at most once.
+                    DataTable dtStocks = Database.GetDatabase().Data.Tables["Stocks"].Copy();
+                    stockData.Tables.Add(dtStocks);
+                    m_StockData = stockData;
                 }
                 return m_StockData;
             }
