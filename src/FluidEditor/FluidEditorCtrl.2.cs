@@ -229,14 +229,14 @@ namespace SELDALIX.SSP.FluidEditor
             // parse, the event is left unhandled and the grid falls back to its default
             // comparison.
             double t1;
-            // CellValue1 or CellValue2 must not be null here, because ToString is called on it
-            // directly.
-            if (!double.TryParse(e.CellValue1.ToString(), out t1))
+            // A null CellValue1 or CellValue2 becomes an empty string, which does not parse, so
+            // the grid's default comparison is used for it.
+            if (!double.TryParse(Convert.ToString(e.CellValue1), out t1))
             {
                 return;
             }
             double t2;
-            if (!double.TryParse(e.CellValue2.ToString(), out t2))
+            if (!double.TryParse(Convert.ToString(e.CellValue2), out t2))
             {
                 return;
             }
