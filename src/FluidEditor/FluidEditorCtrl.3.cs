@@ -286,7 +286,7 @@ namespace SELDALIX.SSP.FluidEditor
                 udfInfo.approvedby = tbApprovedBy.Text;
                 udfInfo.group = tbGroup.Text;
                 udfInfo.commonname = tbCommonName.Text;
-                udfInfo.chemicalform = tbChemicalForm.Text;
+                udfInfo.chemicalname = tbChemicalName.Text;
                 udfInfo.condensedstructuralformula = tbCondensedStrFormula.Text;
                 udfInfo.casenumber = tbCASNumber.Text;
                 udfInfo.enthalpy = false;
