@@ -92,6 +92,7 @@ namespace SELDALIX.SSP.FluidEditor
                 // a trailing '\r' on the last field of each line, and the last line comes out
                 // empty, which ends the loop.
                 string clippedVals = (string)(iData.GetData(format));
+                if (clippedVals == null) return;
 
                 List<string> Lines = new List<string>(clippedVals.Split('\n'));
 
