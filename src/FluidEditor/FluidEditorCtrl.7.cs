@@ -465,7 +465,7 @@ namespace SELDALIX.SSP.FluidEditor
                         Unit oldunit1 = Units.AllUnits[sInputUnit];
                         if (sInputUnit != oldunit1.UnitGroup.DefaultUnit.UnitGroup.SIUnit.Name)
                         {
-                            dValue = Unitconversionsforinput(sInputUnit, oldunit1.UnitGroup.Name, dValue);
+                            dValue = oldunit1.ConvertFromSI(dValue);
                         }
                         // For example, 0.000001 in SI kinematic units times a density of 1000
                         // gives 0.001 in SI dynamic units.
@@ -543,7 +543,7 @@ namespace SELDALIX.SSP.FluidEditor
                     dEditColumn = Unitconversionsforinput(CurrentUnit, outputunit.UnitGroup.Name, dEditColumn);
                 }
                 string dDensityValue = gvFluid[gvFluid.Columns[DensityIndex].Index, i].Value.ToString();
-                Double dDensity = Convert.ToDouble(dDensityValue);
+                Double dDensity = dDensityValue == string.Empty ? Double.NaN : Convert.ToDouble(dDensityValue);
 
                 Double dMu = dEditColumn * dDensity;
                 DT.Rows[i][iColCount] = dMu;
