@@ -93,10 +93,10 @@ namespace SELDALIX.SSP.FluidEditor
                         // Here columnInDataTable is used as the grid column index. After
                         // BubPressure it stays one behind col.
                         var propname = gvFluid.Columns[columnInDataTable].HeaderText.Substring(gvFluid.Columns[columnInDataTable].HeaderText.IndexOf('[') + 1).Replace("]", "");
-                        if((DT.Columns[col].ColumnName.Equals("MuLiquid") || DT.Columns[col].ColumnName.Equals("MuVapour")) && this.rbKinematic.Checked)
+                        if((DT.Columns[col].ColumnName.Equals("MuLiquid") || DT.Columns[col].ColumnName.Equals("MuVapor")) && this.rbKinematic.Checked)
                             {
                                 Unit u_fromdisplay = Units.AllUnits[propname];
-                                DTUnits.Rows[0][columnInDataTable] = u_fromdisplay.Name;
+                                DTUnits.Rows[0][col] = u_fromdisplay.Name;
                                 int rb_pos=2;
                                 GetConvertedValueForViscosity(propname,u_fromdisplay,columnInDataTable,rb_pos,col);
                             }
@@ -115,7 +115,7 @@ namespace SELDALIX.SSP.FluidEditor
                 for (int col = 0; col < DT.Columns.Count; columnInDataTable++, col++)
                 {
                     var propname = gvFluid.Columns[columnInDataTable].HeaderText.Substring(gvFluid.Columns[columnInDataTable].HeaderText.IndexOf('[') + 1).Replace("]", "");
-                    if((DT.Columns[col].ColumnName.Equals("MuLiquid") || DT.Columns[col].ColumnName.Equals("MuVapour")) && this.rbKinematic.Checked)
+                    if((DT.Columns[col].ColumnName.Equals("MuLiquid") || DT.Columns[col].ColumnName.Equals("MuVapor")) && this.rbKinematic.Checked)
                         {
                             Unit u_fromdisplay = Units.AllUnits[propname];
                             DTUnits.Rows[0][columnInDataTable] = u_fromdisplay.Name;
