@@ -519,7 +519,7 @@ namespace SELDALIX.SSP.FluidEditor
                     fullRows[iRowCount] = fullRows[iRowCount].Replace("\n\t", "\n");
                     
                     // Weird situation has been that the \t\t\t\t\t were coming every fourth row.
-                    if(!fullRows[iRowCount].Contains("\t\t\t\t\t"))
+                    if(!(fullRows[iRowCount].Contains("\t\t\t\t\t") && fullRows[iRowCount].Trim('\n', '\t').Length == 0))
                         line += fullRows[iRowCount];
                 }
 
