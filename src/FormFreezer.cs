@@ -52,6 +52,7 @@ namespace SELDALIX.SSP {
                 return;
             
             form.Controls.Remove(pictureBox);
+            pictureBox.Image.Dispose();
             pictureBox.Dispose();
             pictureBox = null;
         }
