@@ -278,7 +278,7 @@ namespace SELDALIX.SSP.Forms
             // 
             // ColumnsSelection
             // 
-            this.AcceptButton = this.btnCancel;
+            this.AcceptButton = this.btnSaveAndClose;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(384, 462);
