@@ -114,6 +114,7 @@ namespace SELDALIX.SSP.Forms
             // The event is declared on ColumnDataObj itself, so this one subscription covers every
             // ColumnDataObj instance, not only the ones held by this form.
             ColumnDataObj.OnSelectedStateChanged += new ColumnDataObj.OnPropertyChanged(ColumnDataObj_OnSelectedStateChanged);
+            this.FormClosed += delegate { ColumnDataObj.OnSelectedStateChanged -= new ColumnDataObj.OnPropertyChanged(ColumnDataObj_OnSelectedStateChanged); };
         }
 
         #endregion
