@@ -722,14 +722,14 @@ namespace SELDALIX.SSP
                             {
                                 if (m_PrintOutValue.ValueName != "Channels11")
                                 {
-                                    calDataResult[2] = string.Format(m_PrintOutValue.Format, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName].FormattedValue, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName].FormattedValue);
+                                    calDataResult[2] = string.Format(m_PrintOutValue.Format, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName].FormattedValue, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName2].FormattedValue);
                                 }
                                 else
                                 {
                                     if (!string.IsNullOrEmpty(m_PrintOutValue.Format) && m_PrintOutValue.Format.Contains("{2}") && m_PrintOutValue.Format.Contains("{3}"))
                                         calDataResult[2] = string.Format(m_PrintOutValue.Format, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName].FormattedValue, SystemCalcResult.HeatExchanger.Channels[0].ChannelName, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName2].FormattedValue, (SystemCalcResult.HeatExchanger.Channels[1] != null) ? SystemCalcResult.HeatExchanger.Channels[1].ChannelName : "");
                                     else
-                                        calDataResult[2] = string.Format(m_PrintOutValue.Format, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName].FormattedValue, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName].FormattedValue);
+                                        calDataResult[2] = string.Format(m_PrintOutValue.Format, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName].FormattedValue, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName2].FormattedValue);
                                 }
                             }
                             break;
@@ -764,7 +764,7 @@ namespace SELDALIX.SSP
                                     if (!string.IsNullOrEmpty(m_PrintOutValue.Format) && m_PrintOutValue.Format.Contains("{2}") && m_PrintOutValue.Format.Contains("{3}"))
                                         calDataResult[4] = string.Format(m_PrintOutValue.Format, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName].FormattedValue, SystemCalcResult.HeatExchanger.Channels[2].ChannelName, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName2].FormattedValue, (SystemCalcResult.HeatExchanger.Channels[3] != null) ? SystemCalcResult.HeatExchanger.Channels[3].ChannelName : "");
                                     else
-                                        calDataResult[4] = string.Format(m_PrintOutValue.Format, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName].FormattedValue, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName].FormattedValue);
+                                        calDataResult[4] = string.Format(m_PrintOutValue.Format, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName].FormattedValue, SystemCalcResult.OutputValues[m_PrintOutValue.ValueName2].FormattedValue);
                                 }
                             }
                             break;
@@ -1788,9 +1788,9 @@ namespace SELDALIX.SSP
 
                      if (dimVal != null && dimValMax != null)
                     {
-                        sValue2 = string.Format("{0} to {1}", Convert.ToInt32(dimVal.Value).ToString(), Convert.ToInt32(dimValMax.Value).ToString());
+                        sValue2 = (dimVal.FormattedValue == dimValMax.FormattedValue) ? Convert.ToInt32(dimVal.Value).ToString() : string.Format("{0} to {1}", Convert.ToInt32(dimVal.Value).ToString(), Convert.ToInt32(dimValMax.Value).ToString());
                     }
-                    if (dimVal != null && dimValMax == null)
+                    else if (dimVal != null && dimValMax == null)
                     {
                         sValue2 = string.Format("{0}", Convert.ToInt32(dimVal.Value).ToString());
                     }
