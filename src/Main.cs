@@ -398,8 +398,8 @@ namespace SELDALIX.SSP
         }
         /// <summary>
         /// Returns the sixth '*'-separated part of the trimmed XPC, or empty when XPC is null or
-        /// empty. An XPC with fewer than six parts throws IndexOutOfRangeException. The m_Passes
-        /// field is not read here.
+        /// empty. An XPC with fewer than six parts also gives empty. The m_Passes field is not
+        /// read here.
         /// </summary>
         public string Passes
         {
@@ -410,6 +410,8 @@ namespace SELDALIX.SSP
 
                 string result = null;
                 string[] xpcarray = this.ExXPC.Split('*');
+                if (xpcarray.Length < 6)
+                    Array.Resize(ref xpcarray, 6);
                 result = string.Format("{0}", xpcarray[5]);
 
                 return result;
@@ -435,6 +437,8 @@ namespace SELDALIX.SSP
 
                 StringBuilder result = new StringBuilder();
                 string[] xpcarray = this.ExXPC.Split('*');
+                if (xpcarray.Length < 7)
+                    Array.Resize(ref xpcarray, 7);
               
                 result.Append(xpcarray[1]);
                 result.Append(xpcarray[2]);
