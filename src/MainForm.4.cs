@@ -651,7 +651,7 @@ namespace SELDALIX.SSP
                 {
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
-                    using (FileStream stream = new FileStream(openFileDialog.FileName.Trim(), FileMode.Open, System.IO.FileAccess.ReadWrite, FileShare.ReadWrite))
+                    using (FileStream stream = new FileStream(openFileDialog.FileName.Trim(), FileMode.Open, System.IO.FileAccess.Read, FileShare.ReadWrite))
                     using(StreamReader sr = new StreamReader(stream))
                     {
                         doc.Load(sr);
@@ -742,7 +742,7 @@ namespace SELDALIX.SSP
             {
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
-                using (FileStream stream = new FileStream(CmdLineArgFilePath.Trim(), FileMode.Open, System.IO.FileAccess.ReadWrite, FileShare.ReadWrite))
+                using (FileStream stream = new FileStream(CmdLineArgFilePath.Trim(), FileMode.Open, System.IO.FileAccess.Read, FileShare.ReadWrite))
                 using (StreamReader sr = new StreamReader(stream))
                 {
                     doc.Load(sr);
