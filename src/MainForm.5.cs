@@ -51,7 +51,7 @@ namespace SELDALIX.SSP
             do
             {
                 // Check if xml object already exist in Main
-                xNode = xMain.SelectSingleNode(string.Format("/SSP/{0}[@name='{1}']", x.ChildNodes[0].Name, name));
+                xNode = xMain.SelectSingleNode(string.Format("/SSP/{0}[@name={1}]", x.ChildNodes[0].Name, XPathLiteral(name)));
                 if (xNode != null)
                 {
                     // User already attempted to overwrite, then don´t ask, just rename it
@@ -108,6 +108,18 @@ namespace SELDALIX.SSP
         }
 
         /// <summary>
+        /// Returns the value as an XPath string literal, quoted so that apostrophes and quotes are kept.
+        /// </summary>
+        private static string XPathLiteral(string value)
+        {
+            if (!value.Contains("'"))
+                return "'" + value + "'";
+            if (!value.Contains("\""))
+                return "\"" + value + "\"";
+            return "concat('" + value.Replace("'", "',\"'\",'") + "')";
+        }
+
+        /// <summary>
         /// Removes the object with the same element name and name attribute as the given XML. If no
         /// such object exists, nothing happens and the file is not rewritten.
         /// </summary>
@@ -124,9 +136,7 @@ namespace SELDALIX.SSP
             System.Xml.XmlDocument x = new System.Xml.XmlDocument();
             x.LoadXml(xml);
 
-            // The name goes into the XPath unescaped, so a name containing an apostrophe makes the
-            // query invalid.
-            System.Xml.XmlNode xNode = xMain.SelectSingleNode(string.Format("/SSP/{0}[@name='{1}']", x.ChildNodes[0].Name, x.ChildNodes[0].Attributes["name"].Value));
+            System.Xml.XmlNode xNode = xMain.SelectSingleNode(string.Format("/SSP/{0}[@name={1}]", x.ChildNodes[0].Name, XPathLiteral(x.ChildNodes[0].Attributes["name"].Value)));
             if (xNode != null)
             {
                 xMain.SelectSingleNode("SSP").RemoveChild(xNode);
@@ -774,9 +784,8 @@ namespace SELDALIX.SSP
         internal void AddToBasket(ApplicationResult result)
         {
             Utilities.ProductBasket.ProductExport productExport = Utilities.ProductBasket.ProductExport.GetInstance();
-            // Products["0"] is read before the Count check below. An empty product list therefore
-            // fails on this line first.
-            if (!UserControls.Calculation_Basket.SystemData.Products["0"].Description.Contains("/2S"))
+            // Products["0"] is read only when the product list is not empty.
+            if (UserControls.Calculation_Basket.SystemData.Products.Count == 0 || !UserControls.Calculation_Basket.SystemData.Products["0"].Description.Contains("/2S"))
             {
                 if (UserControls.Calculation_Basket.SystemData.Products.Count > 0)
                 {
