@@ -436,7 +436,9 @@ namespace SELDALIX.SSP {
                         j++;
                     }
                 }
-                catch {
+                catch (Exception ex) {
+                    MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
                 ReportWML report = new ReportWML();
                 {
