@@ -65,6 +65,7 @@ namespace SELDALIX.SSP
                 nodeList = doc.GetElementsByTagName(Printout.THIS);
                 string addModuleName = string.Format("{0}|{1}", strCalMethod, strProductBasketData);
                 string primeModuleName = string.Empty;
+                bool matched = false;
                 // Only the District Energy display name on SinglePhase maps to a different module
                 // name. Every other combination keeps strCalMethod.
                 switch (addModuleName)
@@ -82,15 +83,16 @@ namespace SELDALIX.SSP
              
                 for (int i = 0; i < nodeList.Count; i++)
                 {
-                    // Any exception while building from one template is swallowed, and the loop
-                    // moves on to the next Printout element. Values already added to printOut stay
-                    // in place.
+                    // An exception while reading an element's Module attribute moves the loop on
+                    // to the next Printout element. An exception while building the matching
+                    // template is reported and no preview is shown.
                     try
                     { 
-                    // The template is chosen by comparing with strCalMethod. Elements that lack
-                    // the Module attribute throw here and fall into the empty catch.
-                    if(nodeList[i] is XmlElement && nodeList[i].Attributes[Printout.MODULE].Value.Equals(strCalMethod))
+                    // The template is chosen by comparing with primeModuleName. Elements that lack
+                    // the Module attribute throw here and are skipped by the catch.
+                    if(nodeList[i] is XmlElement && nodeList[i].Attributes[Printout.MODULE].Value.Equals(primeModuleName))
                     {
+                        matched = true;
 
                         #region Columns
                         XmlNodeList nlList = ((XmlElement)nodeList[i]).GetElementsByTagName(Column.THIS);
@@ -285,7 +287,14 @@ namespace SELDALIX.SSP
                         break;
                     }
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        if (matched)
+                        {
+                            MessageBox.Show(ex.Message);
+                            return;
+                        }
+                    }
                 }
 
                 PrintPreview pp = new PrintPreview();
@@ -363,12 +372,14 @@ namespace SELDALIX.SSP
             {
                 doc.Load(string.Format("{0}Printouts.xml", Database.GetDatabase().DatabasePath));
                 nodeList = doc.GetElementsByTagName(Printout.THIS);
+                bool matched = false;
                 for (int i = 0; i < nodeList.Count; i++)
                 {
                     try
                     { 
                     if(nodeList[i] is XmlElement && nodeList[i].Attributes[Printout.MODULE].Value.Equals(strCalMethod))
                     {
+                        matched = true;
 
                         #region Columns
                         XmlNodeList nlList = ((XmlElement)nodeList[i]).GetElementsByTagName(Column.THIS);
@@ -554,7 +565,14 @@ namespace SELDALIX.SSP
                         break;
                     }
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        if (matched)
+                        {
+                            MessageBox.Show(ex.Message);
+                            return;
+                        }
+                    }
                 }
 
                 PrintPreview pp = new PrintPreview();
