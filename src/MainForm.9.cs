@@ -36,8 +36,8 @@ namespace SELDALIX.SSP
                 if (File.Exists(HelpFilePath))
                 {
                     FileInfo info = new FileInfo(HelpFilePath);
-                    // A zero-length file, such as one left by an interrupted download, is treated
-                    // like a missing file and falls back to online help.
+                    // A zero-length file is treated like a missing file and falls back to
+                    // online help.
                     if (info.Length > 0)
                     {
                         Help.ShowHelp(null, HelpFilePath);
@@ -93,9 +93,9 @@ namespace SELDALIX.SSP
                 }
                 System.Net.WebClient client = new System.Net.WebClient();
                 client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(client_DownloadFileCompleted);
-                // The download runs asynchronously into the final path. Until it completes, the
-                // file may exist with zero length, which ShowHelp handles.
-                client.DownloadFileAsync(new Uri(DownloadUrl), HelpFilePath);
+                // The download runs asynchronously into a temporary path and is moved to the
+                // final path only once it has completed.
+                client.DownloadFileAsync(new Uri(DownloadUrl), HelpFilePath + ".part", HelpFilePath);
             }
         }
 
@@ -109,6 +109,17 @@ namespace SELDALIX.SSP
                 // A failed download is only logged. The next help request then falls back to
                 // online help.
                 ErrHandler.LogError(e.Error);
+            }
+            else if (!e.Cancelled)
+            {
+                try
+                {
+                    File.Move((String)e.UserState + ".part", (String)e.UserState);
+                }
+                catch (Exception ex)
+                {
+                    ErrHandler.LogError(ex);
+                }
             }
         }
 
