@@ -268,9 +268,9 @@ namespace SELDALIX.SSP
                 if (artNo != "null")
                 {
                     DataRow[] data = dtConnectionTable.Select("ArtNo ='" + artNo.Replace("'", "''") + "' ");
-                    // data[0] assumes the article is present in the Connections table. An unknown
-                    // article number throws here.
-                    conncatenatedDesc = data[0]["Denomination"].ToString() + "(" + data[0]["Height"].ToString() + ")";
+                    // As in the DataRow overload, a port whose article is absent from the
+                    // Connections table keeps its own description, without a height.
+                    conncatenatedDesc = data.Length > 0 ? data[0]["Denomination"].ToString() + "(" + data[0]["Height"].ToString() + ")" : lstConnections.Find(c => c[0] == lstArtNo[i1])[1];
                     lstMainConnections.Add(new KeyValuePair<string, string>(lstArtNo[i1], conncatenatedDesc));
                 }
                 i1++;
