@@ -337,9 +337,9 @@ namespace SELDALIX.SSP
                             //Take all the Quickstarts
                             for (int j = 0; j < SSPNode.ChildNodes.Count; j++)
                             {
-                                // Every child of <SSP> must have a "module" attribute, or reading
-                                // it throws NullReferenceException. That exception is caught below
-                                // and resets the user file.
+                                // Children of <SSP> without a "module" attribute are skipped.
+                                if (SSPNode.ChildNodes[j].Attributes == null || SSPNode.ChildNodes[j].Attributes["module"] == null)
+                                    continue;
                                 if (SSPNode.ChildNodes[j].Attributes["module"].Value == quickStartClass)
                                 {
                                     KeyValuePair<string, QuickStartHelper> kvp_calc = new KeyValuePair<string, QuickStartHelper>(PackageName, new QuickStartHelper(PackageName, SSPNode.ChildNodes[j].OuterXml, CALCULATIONINTERFACETYPE.ICALCULATION));
@@ -371,6 +371,8 @@ namespace SELDALIX.SSP
                             //Take all the Quickstarts
                             for (int j = 0; j < SSPNode.ChildNodes.Count; j++)
                             {
+                                if (SSPNode.ChildNodes[j].Attributes == null || SSPNode.ChildNodes[j].Attributes["module"] == null)
+                                    continue;
                                 // Both branches take the same OuterXml. They differ only in the
                                 // interface type stored on the helper, which is not used
                                 // afterwards.
