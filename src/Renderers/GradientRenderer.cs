@@ -13,9 +13,9 @@ namespace SELDALIX.SSP.Renderers{
             // The base background is drawn first and then fully covered by the gradient.
             base.OnRenderToolStripBackground(e);
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
-            using (Brush b = new LinearGradientBrush(e.Graphics.ClipBounds, Color.FromArgb(220,220,220),
+            using (Brush b = new LinearGradientBrush(e.AffectedBounds, Color.FromArgb(220,220,220),
                                                        Color.FromArgb(190,190,190), LinearGradientMode.Vertical)){
-                e.Graphics.FillRectangle(b, e.Graphics.ClipBounds);
+                e.Graphics.FillRectangle(b, e.AffectedBounds);
             }
         }
         protected override void OnRenderToolStripBorder(ToolStripRenderEventArgs e){
