@@ -618,7 +618,7 @@ namespace SELDALIX.SSP
                                         Generic.MergeTableCells(tableInTable, 2, 1, tableData.Count - 1 + 2, 1);    // Set value to 2 because printout value shift.
 
                                         // Add image to table.
-                                        Generic.InsertImageIntoTable(TblData[i].CBEImage, CBEImageInfo[k].sImageName + i.ToString(), tableInTable, 1, 0, CBEImageInfo[k].horizontalAlignment.ToString().ToLowerInvariant(), 0, 0, 0, 0);
+                                        Generic.InsertImageIntoTable(TmptblData.CBEImage, CBEImageInfo[k].sImageName + i.ToString(), tableInTable, 1, 0, CBEImageInfo[k].horizontalAlignment.ToString().ToLowerInvariant(), 0, 0, 0, 0);
 
                                         // Add data into table.
                                         for (int v = 0; v < tableData.Count; v++)    // Set column to 2, 3 and 4 because column 0 and 1 use to display image.
@@ -626,9 +626,9 @@ namespace SELDALIX.SSP
                                             // Left layout: the image takes the first columns, so
                                             // only the three calculated values are printed, and
                                             // each row needs at least three of them.
-                                            Generic.InsertTextIntoTable(tableInTable, v + 1, 2, false, ((TableData)tableData[v]).sCalColVal[0], "Arial", 9.5, Color.Black, TblData[i].sAlignment != null ? TblData[i].sAlignment : "left", false, false, false);
-                                            Generic.InsertTextIntoTable(tableInTable, v + 1, 3, false, ((TableData)tableData[v]).sCalColVal[1], "Arial", 9.5, Color.Black, TblData[i].sAlignment != null ? TblData[i].sAlignment : "left", false, false, false);
-                                            Generic.InsertTextIntoTable(tableInTable, v + 1, 4, false, ((TableData)tableData[v]).sCalColVal[2], "Arial", 9.5, Color.Black, TblData[i].sAlignment != null ? TblData[i].sAlignment : "left", false, false, false);
+                                            Generic.InsertTextIntoTable(tableInTable, v + 1, 2, false, ((TableData)tableData[v]).sCalColVal[0], "Arial", 9.5, Color.Black, TmptblData.sAlignment != null ? TmptblData.sAlignment : "left", false, false, false);
+                                            Generic.InsertTextIntoTable(tableInTable, v + 1, 3, false, ((TableData)tableData[v]).sCalColVal[1], "Arial", 9.5, Color.Black, TmptblData.sAlignment != null ? TmptblData.sAlignment : "left", false, false, false);
+                                            Generic.InsertTextIntoTable(tableInTable, v + 1, 4, false, ((TableData)tableData[v]).sCalColVal[2], "Arial", 9.5, Color.Black, TmptblData.sAlignment != null ? TmptblData.sAlignment : "left", false, false, false);
                                         }
 
                                         // Together with the loop's own increment, this moves i
@@ -655,7 +655,7 @@ namespace SELDALIX.SSP
                                         Generic.MergeTableCells(tableInTable, 2, 4, tableData.Count - 1 + 2, 4);    // Set value to 2 because printout value shift.
 
                                         // Add image to table.
-                                        Generic.InsertImageIntoTable(TblData[i].CBEImage, CBEImageInfo[k].sImageName + i.ToString(), tableInTable, 1, 3, CBEImageInfo[k].horizontalAlignment.ToString().ToLowerInvariant(), 0, 0, 0, 0);
+                                        Generic.InsertImageIntoTable(TmptblData.CBEImage, CBEImageInfo[k].sImageName + i.ToString(), tableInTable, 1, 3, CBEImageInfo[k].horizontalAlignment.ToString().ToLowerInvariant(), 0, 0, 0, 0);
 
                                         // Add data into table.
                                         for (int v = 0; v < tableData.Count; v++)    // Set column to 0, 1 and 2 because column 3 and 4 use to display image.
@@ -663,9 +663,9 @@ namespace SELDALIX.SSP
                                             // Right layout: the image sits in the last columns, so
                                             // label, first unit and the second calculated value
                                             // fill the first three.
-                                            Generic.InsertTextIntoTable(tableInTable, v + 1, 0, false, ((TableData)tableData[v]).sHeadCol, "Arial", 9.5, Color.Black, TblData[i].sAlignment != null ? TblData[i].sAlignment : "left", false, false, false);
-                                            Generic.InsertTextIntoTable(tableInTable, v + 1, 1, false, ((TableData)tableData[v]).sUnits[0], "Arial", 9.5, Color.Black, TblData[i].sAlignment != null ? TblData[i].sAlignment : "left", false, false, false);
-                                            Generic.InsertTextIntoTable(tableInTable, v + 1, 2, false, ((TableData)tableData[v]).sCalColVal[1], "Arial", 9.5, Color.Black, TblData[i].sAlignment != null ? TblData[i].sAlignment : "left", false, false, false);
+                                            Generic.InsertTextIntoTable(tableInTable, v + 1, 0, false, ((TableData)tableData[v]).sHeadCol, "Arial", 9.5, Color.Black, TmptblData.sAlignment != null ? TmptblData.sAlignment : "left", false, false, false);
+                                            Generic.InsertTextIntoTable(tableInTable, v + 1, 1, false, ((TableData)tableData[v]).sUnits[0], "Arial", 9.5, Color.Black, TmptblData.sAlignment != null ? TmptblData.sAlignment : "left", false, false, false);
+                                            Generic.InsertTextIntoTable(tableInTable, v + 1, 2, false, ((TableData)tableData[v]).sCalColVal[1], "Arial", 9.5, Color.Black, TmptblData.sAlignment != null ? TmptblData.sAlignment : "left", false, false, false);
                                         }
 
                                         i = i + tableData.Count - 1; // Decrease 1 because all data currently in-use.
