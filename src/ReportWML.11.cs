@@ -159,17 +159,17 @@ namespace SELDALIX.SSP
                     {
                         // Each customer cell is written only when its value is present. The date
                         // cell below is always written.
-                        Generic.InsertTextIntoTable(CusRefNode, 0, 0, false, String.Format("{0}" + content.Customer, "Customer data : "), "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
+                        Generic.InsertTextIntoTable(CusRefNode, 0, 0, false, String.Format("{0}{1}", "Customer data : ", content.Customer), "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
                     }
                     // First row Second cell
                     if (!string.IsNullOrEmpty(content.Reference))
                     {
-                        Generic.InsertTextIntoTable(CusRefNode, 1, 0, false, String.Format("{0}" + content.Reference, "Reference : "), "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
+                        Generic.InsertTextIntoTable(CusRefNode, 1, 0, false, String.Format("{0}{1}", "Reference : ", content.Reference), "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
                     }
                     // First cell second row
                     if (!string.IsNullOrEmpty(content.OurRef))
                     {
-                        Generic.InsertTextIntoTable(CusRefNode, 0, 1, false, String.Format("{0}" + content.OurRef, "Our Ref : "), "Arial", 9.5, System.Drawing.Color.Black, "right", false, false, false);
+                        Generic.InsertTextIntoTable(CusRefNode, 0, 1, false, String.Format("{0}{1}", "Our Ref : ", content.OurRef), "Arial", 9.5, System.Drawing.Color.Black, "right", false, false, false);
                     }
                     // Second cell of second row
                     Generic.InsertTextIntoTable(CusRefNode, 1, 1, false, String.Format("{0}" + sPrntDate, "Date : "), "Arial", 9.5, System.Drawing.Color.Black, "right", false, false, false);
@@ -395,7 +395,7 @@ namespace SELDALIX.SSP
                                         // so one image spans the whole group.
                                         Generic.MergeTableCells(TempTblHandle, 2, 1, ImageGroup.Count - 1 + 2, 1);
 
-                                        Generic.InsertImageIntoTable(TblData[i].CBEImage, CBEImageInfo[img].sImageName+i.ToString(), TempTblHandle, 1, 0,
+                                        Generic.InsertImageIntoTable(firstElementOfImageGroup.CBEImage, CBEImageInfo[img].sImageName+i.ToString(), TempTblHandle, 1, 0,
                                             CBEImageInfo[img].horizontalAlignment.ToString().ToLowerInvariant(), 0, 0, 0, 0);
 
                                         // Add the values to the column with title row
@@ -406,13 +406,13 @@ namespace SELDALIX.SSP
                                             // group need at least three values.
                                             Generic.InsertTextIntoTable(TempTblHandle, 1 + k, 2, false, 
                                                 ((TableData)ImageGroup[k]).sCalColVal[0], "Arial", 9.5,
-                                                System.Drawing.Color.Black, TblData[i].sAlignment != null ? TblData[i].sAlignment : "left", false, false, false);
+                                                System.Drawing.Color.Black, firstElementOfImageGroup.sAlignment != null ? firstElementOfImageGroup.sAlignment : "left", false, false, false);
                                             Generic.InsertTextIntoTable(TempTblHandle, 1 + k, 3, false,
                                                 ((TableData)ImageGroup[k]).sCalColVal[1], "Arial", 9.5,
-                                                System.Drawing.Color.Black, TblData[i].sAlignment != null ? TblData[i].sAlignment : "left", false, false, false);
+                                                System.Drawing.Color.Black, firstElementOfImageGroup.sAlignment != null ? firstElementOfImageGroup.sAlignment : "left", false, false, false);
                                             Generic.InsertTextIntoTable(TempTblHandle, 1 + k, 4, false,
                                                 ((TableData)ImageGroup[k]).sCalColVal[2], "Arial", 9.5,
-                                                System.Drawing.Color.Black, TblData[i].sAlignment != null ? TblData[i].sAlignment : "left", false, false, false);
+                                                System.Drawing.Color.Black, firstElementOfImageGroup.sAlignment != null ? firstElementOfImageGroup.sAlignment : "left", false, false, false);
                                         }
                                         // Skips the entries already written as part of this image
                                         // group, so the outer loop does not print them again as
@@ -436,7 +436,7 @@ namespace SELDALIX.SSP
                                         }
                                         Generic.MergeTableCells(TempTblHandle, 2, 4, ImageGroup.Count - 1 + 2, 4);
 
-                                        Generic.InsertImageIntoTable(TblData[i].CBEImage, CBEImageInfo[img].sImageName+i.ToString(), TempTblHandle, 1, 3,
+                                        Generic.InsertImageIntoTable(firstElementOfImageGroup.CBEImage, CBEImageInfo[img].sImageName+i.ToString(), TempTblHandle, 1, 3,
                                           CBEImageInfo[img].horizontalAlignment.ToString().ToLowerInvariant(), 0, 0, 0, 0);
 
                                         // Add the values to the column with title row
@@ -444,16 +444,16 @@ namespace SELDALIX.SSP
                                         {
                                             Generic.InsertTextIntoTable(TempTblHandle, 1 + k, 0, false,
                                                 ((TableData)ImageGroup[k]).sHeadCol, "Arial", 9.5,
-                                                System.Drawing.Color.Black, TblData[i].sAlignment != null ? TblData[i].sAlignment : "left", false, false, false);
+                                                System.Drawing.Color.Black, firstElementOfImageGroup.sAlignment != null ? firstElementOfImageGroup.sAlignment : "left", false, false, false);
                                             // The right layout prints label, first unit and second
                                             // value for each entry. Entries need a unit array and
                                             // at least two values.
                                             Generic.InsertTextIntoTable(TempTblHandle, 1 + k, 1, false,
                                                 ((TableData)ImageGroup[k]).sUnits[0], "Arial", 9.5,
-                                                System.Drawing.Color.Black, TblData[i].sAlignment != null ? TblData[i].sAlignment : "left", false, false, false);
+                                                System.Drawing.Color.Black, firstElementOfImageGroup.sAlignment != null ? firstElementOfImageGroup.sAlignment : "left", false, false, false);
                                             Generic.InsertTextIntoTable(TempTblHandle, 1 + k, 2, false,
                                                 ((TableData)ImageGroup[k]).sCalColVal[1], "Arial", 9.5,
-                                                System.Drawing.Color.Black, TblData[i].sAlignment != null ? TblData[i].sAlignment : "left", false, false, false);
+                                                System.Drawing.Color.Black, firstElementOfImageGroup.sAlignment != null ? firstElementOfImageGroup.sAlignment : "left", false, false, false);
                                         }
                                         // Same skip as for the left layout. The consumed group
                                         // entries are not revisited.
@@ -489,26 +489,26 @@ namespace SELDALIX.SSP
                 if (!String.IsNullOrEmpty(content.CalcPrice))
                 {
                     XmlNode CalcPriceNode = Generic.InsertTableIntoDoc(GenericWML.LayoutLocation.Body, 1, 1, new String[] { "100" }, false, true, 0);
-                    Generic.InsertTextIntoTable(CalcPriceNode, 0, 0, false, String.Format("{0}" + content.CalcPrice, "Price : "), "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
+                    Generic.InsertTextIntoTable(CalcPriceNode, 0, 0, false, String.Format("{0}{1}", "Price : ", content.CalcPrice), "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
                 }
                 if (!String.IsNullOrEmpty(content.DeliveryTime))
                 {
                     XmlNode DelTimeNode = Generic.InsertTableIntoDoc(GenericWML.LayoutLocation.Body, 1, 1, new String[] { "100" }, false, true, 0);
-                    Generic.InsertTextIntoTable(DelTimeNode, 0, 0, false, String.Format("{0}" + content.DeliveryTime, "Delivery time : "), "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
+                    Generic.InsertTextIntoTable(DelTimeNode, 0, 0, false, String.Format("{0}{1}", "Delivery time : ", content.DeliveryTime), "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
                 }
                 if (!String.IsNullOrEmpty(content.Packing))
                 {
                     XmlNode PackingNode = Generic.InsertTableIntoDoc(GenericWML.LayoutLocation.Body, 1, 1, new String[] { "100" }, false, true, 0);
                     // Only the packing label is translated into the working language. The other
                     // labels stay as fixed text.
-                    Generic.InsertTextIntoTable(PackingNode, 0, 0, false, String.Format("{0}" + content.Packing, FormTranslator.Translate("SELDALIX.SSP.Text.Packing", Settings.Default.WorkingLanguage, "Packing") + " : "), "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
+                    Generic.InsertTextIntoTable(PackingNode, 0, 0, false, String.Format("{0}{1}", FormTranslator.Translate("SELDALIX.SSP.Text.Packing", Settings.Default.WorkingLanguage, "Packing") + " : ", content.Packing), "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
                 }
                 if (!String.IsNullOrEmpty(content.Comments))
                 {
                     // Two rows: the first row is left empty as a gap above the comment text.
                     XmlNode CommentNode = Generic.InsertTableIntoDoc(GenericWML.LayoutLocation.Body, 2, 1, new String[] { "100" }, false, true, 0);
                     Generic.InsertTextIntoTable(CommentNode, 0, 0, false, String.Empty, "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
-                    Generic.InsertTextIntoTable(CommentNode, 1, 0, false, String.Format("{0}" + content.Comments, "Comments : "), "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
+                    Generic.InsertTextIntoTable(CommentNode, 1, 0, false, String.Format("{0}{1}", "Comments : ", content.Comments), "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
                 }
                
                 // Add a Disclaimer
