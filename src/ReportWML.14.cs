@@ -251,18 +251,15 @@ namespace SELDALIX.SSP
                         PrntOutput.Add(PrintOutput);
                     }
                 }
-                // Values are ordered by group Index, then by iIndex, then by text in descending
-                // order. This keeps the values that share a row next to each other, which the
-                // row-merging step below relies on. The comparer never returns 1, so the result
-                // rests on List.Sort calling it in both directions.
+                // Values are ordered by group Index, then by iIndex, then by name, then by text
+                // in descending order. This keeps the values that share a row next to each other,
+                // which the row-merging step below relies on.
                 PrntOutput.Sort(new Comparison<TblPrintoutValue>((T1, T2) =>
                 {
                     int iCompVal = -1;
-                    // The comparer returns 0 when T1's group comes later. It returns -1 in every
-                    // case not handled below, including an equal iIndex with a different sName.
                     if (T2.valueGroup.Index < T1.valueGroup.Index)
                     {
-                        iCompVal = 0;
+                        iCompVal = 1;
                     }
                     else if (T2.valueGroup.Index == T1.valueGroup.Index)
                     {
@@ -270,6 +267,8 @@ namespace SELDALIX.SSP
                         {
                             if (T1.sName.CompareTo(T2.sName) == 0)
                                 iCompVal = T2.sText.CompareTo(T1.sText);
+                            else
+                                iCompVal = T1.sName.CompareTo(T2.sName);
                         }
                         else
                         {
@@ -446,10 +445,7 @@ namespace SELDALIX.SSP
                             TblData[i].bBold = PrntOutput[value].bBold;
                             TblData[i].bMergeValues = PrntOutput[value].bMergeValues;
                             int i1 = 0;
-                            // sUnits has Columns.Count - 1 slots, so it is never null at the
-                            // checks below. With a single column its length is 0, and writing slot
-                            // 0 throws.
-                            TblData[i].sUnits = new string[ADWISPrintout.Columns.Count - 1];
+                            TblData[i].sUnits = new string[ADWISPrintout.Columns.Count];
                             if (TblData[i].sUnits != null)
                             {
                                 TblData[i].sUnits[i1] = GetSSPOutputUnit(PrntOutput[value].sValueName, appRes, ADWISPrintout);
@@ -602,7 +598,7 @@ namespace SELDALIX.SSP
                     int iCompVal = -1;
                     if (T2.valueGroup.Index < T1.valueGroup.Index)
                     {
-                        iCompVal = 0;
+                        iCompVal = 1;
                     }
                     else if (T2.valueGroup.Index == T1.valueGroup.Index)
                     {
@@ -610,6 +606,8 @@ namespace SELDALIX.SSP
                         {
                             if (T1.sName.CompareTo(T2.sName) == 0)
                                 iCompVal = T2.sText.CompareTo(T1.sText);
+                            else
+                                iCompVal = T1.sName.CompareTo(T2.sName);
                         }
                         else
                         {
@@ -816,7 +814,7 @@ namespace SELDALIX.SSP
                             TblData[i].bBold = PrntOutput[value].bBold;
                             TblData[i].bMergeValues = PrntOutput[value].bMergeValues;
                             int i1 = 0;
-                            TblData[i].sUnits = new string[DEPrintout.Columns.Count - 1];
+                            TblData[i].sUnits = new string[DEPrintout.Columns.Count];
                             if (TblData[i].sUnits != null)
                             {
                                 TblData[i].sUnits[i1] = GetSSPOutputUnit(PrntOutput[value].sValueName, appRes, DEPrintout);
