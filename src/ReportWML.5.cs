@@ -213,7 +213,7 @@ namespace SELDALIX.SSP
         {
           int val = -1;
           if (T2.valueGroup.Index < T1.valueGroup.Index)
-            val = 0;
+            val = 1;
           else if (T2.valueGroup.Index == T1.valueGroup.Index)
           {
             if (T1.iIndex == T2.iIndex)
