@@ -317,8 +317,7 @@ namespace SELDALIX.SSP
 
                             // In the short quote version, the fluid names are added to MiscData as
                             // Fluid1 and Fluid2, so value rows can look them up by those element
-                            // names. The names are taken from this.FlSide, the shared list built
-                            // from all products, not from this product's sides.
+                            // names. The names are taken from this product's own fluid sides.
                             if (Properties.Settings.Default.QuoteShortVersion)
                             {
                                 if (prdFlSide != null)
@@ -326,15 +325,14 @@ namespace SELDALIX.SSP
                                     if (prdFlSide[0] != null)
                                     {
                                         XmlNode FluidNode = ModelElem.OwnerDocument.CreateElement("Fluid1");
-                                        FluidNode.InnerText = this.FlSide[0].sFluid;
+                                        FluidNode.InnerText = prdFlSide[0].sFluid;
                                         ModelElem["MiscData"].AppendChild(FluidNode);
                                     }
-                                    // This needs this.FlSide to have at least two entries; with
-                                    // fewer it throws and the product is skipped.
-                                    if (this.FlSide[1] != null)
+                                    // Fluid2 is added only when this product has a second fluid side.
+                                    if (prdFlSide.Length > 1 && prdFlSide[1] != null)
                                     {
                                         XmlNode FluidNode = ModelElem.OwnerDocument.CreateElement("Fluid2");
-                                        FluidNode.InnerText = this.FlSide[1].sFluid;
+                                        FluidNode.InnerText = prdFlSide[1].sFluid;
                                         ModelElem["MiscData"].AppendChild(FluidNode);
                                     }
                                 }
@@ -378,15 +376,12 @@ namespace SELDALIX.SSP
                                 }
                             }
 
-                            // Orders values by group index, then row index, then name. The
-                            // comparer returns 0 when T1's group index is larger, so that case is
-                            // not treated as "greater", and the result of List.Sort is unspecified
-                            // for entries across groups.
+                            // Orders values by group index, then row index, then name.
                             prntOutVal.Sort(delegate(TblPrintoutValue T1, TblPrintoutValue T2)
                             {
                                 int res = 0;
                                 if (T2.valueGroup.Index < T1.valueGroup.Index)
-                                    res = 0;
+                                    res = 1;
                                 else if (T2.valueGroup.Index == T1.valueGroup.Index)
                                 {
                                     if (T1.iIndex != T2.iIndex)
@@ -643,10 +638,8 @@ namespace SELDALIX.SSP
                                             prdTblData[Rws].bMergeValues = prntOutVal[j].bMergeValues;
 
                                             int iSub = 0;
-                                            // The units array has one slot fewer than the number
-                                            // of columns; with a single column it is empty, and
-                                            // the write to slot 0 below throws.
-                                            prdTblData[Rws].sUnits = new string[p.Columns.Count - 1];
+                                            // The units array has one slot per column.
+                                            prdTblData[Rws].sUnits = new string[p.Columns.Count];
                                             if (prdTblData[Rws].sUnits != null)
                                             {
                                                 prdTblData[Rws].sUnits[iSub] = ModelElem[modelElement2][prntOutVal[j].sValueName].GetAttribute("Unit") != null ? ModelElem[modelElement2][prntOutVal[j].sValueName].GetAttribute("Unit") : string.Empty;
