@@ -399,7 +399,7 @@ namespace SELDALIX.SSP
                             {
                                 TableRow++;
                                 int temp = TableRow;
-                                for (int i = 0; i < thisTable.CBEImageInfo.Count; i++)
+                                for (int i = 0; i < thisTable.CBEImageInfo.Count && y < thisTable.TblData.Length; i++)
                                 {
                                     if (thisTable.TblData[y].ValGroup == thisTable.CBEImageInfo[i].valueGroup.Name)
                                     {
