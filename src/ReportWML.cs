@@ -569,7 +569,7 @@ namespace SELDALIX.SSP
                                 int iVal = 0;
                                 // Units are kept for at most two values per row, one per merged
                                 // column.
-                                TblData[i].sUnits = new string[(pOut.Columns.Count - 1)];
+                                TblData[i].sUnits = new string[pOut.Columns.Count];
                                 if (TblData[i].sUnits != null)
                                     TblData[i].sUnits[iVal] = calRes[sValueType][PrntOutValue[j].sValueName].GetAttribute("Unit") != null ? calRes[sValueType][PrntOutValue[j].sValueName].GetAttribute("Unit") : string.Empty;
 
