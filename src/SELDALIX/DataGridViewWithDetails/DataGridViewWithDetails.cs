@@ -78,6 +78,7 @@ namespace SELDALIX.DataGridViewWithDetails
 			g.FillRectangle(Brushes.White, 0, 0, bmp.Width, bmp.Height);
 			m_Detail.DrawToBitmap(bmp, new Rectangle(0, 0, m_Detail.Width, m_Detail.Height));
 			graphics.DrawImage(bmp, detailsLeft, rowBounds.Top);
+			g.Dispose();
 			
 			// Draws the bottom and right borders so the snapshot lines up with the grid lines of
 			// the neighbouring cells.
@@ -87,6 +88,7 @@ namespace SELDALIX.DataGridViewWithDetails
 								new Point(detailsLeft + bmp.Width, rowBounds.Bottom - 1), 
 								new Point(detailsLeft + bmp.Width, rowBounds.Top)
 							});
+			bmp.Dispose();
 
 		}
 
