@@ -99,7 +99,14 @@ namespace SELDALIX
             {
                 var doc = new XmlDocument();
                 doc.XmlResolver = null;
-                doc.Load(dirs[i]);
+                try
+                {
+                    doc.Load(dirs[i]);
+                }
+                catch
+                {
+                    continue;
+                }
                 // Only Fluid elements directly under an SSP root are listed.
                 var userFluidNodes = doc.SelectNodes("SSP/Fluid");
                 foreach (XmlNode userFluidNode in userFluidNodes)
