@@ -121,7 +121,7 @@ namespace SELDALIX.SSP
 				}
 				else
 				{
-					return Math.Min(Math.Max(m_Min * 100000, m_Min), m_Max);
+					return Math.Min(Math.Max(m_Min, m_Min), m_Max);
 				}
 			}
 			set
