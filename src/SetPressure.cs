@@ -104,7 +104,7 @@ namespace SELDALIX.SSP
                 }
                 else
                 {
-                    dValue = Math.Min(Math.Max(m_Min * 100000, m_Min), m_Max);
+                    dValue = Math.Min(m_Min, m_Max);
                 }
                 return dValue;
 			}
