@@ -215,6 +215,11 @@ namespace SELDALIX.SSP
                     return;
                 }
 
+                bool rehook = m_valueChangedHandler != null;
+                if (rehook)
+                    UnHookValueChanged();
+                tbValue.DataBindings.Clear();
+
                 m_Value = value;
 
                 if (m_Value.Unit != null)
@@ -235,6 +240,10 @@ namespace SELDALIX.SSP
                 {
                     HookValueChanged();
                     tbValue.Enabled = false;
+                }
+                else if (rehook)
+                {
+                    HookValueChanged();
                 }
             }
         }
@@ -358,8 +367,8 @@ namespace SELDALIX.SSP
             }
 
             // Integer values reject both separators.
-            if ((m_Value.Integer && e.KeyChar == m_CurrentSeparator) ||
-                (m_Value.Integer && e.KeyChar == m_AlternateSeparator))
+            if (m_Value != null && ((m_Value.Integer && e.KeyChar == m_CurrentSeparator) ||
+                (m_Value.Integer && e.KeyChar == m_AlternateSeparator)))
             {
                 e.Handled = true;
             }
@@ -448,7 +457,7 @@ namespace SELDALIX.SSP
         {
             // Enter and the arrow keys act only while the text parses as a number in the current
             // culture.
-            if (isNumeric(tbValue.Text, NumberStyles.Float))
+            if (m_Value != null && isNumeric(tbValue.Text, NumberStyles.Float))
             {
                 if (e.KeyCode == Keys.Return)
                 {
@@ -614,13 +623,14 @@ namespace SELDALIX.SSP
         private void TextBoxWithUnit_Leave(object sender, EventArgs e)
         {
             // Leaving re-reads the bound value so the text shows its formatted form.
-            tbValue.DataBindings["Text"].ReadValue();
+            if (tbValue.DataBindings["Text"] != null)
+                tbValue.DataBindings["Text"].ReadValue();
         }
 
 
         private void tbValue_TextChanged(object sender, EventArgs e)
         {
-            if (UpdateEventsActive)
+            if (UpdateEventsActive && m_Value != null)
             {
                 // HeatLoad values stop listening during the write, so their own change does not
                 // re-read and reformat the text while typing.
