@@ -137,8 +137,9 @@ namespace SELDALIX.SSP
                 {
                     BuildContextMenu(m_Value.Unit.UnitGroup);
                 }
-                // Only one binding on Text can exist, and binding it twice throws. Only the null
-                // branch clears bindings.
+                // Only one binding on Text can exist, and binding it twice throws. Any earlier
+                // binding is cleared first.
+                tbValue.DataBindings.Clear();
                 tbValue.DataBindings.Add("Text", m_Value, "FormattedValue", true, DataSourceUpdateMode.OnPropertyChanged, string.Empty);
                 this.UpdateUnit(m_Value.Unit);
                 // The text is read after the unit is shown so that it is formatted for the current
@@ -385,7 +386,10 @@ namespace SELDALIX.SSP
         private void TextBoxWithUnitDynamic_Leave(object sender, EventArgs e)
         {
             // On leaving, the text is reset to the formatted form of the stored value.
-            tbValue.DataBindings["Text"].ReadValue();
+            if (tbValue.DataBindings["Text"] != null)
+            {
+                tbValue.DataBindings["Text"].ReadValue();
+            }
         }
         /// <summary>
         /// Update input view manager current value selection, and update the textboxunit value to current value selection.
@@ -467,8 +471,8 @@ namespace SELDALIX.SSP
 
             // Integer values reject both separators. This check runs before the alternate
             // separator is mapped below.
-            if ((m_Value.Integer && e.KeyChar == m_CurrentSeparator)
-                || (m_Value.Integer && e.KeyChar == m_AlternateSeparator))
+            if (m_Value != null && ((m_Value.Integer && e.KeyChar == m_CurrentSeparator)
+                || (m_Value.Integer && e.KeyChar == m_AlternateSeparator)))
             {
                 e.Handled = true;
             }
@@ -529,9 +533,13 @@ namespace SELDALIX.SSP
                     {
                         tbValue.Text = "0";
                     }
-                    tbValue.Text = Convert.ToString(Convert.ToInt32(tbValue.Text) + 1);
+                    int current;
+                    if (int.TryParse(tbValue.Text, out current))
+                    {
+                        tbValue.Text = Convert.ToString(current + 1);
+                    }
                 }
-                else
+                else if (tbValue.Text.Equals("") || isNumeric(tbValue.Text, System.Globalization.NumberStyles.Float))
                 {
                     // The step is taken from the text before an empty box becomes "0". Empty text
                     // has no separator and so uses the value's digit count.
@@ -561,9 +569,13 @@ namespace SELDALIX.SSP
                     {
                         tbValue.Text = "0";
                     }
-                    tbValue.Text = Convert.ToString(Convert.ToInt32(tbValue.Text) - 1);
+                    int current;
+                    if (int.TryParse(tbValue.Text, out current))
+                    {
+                        tbValue.Text = Convert.ToString(current - 1);
+                    }
                 }
-                else
+                else if (tbValue.Text.Equals("") || isNumeric(tbValue.Text, System.Globalization.NumberStyles.Float))
                 {
                     double add = this.ValueToAddOrSub();
                     if (tbValue.Text.Equals(""))
