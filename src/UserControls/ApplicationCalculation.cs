@@ -580,11 +580,13 @@ namespace SELDALIX.SSP.UserControls
         /// <summary>
         /// ClearResult true means the inputs invalidated the results. Otherwise the grid is bound
         /// to the calculation, and the calculated flag follows whether any results exist. This
-        /// handler subscribes OnProductSelect and OnSystemSelect on every result event.
+        /// handler keeps a single subscription to OnProductSelect and OnSystemSelect.
         /// </summary>
         private void calculation_Input_21_OnResult(object sender, EventArgs e, bool ClearResult)
         {
+            calculation_Result1.OnProductSelect -= new ApplicationCalculation_Result.OnProductSelectHandler(this.calculation_Result1_OnProductSelect);
             calculation_Result1.OnProductSelect += new ApplicationCalculation_Result.OnProductSelectHandler(this.calculation_Result1_OnProductSelect);
+            calculation_Result1.OnSystemSelect -= new ApplicationCalculation_Result.OnSystemSelectHandler(this.calculation_Result1_OnSystemSelect);
             calculation_Result1.OnSystemSelect += new ApplicationCalculation_Result.OnSystemSelectHandler(this.calculation_Result1_OnSystemSelect);
             
             if (ClearResult == false)
