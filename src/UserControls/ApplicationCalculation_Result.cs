@@ -787,11 +787,11 @@ namespace SELDALIX.SSP.UserControls
                         weight = GetBPHEWeight(calcRes, kvpDim);
                         row["Weight"] = weight;
                         kvpDim = listDimRange.Find(kvp => kvp.Key == "Length");
-                        row["Length"] = kvpDim.Value.ToString();
+                        row["Length"] = kvpDim.Value ?? string.Empty;
                         kvpDim = listDimRange.Find(kvp => kvp.Key == "Width");
-                        row["Width"] = kvpDim.Value.ToString();
+                        row["Width"] = kvpDim.Value ?? string.Empty;
                         kvpDim = listDimRange.Find(kvp => kvp.Key == "PPMeas");
-                        row["PPMeas"] = kvpDim.Value.ToString();
+                        row["PPMeas"] = kvpDim.Value ?? string.Empty;
                     }
 
                     double carbonFootPrintForResult = 0;
@@ -1105,7 +1105,7 @@ namespace SELDALIX.SSP.UserControls
                             foreach (CalculationResult calRes in appResult.ComponentCalculationResults)
                             {
                                 ProductData tempData = new ProductData();
-                                tempData = GetComponentData(calRes, row, i);
+                                tempData = GetComponentData(calRes, row, i) ?? tempData;
                                 tempData.ProdSelDataSet = Database.GetDatabase().Products;
                                 tempData.ProdSelCalcResult = calRes;
                                 switch (this.Calculation.GetType().FullName)
@@ -1157,7 +1157,7 @@ namespace SELDALIX.SSP.UserControls
                         if (this.Calculation.Name.Equals("District Energy Application"))
                         {
                             ProductData productData = new ProductData();
-                            productData = GetComponentData(crResult, row, _row - 1);
+                            productData = GetComponentData(crResult, row, _row - 1) ?? productData;
                             productData.ProdSelDataSet = Database.GetDatabase().Products;
                             productData.ProdSelCalcResult = crResult;
                             row.ContextMenuStrip = this.cmsResultRows;
@@ -1685,7 +1685,7 @@ namespace SELDALIX.SSP.UserControls
 
                 for (int i = 0; i < treeGridViewResults.Rows.Count; i++)
                 {
-                    if (treeGridViewResults["ID", i].Value.Equals(rowIndexBeforeSelect))
+                    if (Convert.ToInt32(treeGridViewResults["ID", i].Value) == rowIndexBeforeSelect)
                     {
                         treeGridViewResults.Rows[i].Selected = true;
                         treeGridViewResults.FirstDisplayedScrollingRowIndex = i;
@@ -2817,6 +2817,10 @@ namespace SELDALIX.SSP.UserControls
                                         // less 0.3 give 2.0 + 0.1 × 50 − 0.3 = 6.7.
                                         fValue = Convert.ToDecimal(Convert.ToDouble(rowFilt["Weight_Start"]) + (Convert.ToDouble(rowFilt["Weight_Plate"]) * (Convert.ToDouble(firstPlates.Value) + Convert.ToDouble(lastPlates.Value)) - Convert.ToDouble(rowFilt["Weight_LessChpl"])));
                                     }
+                                    else
+                                    {
+                                        continue;
+                                    }
                                 }
                                 else
                                 {
@@ -2828,6 +2832,10 @@ namespace SELDALIX.SSP.UserControls
                                         // plate 0.1, 40 plates and less 2 give 2.0 + 0.1 × 38 =
                                         // 5.8.
                                         fValue = Convert.ToDecimal(Convert.ToDouble(rowFilt["Weight_Start"]) + Convert.ToDouble(rowFilt["Weight_Plate"]) * (Convert.ToDouble(firstPlates.Value) - Convert.ToDouble(rowFilt["Weight_LessChpl"])));
+                                    }
+                                    else
+                                    {
+                                        continue;
                                     }
                                 }
 
@@ -2842,10 +2850,10 @@ namespace SELDALIX.SSP.UserControls
                                     bFirstRound = true;
                                 }
 
-                                if (fValue < fMinValue)
+                                if (fValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value) < fMinValue)
                                     fMinValue = Math.Round((fValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value)), 2);
 
-                                if (fValue > fMaxValue)
+                                if (fValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value) > fMaxValue)
                                     fMaxValue = Math.Round((fValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value)), 2);
                             }
                             break;
