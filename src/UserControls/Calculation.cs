@@ -71,25 +71,24 @@ namespace SELDALIX.SSP.UserControls
                             switch (keyValuePairRaw.Value)
                             {
                                 case "Warehouse":
-                                    // A filter is added when one of its selection items has the
-                                    // selected name and its selected text matches the stored
-                                    // filter's selected text.
-                                    if (FilterSelectionItemsRaw[i].Name == fname
-                                    && keyValuePairStored.Key.SelectedText == keyValuePairRaw.Key.SelectedText)
+                                    // A filter is added when it has the stored filter's type and
+                                    // one of its selection items has the stored selection's name.
+                                    if (FilterSelectionItemsRaw[i].Name == keyValuePairStored.Value.Name
+                                    && keyValuePairStored.Key.GetType() == keyValuePairRaw.Key.GetType())
                                     {
                                         CalculationData.Filters.Add(keyValuePairRaw.Key);
                                     }
                                     break;
                                 case "Material":
-                                    if (FilterSelectionItemsRaw[i].Name == fname
-                                        && keyValuePairStored.Key.SelectedText == keyValuePairRaw.Key.SelectedText)
+                                    if (FilterSelectionItemsRaw[i].Name == keyValuePairStored.Value.Name
+                                        && keyValuePairStored.Key.GetType() == keyValuePairRaw.Key.GetType())
                                     {
                                         CalculationData.Filters.Add(keyValuePairRaw.Key);
                                     }
                                     break;
                                 case "Pressure":
-                                    if (FilterSelectionItemsRaw[i].Name == fname
-                                        && keyValuePairStored.Key.SelectedText == keyValuePairRaw.Key.SelectedText)
+                                    if (FilterSelectionItemsRaw[i].Name == keyValuePairStored.Value.Name
+                                        && keyValuePairStored.Key.GetType() == keyValuePairRaw.Key.GetType())
                                     {
                                         CalculationData.Filters.Add(keyValuePairRaw.Key);
                                     }
@@ -579,7 +578,9 @@ namespace SELDALIX.SSP.UserControls
         private void calculation_Input_21_OnResult(object sender, EventArgs e, bool ClearResult)
         {
             calculation_Result1.ParallelClear();
+            calculation_Result1.OnProductSelector -= new Calculation_Result.OnProductSelectorHandler(calculation_Result1_OnProductSelector);
             calculation_Result1.OnProductSelector += new Calculation_Result.OnProductSelectorHandler(calculation_Result1_OnProductSelector);
+            calculation_Result1.ClearResultData -= new EventHandler(calculation_Result1_ClearResultData);
             calculation_Result1.ClearResultData += new EventHandler(calculation_Result1_ClearResultData);
             // When ClearResult is true, the screen is cleared. Otherwise the result panel gets the
             // license and calculation, and the screen counts as calculated only when there is at
