@@ -331,10 +331,10 @@ namespace SELDALIX.SSP.UserControls
 				// The file name is appended directly, so DatabasePath must already end with a
 				// directory separator.
 				string filePath = string.Format(@"{0}Printouts.xml", Database.GetDatabase().DatabasePath);
-				// Opening with ReadWrite access requires write permission on the file, even though
-				// it is only read. FileShare.ReadWrite lets the open succeed while another handle
+				// The file is opened for reading only, so no write permission is needed.
+				// FileShare.ReadWrite lets the open succeed while another handle
 				// has the file open for writing.
-				using(FileStream readStream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+				using(FileStream readStream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 				{
 					using(StreamReader srReadStream = new StreamReader(readStream))
 						printoutDocument.Load(srReadStream);
@@ -1105,10 +1105,10 @@ namespace SELDALIX.SSP.UserControls
                         if (cr.OutputValues["Channels11"] != null)
                         {
                             if (Calculation_Basket.ProductData.ProdSelCalcResult.CalculationMethod.Contains("Dual"))
-                                totVol = (Convert.ToDecimal(dr[0]["ChannelVolume"]) * 2) * Convert.ToDecimal(cr.OutputValues["Channels11"].Value.Value);
+                                totVol = (Convert.ToDecimal(dr[0]["ChannelVolume"]) * 2) * Convert.ToDecimal(cr.OutputValues["Channels11"].Value);
                             else
-                                totVol = Convert.ToDecimal(dr[0]["ChannelVolume"]) * Convert.ToDecimal(cr.OutputValues["Channels11"].Value.Value);
-                            totVol2 = Convert.ToDecimal(dr[0]["ChannelVolume"]) * Convert.ToDecimal(cr.OutputValues["Channels21"].Value.Value);
+                                totVol = Convert.ToDecimal(dr[0]["ChannelVolume"]) * Convert.ToDecimal(cr.OutputValues["Channels11"].Value);
+                            totVol2 = Convert.ToDecimal(dr[0]["ChannelVolume"]) * Convert.ToDecimal(cr.OutputValues["Channels21"].Value);
                         }
                         else if (cr.OutputValues["Channels1"].Value != null)
                         {
@@ -1125,7 +1125,7 @@ namespace SELDALIX.SSP.UserControls
                     {
                         if (cr.OutputValues["Channels21"] != null)
                         {
-                            totVol2 = Convert.ToDecimal(dr[0]["ChannelVolume2"]) * Convert.ToDecimal(cr.OutputValues["Channels21"].Value.Value);
+                            totVol2 = Convert.ToDecimal(dr[0]["ChannelVolume2"]) * Convert.ToDecimal(cr.OutputValues["Channels21"].Value);
                         }
                         else if (cr.OutputValues["Channels2"].Value != null)
                         {
