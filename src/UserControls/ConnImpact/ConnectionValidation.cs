@@ -130,8 +130,11 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
             }
 
             // Drops the trailing " AND ". With no entries, or with all of them warned, the builder
-            // is empty and Remove throws.
-            strBuilder.Remove(strBuilder.Length - 5, 5);
+            // is empty and is returned as it is.
+            if (strBuilder.Length >= 5)
+            {
+                strBuilder.Remove(strBuilder.Length - 5, 5);
+            }
             return strBuilder.ToString();
         }
 
