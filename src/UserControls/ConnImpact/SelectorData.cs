@@ -90,7 +90,8 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
                 // The value is stored as a copy, then the state is checked again, then the event
                 // fires. NNDDataChangedEvent is raised without a null check, so a handler must be
                 // attached before this setter is used.
-                m_NNDList.Clear();
+                if (m_NNDList != null)
+                    m_NNDList.Clear();
                 m_NNDList = new ArrayList(value);
                 UpdateState();
                 OnNNDDataChanged();
@@ -254,7 +255,7 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
         {
             // && stops at the first false condition, so PressureDrop is read only once everything
             // else is set. The drop must also be positive.
-            get { if ((m_State == SELECTORSTATE.OK) && (NND != -1) && (Connection != "") && (ConnectionDim != -1) && (PressureDrop > 0))
+            get { if ((m_State == SELECTORSTATE.OK) && (NND != -1) && (Connection != "") && (ConnectionDim != -1) && (m_Result != null) && (PressureDrop > 0))
             { return true; }
             else { return false; }
             }
