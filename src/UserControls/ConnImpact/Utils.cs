@@ -361,7 +361,7 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
             // A null alias returns null rather than an empty dictionary, so callers of this
             // overload must check for null. Callers of the ApplicationResult overload always get a
             // dictionary.
-            if (cr.HeatExchanger.Alias != null)
+            if (cr.HeatExchanger != null && cr.HeatExchanger.Alias != null)
             {
                 // Channels[0] and Channels[2] are both read, so the exchanger needs at least three
                 // channels. When the first channel name is null, or equals the third, the else
