@@ -453,9 +453,14 @@ namespace SELDALIX.SSP.UserControls
     }
     protected override void OnRenderArrow(ToolStripArrowRenderEventArgs e)
     {
-      // This assumes the arrow belongs to a ToolStripSplitButton. Its position comes from the
-      // split button's drop-down part, not from e.ArrowRectangle.
+      // Arrows of other items are drawn by the base renderer. For a ToolStripSplitButton, the
+      // position comes from the split button's drop-down part, not from e.ArrowRectangle.
       ToolStripSplitButton splitButton = e.Item as ToolStripSplitButton;
+      if (splitButton == null)
+      {
+        base.OnRenderArrow(e);
+        return;
+      }
       Rectangle r = splitButton.DropDownButtonBounds;
       // Only the location is used because the image is drawn unscaled. For drop-down bounds at
       // (60, 0), the image is drawn at (56, 3).
