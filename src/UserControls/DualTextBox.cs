@@ -135,6 +135,7 @@ namespace SELDALIX.SSP.UserControls
             {
                 if (value == null)
                 {
+                    tbValue2.DataBindings.Clear();
                     m_Value2 = value;
                     return;
                 }
@@ -180,7 +181,8 @@ namespace SELDALIX.SSP.UserControls
                 EventArgs e = new EventArgs();
                 //Raise the event
 
-                OnValueChange(this, e);
+                if (OnValueChange != null)
+                    OnValueChange(this, e);
             }
         }
 
