@@ -23,6 +23,7 @@ namespace SELDALIX.SSP.UserControls.ESEERPartLoad
             {
                 // Loads are appended before weightings, so consumers see the four loads first and
                 // then the four weightings.
+                m_SSPPartLoadValuCollection = new SSPValueCollection();
                 foreach (SSPValue loadValue in sspLoadCollection)
                 {
                     m_SSPPartLoadValuCollection.Add(loadValue);
@@ -281,7 +282,7 @@ namespace SELDALIX.SSP.UserControls.ESEERPartLoad
             // A null sum also counts as "not 1", so a blank weighting box flags the input as
             // invalid while the checkbox is ticked. When it is unticked, any sum is accepted and
             // the alarm is cleared.
-            if ((SumWeightValue != 1) && (ckbxUseLoadWeightedCondition.Checked))
+            if ((!SumWeightValue.HasValue || Math.Round(SumWeightValue.Value, 15) != 1) && (ckbxUseLoadWeightedCondition.Checked))
             {
                 m_IsInputValid = false;
                 tbUnitSum.Alarm = Color.LightCoral;
