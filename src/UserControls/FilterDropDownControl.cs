@@ -958,7 +958,7 @@ namespace SELDALIX.SSP.UserControls
                     _applicationData = appcal.CalculationData;
                     _calcname = _applicationData.Name;
                     subNode1.InnerText = _applicationData.CalculationType.Text;
-                    string _CheckState = cbICFilter.CheckState.ToString();
+                    string _CheckState = cbICFilter != null ? cbICFilter.CheckState.ToString() : CheckState.Unchecked.ToString();
                     XmlElement icf = doc.CreateElement("ICFilter");
                     if (_CheckState == "Checked")
                     {
@@ -1091,7 +1091,7 @@ namespace SELDALIX.SSP.UserControls
                         _applicationData = appcal.CalculationData;
                         _calcname = _applicationData.Name;
                         subNode1.InnerText = _applicationData.CalculationType.Text;
-                        string _CheckState = cbICFilter.CheckState.ToString();
+                        string _CheckState = cbICFilter != null ? cbICFilter.CheckState.ToString() : CheckState.Unchecked.ToString();
                         XmlElement icf = doc.CreateElement("ICFilter");
                         if (_CheckState == "Checked")
                         {
