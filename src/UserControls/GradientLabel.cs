@@ -120,6 +120,7 @@ namespace SELDALIX.SSP.UserControls
             LinearGradientBrush LinGradBrush = new LinearGradientBrush(this.ClientRectangle, m_backgroundGradient.ColorA, m_backgroundGradient.ColorB, m_backgroundGradient.GradientFillStyle);
 
             e.Graphics.FillRectangle(LinGradBrush, ClientRectangle);
+            LinGradBrush.Dispose();
         }
 
 
