@@ -431,9 +431,10 @@ namespace SELDALIX.SSP.UserControls
             {
                 return false;
             }
-            foreach (MDITabStripButton item in Items)
+            foreach (ToolStripItem item in Items)
             {
-                if (f.Equals(item.GetMdiChild()))
+                MDITabStripButton tabItem = item as MDITabStripButton;
+                if (tabItem != null && f.Equals(tabItem.GetMdiChild()))
                 {
                     return true;
                 }
