@@ -547,7 +547,7 @@ namespace SELDALIX.SSP.UserControls
 				a = (t1 + t2) / 2;
 				cp1 = FluidObject[Side].SpecificHeat(a);
 				t1 = t2 + (ma2 / ma1) * (cp / cp1) * (t4 - t3);
-			} while (Math.Abs ( (tm1+273)/(t1+273)-1 )<.0001);
+			} while (Math.Abs ( (tm1+273)/(t1+273)-1 )>.0001);
 		}
 
 		private static void DX_SetMissingValues(PlotFunctions.SPIndata TPout, Fluid[] FluidObject)
@@ -686,7 +686,7 @@ namespace SELDALIX.SSP.UserControls
 							cps[j] = FluidObject[j].SpecificHeat(temp[j]);
 							cp = TPout.HeatLoad / cps[j] / TPout.MassFlux[j];
 							TPout.OutletTemp[j] = TPout.InletTemp[j] + cp * (2 * j - 1) * fctsign;
-						} while (Math.Abs(DQ - TPout.OutletTemp[j]) < 0.01);
+						} while (Math.Abs(DQ - TPout.OutletTemp[j]) > 0.01);
 							
 					}
 				}
@@ -699,7 +699,7 @@ namespace SELDALIX.SSP.UserControls
 					&& TPout.OutletTempSet[1 - i] && TPout.MassFluxSet[i] && TPout.MassFluxSet[1 - i])	// both mass flow are given
 				{
 					//calculate secondary output temparature
-					int fctsign = TPout.OutletTemp[i] > TPout.OutletTemp[1 - i] ? 1 : -1;
+					int fctsign = TPout.OutletTemp[i] > TPout.OutletTemp[1 - i] ? -1 : 1;
 					for (int j = 0; j < 2; j++)
 					{
 						TPout.InletTemp[j] = TPout.OutletTemp[j];
@@ -710,7 +710,7 @@ namespace SELDALIX.SSP.UserControls
 							cps[j] = FluidObject[j].SpecificHeat(temp[j]);
 							cp = TPout.HeatLoad / cps[j] / TPout.MassFlux[j];
 							TPout.InletTemp[j] = TPout.OutletTemp[j] + cp * (2 * j - 1) * fctsign;
-						} while (Math.Abs(DQ - TPout.InletTemp[j]) < 0.01);
+						} while (Math.Abs(DQ - TPout.InletTemp[j]) > 0.01);
 
 					}
 				}
@@ -742,7 +742,7 @@ namespace SELDALIX.SSP.UserControls
 						cp = FluidObject[i].SpecificHeat(temp[i]);
 						cp = TPout.HeatLoad / cp / TPout.MassFlux[i];
 						TPout.InletTemp[i] = (double)TPout.InletTemp[1 - i] > TPout.OutletTemp[i] ? TPout.OutletTemp[i] - cp : TPout.OutletTemp[i] + cp;
-					} while (Math.Abs(DQ - TPout.InletTemp[i]) < 0.01) ;
+					} while (Math.Abs(DQ - TPout.InletTemp[i]) > 0.01) ;
 
 					temp[i] = ((double)TPout.OutletTemp[i] + (double)TPout.InletTemp[i]) / 2.0;
 					TPout.OutletTemp[1 - i] = TPout.InletTemp[1 - i];
@@ -753,7 +753,7 @@ namespace SELDALIX.SSP.UserControls
 						cp = FluidObject[1 - i].SpecificHeat(temp[1 - i]);
 						cp = TPout.HeatLoad / cp / TPout.MassFlux[1 - i];
 						TPout.OutletTemp[1 - i] = (double)TPout.InletTemp[1 - i] > TPout.OutletTemp[i] ? TPout.InletTemp[1 - i] - cp : TPout.InletTemp[1 - i] + cp;
-					} while (Math.Abs(DQ - TPout.OutletTemp[1 - i]) < 0.01) ;
+					} while (Math.Abs(DQ - TPout.OutletTemp[1 - i]) > 0.01) ;
 				}
 			}
 		}
