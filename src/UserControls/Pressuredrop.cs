@@ -1032,6 +1032,9 @@ namespace SELDALIX.SSP.UserControls
     {
       if (bActive)
       {
+        tbuPressuredrop.OnInputValueKeyPress -= tbuPressuredrop_OnInputValueKeyPress;
+        tbuFlow.OnInputValueKeyPress -= tbuFlow_OnInputValueKeyPress;
+        tbuRefTemp.OnInputValueKeyPress -= tbuRefTemp_OnInputValueKeyPress;
         tbuPressuredrop.OnInputValueKeyPress += tbuPressuredrop_OnInputValueKeyPress;
         tbuFlow.OnInputValueKeyPress += tbuFlow_OnInputValueKeyPress;
         tbuRefTemp.OnInputValueKeyPress += tbuRefTemp_OnInputValueKeyPress;
@@ -1089,8 +1092,8 @@ namespace SELDALIX.SSP.UserControls
             {
               if (DeleteKeyPressed == false)
               {
-                // Without a selection, a typed character is appended at the end of the text.
-                UnitValue = tbunitValue.Text + KeyedChar;
+                // Without a selection, a typed character is inserted at the caret; Enter is appended at the end.
+                UnitValue = (KeyedChar == '\r') ? tbunitValue.Text + KeyedChar : tbunitValue.Text.Insert(strlocation, KeyedChar.ToString());
               }
               else if(strlocation == 0 && strlocation == strlen)// For Condition like pressing Backspace with out any content in the textbox
               {
@@ -1176,7 +1179,7 @@ namespace SELDALIX.SSP.UserControls
               {
                 if (DeleteKeyPressed == false)
                 {
-                  UnitValue = tbunitValue.Text + KeyedChar;
+                  UnitValue = (KeyedChar == '\r') ? tbunitValue.Text + KeyedChar : tbunitValue.Text.Insert(strlocation, KeyedChar.ToString());
                 }
                 else if (strlocation == 0 && strlocation == strlen)// For Condition like pressing Backspace with out any content in the textbox
                 {
