@@ -546,11 +546,11 @@ namespace SELDALIX.SSP.UserControls.ProductSelector
             PictureBox pictureBoxPSide = (PictureBox)portPSide.Controls.Find("picFlowType", true)[0];
 
             MemoryStream msEmptyFSide = new MemoryStream();
-            pictureBoxEmptyFSide.Image.Save(msEmptyFSide, pictureBoxFSide.Image.RawFormat);
+            pictureBoxFSide.Image.Save(msEmptyFSide, pictureBoxFSide.Image.RawFormat);
             string base64EmptyFSide = Convert.ToBase64String(msEmptyFSide.ToArray());
             msEmptyFSide.Position = 0;
 
-            pictureBoxEmptyPSide.Image.Save(msEmptyFSide, pictureBoxPSide.Image.RawFormat);
+            pictureBoxPSide.Image.Save(msEmptyFSide, pictureBoxPSide.Image.RawFormat);
 
             string base64EmptyPSide = Convert.ToBase64String(msEmptyFSide.ToArray());
 
@@ -835,10 +835,10 @@ namespace SELDALIX.SSP.UserControls.ProductSelector
                     FlowConfigFrontSide.portDetailRT.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelFSideTopRight, Side1InLetTemp, Side1OutLetUnitType), "F" + "2", LabelFSideTopRight, F2Denomination);
                     FlowConfigFrontSide.portDetailLB.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelFSideBottomLeft, Side1OutLetTemp, Side2OutLetUnitType), "F" + "3", LabelFSideBottomLeft, F3Denomination);
                     FlowConfigFrontSide.portDetailRB.RenderPortInformation("S" + "2" + GetPortTempIfArticleValueNotNull(LabelFSideBottomRight, Side2InLetTemp, Side1InLetUnitType), "F" + "4", LabelFSideBottomRight, F4Denomination);
-                    FlowConfigBackSide.portDetailLT.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelPSideTopRight, Side1InLetTemp, Side1InLetUnitType), "P" + "2", LabelPSideTopLeft, P2Denomination);
-                    FlowConfigBackSide.portDetailRT.RenderPortInformation("S" + "2" + GetPortTempIfArticleValueNotNull(LabelPSideTopLeft, Side2OutLetTemp, Side2OutLetUnitType), "P" + "1", LabelPSideTopRight, P1Denomination);
-                    FlowConfigBackSide.portDetailLB.RenderPortInformation("S" + "2" + GetPortTempIfArticleValueNotNull(LabelPSideBottomLeft, Side2InLetTemp, Side2InLetUnitType), "P" + "4", LabelPSideBottomRight, P4Denomination);
-                    FlowConfigBackSide.portDetailRB.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelPSideBottomRight, Side1OutLetTemp, Side1OutLetUnitType), "P" + "3", LabelPSideBottomLeft, P3Denomination);
+                    FlowConfigBackSide.portDetailLT.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelPSideTopLeft, Side1InLetTemp, Side1InLetUnitType), "P" + "2", LabelPSideTopLeft, P2Denomination);
+                    FlowConfigBackSide.portDetailRT.RenderPortInformation("S" + "2" + GetPortTempIfArticleValueNotNull(LabelPSideTopRight, Side2OutLetTemp, Side2OutLetUnitType), "P" + "1", LabelPSideTopRight, P1Denomination);
+                    FlowConfigBackSide.portDetailLB.RenderPortInformation("S" + "2" + GetPortTempIfArticleValueNotNull(LabelPSideBottomLeft, Side2InLetTemp, Side2InLetUnitType), "P" + "4", LabelPSideBottomLeft, P4Denomination);
+                    FlowConfigBackSide.portDetailRB.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelPSideBottomRight, Side1OutLetTemp, Side1OutLetUnitType), "P" + "3", LabelPSideBottomRight, P3Denomination);
                     test = ((Label)FlowConfigFrontSide.portDetailLB.Controls.Find("LblFluidInfo", true)[0]).Text.ToString();
                     ((Label)FlowConfigFrontSide.portDetailLB.Controls.Find("LblFluidInfo", true)[0]).Text = test;
                     ((Label)FlowConfigFrontSide.portDetailRB.Controls.Find("LblFluidInfo", true)[0]).Text = ((Label)FlowConfigFrontSide.portDetailRB.Controls.Find("LblFluidInfo", true)[0]).Text;
@@ -886,14 +886,14 @@ namespace SELDALIX.SSP.UserControls.ProductSelector
                 }
                 else
                 {
-                    FlowConfigFrontSide.portDetailLT.RenderPortInformation("S" + "2" + GetPortTempIfArticleValueNotNull(LabelFSideTopLeft, Side1InLetTemp, Side2InLetUnitType), "F" + "1", LabelFSideTopLeft, F1Denomination);
+                    FlowConfigFrontSide.portDetailLT.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelFSideTopLeft, Side1InLetTemp, Side2InLetUnitType), "F" + "1", LabelFSideTopLeft, F1Denomination);
                     FlowConfigFrontSide.portDetailRT.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelFSideTopRight, Side1InLetTemp, Side1OutLetUnitType), "F" + "2", LabelFSideTopRight, F2Denomination);
                     FlowConfigFrontSide.portDetailLB.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelFSideBottomLeft, Side1OutLetTemp, Side2OutLetUnitType), "F" + "3", LabelFSideBottomLeft, F3Denomination);
-                    FlowConfigFrontSide.portDetailRB.RenderPortInformation("S" + "2" + GetPortTempIfArticleValueNotNull(LabelFSideBottomRight, Side1OutLetTemp, Side1InLetUnitType), "F" + "4", LabelFSideBottomRight, F4Denomination);
-                    FlowConfigBackSide.portDetailLT.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelPSideTopRight, Side1InLetTemp, Side1InLetUnitType), "P" + "1", LabelPSideTopRight, P1Denomination);
-                    FlowConfigBackSide.portDetailRT.RenderPortInformation("S" + "2" + GetPortTempIfArticleValueNotNull(LabelPSideTopLeft, Side2OutLetTemp, Side2OutLetUnitType), "P" + "2", LabelPSideTopLeft, P2Denomination);
-                    FlowConfigBackSide.portDetailLB.RenderPortInformation("S" + "2" + GetPortTempIfArticleValueNotNull(LabelPSideBottomLeft, Side2InLetTemp, Side2InLetUnitType), "P" + "3", LabelPSideBottomLeft, P4Denomination);
-                    FlowConfigBackSide.portDetailRB.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelPSideBottomRight, Side1OutLetTemp, Side1OutLetUnitType), "P" + "4", LabelPSideBottomRight, P3Denomination);
+                    FlowConfigFrontSide.portDetailRB.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelFSideBottomRight, Side1OutLetTemp, Side1InLetUnitType), "F" + "4", LabelFSideBottomRight, F4Denomination);
+                    FlowConfigBackSide.portDetailLT.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelPSideTopLeft, Side1InLetTemp, Side1InLetUnitType), "P" + "2", LabelPSideTopLeft, P2Denomination);
+                    FlowConfigBackSide.portDetailRT.RenderPortInformation("S" + "2" + GetPortTempIfArticleValueNotNull(LabelPSideTopRight, Side2OutLetTemp, Side2OutLetUnitType), "P" + "1", LabelPSideTopRight, P1Denomination);
+                    FlowConfigBackSide.portDetailLB.RenderPortInformation("S" + "2" + GetPortTempIfArticleValueNotNull(LabelPSideBottomLeft, Side2InLetTemp, Side2InLetUnitType), "P" + "4", LabelPSideBottomLeft, P4Denomination);
+                    FlowConfigBackSide.portDetailRB.RenderPortInformation("S" + "1" + GetPortTempIfArticleValueNotNull(LabelPSideBottomRight, Side1OutLetTemp, Side1OutLetUnitType), "P" + "3", LabelPSideBottomRight, P3Denomination);
 
                     FlowConfigFrontSide.portDetailMU.RenderPortInformation("S" + "2" + GetPortTempIfArticleValueNotNull(LabelFSideDualUp, Side2OutLetTemp, Side2OutLetUnitType), "F" + "6", LabelFSideDualUp, F6Denomination);
                     FlowConfigFrontSide.portDetailMD.RenderPortInformation("S" + "2" + GetPortTempIfArticleValueNotNull(LabelFSideDualDown, Side2InLetTemp, Side2InLetUnitType), "F" + "5", LabelFSideDualDown, F5Denomination);
