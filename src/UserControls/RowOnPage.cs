@@ -140,10 +140,9 @@ namespace SELDALIX.SSP.UserControls
             double noOfLines;
 
             Size dimensions = TextRenderer.MeasureText(Text, usedfont);
-            // A ColumnWidth of 0 (ParentWidth below 5) gives an infinite or NaN ratio, and
-            // Convert.ToInt16 then throws OverflowException. The same happens for results above
-            // 32767.
-            noOfLines = Math.Ceiling((dimensions.Width) / Convert.ToDouble(ColumnWidth));
+            // A ColumnWidth of 0 (ParentWidth below 5) counts as a single line. Convert.ToInt16
+            // throws OverflowException for results above 32767.
+            noOfLines = ColumnWidth > 0 ? Math.Ceiling((dimensions.Width) / Convert.ToDouble(ColumnWidth)) : 1;
 
             //Determine also the label height required in order to be able to present the label text properly
             mLabelHeight = Convert.ToInt16(noOfLines * TextRenderer.MeasureText(Text, usedfont).Height) + TwoExtraLines;
