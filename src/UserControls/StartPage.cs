@@ -134,7 +134,7 @@ namespace SELDALIX.SSP.UserControls
             //Create default quickstarts under Applications
             if (m_QuickStartAppList.Count != 0)
             {
-                RowCounter = RowCounter + 2;
+                RowCounter = rows.LargestRow + 2;
                 ColumnCounter = 1;
 
                 rows.SetRow(new RowOnPage(SELDALIX.SSP.FormTranslator.Translate("SELDALIX.SSP.UserControls.StartPage.Header.Applications", Settings.Default.WorkingLanguage, "Applications"), null, RowCounter, ColumnCounter, TextTypes.HEADER, this.Width, false));
