@@ -108,7 +108,7 @@ namespace SELDALIX.SSP.UserControls
                 for (int i = (sec.Length - 2); i >= 0; i--)
                 {
                     if (sec[i + 1] == sec[i]) { x += 7; }
-                    m_Sec[i] = new PointF(x, sec[i]);
+                    m_Sec[sec.Length - 1 - i] = new PointF(x, sec[i]);
                     x++;
                 } 
             }
