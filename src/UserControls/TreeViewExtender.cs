@@ -175,12 +175,20 @@ namespace SELDALIX.SSP.UserControls {
                 // One reusable image list holds a single frame, rebuilt for each drag to fit the
                 // node's icon plus text.
                 m_DragImageList.Images.Clear();
-                m_DragImageList.ImageSize = new Size(m_DragNode.Bounds.Size.Width + tv.Indent,
+                m_DragImageList.ImageSize = new Size(Math.Min(m_DragNode.Bounds.Size.Width + tv.Indent, 256),
                     m_DragNode.Bounds.Height);
                 Rectangle r = m_DragNode.Bounds;
                 Bitmap bmp = new Bitmap(r.Width + tv.Indent, m_DragNode.Bounds.Height);
                 Graphics gfx = Graphics.FromImage(bmp);
-                gfx.DrawImage(tv.ImageList.Images[m_DragNode.ImageKey], 0, 0);
+                Image icon = null;
+                if (tv.ImageList != null) {
+                    icon = tv.ImageList.Images[m_DragNode.ImageKey];
+                    if (icon == null && m_DragNode.ImageIndex >= 0 &&
+                        m_DragNode.ImageIndex < tv.ImageList.Images.Count)
+                        icon = tv.ImageList.Images[m_DragNode.ImageIndex];
+                }
+                if (icon != null)
+                    gfx.DrawImage(icon, 0, 0);
                 gfx.DrawString(m_DragNode.Text, tv.Font, new SolidBrush(
                     tv.ForeColor), tv.Indent, 1.0f);
                 m_DragImageList.Images.Add(bmp);
@@ -249,7 +257,7 @@ namespace SELDALIX.SSP.UserControls {
                     }
                 }
                 // Dropping onto the node's current parent would change nothing, so it is refused.
-                if (m_DragNode.Parent == m_DropNode) {
+                if (m_DragNode == null || m_DragNode.Parent == m_DropNode) {
                     e.Effect = DragDropEffects.None;
                 }
 
@@ -297,8 +305,8 @@ namespace SELDALIX.SSP.UserControls {
 
                 if (TreeNodeDrop != null)
                     TreeNodeDrop(tv, new TreeNodeDropEventArgs(m_DragNode, tn, de));
-                m_ScrollTimer.Enabled = false;
             }
+            m_ScrollTimer.Enabled = false;
         }
 
 
@@ -333,7 +341,7 @@ namespace SELDALIX.SSP.UserControls {
 
 
         void m_ScrollTimer_Tick(object sender, EventArgs e) {
-            if (m_DragNode.TreeView != null) {
+            if (m_DragNode != null && m_DragNode.TreeView != null) {
                 Point pt = m_DragNode.TreeView.PointToClient(Control.MousePosition);
                 TreeNode target = m_DragNode.TreeView.GetNodeAt(pt);
 
