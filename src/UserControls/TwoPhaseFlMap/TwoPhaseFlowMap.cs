@@ -132,6 +132,7 @@ namespace SELDALIX.SSP.UserControls.TwoPhaseFlMap {
                 // Drops the cached Fill so that MistFill rebuilds from the new colours on its next
                 // read.
                 m_MistFill = null;
+                m_MistRegion.Fill = MistFill;
                 zedGraphControl1.Invalidate();
             }
         } private GradientFill m_MistColor = new GradientFill();
@@ -148,6 +149,7 @@ namespace SELDALIX.SSP.UserControls.TwoPhaseFlMap {
                 FrothFillGradientChanged = new EventHandler(FrothColor_GradientChanged);
                 m_FrothColor.GradientChanged += FrothFillGradientChanged;
                 m_FrothFill = null;
+                m_FrothRegion.Fill = FrothFill;
                 zedGraphControl1.Invalidate();
             }
         } private GradientFill m_FrothColor = new GradientFill();
@@ -163,6 +165,7 @@ namespace SELDALIX.SSP.UserControls.TwoPhaseFlMap {
                 BubbleFillGradientChanged = new EventHandler(BubbleColor_GradientChanged);
                 m_BubbleColor.GradientChanged += BubbleFillGradientChanged;
                 m_BubbleFill = null; ;
+                m_BubblePolyRegion.Fill = BubbleFill;
                 zedGraphControl1.Invalidate();
             }
         } private GradientFill m_BubbleColor = new GradientFill();
@@ -178,6 +181,7 @@ namespace SELDALIX.SSP.UserControls.TwoPhaseFlMap {
                 AnnularillGradientChanged = new EventHandler(AnnularColor_GradientChanged);
                 m_AnnularColor.GradientChanged += AnnularillGradientChanged;
                 m_AnnularFill = null;
+                m_AnnularPolyRegion.Fill = AnnularFill;
                 zedGraphControl1.Invalidate();
             }
         } private GradientFill m_AnnularColor = new GradientFill();
@@ -193,6 +197,7 @@ namespace SELDALIX.SSP.UserControls.TwoPhaseFlMap {
                 AnnularWavySlugFillGradientChanged = new EventHandler(AnnularWavySlugColor_GradientChanged);
                 m_AnnularWavySlugColor.GradientChanged += AnnularWavySlugFillGradientChanged;
                 m_AnnularWavySlugFill = null;
+                m_AnnularWavySlugPolyRegion.Fill = AnnularWavySlugFill;
                 zedGraphControl1.Invalidate();
             }
         } private GradientFill m_AnnularWavySlugColor = new GradientFill();
@@ -208,6 +213,7 @@ namespace SELDALIX.SSP.UserControls.TwoPhaseFlMap {
                 WavyStratifiedFillGradientChanged = new EventHandler(WavyStratifiedColor_GradientChanged);
                 m_WavyStratifiedColor.GradientChanged += WavyStratifiedFillGradientChanged;
                 m_WavyStratifiedFill = null;
+                m_WavyStratifiedPolyRegion.Fill = WavyStratifiedFill;
                 zedGraphControl1.Invalidate();
             }
         } private GradientFill m_WavyStratifiedColor = new GradientFill();
@@ -223,6 +229,10 @@ namespace SELDALIX.SSP.UserControls.TwoPhaseFlMap {
                 BackgroundFillGradientChanged = new EventHandler(BackgroundColor_GradientChanged);
                 m_BackgroundColor.GradientChanged += BackgroundFillGradientChanged;
                 m_BackgroundFill = null;
+                if (m_Pane == null)
+                    zedGraphControl1.GraphPane.Chart.Fill = BackgroundFill;
+                else
+                    m_Pane.Chart.Fill = BackgroundFill;
                 zedGraphControl1.Invalidate();
             }
         } private GradientFill m_BackgroundColor = new GradientFill();
@@ -588,7 +598,7 @@ namespace SELDALIX.SSP.UserControls.TwoPhaseFlMap {
         public void data_TwoPhaseFlowMapResultEvent(object sender, TwoPhaseFlowMapEventArgs args) {
             zedGraphControl1.SuspendLayout();
             //Don't plot a point where the value is -1 - then it will be a nan. 
-            if (args.VoidFraction != -1 || args.FlowRegime != -1) {
+            if (args.VoidFraction != -1 && args.FlowRegime != -1) {
                 // The key comes from Utils.PortToString, which is the same conversion the remove
                 // handler uses, so an add and its later remove address the same entry.
                 AddPlotData(Utils.PortToString(
