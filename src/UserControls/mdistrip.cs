@@ -354,7 +354,10 @@ namespace SELDALIX.SSP.UserControls
             {
                 if (IsSelected)
                 {
-                    OnRightClickTabEvent(this, e);
+                    if (OnRightClickTabEvent != null)
+                    {
+                        OnRightClickTabEvent(this, e);
+                    }
                 }
                 else
                 {
