@@ -158,8 +158,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
         /// </summary>
         private static DataTable CreateDatabase()
         {
-            m_AllSDFData = new DataTable("AllSDFData");
-            DataColumnCollection columns = m_AllSDFData.Columns;
+            DataTable dtAllSDFData = new DataTable("AllSDFData");
+            DataColumnCollection columns = dtAllSDFData.Columns;
             //1.ProductIndex
             columns.Add(new DataColumn("ProductIndex", System.Type.GetType("System.Int32")));
             //2.UserAction
@@ -345,7 +345,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 			columns.Add(new DataColumn("AddAccessoriesNo9",System.Type.GetType("System.String")));
             columns.Add(new DataColumn("AddAccessoriesNo10", System.Type.GetType("System.String")));
 
-            return m_AllSDFData;
+            return dtAllSDFData;
         }
 
         private static DataTable CreateNADataBase()
@@ -411,8 +411,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             {
                 // The empty-root case is recognised by comparing the exception message with a
                 // translated text, so it only applies when the translation matches the runtime
-                // message in the current language; any other load failure is swallowed and the
-                // method continues with whatever xmlDoc holds.
+                // message in the current language; any other load failure is rethrown so the
+                // basket file is left untouched.
                 if (ex.Message.Equals(FormTranslator.Translate("SELDALIX.SSP.Text.RootElementISMissing", Properties.Settings.Default.WorkingLanguage, "Root element is missing.")))
                 {
                     File.Delete(PBFilePath);
@@ -430,6 +430,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
                     xw.Close();
                 }
+                else
+                    throw;
             }
 
             // The file is reopened with FileMode.Create, which truncates it before the in-memory
@@ -490,7 +492,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                                         UpdateCBEInfoInPBFile(xmlCBEProductNode[iCntSystem], dRows[iCntSystem]);
                                     }
                                     ///Skip some rows in the Allsdfdata, because it contains the same product Number
-                                    iRowCnt += iCntSystem;
+                                    if (iCntSystem > 0) iRowCnt++;
                                 }
 
                             }
@@ -641,7 +643,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             PBFilePath = strPathTemp;
 
             if (m_AllSDFData == null)
-                CreateDatabase();
+                m_AllSDFData = CreateDatabase();
 
 
             if (m_NAAccessData == null)
@@ -831,9 +833,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 // m_AllSDFData through CreateDatabase.
                 m_AllSDFData = null;
                 /// Create the empty DB 's
-                ReadPBSdfData();
-
-                return null;
+                return ReadPBSdfData();
             }
         }
 
@@ -923,9 +923,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 // CreateNADataBase.
                 m_NAAccessData = null;
                 /// Create the empty DB 's
-                ReadPBSdfDataForAccNA();
-
-                return null;
+                return ReadPBSdfDataForAccNA();
             }
         }
 
@@ -981,7 +979,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
         public static void ClearSDFTable()
         {
             // A null table is first loaded from the file, which can also delete a file that cannot
-            // be read. If that read fails it returns null, and Rows.Clear then throws.
+            // be read. If that read fails it returns a new empty table.
             if (m_AllSDFData == null)
                 m_AllSDFData = ReadPBSdfData();
             m_AllSDFData.Rows.Clear();
@@ -1084,6 +1082,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                         xmlDoc.AppendChild(xmlRoot);
                         xw.Close();
                     }
+                    else
+                        throw;
                 } 
             }
 
@@ -1166,6 +1166,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                         xmlDoc.AppendChild(xmlRoot);
                         xw.Close();
                     }
+                    else
+                        throw;
                 }
             }
 
