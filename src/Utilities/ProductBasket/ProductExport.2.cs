@@ -157,6 +157,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 else
                 {
                     sPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\SELDALIX\\SSP\\Products";
+                    Directory.CreateDirectory(sPath);
                     Settings.Default.SDFDataPath = sPath;
                 }
 
@@ -219,7 +220,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                     }
                 }
                 else if (Settings.Default.AddingProductToBasketSetting == (AddingProductToPBSetting)Enum.Parse(typeof(AddingProductToPBSetting),
-                    FormTranslator.Translate("SELDALIX.SSP.Text.NotAppending", Settings.Default.WorkingLanguage, "NotAppending"), true))
+                    "NotAppending", true))
                 {
                     xmlProdDoc = new XmlDocument();
                     File.Delete(sPath + "\\" + pbName);
@@ -236,10 +237,6 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
                     twProdBask.Close();
                 }
-
-                //open the XML file for writing
-                twProdBask = new XmlTextWriter(File.Open(sPath + "\\" + pbName, FileMode.Create, FileAccess.ReadWrite), null);
-
 
                 XmlElement myroot = xmlProdDoc.DocumentElement;
                 XmlNodeList nodeList = myroot.SelectNodes("Product | System");
@@ -473,8 +470,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                     }
                     else
                     { 
-                        AddPBXMLElement("Channels11", String.Format("{0}{1}+{2}{3}", ch1.FormattedValue,crResult.HeatExchanger.Channels[0].ChannelName, ch3.FormattedValue,crResult.HeatExchanger.Channels[1].ChannelName), miscDataNode);
-                        AddPBXMLElement("Channels21", String.Format("{0}{1}+{2}{3}", ch2.FormattedValue,crResult.HeatExchanger.Channels[0].ChannelName, ch4.FormattedValue,crResult.HeatExchanger.Channels[1].ChannelName), miscDataNode);
+                        AddPBXMLElement("Channels11", String.Format("{0}{1}+{2}{3}", ch1.FormattedValue,crResult.HeatExchanger.Channels[0].ChannelName, ch3.FormattedValue,crResult.HeatExchanger.Channels[1] != null ? crResult.HeatExchanger.Channels[1].ChannelName : null), miscDataNode);
+                        AddPBXMLElement("Channels21", String.Format("{0}{1}+{2}{3}", ch2.FormattedValue,crResult.HeatExchanger.Channels[0].ChannelName, ch4.FormattedValue,crResult.HeatExchanger.Channels[1] != null ? crResult.HeatExchanger.Channels[1].ChannelName : null), miscDataNode);
                     }
                     AddPBXMLElement("Density1", Density1.ToString(), miscDataNode);
                     AddPBXMLElement("Density2", Density2.ToString(), miscDataNode);
@@ -626,6 +623,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 // compares only against existing entries.
                 XmlNodeList myNodeList = xmlProdDoc.SelectNodes("PRODUCTBASKET/Product | PRODUCTBASKET/System");
 
+                //open the XML file for writing
+                twProdBask = new XmlTextWriter(File.Open(sPath + "\\" + pbName, FileMode.Create, FileAccess.ReadWrite), null);
 
                 bool succesfulSaved = false;
                 try
