@@ -132,6 +132,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                                          + @"\SELDALIX\SSP\Products";
                     // The fallback folder is stored back into the settings, so later calls use it
                     // directly.
+                    Directory.CreateDirectory(Path);
                     Properties.Settings.Default.SDFDataPath = Path;
                 }
                 else
@@ -303,6 +304,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                         Path = System.Environment.GetFolderPath(
                                              System.Environment.SpecialFolder.Personal)
                                              + @"\SELDALIX\SSP\Products";
+                        Directory.CreateDirectory(Path);
                         Properties.Settings.Default.SDFDataPath = Path;
                     }
                     else
@@ -375,8 +377,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 //if Adding of Products should overwrite the existing ones.
                 else if(Properties.Settings.Default.AddingProductToBasketSetting ==
                         (AddingProductToPBSetting)Enum.Parse(typeof(AddingProductToPBSetting), 
-                        FormTranslator.Translate("SELDALIX.SSP.Text.NotAppending", 
-                        SELDALIX.SSP.Properties.Settings.Default.WorkingLanguage, "NotAppending"), true))
+                        "NotAppending", true))
                 {
                     //Create empty products file.
                     xmlProdDoc = new XmlDocument();
@@ -528,8 +529,11 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             catch (Exception)
             {
                 // Save the XML.
-                xmlProdDoc.Save(twProdBask);
-                twProdBask.Close();
+                if (twProdBask != null && twProdBask.WriteState != WriteState.Closed)
+                {
+                    xmlProdDoc.Save(twProdBask);
+                    twProdBask.Close();
+                }
             }
             // The System element is returned whether or not it was written into the basket.
             return xmlSystem;
