@@ -48,14 +48,16 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             string strDescription = SELDALIX.SSP.UserControls.Calculation_Basket.SystemData.Products[iProductIndex.ToString()].Description;
 
             int numUnits = 1;
+            int parsedUnits;
             // The parsed parallel unit count feeds both the description prefix and Quantity. If
-            // parsing fails, TryParse sets numUnits to 0, so Quantity is then written as 0.
-            if (int.TryParse(xmlProduct.SelectSingleNode("/Product/CalculatedData/ParallelUnits").InnerText, out numUnits))
+            // parsing fails, numUnits stays 1.
+            if (int.TryParse(xmlProduct.SelectSingleNode("CalculatedData/ParallelUnits").InnerText, out parsedUnits))
             {
                 // The description is prefixed only for more than one unit. For example, 3 units
                 // turn "X" into "3x X".
-                if (numUnits > 1)
+                if (parsedUnits > 1)
                 {
+                    numUnits = parsedUnits;
                     strDescription = string.Format("{0}x {1}", numUnits.ToString(), strDescription);
                 }
             }
@@ -66,9 +68,9 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
             // The plate count from the calculated data wins when it is present and non-empty.
             // Otherwise the first entry of ExNoOfPlates is used.
-            if (xmlProduct.SelectSingleNode("/Product/CalculatedData/Plates") != null && xmlProduct.SelectSingleNode("/Product/CalculatedData/Plates").InnerText != string.Empty)
+            if (xmlProduct.SelectSingleNode("CalculatedData/Plates") != null && xmlProduct.SelectSingleNode("CalculatedData/Plates").InnerText != string.Empty)
             {
-                AddXMLNode("Plates1", xmlProduct.SelectSingleNode("/Product/CalculatedData/Plates").InnerText, nodeCbe, doc);
+                AddXMLNode("Plates1", xmlProduct.SelectSingleNode("CalculatedData/Plates").InnerText, nodeCbe, doc);
             }
             else if (SELDALIX.SSP.UserControls.Calculation_Basket.SystemData.Products[iProductIndex.ToString()] != null)
             {
@@ -163,9 +165,9 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             }
             for (int i = 0; i < 2; i++)
             {
-                double concentration = System.Math.Round(calRes.Fluids[i].Fluid.Concentration, 2);
                 if (calRes.Fluids[i] != null)
                 {
+                    double concentration = System.Math.Round(calRes.Fluids[i].Fluid.Concentration, 2);
                     XmlElement elem3;
 
                     // A concentration that rounds to 0 at two decimals is written as "null", not
@@ -203,8 +205,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                     AddXMLAttribute(elem2, "Unit", "bar", nodeCbe);
                 }
             }
-            AddXMLNode("NumOfChannels1", (xmlProduct.SelectSingleNode("/Product/MiscData/Channels11") == null ? string.Empty : xmlProduct.SelectSingleNode("/Product/MiscData/Channels11").InnerText), nodeCbe, doc);
-            AddXMLNode("NumOfChannels2", (xmlProduct.SelectSingleNode("/Product/MiscData/Channels21") == null ? string.Empty : xmlProduct.SelectSingleNode("/Product/MiscData/Channels21").InnerText), nodeCbe, doc);
+            AddXMLNode("NumOfChannels1", (xmlProduct.SelectSingleNode("MiscData/Channels11") == null ? string.Empty : xmlProduct.SelectSingleNode("MiscData/Channels11").InnerText), nodeCbe, doc);
+            AddXMLNode("NumOfChannels2", (xmlProduct.SelectSingleNode("MiscData/Channels21") == null ? string.Empty : xmlProduct.SelectSingleNode("MiscData/Channels21").InnerText), nodeCbe, doc);
             int calcType = 0;
             // CalcType is written only when a calculation method is set. The TrueDual and Dual
             // variants map to the same codes as their base method. Cascade maps to 6. Any other
@@ -252,9 +254,9 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 }
                 AddXMLAttribute(calcTypeNode, "Unit", "", nodeCbe);
             }
-            if (xmlProduct.SelectSingleNode("/Product/MiscData/Material") != null)
+            if (xmlProduct.SelectSingleNode("MiscData/Material") != null)
             {
-                AddXMLNode("PlateMaterial", xmlProduct.SelectSingleNode("/Product/MiscData/Material").InnerText, nodeCbe, doc);
+                AddXMLNode("PlateMaterial", xmlProduct.SelectSingleNode("MiscData/Material").InnerText, nodeCbe, doc);
             }
             // LocationID is built by concatenating digits: the calc type, then the pass digit,
             // then the flow digit, then the cross-connection digit, then the dual digit. For
@@ -352,35 +354,35 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             // MaxWorkPress, TestPress and MaxWorkTemp copy the product's misc data as text. A
             // missing or empty node gives an empty element, but the Unit attribute is still added.
             XmlElement elementMaxWorkPress;
-            if (xmlProduct.SelectSingleNode("/Product/MiscData/MaxOpPressure") == null || xmlProduct.SelectSingleNode("/Product/MiscData/MaxOpPressure").InnerText == string.Empty)
+            if (xmlProduct.SelectSingleNode("MiscData/MaxOpPressure") == null || xmlProduct.SelectSingleNode("MiscData/MaxOpPressure").InnerText == string.Empty)
             {
                 elementMaxWorkPress = AddXMLNode("MaxWorkPress", "", nodeCbe, doc);
             }
             else
             {
-                elementMaxWorkPress = AddXMLNode("MaxWorkPress", xmlProduct.SelectSingleNode("/Product/MiscData/MaxOpPressure").InnerText, nodeCbe, doc);
+                elementMaxWorkPress = AddXMLNode("MaxWorkPress", xmlProduct.SelectSingleNode("MiscData/MaxOpPressure").InnerText, nodeCbe, doc);
             }
             AddXMLAttribute(elementMaxWorkPress, "Unit", "bar", nodeCbe);
             XmlElement elementTestPress;
-            if (xmlProduct.SelectSingleNode("/Product/MiscData/TestPressure") == null || xmlProduct.SelectSingleNode("/Product/MiscData/TestPressure").InnerText == string.Empty)
+            if (xmlProduct.SelectSingleNode("MiscData/TestPressure") == null || xmlProduct.SelectSingleNode("MiscData/TestPressure").InnerText == string.Empty)
             {
                 elementTestPress = AddXMLNode("TestPress", "", nodeCbe, doc);
             }
             else
             {
-                elementTestPress = AddXMLNode("TestPress", xmlProduct.SelectSingleNode("/Product/MiscData/TestPressure").InnerText, nodeCbe, doc);
+                elementTestPress = AddXMLNode("TestPress", xmlProduct.SelectSingleNode("MiscData/TestPressure").InnerText, nodeCbe, doc);
             }
             AddXMLAttribute(elementTestPress, "Unit", "bar", nodeCbe);
 
 
             XmlElement elementMaxWorkTemp;
-            if (xmlProduct.SelectSingleNode("/Product/MiscData/MaxWorkTemp") == null || xmlProduct.SelectSingleNode("/Product/MiscData/MaxWorkTemp").InnerText == string.Empty)
+            if (xmlProduct.SelectSingleNode("MiscData/MaxWorkTemp") == null || xmlProduct.SelectSingleNode("MiscData/MaxWorkTemp").InnerText == string.Empty)
             {
                 elementMaxWorkTemp = AddXMLNode("MaxWorkTemp", "", nodeCbe, doc);
             }
             else
             {
-                elementMaxWorkTemp = AddXMLNode("MaxWorkTemp", xmlProduct.SelectSingleNode("/Product/MiscData/MaxWorkTemp").InnerText, nodeCbe, doc);
+                elementMaxWorkTemp = AddXMLNode("MaxWorkTemp", xmlProduct.SelectSingleNode("MiscData/MaxWorkTemp").InnerText, nodeCbe, doc);
             }
             AddXMLAttribute(elementMaxWorkTemp, "Unit", "°C", nodeCbe);
 
@@ -447,14 +449,14 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             AddXMLAttribute(elementLen, "Unit", "mm", nodeCbe);
 
             double Weight_Start = 0;
-            // The weights are read by column name. DataRow returns DBNull rather than null for an
-            // empty cell, so only a missing row avoids the conversion.
-            if (drCBEInfo != null && drCBEInfo.Length > 0 && drCBEInfo[0]["Weight_Start"] != null)
+            // The weights are read by column name. An empty cell holds DBNull, and the weight then
+            // stays 0.
+            if (drCBEInfo != null && drCBEInfo.Length > 0 && !drCBEInfo[0].IsNull("Weight_Start"))
             {
                 Weight_Start = Convert.ToDouble(drCBEInfo[0]["Weight_Start"]);
             }
             double Weight_Plate = 0;
-            if (drCBEInfo != null && drCBEInfo.Length > 0 && drCBEInfo[0]["Weight_Plate"] != null)
+            if (drCBEInfo != null && drCBEInfo.Length > 0 && !drCBEInfo[0].IsNull("Weight_Plate"))
             {
                 Weight_Plate = Convert.ToDouble(drCBEInfo[0]["Weight_Plate"]);
             }
@@ -477,8 +479,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             }
             // Each fluid's density is taken at its reference temperature, which is 0 when the
             // RefTemp result is absent.
-            double density1 = Convert.ToDouble(calRes.Fluids[0].Fluid.Density(refTemp1));
-            double density2 = Convert.ToDouble(calRes.Fluids[1].Fluid.Density(refTemp2));
+            double density1 = calRes.Fluids[0] != null ? Convert.ToDouble(calRes.Fluids[0].Fluid.Density(refTemp1)) : 0;
+            double density2 = calRes.Fluids[1] != null ? Convert.ToDouble(calRes.Fluids[1].Fluid.Density(refTemp2)) : 0;
             string chVolume1 = "";
             string chVolume2 = "";
             if (drCBEInfo != null && drCBEInfo.Length > 0)
@@ -486,8 +488,12 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 chVolume1 = drCBEInfo[0]["ChannelVolume"].ToString();
                 chVolume2 = drCBEInfo[0]["ChannelVolume2"].ToString();
             }
-            int vol1 = Convert.ToInt16(ChannelsVal1.SIValue);
-            int vol2 = Convert.ToInt16(ChannelsVal2.SIValue);
+            if (chVolume2.Equals(""))
+            {
+                chVolume2 = chVolume1;
+            }
+            int vol1 = Convert.ToInt16(ChannelMassFlow1);
+            int vol2 = Convert.ToInt16(ChannelMassFlow2);
             double val1 = 0;
             double val2 = 0;
             if (!chVolume1.Equals(""))
