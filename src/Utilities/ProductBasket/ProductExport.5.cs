@@ -73,11 +73,12 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             AddXMLNode("ArtNo", SystemData.Products[iProductIndex.ToString()].ExBasicArtNo, newCBE, xmlDoc);
             string artDesc = SystemData.Products[iProductIndex.ToString()].Description;
             int iParallelUnits = 1;
-            // The leading slash makes this XPath search from the document root, not from
-            // xmlProduct. The quantity stays 1 unless the text parses as an integer greater than
-            // 1. For example, 3 parallel units turns "X" into "3x X".
-            if (int.TryParse(xmlProduct.SelectSingleNode("/Product/CalculatedData/ParallelUnits").InnerText, out iParallelUnits) && (iParallelUnits > 1))
+            int iParsedUnits;
+            // This XPath searches from xmlProduct. The quantity stays 1 unless the text parses as
+            // an integer greater than 1. For example, 3 parallel units turns "X" into "3x X".
+            if (int.TryParse(xmlProduct.SelectSingleNode("CalculatedData/ParallelUnits").InnerText, out iParsedUnits) && (iParsedUnits > 1))
             {
+                iParallelUnits = iParsedUnits;
                 artDesc = string.Format("{0}x {1}", iParallelUnits.ToString(), artDesc);
             }
             AddXMLNode("ArtDesc", artDesc, newCBE, xmlDoc);
@@ -87,10 +88,10 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             // The calculated plate count is used when present and non-empty. Otherwise the first
             // entry of the product's plate list is used. If neither applies, no Plates1_AfterStage
             // node is written.
-            if (xmlProduct.SelectSingleNode("/Product/CalculatedData/Plates_AfterStage") != null
-                && xmlProduct.SelectSingleNode("/Product/CalculatedData/Plates_AfterStage").InnerText != string.Empty)
+            if (xmlProduct.SelectSingleNode("CalculatedData/Plates_AfterStage") != null
+                && xmlProduct.SelectSingleNode("CalculatedData/Plates_AfterStage").InnerText != string.Empty)
             {
-                AddXMLNode("Plates1_AfterStage", xmlProduct.SelectSingleNode("/Product/CalculatedData/Plates_AfterStage").InnerText, newCBE, xmlDoc);
+                AddXMLNode("Plates1_AfterStage", xmlProduct.SelectSingleNode("CalculatedData/Plates_AfterStage").InnerText, newCBE, xmlDoc);
 			}
             else if (SystemData.Products[iProductIndex.ToString()] != null)
             {
@@ -98,10 +99,10 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 			}
             // This follows the same rule as the after-stage plate count. Both stages fall back to
             // the same first plate-list entry.
-            if (xmlProduct.SelectSingleNode("/Product/CalculatedData/Plates_PreStage") != null
-                && xmlProduct.SelectSingleNode("/Product/CalculatedData/Plates_PreStage").InnerText != string.Empty)
+            if (xmlProduct.SelectSingleNode("CalculatedData/Plates_PreStage") != null
+                && xmlProduct.SelectSingleNode("CalculatedData/Plates_PreStage").InnerText != string.Empty)
             {
-                AddXMLNode("Plates1_PreStage", xmlProduct.SelectSingleNode("/Product/CalculatedData/Plates_PreStage").InnerText, newCBE, xmlDoc);
+                AddXMLNode("Plates1_PreStage", xmlProduct.SelectSingleNode("CalculatedData/Plates_PreStage").InnerText, newCBE, xmlDoc);
 			}
             else if (SystemData.Products[iProductIndex.ToString()] != null)
             {
@@ -261,10 +262,10 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             }
             // Channel counts come from MiscData under the "11"/"21" keys only. A missing node
             // yields an empty element rather than no element.
-            AddXMLNode("NumOfChannels1_AfterStage", xmlProduct.SelectSingleNode("/Product/MiscData/Channels11_AfterStage") == null ? string.Empty : xmlProduct.SelectSingleNode("/Product/MiscData/Channels11_AfterStage").InnerText, newCBE, xmlDoc);
-            AddXMLNode("NumOfChannels2_AfterStage", xmlProduct.SelectSingleNode("/Product/MiscData/Channels21_AfterStage") == null ? string.Empty : xmlProduct.SelectSingleNode("/Product/MiscData/Channels21_AfterStage").InnerText, newCBE, xmlDoc);
-            AddXMLNode("NumOfChannels1_PreStage", xmlProduct.SelectSingleNode("/Product/MiscData/Channels11_PreStage") == null ? string.Empty : xmlProduct.SelectSingleNode("/Product/MiscData/Channels11_PreStage").InnerText, newCBE, xmlDoc);
-            AddXMLNode("NumOfChannels2_PreStage", xmlProduct.SelectSingleNode("/Product/MiscData/Channels21_PreStage") == null ? string.Empty : xmlProduct.SelectSingleNode("/Product/MiscData/Channels21_PreStage").InnerText, newCBE, xmlDoc);
+            AddXMLNode("NumOfChannels1_AfterStage", xmlProduct.SelectSingleNode("MiscData/Channels11_AfterStage") == null ? string.Empty : xmlProduct.SelectSingleNode("MiscData/Channels11_AfterStage").InnerText, newCBE, xmlDoc);
+            AddXMLNode("NumOfChannels2_AfterStage", xmlProduct.SelectSingleNode("MiscData/Channels21_AfterStage") == null ? string.Empty : xmlProduct.SelectSingleNode("MiscData/Channels21_AfterStage").InnerText, newCBE, xmlDoc);
+            AddXMLNode("NumOfChannels1_PreStage", xmlProduct.SelectSingleNode("MiscData/Channels11_PreStage") == null ? string.Empty : xmlProduct.SelectSingleNode("MiscData/Channels11_PreStage").InnerText, newCBE, xmlDoc);
+            AddXMLNode("NumOfChannels2_PreStage", xmlProduct.SelectSingleNode("MiscData/Channels21_PreStage") == null ? string.Empty : xmlProduct.SelectSingleNode("MiscData/Channels21_PreStage").InnerText, newCBE, xmlDoc);
 
             // Init variables
             int icalcType = 0;
@@ -323,9 +324,9 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
             // Plate Materials
 
-            if (xmlProduct.SelectSingleNode("/Product/MiscData/Material") != null)
+            if (xmlProduct.SelectSingleNode("MiscData/Material") != null)
             {
-                AddXMLNode("PlateMaterial", xmlProduct.SelectSingleNode("/Product/MiscData/Material").InnerText, newCBE, xmlDoc);
+                AddXMLNode("PlateMaterial", xmlProduct.SelectSingleNode("MiscData/Material").InnerText, newCBE, xmlDoc);
             }
 
             // LocationID
@@ -460,36 +461,36 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             AddXMLAttribute(temp, "Unit", "dm³", newCBE);
 
             // Working pressure
-            if ((xmlProduct.SelectSingleNode("/Product/MiscData/MaxOpPressure") == null) || (xmlProduct.SelectSingleNode("/Product/MiscData/MaxOpPressure").InnerText == string.Empty))
+            if ((xmlProduct.SelectSingleNode("MiscData/MaxOpPressure") == null) || (xmlProduct.SelectSingleNode("MiscData/MaxOpPressure").InnerText == string.Empty))
             {
                 temp = AddXMLNode("MaxWorkPress", "", newCBE, xmlDoc);
             }
             else
             {
-                temp = AddXMLNode("MaxWorkPress", xmlProduct.SelectSingleNode("/Product/MiscData/MaxOpPressure").InnerText, newCBE, xmlDoc);
+                temp = AddXMLNode("MaxWorkPress", xmlProduct.SelectSingleNode("MiscData/MaxOpPressure").InnerText, newCBE, xmlDoc);
             }
             AddXMLAttribute(temp, "Unit", "bar", newCBE);
 
             // Test pressure
-            if ((xmlProduct.SelectSingleNode("/Product/MiscData/TestPressure") == null) || (xmlProduct.SelectSingleNode("/Product/MiscData/TestPressure").InnerText == string.Empty))
+            if ((xmlProduct.SelectSingleNode("MiscData/TestPressure") == null) || (xmlProduct.SelectSingleNode("MiscData/TestPressure").InnerText == string.Empty))
             {
                 temp = AddXMLNode("TestPress", "", newCBE, xmlDoc);
             }
             else
             {
-                temp = AddXMLNode("TestPress", xmlProduct.SelectSingleNode("/Product/MiscData/TestPressure").InnerText, newCBE, xmlDoc);
+                temp = AddXMLNode("TestPress", xmlProduct.SelectSingleNode("MiscData/TestPressure").InnerText, newCBE, xmlDoc);
             }
             AddXMLAttribute(temp, "Unit", "bar", newCBE);
 
 
             // Max work Temperature
-            if ((xmlProduct.SelectSingleNode("/Product/MiscData/MaxWorkTemp") == null) || (xmlProduct.SelectSingleNode("/Product/MiscData/MaxWorkTemp").InnerText == string.Empty))
+            if ((xmlProduct.SelectSingleNode("MiscData/MaxWorkTemp") == null) || (xmlProduct.SelectSingleNode("MiscData/MaxWorkTemp").InnerText == string.Empty))
             {
                 temp = AddXMLNode("MaxWorkTemp", "", newCBE, xmlDoc);
             }
             else
             {
-                temp = AddXMLNode("MaxWorkTemp", xmlProduct.SelectSingleNode("/Product/MiscData/MaxWorkTemp").InnerText, newCBE, xmlDoc);
+                temp = AddXMLNode("MaxWorkTemp", xmlProduct.SelectSingleNode("MiscData/MaxWorkTemp").InnerText, newCBE, xmlDoc);
             }
             AddXMLAttribute(temp, "Unit", "°C", newCBE);
 
@@ -574,13 +575,12 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             // Weight empty to the valid number of plates
             double dblWeight_Start = 0;
             double dblWeight_Plate = 0;
-            // The DataRow indexer returns DBNull rather than null for empty cells, so this test
-            // passes for any existing column.
-            if ((drCBEInfo != null) && (drCBEInfo.Length > 0) && (drCBEInfo[0]["Weight_Start"] != null))
+            // The DataRow indexer returns DBNull for empty cells, which leave the weight at 0.
+            if ((drCBEInfo != null) && (drCBEInfo.Length > 0) && (drCBEInfo[0]["Weight_Start"] != DBNull.Value))
             {
                 dblWeight_Start = Convert.ToDouble(drCBEInfo[0]["Weight_Start"]);
             }
-            if ((drCBEInfo != null) && (drCBEInfo.Length > 0) && (drCBEInfo[0]["Weight_Plate"] != null))
+            if ((drCBEInfo != null) && (drCBEInfo.Length > 0) && (drCBEInfo[0]["Weight_Plate"] != DBNull.Value))
             {
                 dblWeight_Plate = Convert.ToDouble(drCBEInfo[0]["Weight_Plate"]);
             }
@@ -617,24 +617,27 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 dblRefTemp2_PreStage = Convert.ToDouble(calRes.OutputValues["RefTemp2_PreStage"].SIValue);
             }
 
-            // Both fluid slots must be filled here, even though earlier loops tolerate nulls.
-            double dblDensity1_AfterStage = Convert.ToDouble(calRes.Fluids[0].Fluid.Density(dblRefTemp1_AfterStage));
-            double dblDensity2_AfterStage = Convert.ToDouble(calRes.Fluids[1].Fluid.Density(dblRefTemp2_AfterStage));
-            double dblDensity1_PreStage = Convert.ToDouble(calRes.Fluids[0].Fluid.Density(dblRefTemp1_PreStage));
-            double dblDensity2_PreStage = Convert.ToDouble(calRes.Fluids[1].Fluid.Density(dblRefTemp2_PreStage));
+            // An empty fluid slot gives a density of 0.
+            double dblDensity1_AfterStage = calRes.Fluids[0] != null ? Convert.ToDouble(calRes.Fluids[0].Fluid.Density(dblRefTemp1_AfterStage)) : 0;
+            double dblDensity2_AfterStage = calRes.Fluids[1] != null ? Convert.ToDouble(calRes.Fluids[1].Fluid.Density(dblRefTemp2_AfterStage)) : 0;
+            double dblDensity1_PreStage = calRes.Fluids[0] != null ? Convert.ToDouble(calRes.Fluids[0].Fluid.Density(dblRefTemp1_PreStage)) : 0;
+            double dblDensity2_PreStage = calRes.Fluids[1] != null ? Convert.ToDouble(calRes.Fluids[1].Fluid.Density(dblRefTemp2_PreStage)) : 0;
 
-            // The volume strings are re-read here without the ChannelVolume2 fallback. An empty
-            // ChannelVolume2 therefore gives a second-side filling of 0 in the full weight.
+            // The volume strings are re-read here. An empty ChannelVolume2 again falls back to
+            // the first-side volume for the full weight.
             if ((drCBEInfo != null) && (drCBEInfo.Length > 0))
             {
                 strChannelVolume = drCBEInfo[0]["ChannelVolume"].ToString();
                 strChannelVolume2 = drCBEInfo[0]["ChannelVolume2"].ToString();
             }
+            if (strChannelVolume2.Equals(""))
+            {
+                strChannelVolume2 = strChannelVolume;
+            }
 
-            // The channel values must be non-null here. Unlike the volume block above, these lines
-            // do not fall back to 0.
-            int c1_AfterStage = Convert.ToInt16(valChannels1_AfterStage.SIValue);
-            int c2_AfterStage = Convert.ToInt16(valChannels2_AfterStage.SIValue);
+            // A missing channel value counts as 0 channels, as in the volume block above.
+            int c1_AfterStage = valChannels1_AfterStage != null ? Convert.ToInt16(valChannels1_AfterStage.SIValue) : 0;
+            int c2_AfterStage = valChannels2_AfterStage != null ? Convert.ToInt16(valChannels2_AfterStage.SIValue) : 0;
             double dblChannelVol1_AfterStage_temp = 0;
             double dblChannelVol2_AfterStage_temp = 0;
             if (!strChannelVolume.Equals(""))
@@ -657,8 +660,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             temp = AddXMLNode("WeightFull_AfterStage", Convert.ToString(Math.Round((dblWeight_Start + (dblWeight_Plate * iPlates_AfterStage)), 2) + Math.Round((dblDensity1_AfterStage * dblHeat1_AfterStage) + (dblDensity2_AfterStage * dblHeat2_AfterStage), 2)), newCBE, xmlDoc);
             AddXMLAttribute(temp, "Unit", "kg", newCBE);
 
-            int c1_PreStage = Convert.ToInt16(valChannels1_PreStage.SIValue);
-            int c2_PreStage = Convert.ToInt16(valChannels2_PreStage.SIValue);
+            int c1_PreStage = valChannels1_PreStage != null ? Convert.ToInt16(valChannels1_PreStage.SIValue) : 0;
+            int c2_PreStage = valChannels2_PreStage != null ? Convert.ToInt16(valChannels2_PreStage.SIValue) : 0;
             double dblChannelVol1_PreStage_temp = 0;
             double dblChannelVol2_PreStage_temp = 0;
             if (!strChannelVolume.Equals(""))
