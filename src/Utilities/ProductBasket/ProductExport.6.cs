@@ -187,9 +187,9 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
                 for (int i = 0; i < 2; i++)
                 {
-                    double conc = Math.Round(calcRes.Fluids[i].Fluid.Concentration, 2);
                     if (calcRes.Fluids[i] != null)
                     {
+                        double conc = Math.Round(calcRes.Fluids[i].Fluid.Concentration, 2);
                         XmlElement xmlTemp;
                         // Concentration is rounded to two decimals. A value that rounds to 0 is
                         // written as the text "null", still with the "%" unit.
@@ -484,12 +484,12 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 this.AddXMLAttribute(NewElementLength, "Unit", "mm", curProdElem);
 
                 double EndPlatesWeight = 0;
-                if (foundRows.Length > 0 && foundRows[0]["Weight_Start"] != null)
+                if (foundRows.Length > 0 && foundRows[0]["Weight_Start"] != null && foundRows[0]["Weight_Start"] != DBNull.Value)
                 {
                     EndPlatesWeight = System.Convert.ToDouble(foundRows[0]["Weight_Start"]);
                 }
                 double PlateThicknessWeight = 0;
-                if (foundRows.Length > 0 && foundRows[0]["Weight_Plate"] != null)
+                if (foundRows.Length > 0 && foundRows[0]["Weight_Plate"] != null && foundRows[0]["Weight_Plate"] != DBNull.Value)
                 {
                     PlateThicknessWeight = System.Convert.ToDouble(foundRows[0]["Weight_Plate"]);
                 }
@@ -536,6 +536,10 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 if (!NewElemVol2.Equals(""))
                 {
                     VolPerChannel2 = System.Convert.ToDouble(NewElemVol2) * 0.001;
+                }
+                else if (!NewElemVol1.Equals(""))
+                {
+                    VolPerChannel2 = System.Convert.ToDouble(NewElemVol1) * 0.001;
                 }
 
                 // Filled volume per side is channels × passes × volume per channel. Both sides use
