@@ -112,6 +112,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 xmlProduct.SetAttribute("MeasuringSystem", SettingsTools.DefaultMeasuringSystem.ToString());
                 xmlProduct.SetAttribute("CalculationMethod", calres.CalculationMethod); 
 
+                string originalXpc = SystemData.Products[iIndex.ToString()].ExXPC;
+
                 // Only exports started from MainForm rewrite the stored XPC: field 3 is emptied
                 // and only fields 0-2 and 4-5 are kept, e.g. "a*b*c*d*e*f" becomes "a*b*c**e*f*".
                 // This needs at least six '*'-separated fields and changes the product
@@ -304,11 +306,11 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 }
 
                 // When an XPC is set, its fourth field replaces the selected material for the
-                // material lookup. This runs after the MainForm rewrite, which empties that field,
-                // so that lookup then uses an empty material.
-                if (SystemData.Products[iIndex.ToString()].ExXPC != null)
+                // material lookup. The XPC as it was before the MainForm rewrite is used, so the
+                // field emptied by that rewrite is still available here.
+                if (originalXpc != null)
                 {
-                    string[] arrXpc = SystemData.Products[iIndex.ToString()].ExXPC.Split('*');
+                    string[] arrXpc = originalXpc.Split('*');
                     drXPC = tblXPCmaterial.Select("Material='" + arrXpc[3] + "'");
                 }
 
