@@ -229,9 +229,9 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 {
                     // The concentration is rounded to 2 decimals. Zero is exported as "null", with
                     // the unit "%".
-                    double x = Math.Round(calcRes.Fluids[i].Fluid.Concentration, 2);
                     if (calcRes.Fluids[i] != null)
                     {
+                        double x = Math.Round(calcRes.Fluids[i].Fluid.Concentration, 2);
                         XmlElement element;
 
                         if (x != 0)
@@ -548,12 +548,12 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
                 // Weight dry
                 double start_weight = 0;
-                if ((drCBEInfo != null) && (drCBEInfo.Length > 0) && drCBEInfo[0][StringConstants.Weight_Start] != null)
+                if ((drCBEInfo != null) && (drCBEInfo.Length > 0) && drCBEInfo[0][StringConstants.Weight_Start] != null && drCBEInfo[0][StringConstants.Weight_Start] != DBNull.Value)
                 {
                     start_weight = Convert.ToDouble(drCBEInfo[0][StringConstants.Weight_Start]);
                 }
                 double plate_weight = 0;
-                if ((drCBEInfo != null) && (drCBEInfo.Length > 0) && drCBEInfo[0][StringConstants.Weight_Plate] != null)
+                if ((drCBEInfo != null) && (drCBEInfo.Length > 0) && drCBEInfo[0][StringConstants.Weight_Plate] != null && drCBEInfo[0][StringConstants.Weight_Plate] != DBNull.Value)
                 {
                     plate_weight = Convert.ToDouble(drCBEInfo[0][StringConstants.Weight_Plate]);
                 }
@@ -580,8 +580,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                     temp2 = Convert.ToDouble(calcRes.OutputValues["RefTemp2"].SIValue);
                 }
 
-                double density1 = Convert.ToDouble(calcRes.Fluids[0].Fluid.Density(temp1));
-                double density2 = Convert.ToDouble(calcRes.Fluids[1].Fluid.Density(temp2));
+                double density1 = calcRes.Fluids[0] != null ? Convert.ToDouble(calcRes.Fluids[0].Fluid.Density(temp1)) : 0;
+                double density2 = calcRes.Fluids[1] != null ? Convert.ToDouble(calcRes.Fluids[1].Fluid.Density(temp2)) : 0;
 
                 string channelvol1 = "";
                 string channelvol2 = "";
@@ -593,13 +593,17 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                     channelvol1 = drCBEInfo[0]["ChannelVolume"].ToString();
                     channelvol2 = drCBEInfo[0]["ChannelVolume2"].ToString();
                 }
+                if (channelvol2.Equals(string.Empty))
+                {
+                    channelvol2 = channelvol1;
+                }
 
-                int Nvol1 = Convert.ToInt16(ssp_chann1.SIValue);
-                int Nvol2 = Convert.ToInt16(ssp_chann2.SIValue);
+                int Nvol1 = ssp_chann1 != null ? Convert.ToInt16(ssp_chann1.SIValue) : 0;
+                int Nvol2 = ssp_chann2 != null ? Convert.ToInt16(ssp_chann2.SIValue) : 0;
                 double Dvol1 = 0;
                 double Dvol2 = 0;
                 // The channel volumes in the product row are in dm³. The factor 0.001 turns them
-                // into m³ to match the density-based mass. An empty column leaves the volume at 0,
+                // into m³ to match the density-based mass. An empty volume leaves it at 0,
                 // so that side adds no fluid mass.
                 if (!channelvol1.Equals(string.Empty))    // convert dm3 to m3
                 {
