@@ -13,16 +13,16 @@ namespace SELDALIX.SSP.Utilities
 			DimMinRangeCalculated = GetDimensionMaxMinRangeCalculated(CalcResult, dtAvlArticle, "WeightFilled");
 			HoldUpVolumeInnerRangeCalculated = GetDimensionMaxMinRangeCalculated(CalcResult, dtAvlArticle, "HoldUpVolumeInner");
 			HoldUpVolumeOuterRangeCalculated = GetDimensionMaxMinRangeCalculated(CalcResult, dtAvlArticle, "HoldUpVolumeOuter");
-			// Both hold-up arrays must have at least one entry, or indexing throws here. Entry 0
+			// A hold-up array without entries gives an empty value here. Entry 0
 			// is used for both ends of the weight range.
-			string max_HoldUpVolumeInner = HoldUpVolumeInnerRangeCalculated[0].ToString();
-			string max_HoldUpVolumeOuter = HoldUpVolumeOuterRangeCalculated[0].ToString();
+			string max_HoldUpVolumeInner = HoldUpVolumeInnerRangeCalculated.Length > 0 ? HoldUpVolumeInnerRangeCalculated[0] : string.Empty;
+			string max_HoldUpVolumeOuter = HoldUpVolumeOuterRangeCalculated.Length > 0 ? HoldUpVolumeOuterRangeCalculated[0] : string.Empty;
 			// An empty array, or an empty first entry, is returned unchanged.
 			if ((DimMinRangeCalculated).Length > 0 && (DimMinRangeCalculated[0] != string.Empty))
 			{
 				double? min_WeightFilled = null;
-				// If either density is missing, the entry keeps the empty weight.
-				if ((CalcResult.OutputValues["Density1"] != null) && (CalcResult.OutputValues["Density2"] != null))
+				// If either density or hold-up volume is missing, the entry keeps the empty weight.
+				if ((CalcResult.OutputValues["Density1"] != null) && (CalcResult.OutputValues["Density2"] != null) && !string.IsNullOrEmpty(max_HoldUpVolumeInner) && !string.IsNullOrEmpty(max_HoldUpVolumeOuter))
 				{
 					double min_Weight = Convert.ToDouble(DimMinRangeCalculated[0]);
 					// The density in kg/m³ (its SI value, whatever the user's units) is divided by
@@ -42,7 +42,7 @@ namespace SELDALIX.SSP.Utilities
 				{
 					if (!string.IsNullOrEmpty(DimMinRangeCalculated[1]))
 					{
-						if ((CalcResult.OutputValues["Density1"] != null) && (CalcResult.OutputValues["Density2"] != null))
+						if ((CalcResult.OutputValues["Density1"] != null) && (CalcResult.OutputValues["Density2"] != null) && !string.IsNullOrEmpty(max_HoldUpVolumeInner) && !string.IsNullOrEmpty(max_HoldUpVolumeOuter))
 						{
 							double min_Weight = Convert.ToDouble(DimMinRangeCalculated[1]);
 							double? density_1 = CalcResult.OutputValues["Density1"].SIValue / 1000;
