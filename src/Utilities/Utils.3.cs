@@ -105,6 +105,9 @@ namespace SELDALIX.SSP.Utilities
                             returnValue = Convert.ToDecimal(Convert.ToInt32(row["F_Start"]) + Convert.ToDouble(row["F_Plate"]) * (Convert.ToDouble(CalcResult.OutputValues["Plates_AfterStage"].Value) - Convert.ToInt32(row["F_LessChpl"])) + Convert.ToInt32(row["F_Add"]));
                         else
                             returnValue = Convert.ToDecimal(Convert.ToInt32(row["F_Start"]) + Convert.ToDouble(row["F_Plate"]) * (Convert.ToDouble(CalcResult.OutputValues["Plates"].Value) - Convert.ToInt32(row["F_LessChpl"])) + Convert.ToInt32(row["F_Add"]));
+                        // GetLengthInDefaultUnit returns a string that must parse as a decimal in
+                        // the current culture, or Convert.ToDecimal throws.
+                        returnValue = Convert.ToDecimal(HelpFunctions.HelpFunctions.GetLengthInDefaultUnit(MeasuringSystem.Metric, Convert.ToDouble(returnValue)));
 
                         // F is rounded to one decimal place, while the weights below are rounded
                         // to two.
@@ -115,8 +118,7 @@ namespace SELDALIX.SSP.Utilities
                             isSet = true;
                         }
                         // In this case returnValueMax follows the smaller values and
-                        // returnValueMin follows the larger values. The next assignment then sets
-                        // returnValueMax from returnValueMin after unit conversion.
+                        // returnValueMin follows the larger values.
                         if (returnValue < returnValueMax)
                         {
                             returnValueMax = Math.Round(returnValue, 1);
@@ -125,9 +127,6 @@ namespace SELDALIX.SSP.Utilities
                         {
                             returnValueMin = Math.Round(returnValue, 1);
                         }
-                        // GetLengthInDefaultUnit returns a string that must parse as a decimal in
-                        // the current culture, or Convert.ToDecimal throws.
-                        returnValueMax = Convert.ToDecimal(HelpFunctions.HelpFunctions.GetLengthInDefaultUnit(MeasuringSystem.Metric, Convert.ToDouble(returnValueMin)));
                         break;
                     case "G":
                         arrDimesnion[0] = Convert.ToString(row["G"]);
@@ -136,12 +135,12 @@ namespace SELDALIX.SSP.Utilities
                         arrRetDimension[0] = arrRetDimension[0] + " +/-" + Utils.GetDimensionMaxMinRange(dtAvlArticle, "G")[3];
                         break;
                     case "Weight":
-                        // A row with a null weight column, or a result with no plate count, skips
-                        // the calculation. returnValue then keeps whatever it held before this
-                        // row.
+                        // A row with a null weight column, or a result with no plate count, is
+                        // skipped, so it neither seeds nor changes the bounds.
                         if (SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.BPHEUnitType == BPHEType.TwoStage)                            
                             if (row["Weight_Start"] is DBNull || row["Weight_Plate"] is DBNull || CalcResult.OutputValues["Plates_AfterStage"].SIValue == null || row["Weight_LessChpl"] is DBNull)
                             {
+                                continue;
                             }
                             else
                             {
@@ -155,21 +154,25 @@ namespace SELDALIX.SSP.Utilities
                             {
                                 returnValue = Convert.ToDecimal(Convert.ToDouble(row["Weight_Start"]) + Convert.ToDouble(row["Weight_Plate"]) * (Convert.ToDouble(CalcResult.OutputValues["Plates"].Value) - Convert.ToDouble(row["Weight_LessChpl"])));
                             }
+                            else
+                            {
+                                continue;
+                            }
                         }
                         // The bounds are stored after multiplying by ParallelUnits and rounding to
                         // two places. With 2 parallel units the 4.3 above becomes 8.6. The
-                        // comparisons below use the unscaled returnValue.
+                        // comparisons below use the same scaled value.
                         if (!isSet)
                         {
                             returnValueMax = Math.Round(returnValue *Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value),2);
                             returnValueMin = Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value),2);
                             isSet = true;
                         }
-                        if (returnValue < returnValueMax)
+                        if (Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value),2) < returnValueMax)
                         {
                             returnValueMax = Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value),2);
                         }
-                        if (returnValue > returnValueMin)
+                        if (Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value),2) > returnValueMin)
                         {
                             returnValueMin = Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value),2);
                         }
@@ -180,6 +183,7 @@ namespace SELDALIX.SSP.Utilities
                         if (SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.BPHEUnitType == BPHEType.TwoStage)
                             if (row["Weight_Start"] is DBNull || row["Weight_Plate"] is DBNull || CalcResult.OutputValues["Plates_AfterStage"].SIValue == null || row["Weight_LessChpl"] is DBNull)
                             {
+                                continue;
                             }
                             else
                             {
@@ -191,6 +195,10 @@ namespace SELDALIX.SSP.Utilities
                             {
                                 returnValue = Convert.ToDecimal(Convert.ToDouble(row["Weight_Start"]) + Convert.ToDouble(row["Weight_Plate"]) * (Convert.ToDouble(CalcResult.OutputValues["Plates"].Value) - Convert.ToDouble(row["Weight_LessChpl"])));
                             }
+                            else
+                            {
+                                continue;
+                            }
                         }
                         if (!isSet)
                         {
@@ -198,11 +206,11 @@ namespace SELDALIX.SSP.Utilities
                             returnValueMin = Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value), 2);
                             isSet = true;
                         }
-                        if (returnValue < returnValueMax)
+                        if (Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value), 2) < returnValueMax)
                         {
                             returnValueMax = Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value), 2);
                         }
-                        if (returnValue > returnValueMin)
+                        if (Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value), 2) > returnValueMin)
                         {
                             returnValueMin = Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value), 2);
                         }
@@ -213,6 +221,7 @@ namespace SELDALIX.SSP.Utilities
                         if (SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.BPHEUnitType == BPHEType.TwoStage)
                             if (row["Weight_Start"] is DBNull || row["Weight_Plate"] is DBNull || CalcResult.OutputValues["Plates_AfterStage"].SIValue == null || row["Weight_LessChpl"] is DBNull)
                             {
+                                continue;
                             }
                             else
                             {
@@ -224,6 +233,10 @@ namespace SELDALIX.SSP.Utilities
                             {
                                 returnValue = Convert.ToDecimal(Convert.ToDouble(row["Weight_Start"]) + Convert.ToDouble(row["Weight_Plate"]) * (Convert.ToDouble(CalcResult.OutputValues["Plates"].Value) - Convert.ToDouble(row["Weight_LessChpl"])));
                             }
+                            else
+                            {
+                                continue;
+                            }
                         }
                         if (!isSet)
                         {
@@ -231,11 +244,11 @@ namespace SELDALIX.SSP.Utilities
                             returnValueMin = Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value), 2);
                             isSet = true;
                         }
-                        if (returnValue < returnValueMax)
+                        if (Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value), 2) < returnValueMax)
                         {
                             returnValueMax = Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value), 2);
                         }
-                        if (returnValue > returnValueMin)
+                        if (Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value), 2) > returnValueMin)
                         {
                             returnValueMin = Math.Round(returnValue * Convert.ToDecimal(CalcResult.OutputValues["ParallelUnits"].Value), 2);
                         }
