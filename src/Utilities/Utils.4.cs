@@ -259,7 +259,7 @@ namespace SELDALIX.SSP.Utilities
                     // part-load type, {1} to {8} alternate LMTD value and unit for standard load
                     // and part loads 1 to 3, and {9} to {12} are the minimum Reynolds numbers.
                     // Reordering the arguments shifts every translated text.
-                    printDisclaimerText = string.Format(FormTranslator.PrintoutTranslate("DisclaimerForDE", Settings.Default.WorkingLanguage, "Selections based thermally on ESEER cycle and hydraulically on theoretical peak load. (LMTD performance 100%: {0}{1}, 75% {2}{3}, 50%: {4}{5}, 25%: {6}{7}). Reynolds numbers: 100%: {8}, 75%: {9}, 50%: {10}, 25%: {11}"),
+                    printDisclaimerText = string.Format(FormTranslator.PrintoutTranslate("DisclaimerForDE", Settings.Default.WorkingLanguage, "Selections based thermally on ESEER cycle and hydraulically on theoretical peak load. (LMTD performance 100%: {1}{2}, 75% {3}{4}, 50%: {5}{6}, 25%: {7}{8}). Reynolds numbers: 100%: {9}, 75%: {10}, 50%: {11}, 25%: {12}"),
                     ApplicationCalculation_Input.strPartLoadType,
                     ProductData.SystemLMTDValues.Find(x => x.Key.Equals("LMTDStandard")).Value,
                     ProductData.SystemLMTDUnits.Find(x => x.Key.Equals("LMTDStandardUnit")).Value,
