@@ -23,18 +23,19 @@ namespace SELDALIX.SSP.WMLPrintPreview
             this.InitializeComponent();
         }
         /// <summary>
-        /// Deletes the whole TempSSPWordML folder and everything in it, not just this control's
-        /// files, and reports any failure in a message box.
+        /// Deletes this control's HTML file from the TempSSPWordML folder, leaving other files in
+        /// the folder alone, and writes any failure to the debug output.
         /// </summary>
         ~PrintPreviewControl()
         {
             try
             {
-                Directory.Delete(this.TemporaryFolderPath(), true);
+                if (!string.IsNullOrEmpty(m_HTMLFileName) && !Path.IsPathRooted(m_HTMLFileName))
+                    File.Delete(Path.Combine(Path.Combine(Path.GetTempPath(), "TempSSPWordML"), m_HTMLFileName));
             }
             catch (System.Exception ex)
             {
-             MessageBox.Show(FormTranslator.Translate("SELDALIX.SSP.Text.ErrorUnableToDeleteTheTemporaryFolder", SELDALIX.SSP.Properties.Settings.Default.WorkingLanguage, "Error: Unable to delete the temporary folder \n") + ex.Message);
+             Debug.WriteLine("Error: Unable to delete the temporary file \n" + ex.Message);
             }
         }
 
@@ -71,11 +72,10 @@ namespace SELDALIX.SSP.WMLPrintPreview
             string xml = WMLfilepath;
 
             string xsl = Application.StartupPath + "\\XSLT.xslt";
-            // With no name set, the HTML name is the input path with its last extension swapped,
-            // e.g. Report.xml becomes Report.html. A path with no dot makes LastIndexOf return -1,
-            // and Substring then throws.
+            // With no name set, the HTML name is the input file name with its last extension swapped,
+            // e.g. Report.xml becomes Report.html.
             if (m_HTMLFileName == null || m_HTMLFileName == string.Empty)
-                m_HTMLFileName = string.Format("{0}.html", WMLfilepath.Substring(0, WMLfilepath.LastIndexOf(".")));
+                m_HTMLFileName = string.Format("{0}.html", Path.GetFileNameWithoutExtension(WMLfilepath));
 
             string html = m_HTMLFileName;
             ProcessStartInfo startInfo = new ProcessStartInfo(string.Format("{0}", xslt2), string.Format("\"{0}\" \"{1}\" -o \"{2}\"", xml, xsl, html));
