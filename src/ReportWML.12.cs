@@ -655,7 +655,7 @@ namespace SELDALIX.SSP
                                                 // The name gets j added so that each image placed in
                                                 // the document has its own name when several groups
                                                 // use the same image.
-                                                Generic.InsertImageIntoTable(model.TblData[j].CBEImage, model.CBEImageInfo[k].sImageName + j.ToString(), subTable, 1, 0, model.CBEImageInfo[k].horizontalAlignment.ToString().ToLower(CultureInfo.InvariantCulture),
+                                                Generic.InsertImageIntoTable(tmp.CBEImage, model.CBEImageInfo[k].sImageName + j.ToString(), subTable, 1, 0, model.CBEImageInfo[k].horizontalAlignment.ToString().ToLower(CultureInfo.InvariantCulture),
                                                     0, 0,
                                                     0, 0);
 
@@ -667,15 +667,15 @@ namespace SELDALIX.SSP
                                                     // the lookup throws.
                                                     Generic.InsertTextIntoTable(subTable, j2 + 1, 2, false, ((TableData)tblCBE[j2]).sCalColVal[0],
                                                         "Arial", 9.5, System.Drawing.Color.Black,
-                                                    model.TblData[j].sAlignment != null ? model.TblData[j].sAlignment : "left", false, false, false);
+                                                    tmp.sAlignment != null ? tmp.sAlignment : "left", false, false, false);
 
                                                     Generic.InsertTextIntoTable(subTable, j2 + 1, 3, false, ((TableData)tblCBE[j2]).sCalColVal[1],
                                                         "Arial", 9.5, System.Drawing.Color.Black,
-                                                    model.TblData[j].sAlignment != null ? model.TblData[j].sAlignment : "left", false, false, false);
+                                                    tmp.sAlignment != null ? tmp.sAlignment : "left", false, false, false);
 
                                                     Generic.InsertTextIntoTable(subTable, j2 + 1, 4, false, ((TableData)tblCBE[j2]).sCalColVal[2],
                                                         "Arial", 9.5, System.Drawing.Color.Black,
-                                                    model.TblData[j].sAlignment != null ? model.TblData[j].sAlignment : "left", false, false, false);
+                                                    tmp.sAlignment != null ? tmp.sAlignment : "left", false, false, false);
                                                 }
 
                                                 // Skips the rows just printed in the block. Together
@@ -698,7 +698,7 @@ namespace SELDALIX.SSP
                                                 // Mirror of the left layout: the image takes merged
                                                 // column 4 and the text goes into columns 0 to 2.
                                                 Generic.MergeTableCells(subTable, 2, 4, (tblCBE.Count - 1) + 2, 4);
-                                                Generic.InsertImageIntoTable(model.TblData[j].CBEImage, model.CBEImageInfo[k].sImageName + j.ToString(), subTable, 1, 3, model.CBEImageInfo[k].horizontalAlignment.ToString().ToLower(CultureInfo.InvariantCulture),
+                                                Generic.InsertImageIntoTable(tmp.CBEImage, model.CBEImageInfo[k].sImageName + j.ToString(), subTable, 1, 3, model.CBEImageInfo[k].horizontalAlignment.ToString().ToLower(CultureInfo.InvariantCulture),
                                                     0, 0,
                                                     0, 0);
 
@@ -706,18 +706,18 @@ namespace SELDALIX.SSP
                                                 {
                                                     Generic.InsertTextIntoTable(subTable, j2 + 1, 0, false, ((TableData)tblCBE[j2]).sHeadCol,
                                                         "Arial", 9.5, System.Drawing.Color.Black,
-                                                    model.TblData[j].sAlignment != null ? model.TblData[j].sAlignment : "left", false, false, false);
+                                                    tmp.sAlignment != null ? tmp.sAlignment : "left", false, false, false);
 
                                                     // Only the first unit is printed here, so every row
                                                     // in a right-image block must have a non-empty
                                                     // sUnits.
                                                     Generic.InsertTextIntoTable(subTable, j2 + 1, 1, false, ((TableData)tblCBE[j2]).sUnits[0],
                                                         "Arial", 9.5, System.Drawing.Color.Black,
-                                                    model.TblData[j].sAlignment != null ? model.TblData[j].sAlignment : "left", false, false, false);
+                                                    tmp.sAlignment != null ? tmp.sAlignment : "left", false, false, false);
 
                                                     Generic.InsertTextIntoTable(subTable, j2 + 1, 2, false, ((TableData)tblCBE[j2]).sCalColVal[2],
                                                         "Arial", 9.5, System.Drawing.Color.Black,
-                                                    model.TblData[j].sAlignment != null ? model.TblData[j].sAlignment : "left", false, false, false);
+                                                    tmp.sAlignment != null ? tmp.sAlignment : "left", false, false, false);
                                                 }
 
                                                 j = j + tblCBE.Count - 1;
@@ -755,23 +755,21 @@ namespace SELDALIX.SSP
                     if (!string.IsNullOrEmpty(content.CalcPrice))
                     {
                         TableNode = Generic.InsertTableIntoDoc(GenericWML.LayoutLocation.Body, 1, 1, new string[1] { "100" }, false, true);
-                        // The value is joined into the format string itself, so a "{" or "}" in
-                        // the price, delivery, packing or comments text makes string.Format throw.
-                        Generic.InsertTextIntoTable(TableNode, 0, 0, false, string.Format("{0}" + content.CalcPrice, "Price : "),
+                        Generic.InsertTextIntoTable(TableNode, 0, 0, false, string.Format("{0}{1}", "Price : ", content.CalcPrice),
                             "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
                     }
                     {
                         if (!string.IsNullOrEmpty(content.DeliveryTime))
                         {
                             TableNode = Generic.InsertTableIntoDoc(GenericWML.LayoutLocation.Body, 1, 1, new string[1] { "100" }, false, true);
-                            Generic.InsertTextIntoTable(TableNode, 0, 0, false, string.Format("{0}" + content.DeliveryTime, "Delivery time : "),
+                            Generic.InsertTextIntoTable(TableNode, 0, 0, false, string.Format("{0}{1}", "Delivery time : ", content.DeliveryTime),
                                 "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
                         }
 
                         if (!string.IsNullOrEmpty(content.Packing))
                         {
                             TableNode = Generic.InsertTableIntoDoc(GenericWML.LayoutLocation.Body, 1, 1, new string[1] { "100" }, false, true);
-                            Generic.InsertTextIntoTable(TableNode, 0, 0, false, string.Format("{0}" + content.Packing, FormTranslator.Translate("SELDALIX.SSP.Text.Packing", Properties.Settings.Default.WorkingLanguage, "Packing") + " : "),
+                            Generic.InsertTextIntoTable(TableNode, 0, 0, false, string.Format("{0}{1}", FormTranslator.Translate("SELDALIX.SSP.Text.Packing", Properties.Settings.Default.WorkingLanguage, "Packing") + " : ", content.Packing),
                                 "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
                         }
 
@@ -781,7 +779,7 @@ namespace SELDALIX.SSP
                             // line lower.
                             TableNode = Generic.InsertTableIntoDoc(GenericWML.LayoutLocation.Body, 2, 1, new string[1] { "100" }, false, true);
                             Generic.InsertTextIntoTable(TableNode, 0, 0, false, string.Empty, "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
-                            Generic.InsertTextIntoTable(TableNode, 1, 0, false, string.Format("{0}" + content.Comments, "Comments : "),
+                            Generic.InsertTextIntoTable(TableNode, 1, 0, false, string.Format("{0}{1}", "Comments : ", content.Comments),
                                 "Arial", 9.5, System.Drawing.Color.Black, "left", false, false, false);
                         }
                     }
