@@ -82,12 +82,12 @@ namespace SELDALIX.SSP
                                 }
 
                                 outputValue = ((DistrictEnergyApplication)((ApplicationCalculation)activeCalculation).CalculationData).Results[0].OutputValues;
-                                // The format string takes ten arguments, {0} to {9}, but eleven
-                                // are passed after it. The trailing unit names shift the later
-                                // placeholders, so {2} receives LMTDPartLoad1's value. Each output
-                                // key used must exist, or the outer catch ends the printout fill.
+                                // {0} and {13} are the part-load type, {1} to {8} alternate LMTD
+                                // value and unit, and {9} to {12} are the minimum Reynolds numbers.
+                                // Each output key used must exist, or the outer catch ends the
+                                // printout fill.
                                 if (ApplicationCalculation_Input.bIsWeightedLoadCondition)
-                                    pLTypeDisclaimer = string.Format(FormTranslator.PrintoutTranslate("DisclaimerForDE", Properties.Settings.Default.WorkingLanguage, "Selections based thermally on {0} cycle and hydraulically on theoretical peak load. (LMTD performance 100%: {1}K, 75% {2}K, 50%: {3}K, 25%: {4}K). Reynolds numbers: 100%: {5}, 75%: {6}, 50%: {7}, 25%: {8}.For questions on {9} cycle contact your local SELDALIX representative."),
+                                    pLTypeDisclaimer = string.Format(FormTranslator.PrintoutTranslate("DisclaimerForDE", Properties.Settings.Default.WorkingLanguage, "Selections based thermally on {0} cycle and hydraulically on theoretical peak load. (LMTD performance 100%: {1}{2}, 75% {3}{4}, 50%: {5}{6}, 25%: {7}{8}). Reynolds numbers: 100%: {9}, 75%: {10}, 50%: {11}, 25%: {12}.For questions on {13} cycle contact your local SELDALIX representative."),
                                     ApplicationCalculation_Input.strPartLoadType, outputValue["LMTDStandard"].FormattedValue, outputValue["LMTDStandard"].Unit.Name,
                                     outputValue["LMTDPartLoad1"].FormattedValue, outputValue["LMTDPartLoad1"].Unit.Name, outputValue["LMTDPartLoad2"].FormattedValue, outputValue["LMTDPartLoad2"].Unit.Name, outputValue["LMTDPartLoad3"].FormattedValue, outputValue["LMTDPartLoad3"].Unit.Name,
                                     outputValue["MinReStandard"].FormattedValue,
@@ -565,9 +565,7 @@ namespace SELDALIX.SSP
                             TblData[i].bMergeValues = PrntOutValue[j].bMergeValues;
 
                             int index = 0;
-                            // There is one unit slot fewer than there are columns; with a single
-                            // column this array is empty and setting index 0 throws.
-                            TblData[i].sUnits = new string[pOut.Columns.Count - 1];
+                            TblData[i].sUnits = new string[pOut.Columns.Count];
 
                             if (TblData[i].sUnits != null)
                             {
