@@ -292,7 +292,7 @@ namespace SELDALIX.SSP
                                 // onward: j is advanced inside the loops below.
                                 l++;
                                 int k = l;
-                                for (int imgInfo = 0; imgInfo < CBEImageInfo.Count; imgInfo++)
+                                for (int imgInfo = 0; imgInfo < CBEImageInfo.Count && j < TblData.Length; imgInfo++)
                                 {
                                     if (TblData[j].ValGroup == CBEImageInfo[imgInfo].valueGroup.Name)
                                     {
