@@ -272,7 +272,7 @@ namespace SELDALIX.SSP
                                 // image is placed there.
                                 row = row + 1;
                                 int startRow = row;
-                                for (int index = 0; index < CBEImageInfo.Count; index++)
+                                for (int index = 0; index < CBEImageInfo.Count && n < TblData.Length; index++)
                                 {
                                     if (TblData[n].ValGroup == CBEImageInfo[index].valueGroup.Name)
                                     {
