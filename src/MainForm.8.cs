@@ -66,8 +66,8 @@ namespace SELDALIX.SSP
                     }
 
                     // Picks the layout whose module attribute matches. If none matches, el is null
-                    // and the next SelectNodes call throws. The catch swallows it, and the finally
-                    // still adds an empty printout for this product.
+                    // and the next SelectNodes call throws. The catch shows the error and no quote
+                    // is made.
                     var el = xmlDoc.SelectSingleNode("Printouts/Printout[@module='" + moduleNameSpace + "']");
 
                     try
@@ -155,8 +155,7 @@ namespace SELDALIX.SSP
                                     if (index == -1)
                                     {
                                         // Every element child must carry a ValueGroup attribute;
-                                        // without one this line throws and the rest of the product
-                                        // is skipped.
+                                        // without one this line throws and no quote is made.
                                         if (moduleNameSpace.Equals("SELDALIX.SSP.TwoStage") &&
                                             node.Attributes["ValueGroup"].Value.Equals("PhysicalProperties") &&
                                             prnOut.ValueGroups[node.Attributes["ValueGroup"].Value] == null)
@@ -290,7 +289,7 @@ namespace SELDALIX.SSP
                                 ? crossconnected
                                 : false;
                             // Convert.ToBoolean throws on text other than true/false. The catch
-                            // then drops the rest of this product's rows.
+                            // then shows the error and no quote is made.
                             bool portswitch = Convert.ToBoolean(prodDataNode.Attributes["PortSwitch"].Value);
                             prodDataNode.Attributes["CalculationMethod"].Value.ToString();
                             string[] connectionLayout = this.ConnectionLayouts(
@@ -326,8 +325,10 @@ namespace SELDALIX.SSP
                             }
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
                     }
                     finally
                     {
