@@ -433,8 +433,8 @@ namespace SELDALIX.SSP
                 {
                     // The exception message is compared with the translated "Root element is
                     // missing." text. An empty or truncated file is rebuilt only when the runtime
-                    // message matches that text in the working language. Other load errors leave
-                    // xmlDoc as the empty document created before Load.
+                    // message matches that text in the working language. Other load errors are
+                    // rethrown, so the file is left untouched.
                     if (ex.Message.Equals(FormTranslator.Translate("SELDALIX.SSP.Text.RootElementISMissing", Properties.Settings.Default.WorkingLanguage, "Root element is missing.")))
                     {
                         File.Delete(fullfilePath);
@@ -454,6 +454,8 @@ namespace SELDALIX.SSP
 
                         xwriter.Close();
                     }
+                    else
+                        throw;
                 }
             }
 
