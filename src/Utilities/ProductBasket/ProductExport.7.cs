@@ -111,10 +111,12 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             xmlProduct.SetAttribute("MeasuringSystem", SettingsTools.DefaultMeasuringSystem.ToString());
             xmlProduct.SetAttribute("CalculationMethod", calres.CalculationMethod);
 
+            string originalXpc = SystemData.Products[iIndex.ToString()].ExXPC;
+
             // On MainForm the stored ExXPC is rewritten in place, blanking its fourth '*' field
             // and ending with a trailing '*'. For example, "A*B*C*D*E*F" becomes "A*B*C**E*F*".
             // The split needs at least six fields or an IndexOutOfRangeException is thrown. Any
-            // later read of ExXPC, including the material lookup below, sees the rewritten value.
+            // later read of ExXPC sees the rewritten value.
             if (sender is MainForm)
             {
                 if (SystemData.Products[iIndex.ToString()].ExXPC != null)
@@ -287,12 +289,12 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 AddPBXMLElement("Warehouse", SystemData.Products[iIndex.ToString()].SelWarehouse.ToString(), xmlMiscData);
             else AddPBXMLElement("Warehouse", "Unspecified", xmlMiscData);
 
-            if (SystemData.Products[iIndex.ToString()].ExXPC != null)
+            if (originalXpc != null)
             {
-                string[] XPCArt = SystemData.Products[iIndex.ToString()].ExXPC.Split('*');
+                string[] XPCArt = originalXpc.Split('*');
                 // When ExXPC is present, its fourth '*' field replaces the selected material as
-                // the lookup key. After the MainForm rewrite above that field is empty, so no
-                // material row matches and Material is left out.
+                // the lookup key. The XPC as it was before the MainForm rewrite is used, so the
+                // field emptied by that rewrite is still available here.
                 drMaterial = tblXPCmaterial.Select("Material='" + XPCArt[3] + "'");
 
             }
