@@ -274,6 +274,33 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("3002/D-3002/Both", product["AddArtNo1"]);
         }
 
+        // Job 23: a stock row of the article without an available quantity still lists the article,
+        // in that warehouse, with the grey stock mark.
+        [Fact]
+        public void ProductSelectorListsAnArticleWhoseStockHasNoQuantity()
+        {
+            CalculationResult result = CalculatedResult();
+            int plates = Convert.ToInt32(result.OutputValues["Plates"].Value);
+            Calculation_Basket.ProductData.SelWarehouse = "Unspecified";
+            Calculation_Basket.ProductData.ExNoOfPlates[0] = plates;
+            System.Data.DataTable stock = Database.GetDatabase().Products.Tables["CPN_by_WHS"];
+            System.Data.DataRow noQuantity = stock.Rows.Add(1, "25-0001", "B*25T*H*SC*M*1P*S", "1P", plates, plates, DBNull.Value);
+            try
+            {
+                using (ProductSelect select = new ProductSelect())
+                {
+                    Assert.Empty(Answering(() => select.LoadData(result)));
+
+                    System.Data.DataRow listed = Field<Calculation_Articles>(select.calculation_ProdSel1, "calculation_Articles1").tblBaseArtNoData.Rows[0];
+                    Assert.Equal(new object[] { "25-0001", "CEW", "grey" }, new[] { listed["BaseArtNo"], listed["WAREHOUSE_SHORT"], listed["StocksColor"] });
+                }
+            }
+            finally
+            {
+                stock.Rows.Remove(noQuantity);
+            }
+        }
+
         // Job 25: in "not appending" mode a product added to the basket replaces what it held.
         [Fact]
         public void NotAppendingModeReplacesTheBasket()
@@ -339,6 +366,20 @@ namespace SELDALIX.SSP.Tests
             File.WriteAllText(BasketFile, "<PRODUCTBASKET><Product><CBE><NoSuchColumn>1</NoSuchColumn></CBE></Product></PRODUCTBASKET>");
 
             ProductBasketDataBase.ReadPBSdfData();
+
+            Assert.False(File.Exists(BasketFile));
+            Assert.Equal(0, ProductBasketDataBase.SDFData.Rows.Count);
+        }
+
+        // Error path of job 26: clearing the basket before its data is loaded, with a basket file
+        // that can't be read, discards the file and leaves an empty basket.
+        [Fact]
+        public void ClearingBeforeLoadingDiscardsAnUnreadableBasketFile()
+        {
+            File.WriteAllText(BasketFile, "<PRODUCTBASKET><Product><CBE><NoSuchColumn>1</NoSuchColumn></CBE></Product></PRODUCTBASKET>");
+            ProductBasketDataBase.SDFData = null;
+
+            ProductBasketDataBase.ClearSDFTable();
 
             Assert.False(File.Exists(BasketFile));
             Assert.Equal(0, ProductBasketDataBase.SDFData.Rows.Count);
@@ -543,6 +584,38 @@ namespace SELDALIX.SSP.Tests
             Assert.Contains("Customer AB", quote);
             Assert.Contains("B25T/2S", quote);
             Assert.Contains("+/-1", quote);
+        }
+
+        // Job 24, two-stage version: the quote prints the quote dialog's comments as typed, braces
+        // too, and the basket file holds each of the system's products with its plate material.
+        [Fact]
+        public void TwoStageQuotePrintsCommentsWithBracesAndTheBasketKeepsThePlateMaterials()
+        {
+            ApplicationCalculation tab = TwoStageInMainWindow();
+            string preview = DeletedPreview();
+
+            List<string> boxes = Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form =>
+            {
+                if (form is Products)
+                    form.BeginInvoke((Action)delegate
+                    {
+                        Click(Field<Calculation_Basket>(form, "calculation_Basket1"), "btnQuote_Click");
+                        form.Close();
+                    });
+                else if (form is QuoteDialog)
+                {
+                    Field<RichTextBox>(form, "rtbComments").Text = "Deliver {week 12}";
+                    QuoteForCustomer(form);
+                }
+                else
+                    form.Close();
+            });
+
+            Assert.Empty(boxes);
+            Assert.Contains("Comments : Deliver {week 12}", TextOf(File.ReadAllText(preview)));
+            XmlDocument basket = new XmlDocument();
+            basket.Load(BasketFile);
+            Assert.Equal(new[] { "AISI 316", "AISI 316" }, basket.SelectNodes("PRODUCTBASKET/System/Product").Cast<XmlNode>().Select(p => p.SelectSingleNode("MiscData/Material")?.InnerText));
         }
 
         // The drawing order of a basket entry ("Order drawing..." in the browser): the dialog steps

@@ -167,6 +167,10 @@ namespace SELDALIX.SSP.Tests
                 calculation.InputValues["HeatLoad"].SIValue = 80000;
                 tab.Calculate();
                 Assert.All(Column(grid, "HeatLoad"), v => Assert.Equal("80.0", v));
+                // Calculated twice, the tab still listens once to its result list.
+                Calculation_Result result = All(tab).OfType<Calculation_Result>().First();
+                Assert.Single(((Delegate)Field(result, "OnProductSelector")).GetInvocationList());
+                Assert.Single(((Delegate)Field(result, "ClearResultData")).GetInvocationList());
             }
             finally
             {
@@ -206,6 +210,49 @@ namespace SELDALIX.SSP.Tests
                 form.Dispose();
             }
         }
+
+        // Job 10: Up and Down on a whole-number input whose text is no number leave the text as it is.
+        [Fact]
+        public void UpAndDownOnPlatesTextThatIsNoNumberLeaveTheText()
+        {
+            Calculation_Input input = new Calculation_Input();
+            Form form = Host(input);
+            try
+            {
+                input.Calculation = StartCalculation("Single Phase");
+                TextBoxWithUnitDynamic plates = (TextBoxWithUnitDynamic)input.Controls.Find("Inputs_Plates", true)[0];
+                Control text = (Control)Field(plates, "tbValue");
+                plates.TextValue = "5-";
+                Raise(text, "OnKeyDown", new KeyEventArgs(Keys.Up));
+                Raise(text, "OnKeyDown", new KeyEventArgs(Keys.Down));
+                Assert.Equal("5-", text.Text);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        // Job 11: an application tab calculated twice still listens once to its result grid's
+        // product and system selection.
+        [Fact]
+        public void ApplicationTabCalculatedTwiceListensOnceToItsResultSelection()
+        {
+            MainForm form = StartMainWindow("TWOSTAGEAPPLICATION");
+            try
+            {
+                ApplicationCalculation tab = StartFromStartPage<ApplicationCalculation>(form, "Two Stage");
+                tab.Calculate();
+                tab.Calculate();
+                ApplicationCalculation_Result result = All(tab).OfType<ApplicationCalculation_Result>().First();
+                Assert.Single(((Delegate)Field(result, "OnProductSelect")).GetInvocationList());
+                Assert.Single(((Delegate)Field(result, "OnSystemSelect")).GetInvocationList());
+            }
+            finally
+            {
+                CloseMainWindow(form);
+            }
+        }
         /// <summary>
         /// Runs action while a timer answers the windows it opens modally: each new message box or
         /// modal form goes once to answer, and is closed when answer does not take it.
@@ -237,10 +284,21 @@ namespace SELDALIX.SSP.Tests
         /// <summary>Answers a message box with Yes (the other windows are left to Answering).</summary>
         private static bool ClickYes(Form form)
         {
-            Button yes = All(form).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", string.Empty) == "Yes");
-            if (yes != null)
-                yes.PerformClick();
-            return yes != null;
+            return Click(form, "Yes");
+        }
+
+        /// <summary>Answers a message box with No (the other windows are left to Answering).</summary>
+        private static bool ClickNo(Form form)
+        {
+            return Click(form, "No");
+        }
+
+        private static bool Click(Form form, string text)
+        {
+            Button button = All(form).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", string.Empty) == text);
+            if (button != null)
+                button.PerformClick();
+            return button != null;
         }
 
         internal static object Field(object owner, string name)
@@ -414,6 +472,11 @@ namespace SELDALIX.SSP.Tests
                 calculation.Calculate();
                 Assert.NotEmpty(calculation.Results);
                 Assert.All(calculation.Results, r => Assert.InRange(r.OutputValues["Density1"].SIValue.Value, 1.4, 1.6));
+
+                // A pressure that is no number gives the fluid the dialog's lowest pressure.
+                Assert.Equal(((SetPhase)PickFluid(side2, "R134a", "tbPressure", "1..5")).Min, calculation.FluidInputs[1].Fluid.Pressure);
+                PickFluid(side1, "Ethylene glycol", "tbConcentration", "30");
+                Assert.Equal(((SetPressure)PickFluid(side1, "Steam", "tbPressure", "3..")).Min, calculation.FluidInputs[0].Fluid.Pressure);
             }
             finally
             {
@@ -514,6 +577,37 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
+        // Job 14: a filter saved for this calculation only in a District Energy tab (which has no
+        // intercooler filter box) goes into Filter.xml with its intercooler filter off.
+        [Fact]
+        public void FilterSavedForADistrictEnergyTabIsWrittenToTheFilterFile()
+        {
+            string filterFile = Path.Combine(Application.LocalUserAppDataPath, "Filter.xml");
+            File.Delete(filterFile);
+            MainForm form = StartMainWindow("DISTRICTENERGYAPPLICATION");
+            try
+            {
+                ApplicationCalculation tab = StartFromStartPage<ApplicationCalculation>(form, "District Energy");
+                ((ToolStripSplitButton)Field(form, "toolStripSplitButtonCustomFilters")).ShowDropDown();
+                ComboBox pressure = All(tab.FilterDropDown).OfType<ComboBox>().First(c => c.Tag is PressureFilter);
+                pressure.SelectedItem = pressure.Items.Cast<FilterSelectionItem>().First(i => i.Name == "H");
+                Answering(() => ((Button)tab.FilterDropDown.Controls.Find("SaveButton", true)[0]).PerformClick(), ClickNo);
+
+                XmlDocument saved = new XmlDocument();
+                saved.Load(filterFile);
+                XmlNode filter = saved.SelectSingleNode("SSP/Filter[@calculationName='" + tab.CalculationName + "']");
+                Assert.Equal("H", filter.SelectSingleNode("Pressure/@name").Value);
+                Assert.Equal("False", filter.SelectSingleNode("ICFilter/@value").Value);
+            }
+            finally
+            {
+                CloseMainWindow(form);
+                File.Delete(filterFile);
+                Properties.Settings.Default.MainForm_FilterSettings_Pressure = string.Empty;
+                Properties.Settings.Default.Save();
+            }
+        }
+
         private static string[] VisibleColumns(DataGridView grid)
         {
             return grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.Name).ToArray();
@@ -534,6 +628,9 @@ namespace SELDALIX.SSP.Tests
                 ApplicationCalculation_Result result = All(tab).OfType<ApplicationCalculation_Result>().First();
                 DataGridView grid = (DataGridView)result.Controls.Find("treeGridViewResults", true)[0];
                 Assert.DoesNotContain("LMTD", VisibleColumns(grid));
+                grid.ClearSelection();
+                grid.Rows[0].Selected = true;
+                object selected = grid.Rows[0].Cells["ID"].Value;
 
                 Answering(() => ((ToolStripItem)Field(result, "columnsToolStripMenuItem")).PerformClick(), selection =>
                 {
@@ -547,6 +644,8 @@ namespace SELDALIX.SSP.Tests
                 // A form shown with ShowDialog is its caller's to dispose; the menu item leaves it.
                 shown.Dispose();
                 Assert.Contains("LMTD", VisibleColumns(grid));
+                // The row selected before the dialog is selected again in the rebuilt grid.
+                Assert.Equal(selected, Assert.Single(grid.SelectedRows.Cast<DataGridViewRow>()).Cells["ID"].Value);
 
                 ((ToolStripItem)Field(result, "restoreColumnsToolStripMenuItem")).PerformClick();
                 Assert.DoesNotContain("LMTD", VisibleColumns(grid));

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using PopupControl;
 using SELDALIX.SSP.DataGridViewWithCategorys;
 using SELDALIX.SSP.Exchangers;
+using SELDALIX.SSP.UserControls.ESEERPartLoad;
 using SELDALIX.SSP.UserControls.ExpandableGridView;
 using Xunit;
 
@@ -220,6 +221,35 @@ namespace SELDALIX.SSP.Tests
                 ClickCell(grid, 0, 1);
                 Assert.Equal(true, grid["Checkbox", 2].Value);
                 Assert.Equal(false, grid["Checkbox", 1].Value);
+            }
+        }
+
+        // User Defined weightings typed into the part-load boxes that add up to 1 (0.7, 0.1, 0.1, 0.1; in
+        // binary just under 1) are valid.
+        [Fact]
+        public void PartLoadRatingTakesUserDefinedWeightingsThatAddUpToOne()
+        {
+            using (Form form = new Form())
+            {
+                PartLoadRating rating = new PartLoadRating();
+                rating.onUseLoadWeightConditionCheckboxChecked += sender => { };
+                rating.onWeightingValueChanged += sender => { };
+                rating.onLoadWeightTypeChanged += sender => { };
+                form.Controls.Add(rating);
+                form.Show();
+                rating.LoadWeightedConditionEnabled = true;
+                rating.rdbtnWeightingUserDefined.Checked = true;
+
+                string[] weightings = { "0.7", "0.1", "0.1", "0.1" };
+                for (int i = 0; i < weightings.Length; i++)
+                {
+                    TextBoxWithUnit box = (TextBoxWithUnit)typeof(PartLoadRating).GetField("tbUnitWeighting" + (i + 1), BindingFlags.NonPublic | BindingFlags.Instance).GetValue(rating);
+                    box.Controls["tbValue"].Focus();
+                    box.TextValue = weightings[i];
+                }
+
+                Assert.Equal(0.9999999999999999, rating.SumWeightValue);
+                Assert.True(rating.IsInputValid);
             }
         }
 

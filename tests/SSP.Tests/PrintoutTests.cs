@@ -11,6 +11,8 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Xsl;
 using SELDALIX.SSP.UserControls;
+using SELDALIX.SSP.UserControls.ESEERPartLoad;
+using SELDALIX.SSP.UserControls.ExpandableGridView;
 using Xunit;
 
 namespace SELDALIX.SSP.Tests
@@ -257,6 +259,43 @@ namespace SELDALIX.SSP.Tests
             {
                 SettingsTools.DefaultMeasuringSystem = MeasuringSystem.Metric;
                 Properties.Settings.Default.Save();
+            }
+        }
+
+        // Job 18, District Energy: with a weighted load condition (ESEER) ticked, the printout of a system's
+        // component ends its disclaimer with the system's LMTD at each load, each with its unit, and its
+        // Reynolds numbers in load order.
+        [Fact]
+        public void WeightedDistrictEnergyComponentPrintoutGivesEachLoadsLmtdAndReynoldsNumber()
+        {
+            MainForm form = CalculationScreenTests.StartMainWindow("DISTRICTENERGYAPPLICATION");
+            try
+            {
+                ApplicationCalculation tab = CalculationScreenTests.StartFromStartPage<ApplicationCalculation>(form, "District Energy");
+                ((PartLoadRating)tab.Controls.Find("PartLoadRating", true)[0]).LoadWeightedConditionEnabled = true;
+                tab.Calculate();
+                TreeGridView grid = (TreeGridView)tab.Controls.Find("treeGridViewResults", true)[0];
+                grid.ExpandNode(grid.GetNodeForRow(0));
+                grid.CurrentCell = grid.Rows[1].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                ToolStripSplitButton print = (ToolStripSplitButton)CalculationScreenTests.Field(form, "toolStripSplitButtonPrints");
+                SSPValueCollection system = ((IApplicationOutput)tab.CalculationData).Results[0].OutputValues;
+                Func<string, string> lmtd = key => system[key].FormattedValue + system[key].Unit.Name;
+
+                string[] before = ReportFiles();
+
+                CalculationScreenTests.Answering(print.PerformButtonClick);
+
+                XmlDocument report = new XmlDocument();
+                report.Load(Assert.Single(ReportFiles().Except(before)));
+                string disclaimer = report.GetElementsByTagName("p", WordML).Cast<XmlNode>().Single(p => p.InnerText.Contains("Reynolds numbers")).InnerText;
+                Assert.Contains(string.Format("(LMTD performance 100%: {0}, 75% {1}, 50%: {2}, 25%: {3}). Reynolds numbers: 100%: {4}, 75%: {5}, 50%: {6}, 25%: {7}.",
+                    lmtd("LMTDStandard"), lmtd("LMTDPartLoad1"), lmtd("LMTDPartLoad2"), lmtd("LMTDPartLoad3"), system["MinReStandard"].FormattedValue,
+                    system["MinRePartLoad1"].FormattedValue, system["MinRePartLoad2"].FormattedValue, system["MinRePartLoad3"].FormattedValue), disclaimer);
+            }
+            finally
+            {
+                ApplicationCalculation_Input.bIsWeightedLoadCondition = false;
+                CalculationScreenTests.CloseMainWindow(form);
             }
         }
 

@@ -237,6 +237,26 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
+        // Switching the pressure-drop tool to CIP and back leaves the flow box one key-press handler, so a
+        // keystroke calculates once; Tab on the last row of its grid stays on that row.
+        [Fact]
+        public void PressureDropToolBackFromCipHandlesAKeyOnceAndTabStaysOnTheLastRow()
+        {
+            using (Pressuredrop tool = new Pressuredrop())
+            {
+                tool.Show();
+                Field<RadioButton>(tool, "rbCIP").Checked = true;
+                Field<RadioButton>(tool, "rbPressuredrop").Checked = true;
+
+                Assert.Single(Field<Delegate>(Field<TextBoxWithUnit>(tool, "tbuFlow"), "OnInputValueKeyPress").GetInvocationList());
+
+                DataGridView grid = tool.pdgrid.dgvRange;
+                grid.CurrentCell = grid[1, grid.RowCount - 1];
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Tab) });
+                Assert.Equal(grid.RowCount - 1, grid.CurrentCell.RowIndex);
+            }
+        }
+
         // The pressure-drop tool lists the models whose restriction rows name a feature of the licence and a
         // licensed calculation (SetupValidHeatExchangerslists, here its filter for a Single Phase licence):
         // the engine's rows name the feature of the calculation they serve.
@@ -261,8 +281,8 @@ namespace SELDALIX.SSP.Tests
         }
 
         // A fluid opened from a sample file (.sff) in the fluid editor and exported becomes a user fluid in
-        // the user's Fluids.xml that the engine lists and takes its properties from; its plot opens; the
-        // delete dialog removes it again.
+        // the user's Fluids.xml, with the chemical name entered on the form, that the engine lists and takes
+        // its properties from; its plot opens; the delete dialog removes it again.
         [Fact]
         public void FluidEditorExportsAFluidTheEngineLoadsAndTheDeleteDialogRemoves()
         {
@@ -273,10 +293,12 @@ namespace SELDALIX.SSP.Tests
                 using (Form host = new Form())
                 {
                     FluidEditorCtrl editor = OpenFluidEditor(host, "\"Test oil\"\n20;50;80\n870;850;830\n30;12;6\n1,9;2,0;2,1\n0,13;0,125;0,12\n\"Handbook\"\n\"None\"\n");
+                    Field<TextBox>(editor, "tbChemicalName").Text = "Polyalphaolefin";
 
                     Click(editor, "createFluidToolStripButton_Click", Field<ToolStripButton>(editor, "createFluidToolStripButton"));
 
                     Assert.Contains("Fluid has been created and saved successfully!!!", messages);
+                    Assert.Contains("Polyalphaolefin", File.ReadAllText(FluidsFile));
                     ComboUserFluid listed = Fluids.AllComboFluids.FindFluid("Test oil") as ComboUserFluid;
                     Assert.NotNull(listed);
                     FluidInput input = new FluidInput(FluidInputTypes.Fluid);
