@@ -1,6 +1,6 @@
 // Stands in for the outside library "DataGridViewAutoFilter" (column headers with a drop-down list
 // of the column's values that filters the bound data), which no package registry serves. Written
-// from its callers in src/FluidEditor (FluidEditorCtrl.2/4/6/7): only the members they use.
+// from its callers in src/FluidEditor (FluidEditorCtrl.EventHandlers, .FluidFiles, .LoadUserInfo, .UnitConversion): only the members they use.
 using System;
 using System.Collections.Generic;
 using System.Data;
