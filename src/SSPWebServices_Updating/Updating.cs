@@ -1,7 +1,7 @@
 namespace SELDALIX.SSP.SSPWebServices_Updating {
     /// <summary>
     /// SOAP proxy for the update service, in the style of Licensing.cs. The background updater
-    /// (MainForm.4.cs Updater_DoWork) asks it for the hash of a data file and hands that hash and
+    /// (MainForm.Commands.cs Updater_DoWork) asks it for the hash of a data file and hands that hash and
     /// this Url to the database, which fetches the file again when its own copy differs.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.18408")]

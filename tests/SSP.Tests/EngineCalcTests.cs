@@ -19,7 +19,7 @@ namespace SELDALIX.SSP.Tests
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
         }
 
-        // A quickstart as Mainform.3 hands it to QuickStart.Load: water on both sides of model 102.
+        // A quickstart as MainForm.Quickstarts hands it to QuickStart.Load: water on both sides of model 102.
         private static string Quickstart(string calculationType, string inputs)
         {
             string fluid = "<Fluid index=\"{0}\"><Id>1</Id><Name>Water</Name><Gas>False</Gas><Pressure>0</Pressure><Concentration>0</Concentration></Fluid>";
