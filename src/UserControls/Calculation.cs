@@ -57,14 +57,6 @@ namespace SELDALIX.SSP.UserControls
 
                         for (int i = 0; i < FilterSelectionItemsRaw.Count; i++)
                         {
-                            string fname = keyValuePairRaw.Key.SelectedText;
-                            // The "Standard" choice is listed under the item name "Standard
-                            // Sizes", so the suffix is added before comparing names.
-                            if (keyValuePairRaw.Key.SelectedText == "Standard")
-                            {
-                                fname = keyValuePairRaw.Key.SelectedText + " Sizes";
-                            }
-
                             // Only the Warehouse, Material and Pressure categories are restored
                             // from saved settings. Filters of any other category are not added
                             // here.
