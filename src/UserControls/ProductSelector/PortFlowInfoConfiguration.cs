@@ -534,29 +534,23 @@ namespace SELDALIX.SSP.UserControls.ProductSelector
         /// </summary>
         private bool GetFlowConflictsBetweenTwoPorts(PortDetail portFSide, PortDetail portPSide)
         {
-            PictureBox pictureBoxEmptyFSide = new PictureBox();
-            pictureBoxEmptyFSide.Image = Resources.Port;
-
-            PictureBox pictureBoxEmptyPSide = new PictureBox();
-            pictureBoxEmptyPSide.Image = Resources.Port;
-
             bool status = false;
 
             PictureBox pictureBoxFSide = (PictureBox)portFSide.Controls.Find("picFlowType", true)[0];
             PictureBox pictureBoxPSide = (PictureBox)portPSide.Controls.Find("picFlowType", true)[0];
 
-            MemoryStream msEmptyFSide = new MemoryStream();
-            pictureBoxFSide.Image.Save(msEmptyFSide, pictureBoxFSide.Image.RawFormat);
-            string base64EmptyFSide = Convert.ToBase64String(msEmptyFSide.ToArray());
-            msEmptyFSide.Position = 0;
+            MemoryStream msSides = new MemoryStream();
+            pictureBoxFSide.Image.Save(msSides, pictureBoxFSide.Image.RawFormat);
+            string base64FSide = Convert.ToBase64String(msSides.ToArray());
+            msSides.Position = 0;
 
-            pictureBoxPSide.Image.Save(msEmptyFSide, pictureBoxPSide.Image.RawFormat);
+            pictureBoxPSide.Image.Save(msSides, pictureBoxPSide.Image.RawFormat);
 
-            string base64EmptyPSide = Convert.ToBase64String(msEmptyFSide.ToArray());
+            string base64PSide = Convert.ToBase64String(msSides.ToArray());
 
-            msEmptyFSide.Close();
+            msSides.Close();
 
-            if (!pictureBoxFSide.Image.Equals(Resources.Port) && !pictureBoxPSide.Image.Equals(Resources.Port) && base64EmptyFSide.Equals(base64EmptyPSide))
+            if (!pictureBoxFSide.Image.Equals(Resources.Port) && !pictureBoxPSide.Image.Equals(Resources.Port) && base64FSide.Equals(base64PSide))
             {
                 status = true;
             }
