@@ -19,7 +19,7 @@ using Xunit;
 namespace SELDALIX.SSP.Tests
 {
     /// <summary>
-    /// The product basket (jobs 21-26). Each test keeps its basket files in a folder of its own
+    /// The product basket. Each test keeps its basket files in a folder of its own
     /// (Settings.SDFDataPath) and starts from empty product data.
     /// </summary>
     public class BasketTests : IDisposable
@@ -213,7 +213,7 @@ namespace SELDALIX.SSP.Tests
             return ProductExport.GetInstance().ExportToProductBasket(null, result, null, "Single Phase");
         }
 
-        // Job 22: a calculated result added to the basket is written to the basket file and shows
+        // A calculated result added to the basket is written to the basket file and shows
         // in the Product Browser's basket, selected as the result just added.
         [Fact]
         public void ExportedResultShowsInTheBasket()
@@ -232,7 +232,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("25-0001", sdf.SelectSingleNode("//CBE/ArtNo").InnerText);
         }
 
-        // Job 26: a double-click on the status bar's bin asks first; answered No the basket stays,
+        // A double-click on the status bar's bin asks first; answered No the basket stays,
         // answered Yes it is emptied and the browser then shows no product.
         [Fact]
         public void ClearingEmptiesTheBasketWhenConfirmed()
@@ -250,7 +250,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(0, new Calculation_Basket().tvgvProducts.Rows.Count);
         }
 
-        // Job 23: the product selector lists the articles that fit the result, selects the first with
+        // The product selector lists the articles that fit the result, selects the first with
         // its accessories, and OK adds it to the basket with them.
         [Fact]
         public void ProductSelectorAddsTheChosenArticleWithItsAccessories()
@@ -274,7 +274,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("3002/D-3002/Both", product["AddArtNo1"]);
         }
 
-        // Job 23: a stock row of the article without an available quantity still lists the article,
+        // A stock row of the article without an available quantity still lists the article,
         // in that warehouse, with the grey stock mark.
         [Fact]
         public void ProductSelectorListsAnArticleWhoseStockHasNoQuantity()
@@ -301,7 +301,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 25: in "not appending" mode a product added to the basket replaces what it held.
+        // In "not appending" mode a product added to the basket replaces what it held.
         [Fact]
         public void NotAppendingModeReplacesTheBasket()
         {
@@ -314,7 +314,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(1, ProductBasketDataBase.ReadPBSdfData().Rows.Count);
         }
 
-        // Job 21: a product deleted in the Product Browser leaves the basket file when the browser
+        // A product deleted in the Product Browser leaves the basket file when the browser
         // closes, and the product data the browser changed is put back.
         [Fact]
         public void BrowserWritesDeletionOnCloseAndRestoresProductData()
@@ -342,7 +342,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(1, basketData.Rows[0]["ProductIndex"]);
         }
 
-        // Job 24: the basket's quote button starts the quote of the selected product.
+        // The basket's quote button starts the quote of the selected product.
         [Fact]
         public void BasketStartsTheQuoteOfTheSelectedProduct()
         {
@@ -371,7 +371,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(0, ProductBasketDataBase.SDFData.Rows.Count);
         }
 
-        // Error path of job 26: clearing the basket before its data is loaded, with a basket file
+        // Error path: clearing the basket before its data is loaded, with a basket file
         // that can't be read, discards the file and leaves an empty basket.
         [Fact]
         public void ClearingBeforeLoadingDiscardsAnUnreadableBasketFile()
@@ -385,7 +385,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(0, ProductBasketDataBase.SDFData.Rows.Count);
         }
 
-        // Job 24: the quote dialog hands the customer data to the quote (OnQuoteCreate) and keeps the
+        // The quote dialog hands the customer data to the quote (OnQuoteCreate) and keeps the
         // header for the next quote, without its blank lines.
         [Fact]
         public void QuoteDialogOkGivesTheQuoteContentAndRemembersTheHeaderWithoutBlankLines()
@@ -420,7 +420,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 24 from the main window: the toolbar Quote opens the product selector on the result,
+        // From the main window: the toolbar Quote opens the product selector on the result,
         // then the quote dialog; the quote written from its answers (WordML, shown as Preview.html
         // without Word) holds the customer and the chosen article with its plate count.
         [Fact]
@@ -442,7 +442,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Matches(@"Art No : 25-0001\d{3}", quote);
         }
 
-        // Error path of job 24: a basket entry added from a result has no article yet, so the
+        // Error path: a basket entry added from a result has no article yet, so the
         // browser's Quote first opens the product selector to choose one; cancelled, no quote is made.
         [Fact]
         public void QuoteOfABasketEntryWithoutArticleAsksForOneAndCancelledMakesNoQuote()
@@ -467,7 +467,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(new[] { "Products", "ProductSelect" }, opened);
         }
 
-        // Job 24 from the browser: a basket entry added from a result without an article gets one in
+        // From the browser: a basket entry added from a result without an article gets one in
         // the product selector the browser's Quote opens; the entry then holds the article's product
         // code, material and ratings, the quote prints them as the quote of a new entry of that article
         // does, and the browser lists the article.
@@ -502,7 +502,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("25-0001", listed);
         }
 
-        // Job 22 from the main window: the result's "Add to basket" adds it to the basket and opens
+        // From the main window: the result's "Add to basket" adds it to the basket and opens
         // the Product Browser on it, the newest entry.
         [Fact]
         public void AddToBasketFromTheResultOpensTheBrowserOnTheAddedResult()
@@ -524,7 +524,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(2, ProductBasketDataBase.ReadPBSdfData().Rows.Count);
         }
 
-        // Job 24, short version (Settings.QuoteShortVersion): the Single Phase quote is written in
+        // Short version (Settings.QuoteShortVersion): the Single Phase quote is written in
         // its short layout, which joins the pressure ratings in one row and leaves the customer out.
         [Fact]
         public void ShortVersionQuoteIsWrittenWhenTheSettingIsOn()
@@ -556,7 +556,7 @@ namespace SELDALIX.SSP.Tests
             Assert.DoesNotContain("Customer AB", quote);
         }
 
-        // Job 24, two-stage version: a Two Stage system added to the basket from its result goes in
+        // Two-stage version: a Two Stage system added to the basket from its result goes in
         // as one system of two products, and the browser's Quote writes the two-stage quote of both
         // heat exchangers for the customer.
         [Fact]
@@ -586,7 +586,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Contains("+/-1", quote);
         }
 
-        // Job 24, two-stage version: the quote prints the quote dialog's comments as typed, braces
+        // Two-stage version: the quote prints the quote dialog's comments as typed, braces
         // too, and the basket file holds each of the system's products with its plate material.
         [Fact]
         public void TwoStageQuotePrintsCommentsWithBracesAndTheBasketKeepsThePlateMaterials()
@@ -675,7 +675,7 @@ namespace SELDALIX.SSP.Tests
             return tab;
         }
 
-        // Job 25 from the main window: the status bar's "Appending" drop-down sets whether products
+        // From the main window: the status bar's "Appending" drop-down sets whether products
         // added to the basket are appended, and shows the choice.
         [Fact]
         public void AppendingDropDownSetsTheBasketMode()
@@ -716,7 +716,7 @@ namespace SELDALIX.SSP.Tests
             return Regex.Replace(Regex.Replace(html, "<[^>]+>", " "), @"\s+", " ");
         }
 
-        // Job 24 after a delete: with the basket's first entry deleted in the browser, its rows'
+        // After a delete: with the basket's first entry deleted in the browser, its rows'
         // positions are no longer their ProductIndex values; the toolbar quote still prints the
         // product just chosen (B10T), not the entry whose ProductIndex is its position (B25T).
         [Fact]
@@ -737,7 +737,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Contains("Heat exchanger : 10THMx", QuoteText(ToolbarQuote));
         }
 
-        // Job 24, normal quote of a result (its row's Quote): the sketch's Dimensions group prints
+        // Normal quote of a result (its row's Quote): the sketch's Dimensions group prints
         // its A-F rows, once, and the Totals group keeps its heading.
         [Fact]
         public void NormalQuotePrintsTheDimensionRows()
@@ -751,7 +751,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(quote.IndexOf(" A mm "), quote.LastIndexOf(" A mm "));
         }
 
-        // Job 24: the quote's connection locations list each side's own ports, as the product
+        // The quote's connection locations list each side's own ports, as the product
         // selector draws the layout F1,F3/F4,F2 (side 1 on F1 and F3, side 2 on F4 and F2).
         [Fact]
         public void QuoteConnectionLocationsListEachSidesPorts()
@@ -761,7 +761,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Contains("Connection locations in/out F1,F3 F4,F2", QuoteText(ToolbarQuote));
         }
 
-        // Job 23: in the product selector, once the second article (10-0002) is chosen, the first
+        // In the product selector, once the second article (10-0002) is chosen, the first
         // one's fixed accessory 3001 is offered unticked, a click on its box ticks it, and OK adds it.
         [Fact]
         public void AccessoryFixedForTheFirstArticleCanBeTickedForTheSecond()

@@ -46,7 +46,7 @@ namespace SELDALIX.SSP.Tests
             return (ICalculation)Start(DefaultQuickstarts().First(n => n.Attributes["name"].Value == name));
         }
 
-        // Job 4: every default quickstart opens (its module is an engine calculation, its values load)
+        // Every default quickstart opens (its module is an engine calculation, its values load)
         // and calculates to at least one result.
         [Fact]
         public void EveryDefaultQuickstartLoadsAndCalculates()
@@ -72,7 +72,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Empty(failed);
         }
 
-        // Job 11: an application quickstart gives system results, each with its component results.
+        // An application quickstart gives system results, each with its component results.
         [Fact]
         public void TwoStageQuickstartGivesSystemResultsWithComponentRows()
         {
@@ -83,7 +83,7 @@ namespace SELDALIX.SSP.Tests
             Assert.All(application.Results, r => Assert.Equal(2, r.ComponentCalculationResults.Count));
         }
 
-        // Job 14: the pressure filter keeps only the models that are made for the chosen pressure
+        // The pressure filter keeps only the models that are made for the chosen pressure
         // class (of the three single-phase models only B25T has a high-pressure execution).
         [Fact]
         public void PressureFilterDropsModelsWithoutThePressureClass()
@@ -100,7 +100,7 @@ namespace SELDALIX.SSP.Tests
             Assert.NotEmpty(filtered.Results);
             Assert.All(filtered.Results, r => Assert.Equal("B25T", r.HeatExchanger.Alias));
         }
-        // Job 17: a column added in the column selection and saved is stored in the user settings as
+        // A column added in the column selection and saved is stored in the user settings as
         // this calculation's result columns, which the result grid then reads.
         [Fact]
         public void ColumnSelectionStoresTheChosenResultColumns()
@@ -147,7 +147,7 @@ namespace SELDALIX.SSP.Tests
             return grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[name].Value).ToArray();
         }
 
-        // Job 10: the calculation tab of a single phase calculation calculates from its inputs and
+        // The calculation tab of a single phase calculation calculates from its inputs and
         // lists one row per result; the first result is the selected product.
         [Fact]
         public void SinglePhaseTabListsResultsOfItsInputs()
@@ -180,7 +180,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 10, the error path: an input out of its range gets the calculation's message and the
+        // The error path: an input out of its range gets the calculation's message and the
         // Calculate button is disabled until the input is corrected.
         [Fact]
         public void OutOfRangeInputDisablesCalculate()
@@ -211,7 +211,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 10: Up and Down on a whole-number input whose text is no number leave the text as it is.
+        // Up and Down on a whole-number input whose text is no number leave the text as it is.
         [Fact]
         public void UpAndDownOnPlatesTextThatIsNoNumberLeaveTheText()
         {
@@ -233,7 +233,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 11: an application tab calculated twice still listens once to its result grid's
+        // An application tab calculated twice still listens once to its result grid's
         // product and system selection.
         [Fact]
         public void ApplicationTabCalculatedTwiceListensOnceToItsResultSelection()
@@ -387,7 +387,7 @@ namespace SELDALIX.SSP.Tests
             return double.Parse(doc.SelectSingleNode("SSP/Quickstart[@module='SELDALIX.SSP.SinglePhase']/InputValue[@name='HeatLoad']").InnerText, CultureInfo.InvariantCulture);
         }
 
-        // Jobs 3, 4 and 16: the start page's quickstart opens its calculation tab; the inputs set as
+        // The start page's quickstart opens its calculation tab; the inputs set as
         // default are what the quickstart starts with from then on, until that default is reset.
         [Fact]
         public void StartPageQuickstartOpensItsTabAndItsInputsCanBeMadeTheDefault()
@@ -445,7 +445,7 @@ namespace SELDALIX.SSP.Tests
             return dialog;
         }
 
-        // Job 12: a fluid picked in a Single Phase calculation's own fluid boxes is asked what it
+        // A fluid picked in a Single Phase calculation's own fluid boxes is asked what it
         // needs: a brine its concentration, a refrigerant its phase and pressure, steam its pressure
         // (the dialogs show bar, the fluid gets Pa), which shows beside the box and gives the steam
         // side its density in the calculation (about 1.5 kg/m³ at 3 bar and 165 °C).
@@ -484,7 +484,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 13: the model checked in the exchanger box's model tree is the only one the
+        // The model checked in the exchanger box's model tree is the only one the
         // calculation then sizes.
         [Fact]
         public void ModelCheckedInTheExchangerTreeIsTheOneCalculated()
@@ -522,7 +522,7 @@ namespace SELDALIX.SSP.Tests
             return tab.CalculationData.Results.Select(r => r.HeatExchanger.Alias).Distinct().OrderBy(a => a).ToArray();
         }
 
-        // Jobs 14 and 15: a pressure class chosen in the main window's filter drop-down and saved
+        // A pressure class chosen in the main window's filter drop-down and saved
         // as default for all calculations goes into Filter.xml, leaves the tab's results to the
         // models of that class and filters the next tab of the calculation as well; Tools > Reset
         // Filter > This Calculation takes the calculation's entry out, All Calculations deletes the file.
@@ -577,7 +577,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 14: a filter saved for this calculation only in a District Energy tab (which has no
+        // A filter saved for this calculation only in a District Energy tab (which has no
         // intercooler filter box) goes into Filter.xml with its intercooler filter off.
         [Fact]
         public void FilterSavedForADistrictEnergyTabIsWrittenToTheFilterFile()
@@ -613,7 +613,7 @@ namespace SELDALIX.SSP.Tests
             return grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.Name).ToArray();
         }
 
-        // Job 17: "Columns" of the application result grid's header menu opens the column
+        // "Columns" of the application result grid's header menu opens the column
         // selection; the column added there shows in the grid until "Restore default".
         [Fact]
         public void ColumnAddedFromTheResultGridMenuShowsUntilRestored()
@@ -659,7 +659,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 11: in a Two Stage tab each input stands in the row of its label and under the label of
+        // In a Two Stage tab each input stands in the row of its label and under the label of
         // its side (side 1 in the table's column 1, side 2 in column 3); the exchanger box has a row
         // and label of its own.
         [Fact]
@@ -689,7 +689,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 11: each District Energy result row shows the system's heat load (its standard load's), as
+        // Each District Energy result row shows the system's heat load (its standard load's), as
         // the other applications' rows show theirs.
         [Fact]
         public void DistrictEnergyResultRowsShowTheirHeatLoad()
@@ -711,7 +711,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Jobs 3 and 11: beside a Two Stage tab, the tab strip's "+" opens a start page whose District
+        // Beside a Two Stage tab, the tab strip's "+" opens a start page whose District
         // Energy opens without an error (its input pane was laid out 100 px high while its calculation
         // was set, below its button panel) and with its Calculate button in view.
         [Fact]

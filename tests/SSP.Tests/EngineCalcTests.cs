@@ -38,7 +38,7 @@ namespace SELDALIX.SSP.Tests
         private const string DesignInputs = "<InputValue name=\"InTemp1\">80</InputValue><InputValue name=\"OutTemp1\">60</InputValue>" +
             "<InputValue name=\"Flow1\">0.5</InputValue><InputValue name=\"InTemp2\">20</InputValue><InputValue name=\"OutTemp2\">50</InputValue>";
 
-        // Job 4/10: a quickstart loaded into a Single Phase calculation is calculated from its inputs: the
+        // A quickstart loaded into a Single Phase calculation is calculated from its inputs: the
         // duty is m·cp·ΔT of side 1, side 2's flow balances it, and the plates give the area Q/(U·LMTD)
         // with the overdesign the area leaves.
         [Fact]
@@ -62,7 +62,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("SinglePhase", result.CalculationMethod);
         }
 
-        // Job 18: the Single Phase printout layout (Printouts.xml, module of the calculation) lists rows that
+        // The Single Phase printout layout (Printouts.xml, module of the calculation) lists rows that
         // name the calculation's result values, so the printout of a result shows its numbers.
         [Fact]
         public void SinglePhasePrintoutListsTheValuesOfAResult()
@@ -161,7 +161,7 @@ namespace SELDALIX.SSP.Tests
             Assert.DoesNotContain("*Excluding pressure drop in connections.", withoutFooter);
         }
 
-        // Job 11, Air Dryer: the program sets the air dryer's fluids itself (air, R134a, air in fluids 1-3);
+        // Air Dryer: the program sets the air dryer's fluids itself (air, R134a, air in fluids 1-3);
         // its evaporator evaporates the refrigerant and cools the air, by m·cp·ΔT of the air from the
         // precooled temperature to the dew point.
         [Fact]
@@ -180,7 +180,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(0.1 * cp * (20 - 3), evaporator.OutputValues["HeatLoad"].SIValue.Value, 6);
         }
 
-        // Job 11, District Energy rated on a two-stack model: the substation's exchanger may be a two-stack
+        // District Energy rated on a two-stack model: the substation's exchanger may be a two-stack
         // model; the input screen then takes its plates from the stacks' channels (Plates off, channel boxes
         // on) and the result splits each side's channels over the two stacks.
         [Fact]

@@ -16,7 +16,7 @@ using Xunit;
 namespace SELDALIX.SSP.Tests
 {
     /// <summary>
-    /// The main window and the start as the program runs them (jobs 1, 2, 5, 6, 8, 9, 20, 34-40): the
+    /// The main window and the start as the program runs them: the
     /// program's MainForm with a licence the test makes, the stand-in web services on the address
     /// the program's settings name (127.0.0.1:8765).
     /// </summary>
@@ -158,7 +158,7 @@ namespace SELDALIX.SSP.Tests
             return type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, arguments);
         }
 
-        // Job 1/2: with the demo licence of a new user the main window opens with its start page,
+        // With the demo licence of a new user the main window opens with its start page,
         // says DEMO in its caption and offers no calculation.
         [Fact]
         public void StartReachesTheMainWindowInDemoModeWithNoLicensedCalculation()
@@ -176,7 +176,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Contains("SSP G7 - Update Check", messages);
         }
 
-        // Jobs 5 and 6: a saved calculation opens in its own tab with its inputs, and saving it
+        // A saved calculation opens in its own tab with its inputs, and saving it
         // again writes the same inputs.
         [Fact]
         public void SavedCalculationOpensAndSavesBackTheSameInputs()
@@ -200,7 +200,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(first.SelectSingleNode("/SSP/Quickstart").OuterXml, second.SelectSingleNode("/SSP/Quickstart").OuterXml);
         }
 
-        // Job 20: choosing US in the status bar's units shows the open calculation's inputs in US units.
+        // Choosing US in the status bar's units shows the open calculation's inputs in US units.
         [Fact]
         public void UnitSystemChangeConvertsTheOpenCalculation()
         {
@@ -226,7 +226,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 36: Check for updates asks the update service for the data file's hash, fetches the file
+        // Check for updates asks the update service for the data file's hash, fetches the file
         // when it differs and reloads it; then it tells the user.
         [Fact]
         public void CheckForUpdatesFetchesTheDataFileFromTheServiceAndReloadsIt()
@@ -268,7 +268,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 36: after the update check a licence with ten days left gets the expiry reminder; the
+        // After the update check a licence with ten days left gets the expiry reminder; the
         // postponement chosen there is stored as the day the reminder may come back.
         [Fact]
         public void LicenceAboutToExpireIsRemindedAndThePostponementStored()
@@ -301,7 +301,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 35: License and Registration asks the licence server for this machine's licence (the
+        // License and Registration asks the licence server for this machine's licence (the
         // stand-in refuses), shows the registration form; the licence stays a demo licence.
         [Fact]
         public void LicenceRequestIsRefusedAndTheProgramStaysInDemoMode()
@@ -342,7 +342,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 5, error path: a file that is not a calculation opens no tab and says it is invalid.
+        // Error path: a file that is not a calculation opens no tab and says it is invalid.
         [Fact]
         public void OpeningAFileThatIsNotACalculationSaysItIsInvalid()
         {
@@ -358,7 +358,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("start", form.MdiChildren[0].Name);
         }
 
-        // Job 8: the tab's right-click Copy opens a second tab of the same calculation with the
+        // The tab's right-click Copy opens a second tab of the same calculation with the
         // inputs and the calculation type the first tab has now.
         [Fact]
         public void TabCopyOpensASecondTabWithTheSameInputs()
@@ -390,7 +390,7 @@ namespace SELDALIX.SSP.Tests
             Assert.True(((RadioButton)copy.Controls.Find("radBtnRating", true)[0]).Checked);
         }
 
-        // Job 7: when the main window closes it saves the user settings (here the remembered
+        // When the main window closes it saves the user settings (here the remembered
         // calculation folder), so the next start has them.
         [Fact]
         public void ClosingTheMainWindowSavesTheUserSettings()
@@ -414,7 +414,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 9: a click on another tab makes it the active calculation and the toolbar follows it
+        // A click on another tab makes it the active calculation and the toolbar follows it
         // (the product selector only for a tab with results); closing a tab unhooks its calculation.
         [Fact]
         public void SwitchingAndClosingTabsMoveTheToolbarAndUnhookTheClosedTab()
@@ -456,7 +456,7 @@ namespace SELDALIX.SSP.Tests
             Assert.False(Field<Control>(form, "pexToolsMain").Visible);
         }
 
-        // Job 34: a printout language chosen in Tools > Options reaches the settings and the
+        // A printout language chosen in Tools > Options reaches the settings and the
         // status bar through SettingsTools.
         [Fact]
         public void OptionsDialogSetsThePrintoutLanguage()
@@ -482,7 +482,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Jobs 37 and 38: Help > About names the program's and the engine's versions; F1 with no
+        // Help > About names the program's and the engine's versions; F1 with no
         // help file beside the program (and no browser for the online help) reports the error.
         [Fact]
         public void AboutShowsTheVersionsAndHelpWithoutAHelpFileReportsTheError()
@@ -512,7 +512,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Contains("ShowHelp", texts[1]);
         }
 
-        // Jobs 39 and 40: with the licence service up the indicator says connected and the feedback
+        // With the licence service up the indicator says connected and the feedback
         // mail opens; the service takes the mail into its log and the composer thanks and closes. With the
         // service gone the mail is not sent and the composer stays; with the service down the indicator
         // says so and the feedback mail is off.

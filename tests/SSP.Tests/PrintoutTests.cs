@@ -56,7 +56,7 @@ namespace SELDALIX.SSP.Tests
                 .Select(r => r.SelectNodes("w:tc", ns).Cast<XmlNode>().Select(c => c.InnerText.Trim()).ToArray()).ToArray();
         }
 
-        // Job 18: the printout of the selected result (All) is a WordML report in the temporary folder whose
+        // The printout of the selected result (All) is a WordML report in the temporary folder whose
         // pressure-drop row holds the result's calculated values, each under its side, with the unit, and
         // which keeps the last group, the dimensions, to its last row. (The preview step after it needs
         // XSLT.xslt beside the program, Application.StartupPath, which is the test runner's folder here, and a
@@ -85,7 +85,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Contains(report.SelectNodes("//w:t", ns).Cast<XmlNode>(), t => t.InnerText == depth[2] + " " + depth[5]);
         }
 
-        // Job 20: the Printout button prints in the printout language chosen in the status bar, also on a
+        // The Printout button prints in the printout language chosen in the status bar, also on a
         // tab opened before the choice.
         [Fact]
         public void PrintoutButtonPrintsInTheStatusBarsPrintoutLanguage()
@@ -124,7 +124,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Empty(ReportFiles().Except(before));
         }
 
-        // Job 18, Two Stage: printed from a Two Stage tab opened after a Single Phase tab, the Printout
+        // Two Stage: printed from a Two Stage tab opened after a Single Phase tab, the Printout
         // button writes the system's document to its end with no error box (none for the overall heat
         // transfer coefficient row); the unit's TOTALS hold its total weight and DIMENSIONS stand over A to F.
         [Fact]
@@ -159,7 +159,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 18: Printout > English > All prints a Two Stage result (unweighted, so recommended) with no box.
+        // Printout > English > All prints a Two Stage result (unweighted, so recommended) with no box.
         [Fact]
         public void LanguageAllPrintsATwoStageResult()
         {
@@ -182,7 +182,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 19: exporting all results writes a workbook sheet with the header and unit rows and a row per
+        // Exporting all results writes a workbook sheet with the header and unit rows and a row per
         // result; exporting the selected result to the same file appends its row to that sheet.
         [Fact]
         public void ExcelExportWritesARowPerResultAndAppendsTheNextExport()
@@ -215,7 +215,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 18: in the All printout each heading stands over its own rows: TOTALS over the weights and
+        // In the All printout each heading stands over its own rows: TOTALS over the weights and
         // DIMENSIONS over A-F.
         [Fact]
         public void AllPrintoutHasItsHeadingsOverTheirRows()
@@ -231,7 +231,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("DIMENSIONS", heading("A"));
         }
 
-        // Jobs 18, 20: with Units : US the dimensions print in inches, converted once from the metric ones,
+        // With Units : US the dimensions print in inches, converted once from the metric ones,
         // and the filled weight is the empty weight plus the fluids' hold-up mass, as in metric, in lb (it
         // took the density in lb/ft³ as kg/m³, so it printed the empty weight).
         [Fact]
@@ -262,7 +262,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 18, District Energy: with a weighted load condition (ESEER) ticked, the printout of a system's
+        // District Energy: with a weighted load condition (ESEER) ticked, the printout of a system's
         // component ends its disclaimer with the system's LMTD at each load, each with its unit, and its
         // Reynolds numbers in load order.
         [Fact]
@@ -299,7 +299,7 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Job 18 without Word: the report GenericWML writes (a header table, body text, a bordered table with
+        // Without Word: the report GenericWML writes (a header table, body text, a bordered table with
         // a picture) becomes Preview.html through XSLT.xslt, the stylesheet the program ships beside SSP.exe,
         // loaded as PrintPreviewWML.CreatePreview loads it.
         [Fact]
