@@ -4536,9 +4536,6 @@ namespace SELDALIX.SSP
                 g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                 g.DrawImage(WmlImage, 0, 0, newImageWidth, newImageHeight);
 
-                System.Drawing.Imaging.ImageCodecInfo[] koders = System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders();
-                System.Drawing.Imaging.EncoderParameters DetalisStisnj = new System.Drawing.Imaging.EncoderParameters(1);
-                DetalisStisnj.Param[0] = new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)100);
                 return NewImage;
             }
             catch (Exception ex)
