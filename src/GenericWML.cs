@@ -4285,7 +4285,7 @@ namespace SELDALIX.SSP
                             // 0.066666667 is 1/15, which turns twips into pixels at 96 DPI
                             // (1440/96 = 15). For example, grid columns of 3000 and 1500 twips
                             // give 300 px, and ResizeImage then draws the image 290 px wide.
-                            newWidth = Convert.ToDouble(newWidth * 0.066666667);
+                            newWidth = newWidth * 0.066666667;
                             WmlImage = ResizeImage(WmlImage, Convert.ToInt32(newWidth));
                         }
                         else if (sAlignment.ToLowerInvariant().Equals("right"))
@@ -4297,7 +4297,7 @@ namespace SELDALIX.SSP
                             // Right alignment sizes the image to grid columns 3 and 4, so the
                             // table needs at least five grid columns. With fewer, the indexing
                             // throws and the image-error box is shown.
-                            newWidth = Convert.ToDouble(newWidth * 0.066666667);
+                            newWidth = newWidth * 0.066666667;
                             WmlImage = ResizeImage(WmlImage, Convert.ToInt32(newWidth));
                         }
                         imgStr = ImageToBase64(WmlImage, System.Drawing.Imaging.ImageFormat.Png);
@@ -4488,7 +4488,7 @@ namespace SELDALIX.SSP
                             double.TryParse(arrInd[0].Replace(',', '.'), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out ndx1);
                             double.TryParse(arrInd[1].Replace(',', '.'), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out ndx2);
                             newWidth = ndx1 + ndx2;
-                            newWidth = Convert.ToDouble(newWidth * 0.066666667);
+                            newWidth = newWidth * 0.066666667;
                             WmlImage = ResizeImage(WmlImage, Convert.ToInt32(newWidth));
                         }
                         else if (sAlignment.ToLowerInvariant().Equals("right"))
@@ -4497,7 +4497,7 @@ namespace SELDALIX.SSP
                             double.TryParse(arrInd[3].Replace(',', '.'), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out ndx4);
                             double.TryParse(arrInd[4].Replace(',', '.'), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out ndx5);
                             newWidth = ndx4 + ndx5;
-                            newWidth = Convert.ToDouble(newWidth * 0.066666667);
+                            newWidth = newWidth * 0.066666667;
                             WmlImage = ResizeImage(WmlImage, Convert.ToInt32(newWidth));
                         }
                         imgStr = ImageToBase64(WmlImage, System.Drawing.Imaging.ImageFormat.Png);
