@@ -3216,8 +3216,8 @@ namespace SELDALIX.SSP
 
         private void RemoveXmlElement(XmlElement MainNode, string TagName)
         {
-            XmlNodeList xtils =  MainNode.GetElementsByTagName(TagName);
-            if (xtils.Count > 0)
+            XmlNodeList tagNodes =  MainNode.GetElementsByTagName(TagName);
+            if (tagNodes.Count > 0)
             {
                 // This removes matching direct children and recurses into the others. The list
                 // shifts after each removal, so the sibling right after a removed node is not
