@@ -453,9 +453,9 @@ namespace SELDALIX.SSP
             if (selectedResult is ApplicationResult)
                 return;
            
-            CalculationResult uRSlt_ = selectedResult as CalculationResult;
+            CalculationResult calcResult = selectedResult as CalculationResult;
 
-            foreach (Warning warning in uRSlt_.Warnings)
+            foreach (Warning warning in calcResult.Warnings)
             {
                
             }
