@@ -1597,7 +1597,7 @@ namespace SELDALIX.SSP
                                     if (!length1.Contains("-"))
                                     {
                                         double len1 = Convert.ToDouble(length1);
-                                        row.Cells.Add(rowIndex, new ExcelXmlCell(rowIndex, (double)len1));
+                                        row.Cells.Add(rowIndex, new ExcelXmlCell(rowIndex, len1));
                                     }
                                     else
                                     {
@@ -1621,7 +1621,7 @@ namespace SELDALIX.SSP
                                     if (!gap.Contains("-"))
                                     {
                                         double wid = Convert.ToDouble(gap);
-                                        row.Cells.Add(rowIndex, new ExcelXmlCell(rowIndex, Convert.ToDouble(wid)));
+                                        row.Cells.Add(rowIndex, new ExcelXmlCell(rowIndex, wid));
                                     }
                                     else
                                     {
