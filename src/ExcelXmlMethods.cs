@@ -1607,7 +1607,7 @@ namespace SELDALIX.SSP
                                 }
                                 else if (obj.ToString().Equals("Width"))
                                 {
-                                    string gap = string.Empty;
+                                    string width1 = string.Empty;
                                     SSPValue width = new SSPValue();
                                     width.Text = "Width";
                                     width.Name = "Width";
@@ -1617,15 +1617,15 @@ namespace SELDALIX.SSP
                                         resultsList[resultIndex].OutputValues.Add(width);
                                     }
                                     GetHeatExchangerXpcValues(resultsList[resultIndex]);
-                                    gap = Utils.GetHeatExchangerWidth(resultsList[resultIndex]);
-                                    if (!gap.Contains("-"))
+                                    width1 = Utils.GetHeatExchangerWidth(resultsList[resultIndex]);
+                                    if (!width1.Contains("-"))
                                     {
-                                        double wid = Convert.ToDouble(gap);
+                                        double wid = Convert.ToDouble(width1);
                                         row.Cells.Add(rowIndex, new ExcelXmlCell(rowIndex, wid));
                                     }
                                     else
                                     {
-                                        row.Cells.Add(rowIndex, new ExcelXmlCell(rowIndex, gap));
+                                        row.Cells.Add(rowIndex, new ExcelXmlCell(rowIndex, width1));
                                     }
                                     rowIndex++;
                                 }
