@@ -1553,13 +1553,13 @@ namespace SELDALIX.SSP
                             }
                             else if (obj.ToString().Equals("CarbonFootprint"))
                             {
-                                SSPValue ccPrint = new SSPValue();
-                                ccPrint.Text = "CarbonFootprint";
-                                ccPrint.Name = "CarbonFootprint";
-                                ccPrint.ShortText = "CarbonFootprint";
+                                SSPValue carbonFootprint = new SSPValue();
+                                carbonFootprint.Text = "CarbonFootprint";
+                                carbonFootprint.Name = "CarbonFootprint";
+                                carbonFootprint.ShortText = "CarbonFootprint";
                                 if (!resultsList[resultIndex].OutputValues.Contains("CarbonFootprint"))
                                 {
-                                    resultsList[resultIndex].OutputValues.Add(ccPrint);
+                                    resultsList[resultIndex].OutputValues.Add(carbonFootprint);
                                 }
                                 GetHeatExchangerXpcValues(resultsList[resultIndex]);
 
