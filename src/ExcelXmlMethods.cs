@@ -1773,7 +1773,7 @@ namespace SELDALIX.SSP
         {
 
             double tempApp = 0;
-            double tc, toc, te, toe, tops, tips;
+            double tc, toc, te, toe, tcCascade, teCascade;
             if ((calc.Name == "Condenser") || (calc.Name == "Condenser Dual") || (calc.Name == "NHP Condenser"))
             {
                 tc = Convert.ToDouble(Result.OutputValues["CondTemp"].Value.ToString());
@@ -1829,26 +1829,26 @@ namespace SELDALIX.SSP
             }
             if (calc.Name == "Cascade")
             {
-                tops = Convert.ToDouble(Result.OutputValues["CondTemp"].Value.ToString());
-                tips = Convert.ToDouble(Result.OutputValues["EvapTemp"].Value.ToString());
+                tcCascade = Convert.ToDouble(Result.OutputValues["CondTemp"].Value.ToString());
+                teCascade = Convert.ToDouble(Result.OutputValues["EvapTemp"].Value.ToString());
 
                 if (Result.OutputValues["CondTemp"].Unit.Name == Units.AllUnitGroups["Temperatures"].USDefault.Name)
                 {
-                    tops = (tops - 32) * 0.555555555555;
+                    tcCascade = (tcCascade - 32) * 0.555555555555;
                 }
                 if (Result.OutputValues["EvapTemp"].Unit.Name == Units.AllUnitGroups["Temperatures"].USDefault.Name)
                 {
-                    tips = (tips - 32) * 0.555555555555;
+                    teCascade = (teCascade - 32) * 0.555555555555;
                 }
                 if (Result.OutputValues["CondTemp"].Unit.Name == Units.AllUnitGroups["Temperature Differances"].SIUnit.Name)
                 {
-                    tops = tops - 273.15;
+                    tcCascade = tcCascade - 273.15;
                 }
                 if (Result.OutputValues["EvapTemp"].Unit.Name == Units.AllUnitGroups["Temperature Differances"].SIUnit.Name)
                 {
-                    tips = tips - 273.15;
+                    teCascade = teCascade - 273.15;
                 }
-                tempApp = tops - tips;
+                tempApp = tcCascade - teCascade;
 
             }
             return tempApp;
