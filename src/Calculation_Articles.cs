@@ -2071,12 +2071,12 @@ namespace SELDALIX.SSP {
 
 			DataRow[] conn;
 
-			string[] stemp = new string[6];
-			string[] PGF = new string[6];
+			string[] fValues = new string[6];
+			string[] pValues = new string[6];
 			// Ports without a connection match leave null entries in these arrays, not empty
 			// strings.
-			string[] heightnval = new string[6];
-			string[] heightnvalP = new string[6];
+			string[] fDenominations = new string[6];
+			string[] pDenominations = new string[6];
 
 			// initialize the table where we configure the ports
 			int j = 0;
@@ -2090,11 +2090,11 @@ namespace SELDALIX.SSP {
 					artnosF[j] = val;
 					if (Type == "F")
 					{
-						stemp[y - 1] = val;
+						fValues[y - 1] = val;
 					}
 					else
 					{
-						PGF[y - 1] = val;
+						pValues[y - 1] = val;
 					}
 
 					// Only values that parse as an int are looked up in Connections. Any other
@@ -2107,11 +2107,11 @@ namespace SELDALIX.SSP {
 							shortDescsF[j] = conn[0]["ShortDesc"].ToString();
 							if (Type == "F")
 							{
-								heightnval[y - 1] = conn[0]["Denomination"].ToString();
+								fDenominations[y - 1] = conn[0]["Denomination"].ToString();
 							}
 							else
 							{
-								heightnvalP[y - 1] = conn[0]["Denomination"].ToString();
+								pDenominations[y - 1] = conn[0]["Denomination"].ToString();
 							}
 							// Material codes S4, SS and CS become 304, 316 and Carbon Steel. Any
 							// other code leaves the material cell empty.
@@ -2137,10 +2137,10 @@ namespace SELDALIX.SSP {
 
 			// Read by cPortConfigInfoForPS, so these must be stored before
 			// SetFlowConfigurationInformation runs.
-			SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.FValue = stemp;
-			SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.PValue = PGF;
-			SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.FDesc = heightnval;
-			SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.PDesc = heightnvalP;
+			SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.FValue = fValues;
+			SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.PValue = pValues;
+			SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.FDesc = fDenominations;
+			SELDALIX.SSP.UserControls.Calculation_Basket.ProductData.PDesc = pDenominations;
 
 			// initialize the table where we populate the values
 			DataTable tblTemp = new DataTable();
