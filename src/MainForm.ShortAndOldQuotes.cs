@@ -154,7 +154,7 @@ namespace SELDALIX.SSP
                         // 2000 + i2. For example, after four dimensional nodes i2 is 4, so
                         // Material gets 2004.
                         int i2 = 0;
-                        XmlElement portSisezF1P1 = xmlProductBasketData[Product.DIMENSIONALDATA];
+                        XmlElement dimensionalData = xmlProductBasketData[Product.DIMENSIONALDATA];
 
                         // The CBE rows are added only when the basket has a non-empty CBE/ArtNo.
                         if (xmlProductBasketData.SelectSingleNode("CBE/ArtNo") != null && !string.IsNullOrEmpty(xmlProductBasketData.SelectSingleNode("CBE/ArtNo").InnerText))
@@ -162,12 +162,12 @@ namespace SELDALIX.SSP
                             // These lines overwrite the Text attributes in the basket's
                             // DimensionalData with the port-size label in the printout language.
                             // The caller's XML keeps the new labels.
-                            portSisezF1P1["PortSizeF1P1"].Attributes["Text"].Value = String.Format("{0} F1/P1", FormTranslator.Translate("SELDALIX.SSP.Calculation_Dimensions.Portsize", SettingsTools.DefaultPrintoutLanguage, "PortSize"));
-                            portSisezF1P1["PortSizeF2P2"].Attributes["Text"].Value = String.Format("{0} F2/P2", FormTranslator.Translate("SELDALIX.SSP.Calculation_Dimensions.Portsize", SettingsTools.DefaultPrintoutLanguage, "PortSize"));
-                            portSisezF1P1["PortSizeF3P3"].Attributes["Text"].Value = String.Format("{0} F3/P3", FormTranslator.Translate("SELDALIX.SSP.Calculation_Dimensions.Portsize", SettingsTools.DefaultPrintoutLanguage, "PortSize"));
-                            portSisezF1P1["PortSizeF4P4"].Attributes["Text"].Value = String.Format("{0} F4/P4", FormTranslator.Translate("SELDALIX.SSP.Calculation_Dimensions.Portsize", SettingsTools.DefaultPrintoutLanguage, "PortSize"));
+                            dimensionalData["PortSizeF1P1"].Attributes["Text"].Value = String.Format("{0} F1/P1", FormTranslator.Translate("SELDALIX.SSP.Calculation_Dimensions.Portsize", SettingsTools.DefaultPrintoutLanguage, "PortSize"));
+                            dimensionalData["PortSizeF2P2"].Attributes["Text"].Value = String.Format("{0} F2/P2", FormTranslator.Translate("SELDALIX.SSP.Calculation_Dimensions.Portsize", SettingsTools.DefaultPrintoutLanguage, "PortSize"));
+                            dimensionalData["PortSizeF3P3"].Attributes["Text"].Value = String.Format("{0} F3/P3", FormTranslator.Translate("SELDALIX.SSP.Calculation_Dimensions.Portsize", SettingsTools.DefaultPrintoutLanguage, "PortSize"));
+                            dimensionalData["PortSizeF4P4"].Attributes["Text"].Value = String.Format("{0} F4/P4", FormTranslator.Translate("SELDALIX.SSP.Calculation_Dimensions.Portsize", SettingsTools.DefaultPrintoutLanguage, "PortSize"));
 
-                            XmlNodeList xmlNodeList = portSisezF1P1.ChildNodes;
+                            XmlNodeList xmlNodeList = dimensionalData.ChildNodes;
                             foreach (XmlNode node in xmlNodeList)
                             {
                                 if (node.Attributes != null)
@@ -442,7 +442,7 @@ namespace SELDALIX.SSP
                             sketchName, "HeatExchangerData", HorizontalAlignment.Left, PrintoutImage.ImagePosition.Horizontal, printOut.ValueGroups[ValueGroup.DIMENSIONS]));
                         #region If CBE Data
                         int i2 = 0;
-                        XmlElement portSisezF1P1 = xmlProductBasketData[Product.DIMENSIONALDATA];
+                        XmlElement dimensionalData = xmlProductBasketData[Product.DIMENSIONALDATA];
 
                         if (xmlProductBasketData.SelectSingleNode("CBE/ArtNo") != null && !string.IsNullOrEmpty(xmlProductBasketData.SelectSingleNode("CBE/ArtNo").InnerText))
                         {
@@ -450,10 +450,10 @@ namespace SELDALIX.SSP
                             {
                                 // Both hold-up volume labels are set to the same translated text.
                                 // The inner and outer values are then told apart by their column.
-                                portSisezF1P1["Holdupvolumeinnercircuit"].Attributes["Text"].InnerText = FormTranslator.Translate("HoldUpVolume", SettingsTools.DefaultPrintoutLanguage, "Hold-up volume in circuit");
-                                portSisezF1P1["Holdupvolumeoutercircuit"].Attributes["Text"].InnerText = FormTranslator.Translate("HoldUpVolume", SettingsTools.DefaultPrintoutLanguage, "Hold-up volume in circuit");
+                                dimensionalData["Holdupvolumeinnercircuit"].Attributes["Text"].InnerText = FormTranslator.Translate("HoldUpVolume", SettingsTools.DefaultPrintoutLanguage, "Hold-up volume in circuit");
+                                dimensionalData["Holdupvolumeoutercircuit"].Attributes["Text"].InnerText = FormTranslator.Translate("HoldUpVolume", SettingsTools.DefaultPrintoutLanguage, "Hold-up volume in circuit");
                             }
-                            XmlNodeList xmlNodeList = portSisezF1P1.ChildNodes;
+                            XmlNodeList xmlNodeList = dimensionalData.ChildNodes;
                             foreach (XmlNode node in xmlNodeList)
                             {
                                 if (node.Attributes != null)
