@@ -507,8 +507,8 @@ namespace SELDALIX.SSP
                 RegistryKey rk2 = rk1.OpenSubKey("CurVer");
                 if (rk2 != null)
                 {
-                    string dots = (string)rk2.GetValue(null);
-                    int.TryParse(dots.Substring(dots.LastIndexOf('.') + 1), out version);
+                    string curVer = (string)rk2.GetValue(null);
+                    int.TryParse(curVer.Substring(curVer.LastIndexOf('.') + 1), out version);
                     rk2.Close();
                 }
                 rk1.Close();
@@ -527,8 +527,8 @@ namespace SELDALIX.SSP
                 RegistryKey rk2 = rk1.OpenSubKey("CurVer");
                 if (rk2 != null)
                 {
-                    string dots = (string)rk2.GetValue(null);
-                    int.TryParse(dots.Substring(dots.LastIndexOf('.') + 1), out version);
+                    string curVer = (string)rk2.GetValue(null);
+                    int.TryParse(curVer.Substring(curVer.LastIndexOf('.') + 1), out version);
                     rk2.Close();
                 }
                 rk1.Close();
