@@ -28,10 +28,10 @@ namespace SELDALIX.SSP
                 this.Generic.InsertTableIntoDocument(GenericWML.LayoutLocation.Header, 1, 2, new string[] { "50", "50" }, false, true, 0.0);
 
                 // Resize for Document print out header               
-                double CT = Resources.SELDALIXLogo_Red.Height * 0.35;
-                double CL = Resources.SELDALIXLogo_Red.Width * 0.35;
+                double logoHeight = Resources.SELDALIXLogo_Red.Height * 0.35;
+                double logoWidth = Resources.SELDALIXLogo_Red.Width * 0.35;
 
-                this.Generic.InsertImageIntoTable(Resources.SELDALIXLogo_Red, "SELDALIX_LogoNew", GenericWML.LayoutLocation.Header, 0, 0, HorizontalAlignment.Left.ToString(), 0, 0, CL, CT);
+                this.Generic.InsertImageIntoTable(Resources.SELDALIXLogo_Red, "SELDALIX_LogoNew", GenericWML.LayoutLocation.Header, 0, 0, HorizontalAlignment.Left.ToString(), 0, 0, logoWidth, logoHeight);
                 this.Generic.InsertTextIntoTable(GenericWML.LayoutLocation.Header, 0, 1, false, "SSP G7", "Arial", 13, System.Drawing.Color.Black, "right", true, false, false);
                 
                 string sVersion = Utils.GetCurrentSSPVersion();
