@@ -177,9 +177,9 @@ namespace SELDALIX.SSP
                 int nWidthTotal = 0;
                 // Sum of the widths of all merged columns, from LeftColumn through RightColumn
                 // inclusive.
-                for (int nMCla = m_nLeftColumn; nMCla <= m_nRightColumn; nMCla++)
+                for (int nColumn = m_nLeftColumn; nColumn <= m_nRightColumn; nColumn++)
                 {
-                    nWidthTotal += this.OwningRow.Cells[nMCla].Size.Width;
+                    nWidthTotal += this.OwningRow.Cells[nColumn].Size.Width;
                 }
 
                 int nWidthPartial = 0;
@@ -187,9 +187,9 @@ namespace SELDALIX.SSP
                 // origin left by this amount makes each cell draw its own slice of one shared
                 // string. Example: merge columns 2 to 4, each 80 wide; the cell in column 4 draws
                 // at Left - 160.
-                for (int nMCla = m_nLeftColumn; nMCla < this.ColumnIndex; nMCla++)
+                for (int nColumn = m_nLeftColumn; nColumn < this.ColumnIndex; nColumn++)
                 {
-                    nWidthPartial += this.OwningRow.Cells[nMCla].Size.Width;
+                    nWidthPartial += this.OwningRow.Cells[nColumn].Size.Width;
                 }
                 string MyString = "";
 
