@@ -101,7 +101,7 @@ namespace SELDALIX.SSP
                 CreateParams cp = base.CreateParams;
                 // With WS_EX_LAYERED set, the window's appearance comes from the bitmap passed to
                 // UpdateLayeredWindow.
-                cp.ExStyle |= ((int)Win32.WS_EX_LAYERED);    // Turn on WS_EX_LAYERED.
+                cp.ExStyle |= Win32.WS_EX_LAYERED;    // Turn on WS_EX_LAYERED.
                 return cp;
             }
         }
