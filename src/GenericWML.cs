@@ -4198,9 +4198,9 @@ namespace SELDALIX.SSP
                                                         // Path Node
                                                         System.Xml.XmlNode pathNode = myDocument.CreateNode(XmlNodeType.Element, "v", "path", WORDML_NAMESPACE_v);
                                                         shaptypeNode.AppendChild(pathNode);
-                                                        System.Xml.XmlNode extrati = myDocument.CreateNode(XmlNodeType.Attribute, "o", "extrusionok", WORDML_NAMESPACE_o);
-                                                        extrati.Value = "f";
-                                                        pathNode.Attributes.SetNamedItem(extrati);
+                                                        System.Xml.XmlNode extrusionOk = myDocument.CreateNode(XmlNodeType.Attribute, "o", "extrusionok", WORDML_NAMESPACE_o);
+                                                        extrusionOk.Value = "f";
+                                                        pathNode.Attributes.SetNamedItem(extrusionOk);
 
                                                         ((System.Xml.XmlElement)pathNode).SetAttribute("gradientshapeok", "t");
                                                         System.Xml.XmlNode connType = myDocument.CreateNode(XmlNodeType.Attribute, "o", "connecttype", WORDML_NAMESPACE_o);
@@ -4408,9 +4408,9 @@ namespace SELDALIX.SSP
                                                 // Path Node
                                                 System.Xml.XmlNode pathNode = myDocument.CreateNode(XmlNodeType.Element, "v", "path", WORDML_NAMESPACE_v);
                                                 shaptypeNode.AppendChild(pathNode);
-                                                System.Xml.XmlNode extrati = myDocument.CreateNode(XmlNodeType.Attribute, "o", "extrusionok", WORDML_NAMESPACE_o);
-                                                extrati.Value = "f";
-                                                pathNode.Attributes.SetNamedItem(extrati);
+                                                System.Xml.XmlNode extrusionOk = myDocument.CreateNode(XmlNodeType.Attribute, "o", "extrusionok", WORDML_NAMESPACE_o);
+                                                extrusionOk.Value = "f";
+                                                pathNode.Attributes.SetNamedItem(extrusionOk);
 
                                                 ((System.Xml.XmlElement)pathNode).SetAttribute("gradientshapeok", "t");
                                                 System.Xml.XmlNode connType = myDocument.CreateNode(XmlNodeType.Attribute, "o", "connecttype", WORDML_NAMESPACE_o);
