@@ -1033,7 +1033,7 @@ namespace SELDALIX.SSP {
 				this.portFlowInfoConfiguration1.FlowInfoConfiguration();
 				// The accessories filtered for the clicked article go with the event, and the row
 				// argument is null.
-				DataTable ArticleAccessoriesData = Calculation_ProdSel_0.FilterAccessoriesOptionBasedOnArticle1(m_tblBaseArtNoData, NewSelectedArtNo);
+				DataTable ArticleAccessoriesData = ProductSelectorAccessories.FilterAccessoriesOptionBasedOnArticle(m_tblBaseArtNoData, NewSelectedArtNo);
 				if (OnArticleChanged != null)
 				{
 					OnArticleChanged(sender, e, null, false, null, ArticleAccessoriesData,NewSelectedArtNo);

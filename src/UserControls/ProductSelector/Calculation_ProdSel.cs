@@ -143,7 +143,7 @@ namespace SELDALIX.SSP.UserControls.ProductSelector
                 return;
             string artNo = Calculation_Basket.ProductData.ExBasicArtNo;
             calculation_Accessories1.LoadAvailableAccessoriesData(m_SelProductSDF, null,
-                Calculation_ProdSel_0.FilterAccessoriesOptionBasedOnArticle1(calculation_Articles1.tblBaseArtNoData, artNo), artNo);
+                ProductSelectorAccessories.FilterAccessoriesOptionBasedOnArticle(calculation_Articles1.tblBaseArtNoData, artNo), artNo);
         }
 
         private void btnOk_Click(object sender, EventArgs e)
@@ -260,13 +260,13 @@ namespace SELDALIX.SSP
     /// <summary>
     /// Accessory options of the product selector's articles.
     /// </summary>
-    internal static class Calculation_ProdSel_0
+    internal static class ProductSelectorAccessories
     {
         /// <summary>
         /// The accessories configured for a listed article (Accessories rows whose BasicArtNo is
         /// the article), one per row in the column Options. Empty when the article is not listed.
         /// </summary>
-        internal static DataTable FilterAccessoriesOptionBasedOnArticle1(DataTable articles, string artNo)
+        internal static DataTable FilterAccessoriesOptionBasedOnArticle(DataTable articles, string artNo)
         {
             DataTable options = new DataTable("AccessoriesOptions");
             options.Columns.Add("Options", typeof(string));
