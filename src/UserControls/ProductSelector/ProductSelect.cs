@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
-using SWEPSSPCalResult_Gen = SELDALIX.SSP;
 
 namespace SELDALIX.SSP.UserControls.ProductSelector
 {
@@ -62,7 +61,7 @@ namespace SELDALIX.SSP.UserControls.ProductSelector
             calculation_ProdSel1.LoadData(Convert.ToInt32(SelectObj[0]), unitType);
         }
 
-        internal void LoadData(SWEPSSPCalResult_Gen.CalculationResult calresult)
+        internal void LoadData(CalculationResult calresult)
         {
             calculation_ProdSel1.LoadData(calresult);
         }
