@@ -8,7 +8,7 @@ namespace SELDALIX.SSP.UserControls.ProductSelector
 {
     public class ProductSelect : Form
     {
-        private short m_RowInBasket = (short)0;
+        private short m_RowInBasket = 0;
         private System.ComponentModel.IContainer components;
         internal Calculation_ProdSel calculation_ProdSel1;
 
