@@ -191,7 +191,7 @@ namespace SELDALIX.SSP.UserControls
 
                 DataColumn dcName = new DataColumn("", System.Type.GetType("System.String"));
                 dcName.ColumnName = "BPHE";
-                dcName.ExtendedProperties.Add((object)"ColumnType", (object)"TreeColumn");
+                dcName.ExtendedProperties.Add("ColumnType", "TreeColumn");
                 dtResult.Columns.Add(dcName);
 
                 System.Data.DataColumn[] dcPrimaryKey = new System.Data.DataColumn[1];
@@ -332,11 +332,11 @@ namespace SELDALIX.SSP.UserControls
 
                     if (dtResult.Columns[c.Name] != null)
                     {
-                        if (dtResult.Columns[c.Name].ExtendedProperties[(object)"Decimals"] != null)
+                        if (dtResult.Columns[c.Name].ExtendedProperties["Decimals"] != null)
                         {
                             // Decimals comes from CreateDataColumnsFromOutputs; for example, 3
                             // gives the format "N3".
-                            c.DefaultCellStyle.Format = "N" + dtResult.Columns[c.Name].ExtendedProperties[(object)"Decimals"];
+                            c.DefaultCellStyle.Format = "N" + dtResult.Columns[c.Name].ExtendedProperties["Decimals"];
                         }
                     }
 
@@ -344,30 +344,30 @@ namespace SELDALIX.SSP.UserControls
                     {
                         // The tooltip is stored under the column's own name. Output columns store
                         // the output's full text there, and CarbonFootprint stores its unit text.
-                        if (dtResult.Columns[c.Name].ExtendedProperties[(object)c.Name] != null && !c.Name.Equals("FillColumn"))
+                        if (dtResult.Columns[c.Name].ExtendedProperties[c.Name] != null && !c.Name.Equals("FillColumn"))
                         {
-                            c.HeaderCell.ToolTipText = dtResult.Columns[c.Name].ExtendedProperties[(object)c.Name].ToString();
+                            c.HeaderCell.ToolTipText = dtResult.Columns[c.Name].ExtendedProperties[c.Name].ToString();
 
-                            if (dtResult.Columns[c.Name].ExtendedProperties[(object)"ColumnUnit"] != null)
+                            if (dtResult.Columns[c.Name].ExtendedProperties["ColumnUnit"] != null)
                             {
-                                if (dtResult.Columns[c.Name].ExtendedProperties[(object)"TextShort"] != null)
+                                if (dtResult.Columns[c.Name].ExtendedProperties["TextShort"] != null)
                                 {
                                     // Header forms: "TextShort (unit)", or TextShort alone when
                                     // the unit is empty. Without TextShort, " (unit)" is appended
                                     // to the existing header. Example: caption dP with unit kPa
                                     // gives "dP (kPa)".
-                                    if (dtResult.Columns[c.Name].ExtendedProperties[(object)"ColumnUnit"].ToString().Equals(""))
+                                    if (dtResult.Columns[c.Name].ExtendedProperties["ColumnUnit"].ToString().Equals(""))
                                     {
-                                        c.HeaderCell.Value = dtResult.Columns[c.Name].ExtendedProperties[(object)"TextShort"];
+                                        c.HeaderCell.Value = dtResult.Columns[c.Name].ExtendedProperties["TextShort"];
                                     }
                                     else
                                     {
-                                        c.HeaderCell.Value = dtResult.Columns[c.Name].ExtendedProperties[(object)"TextShort"] + " (" + dtResult.Columns[c.Name].ExtendedProperties[(object)"ColumnUnit"].ToString() + ")";
+                                        c.HeaderCell.Value = dtResult.Columns[c.Name].ExtendedProperties["TextShort"] + " (" + dtResult.Columns[c.Name].ExtendedProperties["ColumnUnit"].ToString() + ")";
                                     }
                                 }
                                 else
                                 {
-                                    c.HeaderCell.Value += !dtResult.Columns[c.Name].ExtendedProperties[(object)"ColumnUnit"].ToString().Equals(string.Empty) ? " (" + dtResult.Columns[c.Name].ExtendedProperties[(object)"ColumnUnit"].ToString() + ")" : string.Empty;
+                                    c.HeaderCell.Value += !dtResult.Columns[c.Name].ExtendedProperties["ColumnUnit"].ToString().Equals(string.Empty) ? " (" + dtResult.Columns[c.Name].ExtendedProperties["ColumnUnit"].ToString() + ")" : string.Empty;
                                 }
                             }
                         }
@@ -549,7 +549,7 @@ namespace SELDALIX.SSP.UserControls
             {
                 dataColumn.ColumnName = value.Name;
                 dataColumn.Caption = value.ShortText.Equals("") ? value.Name : value.ShortText;
-                dataColumn.ExtendedProperties.Add((object)"ColumnUnit", (object)UnitName);
+                dataColumn.ExtendedProperties.Add("ColumnUnit", UnitName);
             }
             else
             {
@@ -571,7 +571,7 @@ namespace SELDALIX.SSP.UserControls
                 }
             }
 
-            dataColumn.ExtendedProperties.Add((object)value.Name, (object)value.Text);
+            dataColumn.ExtendedProperties.Add(value.Name, value.Text);
 
             //set decimals in result grid from the formatted value
             char decimalDivideChar = Convert.ToChar(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
@@ -585,7 +585,7 @@ namespace SELDALIX.SSP.UserControls
             {
                 decimals = formatString[1].Length;
             }
-            dataColumn.ExtendedProperties.Add((object)"Decimals", (object)decimals);
+            dataColumn.ExtendedProperties.Add("Decimals", decimals);
             dtResult.Columns.Add(dataColumn);
         }
 
@@ -618,9 +618,9 @@ namespace SELDALIX.SSP.UserControls
 
             dataColumn = new DataColumn("", System.Type.GetType("System.Double"));
             dataColumn.ColumnName = "CarbonFootprint";
-            dataColumn.ExtendedProperties.Add((object)"ColumnUnit", (object)"");
-            dataColumn.ExtendedProperties.Add((object)"CarbonFootprint", (object)"kg CO2e/BPHE");
-            dataColumn.ExtendedProperties.Add((object)"TextShort", (object)"Carbon Footprint");
+            dataColumn.ExtendedProperties.Add("ColumnUnit", "");
+            dataColumn.ExtendedProperties.Add("CarbonFootprint", "kg CO2e/BPHE");
+            dataColumn.ExtendedProperties.Add("TextShort", "Carbon Footprint");
             dtResult.Columns.Add(dataColumn);
 
             dataColumn = new DataColumn("", System.Type.GetType("System.Int16"));
@@ -630,7 +630,7 @@ namespace SELDALIX.SSP.UserControls
             dataColumn = new DataColumn("", System.Type.GetType("System.Double"));
             dataColumn.ColumnName = "PFRating";
             dataColumn.Caption = "PF Rating";
-            dataColumn.ExtendedProperties.Add((object)"ColumnType", (object)"ProgressColumn");
+            dataColumn.ExtendedProperties.Add("ColumnType", "ProgressColumn");
             dtResult.Columns.Add(dataColumn);
 
             dataColumn = new DataColumn("", System.Type.GetType("System.Object"));
@@ -686,7 +686,7 @@ namespace SELDALIX.SSP.UserControls
             DataColumn dataColumn = new DataColumn("", System.Type.GetType("System.Object"));
             dataColumn.ColumnName = "cInformation";
             dataColumn.Caption = "";
-            dataColumn.ExtendedProperties.Add((object)"ColumnType", (object)"ImageColumn");
+            dataColumn.ExtendedProperties.Add("ColumnType", "ImageColumn");
             dtResult.Columns.Add(dataColumn);
         }
 
