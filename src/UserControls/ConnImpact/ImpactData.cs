@@ -9,7 +9,6 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
   using System.Windows.Forms;
 
   using SS = SELDALIX.SSP;
-  using SSC = SELDALIX.SSP;
 
  	internal class ImpactData
   {
@@ -121,7 +120,7 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
     private bool LoadBaseArticles()
     {
       bool ret = true;
-      m_BaseArticles = SSC.Database.GetDatabase().Products.Tables["BaseArticleNumbers_c"];
+      m_BaseArticles = SS.Database.GetDatabase().Products.Tables["BaseArticleNumbers_c"];
       // Sorted by BaseArtNo descending. The same filter is rebuilt in ResetBaseArticleView and
       // UpdateFilters, so a change to m_selectStr applies to all three.
       m_BaseArticlesView = new DataView(m_BaseArticles, m_selectStr, "BaseArtNo DESC", DataViewRowState.CurrentRows);
@@ -159,7 +158,7 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
     {
       bool ret = true;
       string[] colNames = new string[] { "ArtNo", "NozzleNeckDiameter", "Denomination", "DIM5", "Height", "Material" };
-      m_ConnectionArticles = SSC.Database.GetDatabase().Products.Tables["Connections"];
+      m_ConnectionArticles = SS.Database.GetDatabase().Products.Tables["Connections"];
 
       // The source column name contains spaces. It is renamed once so filter expressions and
       // ToTable can use "NozzleNeckDiameter"; later calls find no such column and skip this.
