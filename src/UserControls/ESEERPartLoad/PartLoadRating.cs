@@ -89,25 +89,8 @@ namespace SELDALIX.SSP.UserControls.ESEERPartLoad
                 // If any of the four weightings is null, the sum stays null instead of treating
                 // the blank as zero. ESEER example: 0.03 + 0.33 = 0.36, then + 0.41 = 0.77, then +
                 // 0.23 = 1.00 in decimal terms.
-                Nullable<double> v_0 = tbUnitWeighting1.Value.Value;
-                Nullable<double> v_1 = tbUnitWeighting2.Value.Value;
-                Nullable<double> v_sub01 =
-                    v_0.HasValue && v_1.HasValue
-                    ? v_0.GetValueOrDefault() + v_1.GetValueOrDefault()
-                    : new Nullable<double>();
-                Nullable<double> v_2 = tbUnitWeighting3.Value.Value;
-                Nullable<double> v_sub02 =
-                    v_sub01.HasValue && v_2.HasValue
-                    ? v_sub01.GetValueOrDefault() + v_2.GetValueOrDefault()
-                    : new Nullable<double>();
-                Nullable<double> v_3 = tbUnitWeighting4.Value.Value;
-
-                Nullable<double> sumWeightValue =
-                    v_sub02.HasValue && v_3.HasValue
-                    ? v_sub02.GetValueOrDefault() + v_3.GetValueOrDefault()
-                    : new Nullable<double>();
-
-                return sumWeightValue;
+                return tbUnitWeighting1.Value.Value + tbUnitWeighting2.Value.Value
+                    + tbUnitWeighting3.Value.Value + tbUnitWeighting4.Value.Value;
             }
         }
 
