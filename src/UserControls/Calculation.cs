@@ -135,8 +135,8 @@ namespace SELDALIX.SSP.UserControls
                 if (value != null)
                 {
                     m_Calculation = value;
-                    CalculationMethod TemporaryCastInterface = m_Calculation as CalculationMethod;
-                    LoadPrintouts(TemporaryCastInterface.GetPrintoutModuleName());
+                    CalculationMethod calculationMethod = m_Calculation as CalculationMethod;
+                    LoadPrintouts(calculationMethod.GetPrintoutModuleName());
                     calculation_Input_21.Calculation = value;
                     // The input pane may grow to twice the input panel's minimum width. For
                     // example, a minimum of 300 allows widths from 300 to 600.
