@@ -1299,8 +1299,8 @@ namespace SELDALIX.SSP.UserControls
     }
     #region Exchanger
     /// <summary>
-    /// Issue:09-Heat Exchanger(Passes, Channels,RefTemperature) and Fluid Inputs should be correct for every Geometry Calculations
-    /// Expected: If the Heat Exchanger input and its Fluid Input in Geometry UI page is not Valid then Heatexchanger and fluid 
+    /// Heat Exchanger(Passes, Channels,RefTemperature) and Fluid Inputs should be correct for every Geometry Calculations:
+    /// if the Heat Exchanger input and its Fluid Input in Geometry UI page is not Valid then Heatexchanger and fluid 
     /// must be in different color from  white to Red
     /// </summary>
     /// <param name="sender"></param>
