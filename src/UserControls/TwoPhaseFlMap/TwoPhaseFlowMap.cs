@@ -39,8 +39,8 @@ namespace SELDALIX.SSP.UserControls.TwoPhaseFlMap {
 
         private static PointD m_WavyStratifiedPoint1 = new PointD(0.0001, 0.7);
         private static PointD m_WavyStratifiedPoint2 = new PointD(1, 0.7);
-        private static PointD m_WavytratifiedPoint3 = new PointD(1, 10);
-        private static PointD m_WavytratifiedPoint4 = new PointD(0.0001, 10);
+        private static PointD m_WavyStratifiedPoint3 = new PointD(1, 10);
+        private static PointD m_WavyStratifiedPoint4 = new PointD(0.0001, 10);
 
         private GraphPane m_Pane;
 
@@ -55,7 +55,7 @@ namespace SELDALIX.SSP.UserControls.TwoPhaseFlMap {
         private EventHandler MistFillGradientChanged;
         private EventHandler FrothFillGradientChanged;
         private EventHandler BubbleFillGradientChanged;
-        private EventHandler AnnularillGradientChanged;
+        private EventHandler AnnularFillGradientChanged;
         private EventHandler AnnularWavySlugFillGradientChanged;
         private EventHandler WavyStratifiedFillGradientChanged;
         private EventHandler BackgroundFillGradientChanged;
@@ -91,8 +91,8 @@ namespace SELDALIX.SSP.UserControls.TwoPhaseFlMap {
 
         private PolyObj m_WavyStratifiedPolyRegion = new PolyObj(new PointD[]{m_WavyStratifiedPoint1
                                                                             , m_WavyStratifiedPoint2
-                                                                            , m_WavytratifiedPoint3
-                                                                            , m_WavytratifiedPoint4});
+                                                                            , m_WavyStratifiedPoint3
+                                                                            , m_WavyStratifiedPoint4});
         #endregion
 
         #region Variables for Flow regime text
@@ -176,10 +176,10 @@ namespace SELDALIX.SSP.UserControls.TwoPhaseFlMap {
             get { return m_AnnularColor; }
             set {
                 m_AnnularColor = value;
-                if (AnnularillGradientChanged != null)
+                if (AnnularFillGradientChanged != null)
                     m_AnnularColor.GradientChanged -= AnnularColor_GradientChanged;
-                AnnularillGradientChanged = new EventHandler(AnnularColor_GradientChanged);
-                m_AnnularColor.GradientChanged += AnnularillGradientChanged;
+                AnnularFillGradientChanged = new EventHandler(AnnularColor_GradientChanged);
+                m_AnnularColor.GradientChanged += AnnularFillGradientChanged;
                 m_AnnularFill = null;
                 m_AnnularPolyRegion.Fill = AnnularFill;
                 zedGraphControl1.Invalidate();
@@ -332,8 +332,8 @@ namespace SELDALIX.SSP.UserControls.TwoPhaseFlMap {
             m_FrothColor.GradientChanged += FrothFillGradientChanged;
             BubbleFillGradientChanged = new EventHandler(this.BubbleColor_GradientChanged);
             m_BubbleColor.GradientChanged += BubbleFillGradientChanged;
-            AnnularillGradientChanged = new EventHandler(this.AnnularColor_GradientChanged);
-            m_AnnularColor.GradientChanged += AnnularillGradientChanged;
+            AnnularFillGradientChanged = new EventHandler(this.AnnularColor_GradientChanged);
+            m_AnnularColor.GradientChanged += AnnularFillGradientChanged;
             AnnularWavySlugFillGradientChanged = new EventHandler(this.AnnularWavySlugColor_GradientChanged);
             m_AnnularWavySlugColor.GradientChanged += AnnularWavySlugFillGradientChanged;
             WavyStratifiedFillGradientChanged = new EventHandler(this.WavyStratifiedColor_GradientChanged);
