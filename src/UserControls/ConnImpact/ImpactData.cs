@@ -289,7 +289,7 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
 
       }
 
-      StringBuilder theStringString = new StringBuilder();
+      StringBuilder theString = new StringBuilder();
 
       string start = "ArtNo IN(";
 
@@ -299,19 +299,19 @@ namespace SELDALIX.SSP.UserControls.ConnImpact
         // empty entries.
         if (!row.IsNull(0) && isNumeric((string)row[0]))
         {
-          theStringString.Append("'" + (string)row[0] + "',");
+          theString.Append("'" + (string)row[0] + "',");
         }
       }
 
       // If no numeric articles remain, the view stays null and an empty diameter list is returned.
-      if (theStringString.Length > 0)
+      if (theString.Length > 0)
       {
         // Remove last "," not needed...
-        theStringString.Remove(theStringString.Length - 1, 1);
+        theString.Remove(theString.Length - 1, 1);
 
-        theStringString.Append(") ");
-        theStringString.Append(" AND Not NozzleNeckDiameter = 0");
-        start += theStringString.ToString();
+        theString.Append(") ");
+        theString.Append(" AND Not NozzleNeckDiameter = 0");
+        start += theString.ToString();
         view = new DataView(m_ConnectionArticles, start, "ArtNo DESC", DataViewRowState.CurrentRows);
       }
       return GetNNDFromView(view);
