@@ -150,8 +150,8 @@ namespace SELDALIX.SSP.Forms
             {
                 // CalculationName must have at least three dot-separated parts, or the index [2]
                 // throws.
-                string[] tempSplitQuack = item.Value.CalculationName.Split(new char[] { '.' });
-                string Calculationname = tempSplitQuack[2];
+                string[] nameParts = item.Value.CalculationName.Split(new char[] { '.' });
+                string Calculationname = nameParts[2];
 
                 if (Calculationname.Equals(SelectedCalculationType.Replace(" ", "")))
                 {
@@ -882,8 +882,8 @@ namespace SELDALIX.SSP.Forms
         /// </summary>
         private void btnRestore_Click(object sender, EventArgs e)
         {
-            string[] tempSplitQuack = ((CalculationOutputInfo)cmbBxCalcType.SelectedItem).CalculationName.Split(new char[] { '.' });
-            string calcName = tempSplitQuack[2];
+            string[] nameParts = ((CalculationOutputInfo)cmbBxCalcType.SelectedItem).CalculationName.Split(new char[] { '.' });
+            string calcName = nameParts[2];
 
             if (m_PermittedCalculation == null)
             {
