@@ -330,54 +330,54 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             }
 
             // LocationID
-            string xxx = icalcType.ToString();
+            string locationID = icalcType.ToString();
             // The Passes output must exist, because its Value is read without a null check. Its
             // value is also used later as a multiplier in the full weights.
             int no_of_passes = Convert.ToInt16(calRes.OutputValues["Passes"].Value);
             if (no_of_passes <= 1)
             {
-                xxx = xxx + "0";
+                locationID = locationID + "0";
             }
             else
             {
                 if (no_of_passes % 2 == 0)
                 {
-                    xxx = xxx + "2";
+                    locationID = locationID + "2";
                 }
                 else
                 {
-                    xxx = xxx + "1";
+                    locationID = locationID + "1";
                 }
             }
 
             if (calRes.CounterCurrent)
             {
-                xxx = xxx + "0";
+                locationID = locationID + "0";
             }
             else
             {
-                xxx = xxx + "1";
+                locationID = locationID + "1";
             }
 
             if (CrossConnected.GetCrossFlowStatus(calRes.HeatExchanger.Alias, calRes.HeatExchanger.ModelID))
             {
-                xxx = xxx + "1";
+                locationID = locationID + "1";
             }
             else
             {
-                xxx = xxx + "0";
+                locationID = locationID + "0";
             }
 
             if (calRes.HeatExchanger.CBE.Dual)
             {
-                xxx = xxx + "1";
+                locationID = locationID + "1";
             }
             else
             {
-                xxx = xxx + "0";
+                locationID = locationID + "0";
             }
 
-            AddXMLNode("LocationID", xxx, newCBE, xmlDoc);
+            AddXMLNode("LocationID", locationID, newCBE, xmlDoc);
 
             // Volume info
             double dblChannelVol1_AfterStage = 0;
