@@ -132,7 +132,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             AddXMLNode("P6Desc", SystemData.Products[iProductIndex.ToString()].PDesc[5], newCBE, xmlDoc);
 
             DataTable dt = SystemData.Products[iProductIndex.ToString()].ExAccessories;
-            string sreTemp = string.Empty;
+            string addArtNo = string.Empty;
             // Exactly ten accessory slots, AddArtNo1 to AddArtNo10, are always written. Slots
             // beyond the table's row count, or all slots when there is no table, get the text
             // "null". Rows after the tenth are not exported.
@@ -142,7 +142,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 {
                     if (iCount > dt.Rows.Count)
                     {
-                        sreTemp = "null";
+                        addArtNo = "null";
                     }
                     else
                     {
@@ -152,14 +152,14 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                         string side = dt.Rows[iCount - 1]["Side"].ToString().Trim();
                         // An accessory is written as "ArtNo/Drawing/Side", for example
                         // "12345/A/front".
-                        sreTemp = string.Format("{0}/{1}/{2}", artNbr, drawing, side);
+                        addArtNo = string.Format("{0}/{1}/{2}", artNbr, drawing, side);
                     }
                 }
                 else
                 {
-                    sreTemp = "null";
+                    addArtNo = "null";
                 }
-                AddXMLNode("AddArtNo" + iCount, sreTemp, newCBE, xmlDoc);
+                AddXMLNode("AddArtNo" + iCount, addArtNo, newCBE, xmlDoc);
             }
             // An empty second argument means the output value is looked up under the node name
             // itself. A non-empty one names a different output key, for example DP1_AfterStage is
