@@ -380,7 +380,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
                 // Accessories Mapping
 
-                XmlElement accestrees = AddPBXMLElement("ArtAccMapping", "", xmlProduct);
+                XmlElement xmlAccMapping = AddPBXMLElement("ArtAccMapping", "", xmlProduct);
 
                 DataTable tblAccessoryTable = ProductData.ExAccessories;
                 string iAddArticles = string.Empty;
@@ -410,7 +410,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
                     // This uses AddXMLNode with the document passed in, unlike the AddPBXMLElement
                     // calls elsewhere.
-                    XmlElement accesAdd = AddXMLNode("AddAccessoriesNo" + i, iAddArticles, accestrees, xmlProdDoc);
+                    XmlElement accesAdd = AddXMLNode("AddAccessoriesNo" + i, iAddArticles, xmlAccMapping, xmlProdDoc);
                     accesAdd.SetAttribute("Default", isDefaultselected);
                 }
             }
