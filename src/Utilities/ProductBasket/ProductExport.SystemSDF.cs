@@ -220,11 +220,11 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                         // The fluid pressure is divided by 1000 and wrapped as a Pressure value.
                         // Switching its unit to bar makes Value read in bar, and that reading is
                         // rounded to two decimals.
-                        double PinkPa = calcRes.Fluids[i].Fluid.Pressure / 1000;
-                        SSPValue pressate = MakeSSPValue("FluidPress" + (i + 1), PinkPa.ToString(), "Pressure");
-                        pressate.Unit = Units.AllUnitGroups["Pressure"].GetSortedUnits()["bar"];
-                        PinkPa = Convert.ToDouble(pressate.Value);
-                        XmlElement xmlTemp = this.AddXMLNode("FluidPress" + (i + 1), Convert.ToString(Math.Round(PinkPa, 2)), curProdElem, xmlDoc);
+                        double pressure = calcRes.Fluids[i].Fluid.Pressure / 1000;
+                        SSPValue pressureValue = MakeSSPValue("FluidPress" + (i + 1), pressure.ToString(), "Pressure");
+                        pressureValue.Unit = Units.AllUnitGroups["Pressure"].GetSortedUnits()["bar"];
+                        pressure = Convert.ToDouble(pressureValue.Value);
+                        XmlElement xmlTemp = this.AddXMLNode("FluidPress" + (i + 1), Convert.ToString(Math.Round(pressure, 2)), curProdElem, xmlDoc);
                         this.AddXMLAttribute(xmlTemp, "Unit", "bar", curProdElem);
                     }
                 }
