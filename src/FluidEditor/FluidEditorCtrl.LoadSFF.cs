@@ -256,7 +256,7 @@ namespace SELDALIX.SSP.FluidEditor
                             int p = 0;
                             foreach (DataRow dr in DT.Rows)
                             {
-                                gvFluid[k, p].Value = (object)DT.Rows[p][k];
+                                gvFluid[k, p].Value = DT.Rows[p][k];
                                 p++;
                             }
                         }
@@ -553,7 +553,7 @@ namespace SELDALIX.SSP.FluidEditor
                                 int p = 0;
                                 foreach (DataRow dr in DT.Rows)
                                 {
-                                    gvFluid[k, p].Value = (object)DT.Rows[p][k];
+                                    gvFluid[k, p].Value = DT.Rows[p][k];
                                     p++;
                                 }
                             }
@@ -874,7 +874,7 @@ namespace SELDALIX.SSP.FluidEditor
                                 int p = 0;
                                 foreach (DataRow dr in DT.Rows)
                                 {
-                                    gvFluid[k, p].Value = (object)DT.Rows[p][k];
+                                    gvFluid[k, p].Value = DT.Rows[p][k];
                                     p++;
                                 }
                             }
