@@ -741,7 +741,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                                         if (sb.ToString().Contains("Product"))
                                         {
                                             int index = sb.ToString().IndexOf("Product");
-                                            index += Convert.ToString("Product").Length;
+                                            index += "Product".Length;
                                             sb.Insert(index, string.Format("[{0}]", i.ToString()));
                                         }
                                         if (sb.Length > 0)
@@ -840,7 +840,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                                                     if (sb.ToString().Contains("Product"))
                                                     {
                                                         int index = sb.ToString().IndexOf("Product");
-                                                        index += Convert.ToString("Product").Length;
+                                                        index += "Product".Length;
                                                         sb.Insert(index, string.Format("[{0}]", j.ToString()));
                                                     }
                                                     if (sb.Length > 0)
@@ -905,7 +905,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                                             if (sb.ToString().Contains("Product"))
                                             {
                                                 int index = sb.ToString().IndexOf("Product");
-                                                index += Convert.ToString("Product").Length;
+                                                index += "Product".Length;
                                                 sb.Insert(index, string.Format("[{0}]", i.ToString()));
                                             }
                                             if (sb.Length > 0)
