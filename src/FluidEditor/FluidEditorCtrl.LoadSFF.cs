@@ -20,12 +20,12 @@ namespace SELDALIX.SSP.FluidEditor
         /// grid and the text boxes untouched. Each data line holds one value per temperature,
         /// separated by ';', and may be wrapped in double quotes.
         /// </summary>
-        private void LoadSFF(string SSFFilePath)
+        private void LoadSFF(string SFFFilePath)
         {
             System.IO.StreamReader File;
             string line;
             double val;
-            File = System.IO.File.OpenText(SSFFilePath);
+            File = System.IO.File.OpenText(SFFFilePath);
             line = File.ReadLine();
             int count = 0;
             // The file is read once just to count its lines, because that count picks the layout.
@@ -68,7 +68,7 @@ namespace SELDALIX.SSP.FluidEditor
             switch (count)
             {
                 //------------Single Phase .sff-------------------
-                case 8: //Single Phase Ssf No of lines contained = 8
+                case 8: //Single Phase SFF No of lines contained = 8
                     {
                         // The single-phase layout has no vapor or saturation data, so these
                         // columns go before rows are made. Their names must match the ones added
@@ -82,7 +82,7 @@ namespace SELDALIX.SSP.FluidEditor
 
                         structFluidInfo fluidInfo = new structFluidInfo();
 
-                        File = System.IO.File.OpenText(SSFFilePath);
+                        File = System.IO.File.OpenText(SFFFilePath);
                         line = File.ReadLine();
                         // In every case, count means the 1-based number of the line just read. The
                         // line is read before the branches run, so the branches see lines 2 to N.
@@ -267,7 +267,7 @@ namespace SELDALIX.SSP.FluidEditor
                     } break;
 
                 //------------Two Phase .sff-------------------
-                case 16: //Two Phase Ssf No of lines contained = 16
+                case 16: //Two Phase SFF No of lines contained = 16
                     {
                         {
                             // The two-phase layout has one saturation pressure line, the bubble
@@ -276,7 +276,7 @@ namespace SELDALIX.SSP.FluidEditor
 
                             structFluidInfo fluidInfo = new structFluidInfo();
 
-                            File = System.IO.File.OpenText(SSFFilePath);
+                            File = System.IO.File.OpenText(SFFFilePath);
                             line = File.ReadLine();
                             count = 1;
 
@@ -565,7 +565,7 @@ namespace SELDALIX.SSP.FluidEditor
                     break;
 
                 //--------------------Zeotropic Two-Phase---------------------
-                case 18: //Zeotropic Two Phase Ssf No of lines contained = 18
+                case 18: //Zeotropic Two Phase SFF No of lines contained = 18
                     {
                         {
                             structFluidInfo fluidInfo = new structFluidInfo();
@@ -575,7 +575,7 @@ namespace SELDALIX.SSP.FluidEditor
                             // then throw and end the load.
                             string[] sPressure = null;
                             string[] sPressureSat = null;
-                            File = System.IO.File.OpenText(SSFFilePath);
+                            File = System.IO.File.OpenText(SFFFilePath);
                             line = File.ReadLine();
                             count = 1;
 
