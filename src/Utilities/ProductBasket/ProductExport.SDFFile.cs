@@ -270,8 +270,6 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                     xmlMiscData.SelectSingleNode("Warehouse").InnerText = Calculation_Articles.SelectedWarehouse;
                 }
 
-                string pro = UserControls.Calculation_Basket.ProductData.SelMaterial;
-
                 if (xmlMiscData.GetElementsByTagName("Art_Denomination").Count != 0)
                 {
                     // Rebuilds the denomination from its first three tokens plus ExDenom.
