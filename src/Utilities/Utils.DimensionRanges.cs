@@ -34,8 +34,6 @@ namespace SELDALIX.SSP.Utilities
             // bounds before any comparison is made.
             bool isSet=false;
             decimal returnValue = 0;
-            decimal returnValueQuattro = 0;
-            decimal returnValueQuattroVolume = 0;
             // With no rows, nothing is computed, and the method returns the one-element array with
             // a null entry.
             foreach (DataRow row in dtAvlArticle.Rows)
