@@ -165,7 +165,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
                 // Ratings come from the first CBEMeas row whose XPC equals the selected XPC.
                 DataTable measurements = UserControls.Calculation_Basket.ProductData.ProdSelDataSet.Tables["CBEMeas"];
-                DataRow[] meas, materials;
+                DataRow[] meas;
                 meas = measurements.Select("XPC='" + UserControls.Calculation_Basket.ProductData.ExXPC + "'");
                 XmlElement xmlTechData = (XmlElement)xmlProduct.SelectSingleNode("CBE");
                 xmlTechData.SelectSingleNode("ArtNo").InnerText = UserControls.Calculation_Basket.ProductData.ExBasicArtNo;
@@ -456,7 +456,6 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
         {
             XmlTextWriter xmlWrite;
             XmlDocument xmlDoc;
-            XmlNode xmlNodes = null;
             XmlNodeList xmlNodeList = null;
             XmlNode xmlNode = null;
             XmlElement importElement = null;
@@ -604,7 +603,6 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             {
                 
                 XmlDocument xmlDoc;
-                XmlNode xmlNodes = null;
                 XmlNodeList xmlNodeList = null;
                 XmlNode xmlNode = null;
                
