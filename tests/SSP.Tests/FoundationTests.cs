@@ -61,7 +61,7 @@ namespace SELDALIX.SSP.Tests
             Assert.NotEqual(LicenseStatus.Invalid, license.CheckLicense());
         }
 
-        // Every job keeps the user's choices with Settings.Default.Save. A setting still at its default
+        // The program keeps the user's choices with Settings.Default.Save. A setting still at its default
         // must read back as that value after a save, not as empty text.
         [Fact]
         public void SavedSettingsReadBackTheirValues()
