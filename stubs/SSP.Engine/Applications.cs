@@ -291,8 +291,8 @@ namespace SELDALIX.SSP
                 double q = (rad.OutputValues["HeatLoad"].SIValue ?? 0) + (ts.OutputValues["HeatLoad"].SIValue ?? 0);
                 double m = (rad.OutputValues["Flow1"].SIValue ?? 0) + (method.Coupled == null ? ts.OutputValues["Flow1"].SIValue ?? 0 : 0);
                 yield return NewResult(ts, new[] { rad, ts },
-                    "HeatLoad", "Total heat load", "Power", (double?)q,
-                    "Flow1", "Primary flow", "Flows", (double?)m,
+                    "HeatLoad", "Total heat load", "Power", q,
+                    "Flow1", "Primary flow", "Flows", m,
                     "OutTemp1", "Primary return temperature", "Temperatures", ts.OutputValues["OutTemp1"].SIValue);
             }
         }
