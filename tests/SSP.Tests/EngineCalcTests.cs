@@ -175,7 +175,7 @@ namespace SELDALIX.SSP.Tests
             application.Calculate();
 
             CalculationResult evaporator = application.Results[0].ComponentCalculationResults[0];
-            Assert.Equal(new long[] { 323, 335 }, evaporator.Fluids.Cast<FluidInput>().Select(f => (long)f.Fluid.FluidID));
+            Assert.Equal(new[] { 323, 335 }, evaporator.Fluids.Cast<FluidInput>().Select(f => f.Fluid.FluidID));
             double cp = application.FluidInputs[1].Fluid.SpecificHeat((20 + 3) / 2.0);
             Assert.Equal(0.1 * cp * (20 - 3), evaporator.OutputValues["HeatLoad"].SIValue.Value, 6);
         }
