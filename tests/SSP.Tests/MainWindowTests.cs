@@ -209,7 +209,7 @@ namespace SELDALIX.SSP.Tests
             MainForm form = StartMainWindow(LicenceWith("SINGLEPHASE"), out messages);
             Answering(() => form.OpenCalculation(saved));
             SSPValue inTemp = ((Calculation)form.GetActiveCalculation()).CalculationData.InputValues["InTemp1"];
-            ToolStripDropDownButton units = (ToolStripDropDownButton)typeof(MainForm).GetField("MeasureSystem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            ToolStripDropDownButton units = Field<ToolStripDropDownButton>(form, "MeasureSystem");
             try
             {
                 units.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "US").PerformClick();

@@ -95,11 +95,10 @@ namespace SELDALIX.SSP.Tests
             try
             {
                 CalculationScreenTests.StartFromStartPage<Calculation>(form, "Single Phase").Calculate();
-                BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
-                ((ToolStripDropDownButton)typeof(MainForm).GetField("PrintOutLang", field).GetValue(form))
+                ((ToolStripDropDownButton)CalculationScreenTests.Field(form, "PrintOutLang"))
                     .DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Svenska").PerformClick();
 
-                string[][] rows = PrintedRows(((ToolStripSplitButton)typeof(MainForm).GetField("toolStripSplitButtonPrints", field).GetValue(form)).PerformButtonClick);
+                string[][] rows = PrintedRows(((ToolStripSplitButton)CalculationScreenTests.Field(form, "toolStripSplitButtonPrints")).PerformButtonClick);
 
                 Assert.Contains(rows, r => r.Contains("Sida 1"));
             }
