@@ -74,42 +74,30 @@ namespace SELDALIX.SSP.Dialogs
 
             string plates;
 
-            if (row.Length > 1)
+            // Compares with the text "null"; a DBNull value converts to "", so only a literal
+            // "null" takes the single-count text below.
+            if (row.Length > 1 && !row[0]["CBEGroup"].ToString().Equals("null"))
             {
-                // Compares with the text "null"; a DBNull value converts to "", so only a literal
-                // "null" takes the other branch.
-                if (!row[0]["CBEGroup"].ToString().Equals("null"))
+                // Articles with "/2S" show two plate counts, after-stage then pre-stage; for
+                // example, 10 and 4 give "[Plates=10x4]".
+                if (!row[0]["ArtDesc"].ToString().Contains("/2S"))
                 {
-                    // Articles with "/2S" show two plate counts, after-stage then pre-stage; for
-                    // example, 10 and 4 give "[Plates=10x4]".
-                    if (!row[0]["ArtDesc"].ToString().Contains("/2S"))
-                    {
-                        plates = String.Format("{0} {1} [Plates={2}]",
-                                               m_dtSelectedProducts.Rows[0]["ArtNo"].ToString(),
-                                               m_dtSelectedProducts.Rows[0]["ArtDesc"].ToString(),
-                                               m_dtSelectedProducts.Rows[0]["Plates1"].ToString());
+                    plates = String.Format("{0} {1} [Plates={2}]",
+                                           m_dtSelectedProducts.Rows[0]["ArtNo"].ToString(),
+                                           m_dtSelectedProducts.Rows[0]["ArtDesc"].ToString(),
+                                           m_dtSelectedProducts.Rows[0]["Plates1"].ToString());
 
-                        tbArticle.Text = plates;
-                    }else
-                    {
-                        plates = String.Format("{0} {1} [Plates={2}x{3}]",
-                                               m_dtSelectedProducts.Rows[0]["ArtNo"].ToString(),
-                                               m_dtSelectedProducts.Rows[0]["ArtDesc"].ToString(),
-                                               m_dtSelectedProducts.Rows[0]["Plates1_AfterStage"].ToString(),
-                                               m_dtSelectedProducts.Rows[0]["Plates1_PreStage"].ToString());
+                    tbArticle.Text = plates;
+                }else
+                {
+                    plates = String.Format("{0} {1} [Plates={2}x{3}]",
+                                           m_dtSelectedProducts.Rows[0]["ArtNo"].ToString(),
+                                           m_dtSelectedProducts.Rows[0]["ArtDesc"].ToString(),
+                                           m_dtSelectedProducts.Rows[0]["Plates1_AfterStage"].ToString(),
+                                           m_dtSelectedProducts.Rows[0]["Plates1_PreStage"].ToString());
 
-                        tbArticle.Text = plates;
-                    }
-                 }
-                 else
-                 {
-                     plates = String.Format("{0} {1} [Plates={2}]",
-                                            m_dtSelectedProducts.Rows[0]["ArtNo"].ToString(),
-                                            m_dtSelectedProducts.Rows[0]["ArtDesc"].ToString(),
-                                            m_dtSelectedProducts.Rows[0]["Plates1"].ToString());
-
-                     tbArticle.Text = plates;
-                 }
+                    tbArticle.Text = plates;
+                }
             }
             else
             {
