@@ -73,7 +73,7 @@ namespace SELDALIX.SSP
         {
             String DownloadUrl = Settings.Default.DownloadHelp;
             String HelpFilePath = Application.StartupPath + "\\SSPG7HelpDoc.chm";
-            String VerificationUrl = "http://stage.example/ClickOnce/SSPForVerification/sspg7helpdoc.chm";
+            String VerificationUrl = "https://stage.example/ClickOnce/SSPForVerification/sspg7helpdoc.chm";
             if (!File.Exists(HelpFilePath))
             {
                 // Outside a network deployment the configured URL is used as is. For a deployment
