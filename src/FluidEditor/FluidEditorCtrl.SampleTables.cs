@@ -213,7 +213,7 @@ namespace SELDALIX.SSP.FluidEditor
             // Values go in by position. Their order must match the order in which the columns were
             // added above, or fields land in the wrong columns or fail type conversion.
             HFSFileProperties.Rows.Add(udfInfo.fluidid, udfInfo.helpname, udfInfo.category, udfInfo.glide, udfInfo.chemicalform, udfInfo.reference,
-            udfInfo.approvedby, udfInfo.group, udfInfo.commonname, udfInfo.chemicalform, udfInfo.condensedstructuralformula, udfInfo.casenumber, udfInfo.enthalpy,
+            udfInfo.approvedby, udfInfo.group, udfInfo.commonname, udfInfo.chemicalname, udfInfo.condensedstructuralformula, udfInfo.casenumber, udfInfo.enthalpy,
             udfInfo.date, udfInfo.tk_freeze, udfInfo.liquidwarningvelocity, udfInfo.vaporwarningvelocity, udfInfo.liquidmaxvelocity, udfInfo.vapormaxvelocity,
             udfInfo.mw, udfInfo.tc, udfInfo.pc, udfInfo.bOptIPChecked);
             // Marks the single row Unchanged, so the table is saved with no pending Added state.

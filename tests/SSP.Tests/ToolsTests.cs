@@ -281,8 +281,9 @@ namespace SELDALIX.SSP.Tests
         }
 
         // A fluid opened from a sample file (.sff) in the fluid editor and exported becomes a user fluid in
-        // the user's Fluids.xml, with the chemical name entered on the form, that the engine lists and takes
-        // its properties from; its plot opens; the delete dialog removes it again.
+        // the user's Fluids.xml, with the chemical name entered on the form (also in the user information
+        // the editor saves), that the engine lists and takes its properties from; its plot opens; the delete
+        // dialog removes it again.
         [Fact]
         public void FluidEditorExportsAFluidTheEngineLoadsAndTheDeleteDialogRemoves()
         {
@@ -294,11 +295,14 @@ namespace SELDALIX.SSP.Tests
                 {
                     FluidEditorCtrl editor = OpenFluidEditor(host, "\"Test oil\"\n20;50;80\n870;850;830\n30;12;6\n1,9;2,0;2,1\n0,13;0,125;0,12\n\"Handbook\"\n\"None\"\n");
                     Field<TextBox>(editor, "tbChemicalName").Text = "Polyalphaolefin";
+                    Field<TextBox>(editor, "tbChemicalForm").Text = "C30H62";
 
                     Click(editor, "createFluidToolStripButton_Click", Field<ToolStripButton>(editor, "createFluidToolStripButton"));
 
                     Assert.Contains("Fluid has been created and saved successfully!!!", messages);
                     Assert.Contains("Polyalphaolefin", File.ReadAllText(FluidsFile));
+                    DataRow userInfo = ((DataTable)editor.GetType().GetMethod("GetUserInfoDataTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, null)).Rows[0];
+                    Assert.Equal(new object[] { "Polyalphaolefin", "C30H62" }, new[] { userInfo["Chemical"], userInfo["ChemicalForm"] });
                     ComboUserFluid listed = Fluids.AllComboFluids.FindFluid("Test oil") as ComboUserFluid;
                     Assert.NotNull(listed);
                     FluidInput input = new FluidInput(FluidInputTypes.Fluid);
