@@ -941,9 +941,9 @@ namespace SELDALIX.SSP
                 {
                     return;
                 }
-                // At least one entry matched the saved name and is dropped, so a capacity one
-                // smaller than the current count holds the rest.
-                LimitedDistinctQueue<RecentlyUsedFluid> recentlyUsedFluidsNEW = new LimitedDistinctQueue<RecentlyUsedFluid>(recentlyUsedFluids.Count - 1);
+                // The entries that match the saved name are dropped; the rest go into a queue that
+                // keeps as many fluids as the one read from the settings.
+                LimitedDistinctQueue<RecentlyUsedFluid> recentlyUsedFluidsNEW = new LimitedDistinctQueue<RecentlyUsedFluid>(MyLimitedDistinctQueueOfRecentlyUsedFluidConverter.Capacity);
 
                 foreach (RecentlyUsedFluid ruf in recentlyUsedFluids)
                 {

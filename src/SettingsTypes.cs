@@ -148,7 +148,7 @@ namespace SELDALIX.SSP
     class MyLimitedDistinctQueueOfRecentlyUsedFluidConverter : TypeConverter
     {
         /// <summary>How many recently used fluids are kept.</summary>
-        private const int Capacity = 10;
+        internal const int Capacity = 10;
 
         public override bool CanConvertTo(ITypeDescriptorContext ctx, Type type) { return type == typeof(string); }
 

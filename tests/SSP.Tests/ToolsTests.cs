@@ -11,6 +11,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using SELDALIX.SSP.FluidEditor;
+using SELDALIX.SSP.Properties;
 using SELDALIX.SSP.UserControls.FunctionalUtilities.ConnectionImpact;
 using SELDALIX.SSP.UserControls.ConnImpact;
 using SELDALIX.SSP.UserControls;
@@ -283,15 +284,22 @@ namespace SELDALIX.SSP.Tests
         // A fluid opened from a sample file (.sff) in the fluid editor and exported becomes a user fluid in
         // the user's Fluids.xml, with the chemical name entered on the form (also in the user information
         // the editor saves), that the engine lists and takes its properties from; its plot opens; the delete
-        // dialog removes it again.
+        // dialog removes it again. The fluid boxes drop the saved fluid from their recently used fluids and
+        // go on remembering as many fluids as before.
         [Fact]
         public void FluidEditorExportsAFluidTheEngineLoadsAndTheDeleteDialogRemoves()
         {
             File.Delete(FluidsFile);
             List<string> messages = CloseMessageBoxes();
+            MyLimitedDistinctQueueOfRecentlyUsedFluid savedRecent = Settings.Default.RecentlyUsedFluids;
+            LimitedDistinctQueue<RecentlyUsedFluid> recent = new LimitedDistinctQueue<RecentlyUsedFluid>(10);
+            recent.Enqueue(new RecentlyUsedFluid(string.Empty, 1, "Water"));
+            recent.Enqueue(new RecentlyUsedFluid(string.Empty, -30, "Test oil"));
+            Settings.Default.RecentlyUsedFluids = recent;
             try
             {
                 using (Form host = new Form())
+                using (FluidTextBox box = new FluidTextBox(new FluidInput(FluidInputTypes.Fluid)))
                 {
                     FluidEditorCtrl editor = OpenFluidEditor(host, "\"Test oil\"\n20;50;80\n870;850;830\n30;12;6\n1,9;2,0;2,1\n0,13;0,125;0,12\n\"Handbook\"\n\"None\"\n");
                     Field<TextBox>(editor, "tbChemicalName").Text = "Polyalphaolefin";
@@ -303,6 +311,12 @@ namespace SELDALIX.SSP.Tests
                     Assert.Contains("Polyalphaolefin", File.ReadAllText(FluidsFile));
                     DataRow userInfo = ((DataTable)editor.GetType().GetMethod("GetUserInfoDataTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, null)).Rows[0];
                     Assert.Equal(new object[] { "Polyalphaolefin", "C30H62" }, new[] { userInfo["Chemical"], userInfo["ChemicalForm"] });
+
+                    recent = Settings.Default.RecentlyUsedFluids;
+                    Assert.Equal(new[] { "Water" }, recent.Select(f => f.FluidName));
+                    recent.Enqueue(new RecentlyUsedFluid(string.Empty, 2, "Ethylene glycol"));
+                    recent.Enqueue(new RecentlyUsedFluid(string.Empty, 3, "Propylene glycol"));
+                    Assert.Equal(new[] { "Water", "Ethylene glycol", "Propylene glycol" }, recent.Select(f => f.FluidName));
                     ComboUserFluid listed = Fluids.AllComboFluids.FindFluid("Test oil") as ComboUserFluid;
                     Assert.NotNull(listed);
                     FluidInput input = new FluidInput(FluidInputTypes.Fluid);
@@ -331,6 +345,8 @@ namespace SELDALIX.SSP.Tests
             {
                 File.Delete(FluidsFile);
                 Fluids.LoadFluids();
+                Settings.Default.RecentlyUsedFluids = savedRecent;
+                Settings.Default.Save();
             }
         }
 
