@@ -230,7 +230,7 @@ namespace SELDALIX.SSP.FluidEditor
                                         DataRow dr = DT.NewRow();
                                         DT.Rows.Add(dr);
                                         cell.Value = Convert.ChangeType(dataArr[iC], cell.ValueType);
-                                        DT.Rows[colIndex][rowIndex] = cell.Value;
+                                        DT.Rows[colIndex][rowIndex + iC] = cell.Value;
                                     }
                                     else if (cell.Value.ToString() != dataArr[iC])
                                     {
