@@ -3357,9 +3357,9 @@ namespace SELDALIX.SSP
                 {
                     System.Xml.XmlNodeList runNodeList = myParaNode.ChildNodes;
                     int index = 0;
-                    // This assumes the paragraph has at least one child. Cells built by this class
-                    // always start with a w:pPr.
-                    if (runNodeList[index].Name == "w:pPr")
+                    // The count check lets an empty paragraph (as AddRowToExistingTable leaves the
+                    // first one of each copied cell) be filled without looking for w:pPr.
+                    if ((runNodeList.Count > 0) && (runNodeList[index].Name == "w:pPr"))
                     {
                         // <w:pPr> <w:jc w:val="left"/> </w:pPr>
                         if (Alignment != string.Empty)
@@ -3751,7 +3751,7 @@ namespace SELDALIX.SSP
                 {
                     System.Xml.XmlNodeList paraNode = myParaNode.ChildNodes;
                     int index = 0;
-                    if (paraNode[index].Name == "w:pPr")
+                    if ((paraNode.Count > 0) && (paraNode[index].Name == "w:pPr"))
                     {
                         // <w:pPr> <w:jc w:val="left"/> </w:pPr>
                         if (Alignment != string.Empty)
@@ -3994,7 +3994,7 @@ namespace SELDALIX.SSP
                 {
                     System.Xml.XmlNodeList runNodeList = myParaNode.ChildNodes;
                     int index = 0;
-                    if (runNodeList[index].Name == "w:pPr")
+                    if ((runNodeList.Count > 0) && (runNodeList[index].Name == "w:pPr"))
                     {
                         // <w:pPr> <w:jc w:val="left"/> </w:pPr>
                         if (Alignment != string.Empty)
