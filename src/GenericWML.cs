@@ -4232,8 +4232,10 @@ namespace SELDALIX.SSP
                                                         // Margin left is written without a unit, while
                                                         // margin top, width and height are in points. Values
                                                         // are rounded to two decimals in invariant culture.
+                                                        // With Width and Height both 0, the image (sized to
+                                                        // the grid above) keeps its own size, at 0.75 pt per px.
                                                         string styleVal = string.Format("left:0;textalign:left;margin-left:{0};margin-top:{1}pt;width:{2}pt;height:{3}pt;z-index:3", DoubleToStringValue(MarginLeft,2,System.Globalization.CultureInfo.InvariantCulture), DoubleToStringValue(MarginTop, 2,System.Globalization.CultureInfo.InvariantCulture),
-                                                            DoubleToStringValue(Width, 2, System.Globalization.CultureInfo.InvariantCulture), DoubleToStringValue(Height, 2 ,System.Globalization.CultureInfo.InvariantCulture));
+                                                            DoubleToStringValue(Width == 0 && Height == 0 ? WmlImage.Width * .75 : Width, 2, System.Globalization.CultureInfo.InvariantCulture), DoubleToStringValue(Width == 0 && Height == 0 ? WmlImage.Height * .75 : Height, 2 ,System.Globalization.CultureInfo.InvariantCulture));
 
                                                         shapeNode.SetAttribute("style", styleVal);
                                                         System.Xml.XmlElement imageDataNode = myDocument.CreateElement("v", "imagedata", WORDML_NAMESPACE_v);

@@ -298,9 +298,10 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Without Word: the report GenericWML writes (a header table with a row added to it, body text, a
-        // bordered table with a picture) becomes Preview.html through XSLT.xslt, the stylesheet the program
-        // ships beside SSP.exe, loaded as PrintPreviewWML.CreatePreview loads it.
+        // Without Word: the report GenericWML writes (a header table with a logo sized to its grid and a
+        // row added to it, body text, a bordered table with a picture) becomes Preview.html through
+        // XSLT.xslt, the stylesheet the program ships beside SSP.exe, loaded as PrintPreviewWML.CreatePreview
+        // loads it; each picture shows at its own size.
         [Fact]
         public void PreviewStylesheetShowsTheTextTablesAndPicturesOfTheReport()
         {
@@ -315,6 +316,7 @@ namespace SELDALIX.SSP.Tests
             CalculationScreenTests.Answering(() =>
             {
                 GenericWML.TableLayoutProperties header = wml.InsertTableIntoDocument(GenericWML.LayoutLocation.Header, 1, 2, new string[] { "50", "50" }, false);
+                wml.InsertImageIntoTable(new Bitmap(400, 100), "Logo", GenericWML.LayoutLocation.Header, 0, 0, "left", 0, 0, 0, 0);
                 wml.InsertTextIntoTable(GenericWML.LayoutLocation.Header, 0, 1, false, "SSP G7", "Arial", 13, Color.Black, "right", true, false, false);
                 wml.AddRowToExistingTable(header.Table);
                 wml.InsertHyperLinkIntoTable(GenericWML.LayoutLocation.Header, 1, 0, false, "www.example.com", "http://www.example.com/", "Arial", 7, Color.Blue, "left", false, false, false);
@@ -339,8 +341,13 @@ namespace SELDALIX.SSP.Tests
             Assert.Matches(@"<body[^>]*>(\s*<p[^>]*>.</p>)?\s*<table[^>]*>(.|\n)*</table>\s*<p[^>]*>DUTY REQUIREMENTS</p>\s*<table[^>]*border", page);
             Assert.Matches(@"<tr>\s*<td[^>]*>\s*<p[^>]*>www.example.com</p>\s*</td>\s*<td[^>]*>\s*<p[^>]*>Version 7</p>\s*</td>\s*</tr>", page);
             Assert.Matches(@"<tr>\s*<td[^>]*>\s*<p[^>]*>Heat load</p>\s*</td>\s*<td[^>]*>\s*<p[^>]*>418.6 kW</p>\s*</td>\s*</tr>", page);
-            Match picture = Regex.Match(page, "<img src=\"data:image/png;base64,([^\"]+)\"");
-            using (Image sketch = Image.FromStream(new MemoryStream(Convert.FromBase64String(picture.Groups[1].Value))))
+            MatchCollection pictures = Regex.Matches(page, "<img src=\"data:image/png;base64,([^\"]+)\" style=\"[^\"]*width:([^;]*)pt;height:([^;]*)pt");
+            Assert.Equal(2, pictures.Count);
+            foreach (Match picture in pictures)
+                using (Image image = Image.FromStream(new MemoryStream(Convert.FromBase64String(picture.Groups[1].Value))))
+                    Assert.Equal(new[] { (image.Width * 0.75).ToString(CultureInfo.InvariantCulture), (image.Height * 0.75).ToString(CultureInfo.InvariantCulture) },
+                        new[] { picture.Groups[2].Value, picture.Groups[3].Value });
+            using (Image sketch = Image.FromStream(new MemoryStream(Convert.FromBase64String(pictures[1].Groups[1].Value))))
                 Assert.Equal(new Size(4, 3), sketch.Size);
         }
     }
