@@ -4443,8 +4443,9 @@ namespace SELDALIX.SSP
                                                 shapeNode.SetAttribute("type", "#_x0000_t75");
                                                 // The image's pixel size is turned into points at 96
                                                 // DPI (0.75 pt per px). For example, a 290x193 px
-                                                // image becomes 217.5pt x 144.75pt.
-                                                string styleVal = string.Format("left:0;textalign:left;margin-left:{0};margin-top:{1}pt;width:{2}pt;height:{3}pt;z-index:3", MarginLeft, MarginTop,
+                                                // image becomes 217.5pt x 144.75pt, written in
+                                                // invariant culture.
+                                                string styleVal = string.Format(System.Globalization.CultureInfo.InvariantCulture, "left:0;textalign:left;margin-left:{0};margin-top:{1}pt;width:{2}pt;height:{3}pt;z-index:3", MarginLeft, MarginTop,
                                                     WmlImage.Width * .75, WmlImage.Height * 0.75);
                                                 
                                                 shapeNode.SetAttribute("style", styleVal);

@@ -299,9 +299,9 @@ namespace SELDALIX.SSP.Tests
         }
 
         // Without Word: the report GenericWML writes (a header table with a logo sized to its grid and a
-        // row added to it, body text, a bordered table with a picture) becomes Preview.html through
-        // XSLT.xslt, the stylesheet the program ships beside SSP.exe, loaded as PrintPreviewWML.CreatePreview
-        // loads it; each picture shows at its own size.
+        // row added to it, body text, a bordered table with a picture placed while the culture writes
+        // decimal commas) becomes Preview.html through XSLT.xslt, the stylesheet the program ships beside
+        // SSP.exe, loaded as PrintPreviewWML.CreatePreview loads it; each picture shows at its own size.
         [Fact]
         public void PreviewStylesheetShowsTheTextTablesAndPicturesOfTheReport()
         {
@@ -325,7 +325,16 @@ namespace SELDALIX.SSP.Tests
                 XmlNode table = wml.InsertTableIntoDoc(GenericWML.LayoutLocation.Body, 2, 2, new string[] { "40", "60" }, true);
                 wml.InsertTextIntoTable(table, 0, 0, false, "Heat load", "Arial", 9.5, Color.Black, "left", false, false, false);
                 wml.InsertTextIntoTable(table, 0, 1, false, "418.6 kW", "Arial", 9.5, Color.Black, "left", false, false, false);
-                wml.InsertImageIntoTable(new Bitmap(4, 3), "Sketch", table, 1, 0, "left", 0, 0, 4, 3);
+                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    wml.InsertImageIntoTable(new Bitmap(4, 3), "Sketch", table, 1, 0, "left", 0, 0, 4, 3);
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
             }, box => { boxes.Add(box.Text); return false; });
             Assert.Empty(boxes);
             wml.myDocument.Save(wml.xmlTxtWriter);
