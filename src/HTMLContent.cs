@@ -2634,7 +2634,7 @@ namespace SELDALIX.SSP
                                         m_HTML.Append("					<tr>");
                                         m_HTML.AppendFormat("						<td>{0}</td>", ListAllTechData[i][0].ToString());
                                         m_HTML.AppendFormat("						<td>{0}</td>", ListAllTechData[i][3].ToString());
-                                        m_HTML.AppendFormat("						<td>{0}</td>", ListAllTechData[5][1].ToString());
+                                        m_HTML.AppendFormat("						<td>{0}</td>", ListAllTechData[i][1].ToString());
                                         m_HTML.AppendFormat("						<td>{0}</td>", ListAllTechData[i][4].ToString());
                                         m_HTML.Append("					</tr>");
 
