@@ -353,7 +353,7 @@ namespace SELDALIX.SSP
             }
         }
 
-        private void CreateTwoStageShortVersionQuote(XmlElement xmlProductBasketData, QuoteContent cont)
+        private void CreateTwoStageShortVersionQuote(XmlElement xmlProductBasketData, QuoteContent cont, string[] strArticleNo, string[] strDenomination)
         {
             // Keeps only the text before the first '/' of MaxOpPressure and before the first space
             // of TestPressure. Split always returns at least one element, so these checks always
@@ -698,6 +698,8 @@ namespace SELDALIX.SSP
                 //Print Preview HTML
                 var ppHTML = new PrintPreviewWML(prevForm);
                 prnOut.Language = SettingsTools.DefaultPrintoutLanguage;
+                ppHTML.QuoteReport(xmlProductBasketData, prnOut, new QuoteExtraData(), cont, strArticleNo, strDenomination, null, null,
+                    xmlProductBasketData.HasAttribute("DisplayName") ? xmlProductBasketData.Attributes["DisplayName"].Value : xmlProductBasketData.Attributes["CalculationMethod"].Value);
             }
         }
 

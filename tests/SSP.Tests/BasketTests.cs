@@ -525,12 +525,16 @@ namespace SELDALIX.SSP.Tests
         }
 
         // Short version (Settings.QuoteShortVersion): the Single Phase quote is written in
-        // its short layout, which joins the pressure ratings in one row and leaves the customer out.
+        // its short layout, which joins the pressure ratings in one row and leaves the customer out;
+        // the two-stage short version, given the same product and answers, writes its quote too.
         [Fact]
         public void ShortVersionQuoteIsWrittenWhenTheSettingIsOn()
         {
             CalculatedInMainWindow(102);
             string preview = DeletedPreview();
+            XmlElement product = null;
+            QuoteDialog dialog = null;
+            string twoStageQuote = null;
             Settings.Default.QuoteShortVersion = true;
             try
             {
@@ -539,10 +543,23 @@ namespace SELDALIX.SSP.Tests
                     if (form is ProductSelect)
                         Click(((ProductSelect)form).calculation_ProdSel1, "btnOk_Click");
                     else if (form is QuoteDialog)
+                    {
+                        dialog = (QuoteDialog)form;
+                        product = (XmlElement)dialog.xmlCurrentProductData.Clone();
                         QuoteForCustomer(form);
+                    }
                     else
                         form.Close();
                 });
+                string quote = File.ReadAllText(preview);
+                Assert.Contains("Max operating pressure//Test pressure", quote);
+                Assert.DoesNotContain("Customer AB", quote);
+
+                DeletedPreview();
+                Answering(() => Record.Exception(() => typeof(MainForm).GetMethod("CreateTwoStageShortVersionQuote", Private)
+                    .Invoke(m_Form, new object[] { product, Field<QuoteContent>(dialog, "content"), dialog.Ariclenumber, dialog.Denomination })));
+                Assert.True(File.Exists(preview));
+                twoStageQuote = File.ReadAllText(preview);
             }
             finally
             {
@@ -551,9 +568,7 @@ namespace SELDALIX.SSP.Tests
                 Settings.Default.Save();
             }
 
-            string quote = File.ReadAllText(preview);
-            Assert.Contains("Max operating pressure//Test pressure", quote);
-            Assert.DoesNotContain("Customer AB", quote);
+            Assert.Contains("Max operating pressure//Test pressure", twoStageQuote);
         }
 
         // Two-stage version: a Two Stage system added to the basket from its result goes in
