@@ -682,7 +682,7 @@ namespace SELDALIX.SSP
                                                 // with the j++ above and the outer loop's own j++,
                                                 // the next row read is the first one after the
                                                 // block.
-                                                j = j + tblCBE.Count - 1;
+                                                j = j + tblCBE.Count - 2;
                                                 break;
                                             }
                                             else if (model.CBEImageInfo[k].Position.ToString() == "right")
@@ -720,7 +720,7 @@ namespace SELDALIX.SSP
                                                     tmp.sAlignment != null ? tmp.sAlignment : "left", false, false, false);
                                                 }
 
-                                                j = j + tblCBE.Count - 1;
+                                                j = j + tblCBE.Count - 2;
                                                 break;
                                             }
                                         }
