@@ -634,7 +634,7 @@ namespace SELDALIX.SSP
                                         // Together with the loop's own increment, this moves i
                                         // past every row collected for this image. The count
                                         // assumes those rows sat directly after it.
-                                        i = i + tableData.Count - 1; // Decrease 1 because all data currently in-use.
+                                        i = i + tableData.Count - 2; // Decrease 2: the image row was already stepped over above.
                                         break;
                                     }
                                     else if (CBEImageInfo[k].Position.ToString() == "right")
@@ -668,7 +668,7 @@ namespace SELDALIX.SSP
                                             Generic.InsertTextIntoTable(tableInTable, v + 1, 2, false, ((TableData)tableData[v]).sCalColVal[1], "Arial", 9.5, Color.Black, TmptblData.sAlignment != null ? TmptblData.sAlignment : "left", false, false, false);
                                         }
 
-                                        i = i + tableData.Count - 1; // Decrease 1 because all data currently in-use.
+                                        i = i + tableData.Count - 2; // Decrease 2: the image row was already stepped over above.
                                         break;
                                     }
                                 }
