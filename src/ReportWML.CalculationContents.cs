@@ -27,8 +27,8 @@ namespace SELDALIX.SSP
         /// <param name="totalFooter"></param>
         public void SetPrintoutContents(CalculationResult calRes, PrintOut pOut, bool totalFooter)
         {
-            // Any exception leaves the printout fields filled only up to the failing step, with no
-            // report.
+            // Any exception leaves the printout fields filled only up to the failing step, and is
+            // shown to the user.
             try
             {
                 CalculationType caltype = null;
@@ -727,9 +727,9 @@ namespace SELDALIX.SSP
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show("Error :SetPrintoutContents \n" + ex.Message);
             }
         }
 
