@@ -150,8 +150,8 @@ namespace SELDALIX.SSP
                 // l is the row index inside the current group table. It is reset to 0 when a group
                 // heading starts a new nested table.
                 int l = -2;
-                // Any exception while building the result tables ends that section. The notes and
-                // disclaimer below are still added.
+                // Any exception while building the result tables ends that section and is shown to
+                // the user. The notes and disclaimer below are still added.
                 try
                 {
                     // i starts at -2 because each group heading adds 2 before inserting. The first
@@ -385,8 +385,9 @@ namespace SELDALIX.SSP
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception exp)
                 {
+                    MessageBox.Show("Error : CreatePrintoutDocument \n " + exp.Message);
                 }
                 #endregion
 
