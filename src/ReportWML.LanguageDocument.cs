@@ -367,8 +367,9 @@ namespace SELDALIX.SSP
                
                 }
 
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show("Error : CreatePrintoutDocument" + "\n " + ex.Message);
                 }
 
                 //******** add note and disclaimer
