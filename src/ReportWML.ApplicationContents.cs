@@ -171,9 +171,9 @@ namespace SELDALIX.SSP
                 // without it throws before the report for this unit is built.
                 componentHeading.fParallelUnits = Convert.ToDouble(appRes.ComponentCalculationResults[appResItr].OutputValues["ParallelUnits"].Value);
                 componentHeading.sComponentType = GetApplicationCalculationDisplayName(appRes, appRes.ComponentCalculationResults[appResItr], appResItr);
-                // The product is looked up by the position of successful units as a string key,
-                // "0", "1", and so on. This assumes the product keys follow the same order as the
-                // component results.
+                // The product is looked up by the unit's position as a string key, "0", "1", and
+                // so on. This assumes the product keys follow the same order as the component
+                // results.
                 componentHeading.sHEDisplayName = Calculation_Basket.SystemData.Products[productIndex.ToString()].HEDisplayName;
                 #region HE Product
                 // The product info is expected as seven '*'-separated fields: class, type, size,
@@ -444,8 +444,8 @@ namespace SELDALIX.SSP
                     int tblSectionCount = 1;
 
                     // Reading element 0 throws when no printout value survived filtering. The
-                    // catch below then skips this unit without any message, and the product index
-                    // is not advanced for it.
+                    // catch below then skips this unit with a message, and the product index is
+                    // still advanced for it.
                     int iIndex = ReportPritOut[0].iIndex;
 
                     for (int i = 1; i < ReportPritOut.Count; i++)
@@ -614,8 +614,8 @@ namespace SELDALIX.SSP
                                 // The column index is mapped to a value slot as column/10 - 2, so
                                 // a column with index 20 fills slot 0 and one with index 30 fills
                                 // slot 1. Column indices below 20 or above the number of value
-                                // slots would throw, and the exception is swallowed by the outer
-                                // catch, which drops this unit from the report.
+                                // slots would throw, and the outer catch drops this unit from the
+                                // report with a message.
                                 dataArray[RowItr].sCalColVal[(int)((itrData / 10) - 2)] = GetSSPOutputValue(ReportPritOut[i], appRes.ComponentCalculationResults[appResItr], appPrintOut);
 
                                 // Up to two following entries with the same index and group are
@@ -729,8 +729,10 @@ namespace SELDALIX.SSP
 
                     productIndex++;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    productIndex++;
+                    MessageBox.Show("Error :SetPrintoutContents \n" + ex.Message);
                 }
             }
         }
