@@ -250,7 +250,7 @@ namespace SELDALIX.SSP.UserControls
         /// </summary>
         public override void CreatePrintout(bool totalFooter, string PrintType)
         {
-            if (calculation_Result1.HasResults())
+            if (calculation_Result1.HasResults() && calculation_Result1.ReloadSelectedRow())
             {
                 bool isRecommendedCalculation = calculation_Result1.appResult.isRecommendedCalculation;
                 if (isRecommendedCalculation)

@@ -158,15 +158,18 @@ namespace SELDALIX.SSP.Tests
             }
         }
 
-        // Printout > English > All prints a Two Stage result (unweighted, so recommended) with no box.
+        // Printout > English > All prints a Two Stage result (unweighted, so recommended) with no box;
+        // so it does on its tab after a system of another tab (District Energy) was selected, with
+        // the dimensions of both its units.
         [Fact]
         public void LanguageAllPrintsATwoStageResult()
         {
-            MainForm form = CalculationScreenTests.StartMainWindow("TWOSTAGEAPPLICATION");
+            MainForm form = CalculationScreenTests.StartMainWindow("TWOSTAGEAPPLICATION", "DISTRICTENERGYAPPLICATION");
             List<string> boxes = new List<string>();
             try
             {
                 CalculationScreenTests.StartFromStartPage<ApplicationCalculation>(form, "Two Stage").Calculate();
+                ChildForm twoStage = (ChildForm)form.ActiveMdiChild;
                 ToolStripSplitButton print = (ToolStripSplitButton)CalculationScreenTests.Field(form, "toolStripSplitButtonPrints");
                 ToolStripMenuItem english = print.DropDownItems.Cast<ToolStripMenuItem>().First(item => (string)item.Tag == "en");
 
@@ -174,6 +177,13 @@ namespace SELDALIX.SSP.Tests
                     box => { boxes.Add(box.Text); return false; }));
 
                 Assert.Empty(boxes);
+
+                form.AddStartTab();
+                CalculationScreenTests.StartFromStartPage<ApplicationCalculation>(form, "District Energy").Calculate();
+                string[][] rows = PrintedRows(() => CalculationScreenTests.Answering(() => twoStage.CreatePrintout("en", "All"), box => { boxes.Add(box.Text); return false; }));
+
+                Assert.Empty(boxes);
+                Assert.Equal(2, rows.Count(r => r[0] == "DIMENSIONS"));
             }
             finally
             {
