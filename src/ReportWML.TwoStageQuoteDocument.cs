@@ -418,7 +418,7 @@ namespace SELDALIX.SSP
                                         // group, so the outer loop does not print them again as
                                         // plain rows. The break ends the search for further image
                                         // definitions.
-                                        i = i + ImageGroup.Count - 1;
+                                        i = i + ImageGroup.Count - 2;
                                         break;
                                     }
                                     else if (CBEImageInfo[img].Position.ToString() == "right")
@@ -457,7 +457,7 @@ namespace SELDALIX.SSP
                                         }
                                         // Same skip as for the left layout. The consumed group
                                         // entries are not revisited.
-                                        i = i + ImageGroup.Count - 1;
+                                        i = i + ImageGroup.Count - 2;
                                         break;
                                     }
                                 }
