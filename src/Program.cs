@@ -561,11 +561,11 @@ namespace SELDALIX.SSP
                 try
                 {
                     File.Copy(files[i], destination + files[i].Substring(files[i].LastIndexOf(@"\")), false);
+                    File.Delete(files[i]);
                 }
                 catch (Exception)
                 {
                 }
-                File.Delete(files[i]);
             }
         }
 
