@@ -582,6 +582,7 @@ namespace SELDALIX.SSP
                             { 
                                 if(n.Name == "HeatExchangers")
                                 { 
+                                    BPHE.HeatExchangers.Clear();
                                     // An empty HeatExchangers list means that the models are
                                     // chosen from the first fluid instead.
                                     if(n.ChildNodes.Count <= 0)
@@ -596,8 +597,8 @@ namespace SELDALIX.SSP
                                             HeatExchanger hexNode = HeatExchangers.AllHeatExchangers.GetHeatExchangerById(hexId);
                                             if (BPHE.ValidHeatExchangers.Contains(hexNode))
                                             {
-                                                // Valid models are added to whatever list the
-                                                // component already holds.
+                                                // Valid models go into the list emptied above, so
+                                                // they replace the component's earlier selection.
                                                 BPHE.HeatExchangers.Add(hexNode);
                                             }
                                         }

@@ -83,6 +83,22 @@ namespace SELDALIX.SSP.Tests
             Assert.All(application.Results, r => Assert.Equal(2, r.ComponentCalculationResults.Count));
         }
 
+        // An application quickstart loaded again into the same application gives each component
+        // the saved models, not those added to the ones it holds.
+        [Fact]
+        public void ApplicationQuickstartLoadedAgainGivesEachComponentItsSavedModels()
+        {
+            string twoStage = DefaultQuickstarts().First(n => n.Attributes["name"].Value == "Two Stage").OuterXml;
+            IApplication application = new TwoStageApplication();
+
+            QuickStart.Load(twoStage, application);
+            QuickStart.Load(twoStage, application);
+
+            ApplicationBPHEComponent component = (ApplicationBPHEComponent)application.ApplicationComponents["Radiator"];
+            Assert.Equal(new[] { 101, 102, 103 }, component.HeatExchangers.Cast<HeatExchanger>().Select(h => h.ModelID));
+            Assert.Equal(new[] { 105 }, ((ApplicationBPHEComponent)application.ApplicationComponents["Two-Stage"]).HeatExchangers.Cast<HeatExchanger>().Select(h => h.ModelID));
+        }
+
         // The pressure filter keeps only the models that are made for the chosen pressure
         // class (of the three single-phase models only B25T has a high-pressure execution).
         [Fact]
