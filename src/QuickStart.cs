@@ -609,21 +609,21 @@ namespace SELDALIX.SSP
                                 {
                                     string val = n.Attributes["name"].Value;
                                     // A non-empty value is parsed. An empty value is stored as
-                                    // null.
+                                    // null. Names the component does not have are skipped.
                                     if (BPHE.Inputs[val] != null &&  n.InnerText != string.Empty)
                                     {
                                         
                                         BPHE.Inputs[val].SIValue = double.Parse(n.InnerText, ci);
                                     }
 
-                                    else
+                                    else if (BPHE.Inputs[val] != null)
                                     {
                                         BPHE.Inputs[val].SIValue = null;
                                     }
 
 
 
-                                    if (n.Attributes["UnitSet"] != null)
+                                    if (n.Attributes["UnitSet"] != null && BPHE.Inputs[val] != null)
                                     {
                                         UnitGroup grp = Units.AllUnitGroups[BPHE.Inputs[val].Unit.UnitGroup.Name];
                                         UnitCollection untColl = grp.GetSortedUnits();

@@ -84,11 +84,13 @@ namespace SELDALIX.SSP.Tests
         }
 
         // An application quickstart loaded again into the same application gives each component
-        // the saved models, not those added to the ones it holds.
+        // the saved models, not those added to the ones it holds; an input the component does not
+        // have (saved by another setup) is skipped and the others still load.
         [Fact]
-        public void ApplicationQuickstartLoadedAgainGivesEachComponentItsSavedModels()
+        public void ApplicationQuickstartLoadedAgainGivesEachComponentItsSavedModelsAndKnownInputs()
         {
-            string twoStage = DefaultQuickstarts().First(n => n.Attributes["name"].Value == "Two Stage").OuterXml;
+            string twoStage = DefaultQuickstarts().First(n => n.Attributes["name"].Value == "Two Stage").OuterXml
+                .Replace("<Inputs name=\"HeatLoad\">20000</Inputs>", "<Inputs name=\"Fouling\" UnitSet=\"%\">5</Inputs><Inputs name=\"HeatLoad\">20000</Inputs>");
             IApplication application = new TwoStageApplication();
 
             QuickStart.Load(twoStage, application);
@@ -96,6 +98,7 @@ namespace SELDALIX.SSP.Tests
 
             ApplicationBPHEComponent component = (ApplicationBPHEComponent)application.ApplicationComponents["Radiator"];
             Assert.Equal(new[] { 101, 102, 103 }, component.HeatExchangers.Cast<HeatExchanger>().Select(h => h.ModelID));
+            Assert.Equal(20000, component.Inputs["HeatLoad"].SIValue);
             Assert.Equal(new[] { 105 }, ((ApplicationBPHEComponent)application.ApplicationComponents["Two-Stage"]).HeatExchangers.Cast<HeatExchanger>().Select(h => h.ModelID));
         }
 
