@@ -482,12 +482,16 @@ namespace SELDALIX.SSP
                 }
                 if ((child.Name==appComp.EmptyResult[cnt].Name))
                 {
-                    appComp.EmptyResult[cnt].Value = Convert.ToDouble(child.InnerText);
                     appResult.OutputValues.Add(appComp.EmptyResult[cnt]);
-                    // OutputValues is indexed by cnt, which lines up only while every earlier node
-                    // matched and was added.
-                    appResult.OutputValues[cnt].SIValue = Convert.ToDouble(child.InnerText);
-                    appResult.OutputValues[cnt].Value = Convert.ToDouble(child.InnerText);
+                    // An empty stored value keeps the default from EmptyResult.
+                    if (child.InnerText != string.Empty)
+                    {
+                        appComp.EmptyResult[cnt].Value = Convert.ToDouble(child.InnerText);
+                        // OutputValues is indexed by cnt, which lines up only while every earlier node
+                        // matched and was added.
+                        appResult.OutputValues[cnt].SIValue = Convert.ToDouble(child.InnerText);
+                        appResult.OutputValues[cnt].Value = Convert.ToDouble(child.InnerText);
+                    }
                 }
                 cnt++;
             }

@@ -677,6 +677,26 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal("dxf", format);
         }
 
+        // A Two Stage system's two-stage unit, read back from the basket as the product selector
+        // reads a system's product, gives the result stored for it (its empty values too).
+        [Fact]
+        public void TwoStageUnitReadBackFromTheBasketGivesItsStoredResult()
+        {
+            ApplicationCalculation tab = TwoStageInMainWindow();
+            Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form => form.Close());
+            XmlDocument basket = new XmlDocument();
+            basket.Load(BasketFile);
+            XmlNode stored = basket.SelectSingleNode("PRODUCTBASKET/System/Product[2]/CalculatedData");
+            Calculation_Basket.ProductData.ProductIndex = basket.SelectSingleNode("PRODUCTBASKET/System/@ProductIndex").Value;
+            Calculation_Basket.ProductData.BPHEUnitType = BPHEType.TwoStage;
+
+            ApplicationResult result = MainForm.GetCalcResultFromProductBaskets();
+
+            Assert.Equal(double.Parse(stored["Plates"].InnerText), result.OutputValues["Plates"].SIValue);
+            Assert.Equal(double.Parse(stored["InTemp2"].InnerText), result.OutputValues["InTemp2"].SIValue);
+            Assert.Null(result.OutputValues["Channels12"].SIValue);
+        }
+
         /// <summary>The main window (licensed for Two Stage) with the default Two Stage quickstart calculated in a tab.</summary>
         private ApplicationCalculation TwoStageInMainWindow()
         {
