@@ -487,10 +487,10 @@ namespace SELDALIX.SSP
                     if (child.InnerText != string.Empty)
                     {
                         appComp.EmptyResult[cnt].Value = Convert.ToDouble(child.InnerText);
-                        // OutputValues is indexed by cnt, which lines up only while every earlier node
-                        // matched and was added.
-                        appResult.OutputValues[cnt].SIValue = Convert.ToDouble(child.InnerText);
-                        appResult.OutputValues[cnt].Value = Convert.ToDouble(child.InnerText);
+                        // The entry just added is the last one, which is no longer at cnt once a
+                        // node was skipped.
+                        appResult.OutputValues[appResult.OutputValues.Count - 1].SIValue = Convert.ToDouble(child.InnerText);
+                        appResult.OutputValues[appResult.OutputValues.Count - 1].Value = Convert.ToDouble(child.InnerText);
                     }
                 }
                 cnt++;

@@ -678,7 +678,9 @@ namespace SELDALIX.SSP.Tests
         }
 
         // A Two Stage system's two-stage unit, read back from the basket as the product selector
-        // reads a system's product, gives the result stored for it (its empty values too).
+        // reads a system's product, gives the result stored for it (its empty values too); in a
+        // basket whose outputs stand in another order (Flow1 after DP1), the outputs that still
+        // stand in their place are read back as stored.
         [Fact]
         public void TwoStageUnitReadBackFromTheBasketGivesItsStoredResult()
         {
@@ -695,6 +697,14 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(double.Parse(stored["Plates"].InnerText), result.OutputValues["Plates"].SIValue);
             Assert.Equal(double.Parse(stored["InTemp2"].InnerText), result.OutputValues["InTemp2"].SIValue);
             Assert.Null(result.OutputValues["Channels12"].SIValue);
+
+            stored.InsertAfter(stored["Flow1"], stored["DP1"]);
+            basket.Save(BasketFile);
+            result = MainForm.GetCalcResultFromProductBaskets();
+
+            Assert.Null(result.OutputValues["Flow1"]);
+            Assert.Equal(double.Parse(stored["InTemp2"].InnerText), result.OutputValues["InTemp2"].SIValue);
+            Assert.Equal(double.Parse(stored["Plates"].InnerText), result.OutputValues["Plates"].SIValue);
         }
 
         /// <summary>The main window (licensed for Two Stage) with the default Two Stage quickstart calculated in a tab.</summary>
