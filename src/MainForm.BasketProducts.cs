@@ -459,10 +459,6 @@ namespace SELDALIX.SSP
                 }
             }
 
-            // FileMode.Create truncates the file, so the in-memory document must already be fully
-            // loaded at this point. The save below writes it back unchanged.
-            xwriter = new System.Xml.XmlTextWriter(System.IO.File.Open(fullfilePath, FileMode.Create, FileAccess.ReadWrite), null);
-
             System.Xml.XmlNode xmlMainNode = xmlDoc.DocumentElement;
 
             System.Xml.XmlNode xmlProductBasket = null;
@@ -489,6 +485,9 @@ namespace SELDALIX.SSP
                 xmlProductBasket = systemNode.SelectSingleNode("Product[@BPHE='" + BPHEname + "'] | System/Product[@BPHE='" + BPHEname + "']");
             }
 
+            // FileMode.Create truncates the file, so it is opened only after the lookup above, which
+            // throws when no node has the index. The save below writes the document back unchanged.
+            xwriter = new System.Xml.XmlTextWriter(System.IO.File.Open(fullfilePath, FileMode.Create, FileAccess.ReadWrite), null);
             xmlDoc.Save(xwriter);
             xwriter.Close();
             

@@ -371,6 +371,23 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(0, ProductBasketDataBase.SDFData.Rows.Count);
         }
 
+        // Error path: reading back a two-stage or radiator entry whose index the basket doesn't
+        // hold gives no result and leaves the basket file as it was.
+        [Fact]
+        public void ResultOfAnEntryNotInTheBasketLeavesTheBasket()
+        {
+            ExportToBasket(CalculatedResult());
+            Calculation_Basket.ProductData.ProductIndex = "1";
+            foreach (BPHEType type in new[] { BPHEType.TwoStage, BPHEType.Radiator })
+            {
+                Calculation_Basket.ProductData.BPHEUnitType = type;
+
+                Assert.Null(MainForm.GetCalcResultFromProductBasket());
+
+                Assert.Equal("B25T", ((XmlElement)ProductBasketDataBase.GetProduct(0)).GetAttribute("BPHE"));
+            }
+        }
+
         // Error path: clearing the basket before its data is loaded, with a basket file
         // that can't be read, discards the file and leaves an empty basket.
         [Fact]
