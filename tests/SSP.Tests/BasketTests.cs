@@ -619,7 +619,8 @@ namespace SELDALIX.SSP.Tests
         }
 
         // Two-stage version: the quote prints the quote dialog's comments as typed, braces
-        // too, and the basket file holds each of the system's products with its plate material.
+        // too, and the basket file holds each of the system's products with its plate material,
+        // its whole product code and its ratings.
         [Fact]
         public void TwoStageQuotePrintsCommentsWithBracesAndTheBasketKeepsThePlateMaterials()
         {
@@ -647,7 +648,10 @@ namespace SELDALIX.SSP.Tests
             Assert.Contains("Comments : Deliver {week 12}", TextOf(File.ReadAllText(preview)));
             XmlDocument basket = new XmlDocument();
             basket.Load(BasketFile);
-            Assert.Equal(new[] { "AISI 316", "AISI 316" }, basket.SelectNodes("PRODUCTBASKET/System/Product").Cast<XmlNode>().Select(p => p.SelectSingleNode("MiscData/Material")?.InnerText));
+            List<XmlElement> products = basket.SelectNodes("PRODUCTBASKET/System/Product").Cast<XmlElement>().ToList();
+            Assert.Equal(new[] { "AISI 316", "AISI 316" }, products.Select(p => p.SelectSingleNode("MiscData/Material")?.InnerText));
+            Assert.Equal(new[] { "B*10T*H*SC*M*1P*S", "B*25T*H*SC*M*1P*S" }, products.Select(p => p.GetAttribute("XPC")));
+            Assert.Equal(new[] { "31", "31" }, products.Select(p => p.SelectSingleNode("MiscData/MaxOpPressure")?.InnerText));
         }
 
         // The drawing order of a basket entry ("Order drawing..." in the browser): the dialog steps

@@ -114,17 +114,17 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
                 string originalXpc = SystemData.Products[iIndex.ToString()].ExXPC;
 
-                // Only exports started from MainForm rewrite the stored XPC: field 3 is emptied
-                // and only fields 0-2 and 4-5 are kept, e.g. "a*b*c*d*e*f" becomes "a*b*c**e*f*".
-                // This needs at least six '*'-separated fields and changes the product
-                // permanently, so a second export from MainForm reads the already rewritten value.
+                // Exports started from MainForm build a form of the XPC with field 3 emptied and
+                // only fields 0-2 and 4-5 kept, e.g. "a*b*c*d*e*f" gives "a*b*c**e*f*", but keep
+                // the stored XPC and write it as it is, as the single-product export does: the
+                // material and CBEMeas lookups below and the system's CBE entries read it. This
+                // needs at least six '*'-separated fields.
                 if (sender is MainForm) 
                 {
                     if (SystemData.Products[iIndex.ToString()].ExXPC != null)
                     {
                         string[] arrXpc = SystemData.Products[iIndex.ToString()].ExXPC.Split('*');
                         string modifiedXpc = string.Format("{0}*{1}*{2}**{3}*{4}*", arrXpc[0], arrXpc[1], arrXpc[2], arrXpc[4], arrXpc[5]);
-                        SystemData.Products[iIndex.ToString()].ExXPC = modifiedXpc;
                         xmlProduct.SetAttribute("XPC", SystemData.Products[iIndex.ToString()].ExXPC);
                     }
                 }
@@ -306,8 +306,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 }
 
                 // When an XPC is set, its fourth field replaces the selected material for the
-                // material lookup. The XPC as it was before the MainForm rewrite is used, so the
-                // field emptied by that rewrite is still available here.
+                // material lookup.
                 if (originalXpc != null)
                 {
                     string[] arrXpc = originalXpc.Split('*');

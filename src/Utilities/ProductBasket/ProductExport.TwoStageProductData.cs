@@ -113,19 +113,17 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
             string originalXpc = SystemData.Products[iIndex.ToString()].ExXPC;
 
-            // On MainForm the stored ExXPC is rewritten in place, blanking its fourth '*' field
-            // and ending with a trailing '*'. For example, "A*B*C*D*E*F" becomes "A*B*C**E*F*".
-            // The split needs at least six fields or an IndexOutOfRangeException is thrown. Any
-            // later read of ExXPC sees the rewritten value.
+            // On MainForm a form of ExXPC with its fourth '*' field blanked is built, e.g.
+            // "A*B*C*D*E*F" gives "A*B*C**E*F*", but the stored ExXPC is kept and written as it is,
+            // as the single-product export does: the material and CBEMeas lookups below and the
+            // system's CBE entries read it. The split needs at least six fields or an
+            // IndexOutOfRangeException is thrown.
             if (sender is MainForm)
             {
                 if (SystemData.Products[iIndex.ToString()].ExXPC != null)
                 {
                     string[] splitArtNo = SystemData.Products[iIndex.ToString()].ExXPC.Split('*');
-                    // Because this runs on every export from MainForm, exporting again keeps the
-                    // fourth field empty.
                     string sArtNo = string.Format("{0}*{1}*{2}**{3}*{4}*", splitArtNo[0], splitArtNo[1], splitArtNo[2], splitArtNo[4], splitArtNo[5]);
-                    SystemData.Products[iIndex.ToString()].ExXPC = sArtNo;
                     xmlProduct.SetAttribute("XPC", SystemData.Products[iIndex.ToString()].ExXPC);
                 }
             }
@@ -293,8 +291,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             {
                 string[] XPCArt = originalXpc.Split('*');
                 // When ExXPC is present, its fourth '*' field replaces the selected material as
-                // the lookup key. The XPC as it was before the MainForm rewrite is used, so the
-                // field emptied by that rewrite is still available here.
+                // the lookup key.
                 drMaterial = tblXPCmaterial.Select("Material='" + XPCArt[3] + "'");
 
             }
