@@ -652,6 +652,9 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(new[] { "AISI 316", "AISI 316" }, products.Select(p => p.SelectSingleNode("MiscData/Material")?.InnerText));
             Assert.Equal(new[] { "B*10T*H*SC*M*1P*S", "B*25T*H*SC*M*1P*S" }, products.Select(p => p.GetAttribute("XPC")));
             Assert.Equal(new[] { "31", "31" }, products.Select(p => p.SelectSingleNode("MiscData/MaxOpPressure")?.InnerText));
+            // The two-stage unit's reference temperatures, as its result has them.
+            foreach (string name in new[] { "RefTemp1_AfterStage", "RefTemp2_AfterStage" })
+                Assert.Equal(products[1].SelectSingleNode("CalculatedData/" + name + "/@SIValue").Value, products[1].SelectSingleNode("MiscData/" + name).InnerText);
         }
 
         // The drawing order of a basket entry ("Order drawing..." in the browser): the dialog steps

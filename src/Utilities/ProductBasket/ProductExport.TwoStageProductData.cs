@@ -80,11 +80,10 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             // for Post-Stage
             if (calres.OutputValues["RefTemp1_AfterStage"] != null)
                 Temp1Post = Convert.ToDouble(calres.OutputValues["RefTemp1_AfterStage"].SIValue);
-            // The post-stage temperature for fluid 2 is read from the PreStage key, and the
-            // pre-stage block below reads the same two keys. So Temp1Pre equals Temp1Post and
-            // Temp2Pre equals Temp2Post.
-            if (calres.OutputValues["RefTemp2_PreStage"] != null)
-                Temp2Post = Convert.ToDouble(calres.OutputValues["RefTemp2_PreStage"].SIValue);
+            // The pre-stage block below reads fluid 1's temperature from the AfterStage key, so
+            // Temp1Pre equals Temp1Post.
+            if (calres.OutputValues["RefTemp2_AfterStage"] != null)
+                Temp2Post = Convert.ToDouble(calres.OutputValues["RefTemp2_AfterStage"].SIValue);
 
             // for Pre-Stage
             if (calres.OutputValues["RefTemp1_AfterStage"] != null)
