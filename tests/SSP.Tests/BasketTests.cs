@@ -652,9 +652,12 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(new[] { "AISI 316", "AISI 316" }, products.Select(p => p.SelectSingleNode("MiscData/Material")?.InnerText));
             Assert.Equal(new[] { "B*10T*H*SC*M*1P*S", "B*25T*H*SC*M*1P*S" }, products.Select(p => p.GetAttribute("XPC")));
             Assert.Equal(new[] { "31", "31" }, products.Select(p => p.SelectSingleNode("MiscData/MaxOpPressure")?.InnerText));
-            // The two-stage unit's reference temperatures, as its result has them.
-            foreach (string name in new[] { "RefTemp1_AfterStage", "RefTemp2_AfterStage" })
+            // The two-stage unit's reference temperatures and channels of each stage, as its result
+            // has them, and the densities at them (water is denser in the cooler pre-stage).
+            foreach (string name in new[] { "RefTemp1_AfterStage", "RefTemp2_AfterStage", "RefTemp1_PreStage", "RefTemp2_PreStage", "Channels1_PreStage", "Channels2_PreStage" })
                 Assert.Equal(products[1].SelectSingleNode("CalculatedData/" + name + "/@SIValue").Value, products[1].SelectSingleNode("MiscData/" + name).InnerText);
+            foreach (string fluid in new[] { "1", "2" })
+                Assert.True(double.Parse(products[1]["MiscData"]["Density" + fluid + "_PreStage"].InnerText) > double.Parse(products[1]["MiscData"]["Density" + fluid + "_AfterStage"].InnerText));
         }
 
         // The drawing order of a basket entry ("Order drawing..." in the browser): the dialog steps

@@ -80,14 +80,12 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             // for Post-Stage
             if (calres.OutputValues["RefTemp1_AfterStage"] != null)
                 Temp1Post = Convert.ToDouble(calres.OutputValues["RefTemp1_AfterStage"].SIValue);
-            // The pre-stage block below reads fluid 1's temperature from the AfterStage key, so
-            // Temp1Pre equals Temp1Post.
             if (calres.OutputValues["RefTemp2_AfterStage"] != null)
                 Temp2Post = Convert.ToDouble(calres.OutputValues["RefTemp2_AfterStage"].SIValue);
 
             // for Pre-Stage
-            if (calres.OutputValues["RefTemp1_AfterStage"] != null)
-                Temp1Pre = Convert.ToDouble(calres.OutputValues["RefTemp1_AfterStage"].SIValue);
+            if (calres.OutputValues["RefTemp1_PreStage"] != null)
+                Temp1Pre = Convert.ToDouble(calres.OutputValues["RefTemp1_PreStage"].SIValue);
             if (calres.OutputValues["RefTemp2_PreStage"] != null)
                 Temp2Pre = Convert.ToDouble(calres.OutputValues["RefTemp2_PreStage"].SIValue);
 
@@ -327,15 +325,13 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 AddPBXMLElement("RefTemp1_AfterStage", Temp1Post.ToString(), xmlMiscData);
                 AddPBXMLElement("RefTemp2_AfterStage", Temp2Post.ToString(), xmlMiscData);
 
-                // The PreStage elements repeat the post-stage temperatures and, further down, the
-                // post-stage densities. Channels1_PreStage takes the fluid-2 pre-stage count.
-                AddPBXMLElement("RefTemp1_PreStage", Temp1Post.ToString(), xmlMiscData);
-                AddPBXMLElement("RefTemp2_PreStage", Temp2Post.ToString(), xmlMiscData);
+                AddPBXMLElement("RefTemp1_PreStage", Temp1Pre.ToString(), xmlMiscData);
+                AddPBXMLElement("RefTemp2_PreStage", Temp2Pre.ToString(), xmlMiscData);
 
                 AddPBXMLElement("Channels1_AfterStage", iPostWC1.ToString(), xmlMiscData);
                 AddPBXMLElement("Channels2_AfterStage", iPostWC2.ToString(), xmlMiscData);
 
-                AddPBXMLElement("Channels1_PreStage", iPreWC2.ToString(), xmlMiscData);
+                AddPBXMLElement("Channels1_PreStage", iPreWC1.ToString(), xmlMiscData);
                 AddPBXMLElement("Channels2_PreStage", iPreWC2.ToString(), xmlMiscData);
 
                 AddPBXMLElement("Channels11_AfterStage", WC1Post.FormattedValue, xmlMiscData);
@@ -347,8 +343,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 // Density
                 AddPBXMLElement("Density1_AfterStage", dHE11Density.ToString(), xmlMiscData);
                 AddPBXMLElement("Density2_AfterStage", dHE21Density.ToString(), xmlMiscData);
-                AddPBXMLElement("Density1_PreStage", dHE11Density.ToString(), xmlMiscData);
-                AddPBXMLElement("Density2_PreStage", dHE21Density.ToString(), xmlMiscData);
+                AddPBXMLElement("Density1_PreStage", dHE12Density.ToString(), xmlMiscData);
+                AddPBXMLElement("Density2_PreStage", dHE22Density.ToString(), xmlMiscData);
 
                 if (calcPortInfo != null)
                 {
