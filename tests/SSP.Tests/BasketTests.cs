@@ -734,6 +734,27 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(double.Parse(stored["Plates"].InnerText), result.OutputValues["Plates"].SIValue);
         }
 
+        // Error path: an Air Dryer system whose product data can't be written (its models carry
+        // no automatic-performance setting) is not added: the user is told, and the basket keeps
+        // what it held.
+        [Fact]
+        public void SystemThatCannotBeAddedIsReportedAndTheBasketKept()
+        {
+            ExportToBasket(CalculatedResult());
+            StartMainWindow("AIRDRYERAPPLICATION");
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            string airDryer = "<SSP>" + quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='Air Dryer']").OuterXml + "</SSP>";
+            Assert.True(m_Form.OpenQuickStartCalculation("SELDALIX.SSP.AirDryerApplication", airDryer, CALCULATIONINTERFACETYPE.IAPPLICATION));
+            ApplicationCalculation tab = (ApplicationCalculation)m_Form.GetActiveCalculation();
+            tab.Calculate();
+
+            List<string> boxes = Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form => form.Close());
+
+            Assert.Equal(new[] { "Product Basket" }, boxes);
+            Assert.Equal(1, ProductBasketDataBase.ReadPBSdfData().Rows.Count);
+        }
+
         /// <summary>The main window (licensed for Two Stage) with the default Two Stage quickstart calculated in a tab.</summary>
         private ApplicationCalculation TwoStageInMainWindow()
         {

@@ -440,7 +440,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                         // quoteExtraDataList is read by the same position as
                         // ComponentCalculationResults, so it must be at least as long. Otherwise
                         // the index throws and the outer catch saves the basket without this
-                        // system.
+                        // system and says so.
                         CreateProductData(sender, quoteExtraDataList[i], ref dtBlock,
                                           ref dtPricing, ref m_dtCBEController,
                                           ref oldDrArray, i, crQuoteCalculationResult);
@@ -507,6 +507,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
                 finally
                 {
@@ -534,8 +535,11 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                     xmlProdDoc.Save(twProdBask);
                     twProdBask.Close();
                 }
+                // The basket is kept without the system, and the user is told, as for a single product.
+                MessageBox.Show(FormTranslator.Translate("SELDALIX.SSP.Message.UnableToAddTheProductToTheBasket", Properties.Settings.Default.WorkingLanguage, "Unable to add the product to the basket.\nContact your administrator"), "Product Basket", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return null;
             }
-            // The System element is returned whether or not it was written into the basket.
+            // The System element is returned only when it was written into the basket.
             return xmlSystem;
 
         }
