@@ -24,9 +24,9 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 		{
             try
             {
-                // Everything below runs inside one catch that swallows every exception, so any
-                // failure (missing table, short XPC string, null output value) silently stops the
-                // export and leaves xmlProduct partly built.
+                // Everything below runs inside one catch that passes every exception on, so any
+                // failure (missing table, short XPC string, null output value) stops the export and
+                // reaches the system export, which keeps the basket without the system and says so.
                 Dictionary<string, PortConfiguration[]> dicPortConfigInfo = PortFlowInfoConfiguration.dicPortConfigInfoForPS;                
                 Dictionary<string, string> dicPortConfigInfoWithSide = new Dictionary<string, string>();
                 
@@ -229,8 +229,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
                 #region Calculation Results
                 XmlElement xmlCalculatedData;
-                // A failure while writing outputs returns silently, leaving CalculatedData
-                // incomplete and skipping all later sections.
+                // A failure while writing outputs is passed on like any other.
                 try
                 {
                     xmlCalculatedData = AddPBXMLElement("CalculatedData", "", xmlProduct);
@@ -262,7 +261,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 }
                 catch (Exception)
                 {
-                    return;
+                    throw;
                 }
 
                 if (calres.CounterCurrent)
@@ -465,6 +464,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             }
             catch(Exception)
             {
+                throw;
             }
 		}
     }

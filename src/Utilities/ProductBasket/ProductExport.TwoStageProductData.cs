@@ -221,9 +221,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             {
                 if (!names.Contains(obj.Name))
                 {
-                    // Any failure while writing an output value returns from the whole method. In
-                    // that case DimensionalData, MiscData, accessories and notes are never added,
-                    // but the partial Product element remains.
+                    // Any failure while writing an output value is passed on to the system
+                    // export, which keeps the basket without the system and says so.
                     try
                     {
                         XmlElement XMLnode = AddPBXMLElement(obj.Name, obj.FormattedValue, xmlCalculatedData);
@@ -252,7 +251,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                     }
                     catch (Exception)
                     {
-                        return;
+                        throw;
                     }
 
                 }
