@@ -23,8 +23,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
         /// <summary>
         /// Refreshes one basket product from the current selection held in
         /// Calculation_Basket.ProductData. It updates dimensions, weights, ratings, plate material,
-        /// warehouse, denomination, connections and accessories. Any exception is swallowed, so a
-        /// failure partway leaves the earlier edits in place and the later ones undone.
+        /// warehouse, denomination, connections and accessories. Any exception is passed on to the
+        /// caller; a failure partway leaves the earlier edits in place and the later ones undone.
         /// </summary>
         private void UpdateSDFInfoForProduct(XmlElement xmlProduct)
         {
@@ -445,6 +445,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
