@@ -24,9 +24,9 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
         /// <param name="drCBEInfo">CBE info (dimensions, weights, etc.)</param>
         private void AppendCBEToPB_Radiator(CalculationResult calRes, ref XmlElement xmlSystem, int iProductIndex, DataRow[] drCBEInfo)
         {
-            // The product node is matched by its XPC attribute, so this product's ExXPC must be
-            // present on a Product node under xmlSystem.
-            xmlProduct = (XmlElement)xmlSystem.SelectSingleNode("Product[@XPC='" + SELDALIX.SSP.UserControls.Calculation_Basket.SystemData.Products[iProductIndex.ToString()].ExXPC + "']");
+            // The product node is taken by its position, as the system's products were appended in
+            // component order: two components of the same model share one XPC.
+            xmlProduct = (XmlElement)xmlSystem.ChildNodes[iProductIndex];
             XmlDocument doc = xmlProdDoc;
             XmlElement nodeCbe = doc.CreateElement("CBE");
 
