@@ -734,11 +734,11 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(double.Parse(stored["Plates"].InnerText), result.OutputValues["Plates"].SIValue);
         }
 
-        // Error path: an Air Dryer system whose product data can't be written (its models carry
-        // no automatic-performance setting) is not added: the user is told, and the basket keeps
-        // what it held.
+        // An Air Dryer system (its models carry no automatic-performance setting, and both of its
+        // components are B10T) is added beside what the basket held, each of its products with
+        // its own CBE block.
         [Fact]
-        public void SystemThatCannotBeAddedIsReportedAndTheBasketKept()
+        public void AirDryerSystemIsAddedBesideWhatTheBasketHeld()
         {
             ExportToBasket(CalculatedResult());
             StartMainWindow("AIRDRYERAPPLICATION");
@@ -751,8 +751,12 @@ namespace SELDALIX.SSP.Tests
 
             List<string> boxes = Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form => form.Close());
 
-            Assert.Equal(new[] { "Product Basket" }, boxes);
-            Assert.Equal(1, ProductBasketDataBase.ReadPBSdfData().Rows.Count);
+            Assert.Empty(boxes);
+            Assert.Equal(3, ProductBasketDataBase.ReadPBSdfData().Rows.Count);
+            XmlDocument basket = new XmlDocument();
+            basket.Load(BasketFile);
+            foreach (XmlElement product in basket.SelectNodes("PRODUCTBASKET/System/Product"))
+                Assert.Equal(new[] { product.SelectSingleNode("CalculatedData/Plates").InnerText }, product.SelectNodes("CBE/Plates1").Cast<XmlNode>().Select(n => n.InnerText));
         }
 
         /// <summary>The main window (licensed for Two Stage) with the default Two Stage quickstart calculated in a tab.</summary>

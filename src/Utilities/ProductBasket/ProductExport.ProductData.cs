@@ -223,8 +223,8 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                         xmlInputValue.SetAttribute("Unit", "");
                     }
                 }
-                // AutoPerformance.Value throws if the nullable has no value.
-                xmlProduct.SetAttribute("AutoPerformance", calres.HeatExchanger.AutoPerformance.Value.ToString());
+                // A model without an automatic-performance setting (an Air Dryer's) writes it empty.
+                xmlProduct.SetAttribute("AutoPerformance", calres.HeatExchanger.AutoPerformance.ToString());
                 #endregion
 
                 #region Calculation Results
