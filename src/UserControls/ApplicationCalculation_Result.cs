@@ -1802,7 +1802,9 @@ namespace SELDALIX.SSP.UserControls
 
         private void treeGridViewResults_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.RowIndex > -1)
+            // Only a left click chooses a row: a right click opens the chosen row's menu, whose
+            // "Add to basket" reads the product data of that row.
+            if (e.RowIndex > -1 && e.Button == MouseButtons.Left)
             {
                 Calculation_Basket.ProductData.Clear();
                 Calculation_Basket.ProductData.DisplayName = this.m_Calculation.Name;

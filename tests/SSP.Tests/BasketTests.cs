@@ -759,6 +759,30 @@ namespace SELDALIX.SSP.Tests
                 Assert.Equal(new[] { product.SelectSingleNode("CalculatedData/Plates").InnerText }, product.SelectNodes("CBE/Plates1").Cast<XmlNode>().Select(n => n.InnerText));
         }
 
+        // District Energy: a component row chosen with a left click and then right-clicked for its
+        // menu's "Add to basket" is added to the basket.
+        [Fact]
+        public void DistrictEnergyComponentIsAddedFromItsRowMenu()
+        {
+            StartMainWindow("DISTRICTENERGYAPPLICATION");
+            XmlDocument quickstarts = new XmlDocument();
+            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
+            string districtEnergy = "<SSP>" + quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='District Energy']").OuterXml + "</SSP>";
+            Assert.True(m_Form.OpenQuickStartCalculation("SELDALIX.SSP.DistrictEnergyApplication", districtEnergy, CALCULATIONINTERFACETYPE.IAPPLICATION));
+            ApplicationCalculation tab = (ApplicationCalculation)m_Form.GetActiveCalculation();
+            tab.Calculate();
+            DataGridView grid = (DataGridView)tab.Controls.Find("treeGridViewResults", true)[0];
+            grid.GetType().GetMethod("ExpandNode", Private).Invoke(grid, new object[] { grid.Rows[0] });
+            foreach (MouseButtons button in new[] { MouseButtons.Left, MouseButtons.Right })
+                tab.calculation_Result1.GetType().GetMethod("treeGridViewResults_CellMouseClick", Private).Invoke(tab.calculation_Result1,
+                    new object[] { grid, new DataGridViewCellMouseEventArgs(1, 1, 1, 1, new MouseEventArgs(button, 1, 1, 1, 0)) });
+
+            List<string> boxes = Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form => form.Close());
+
+            Assert.Empty(boxes);
+            Assert.Equal(new object[] { "B*25T*H*SC*M*1P*S" }, ProductBasketDataBase.ReadPBSdfData().Rows.Cast<System.Data.DataRow>().Select(r => r["Type"]));
+        }
+
         /// <summary>The main window (licensed for Two Stage) with the default Two Stage quickstart calculated in a tab.</summary>
         private ApplicationCalculation TwoStageInMainWindow()
         {
