@@ -594,7 +594,7 @@ namespace SELDALIX.SSP.Tests
         [Fact]
         public void TwoStageSystemFromTheBasketGetsTheTwoStageQuote()
         {
-            ApplicationCalculation tab = TwoStageInMainWindow();
+            ApplicationCalculation tab = ApplicationInMainWindow("TWOSTAGEAPPLICATION", "Two Stage", "SELDALIX.SSP.TwoStageApplication");
             string preview = DeletedPreview();
 
             Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form =>
@@ -624,7 +624,7 @@ namespace SELDALIX.SSP.Tests
         [Fact]
         public void TwoStageQuotePrintsCommentsWithBracesAndTheBasketKeepsThePlateMaterials()
         {
-            ApplicationCalculation tab = TwoStageInMainWindow();
+            ApplicationCalculation tab = ApplicationInMainWindow("TWOSTAGEAPPLICATION", "Two Stage", "SELDALIX.SSP.TwoStageApplication");
             string preview = DeletedPreview();
 
             List<string> boxes = Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form =>
@@ -666,7 +666,7 @@ namespace SELDALIX.SSP.Tests
         [Fact]
         public void DrawingOrderStepsThroughTheSystemsProducts()
         {
-            ApplicationCalculation tab = TwoStageInMainWindow();
+            ApplicationCalculation tab = ApplicationInMainWindow("TWOSTAGEAPPLICATION", "Two Stage", "SELDALIX.SSP.TwoStageApplication");
             List<string> articles = new List<string>();
             string format = null;
 
@@ -711,7 +711,7 @@ namespace SELDALIX.SSP.Tests
         [Fact]
         public void TwoStageUnitReadBackFromTheBasketGivesItsStoredResult()
         {
-            ApplicationCalculation tab = TwoStageInMainWindow();
+            ApplicationCalculation tab = ApplicationInMainWindow("TWOSTAGEAPPLICATION", "Two Stage", "SELDALIX.SSP.TwoStageApplication");
             Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form => form.Close());
             XmlDocument basket = new XmlDocument();
             basket.Load(BasketFile);
@@ -741,13 +741,7 @@ namespace SELDALIX.SSP.Tests
         public void AirDryerSystemIsAddedBesideWhatTheBasketHeld()
         {
             ExportToBasket(CalculatedResult());
-            StartMainWindow("AIRDRYERAPPLICATION");
-            XmlDocument quickstarts = new XmlDocument();
-            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
-            string airDryer = "<SSP>" + quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='Air Dryer']").OuterXml + "</SSP>";
-            Assert.True(m_Form.OpenQuickStartCalculation("SELDALIX.SSP.AirDryerApplication", airDryer, CALCULATIONINTERFACETYPE.IAPPLICATION));
-            ApplicationCalculation tab = (ApplicationCalculation)m_Form.GetActiveCalculation();
-            tab.Calculate();
+            ApplicationCalculation tab = ApplicationInMainWindow("AIRDRYERAPPLICATION", "Air Dryer", "SELDALIX.SSP.AirDryerApplication");
 
             List<string> boxes = Answering(() => Click(tab.calculation_Result1, "tsmiAddToBasket_Click"), form => form.Close());
 
@@ -764,13 +758,7 @@ namespace SELDALIX.SSP.Tests
         [Fact]
         public void DistrictEnergyComponentIsAddedFromItsRowMenu()
         {
-            StartMainWindow("DISTRICTENERGYAPPLICATION");
-            XmlDocument quickstarts = new XmlDocument();
-            quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
-            string districtEnergy = "<SSP>" + quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='District Energy']").OuterXml + "</SSP>";
-            Assert.True(m_Form.OpenQuickStartCalculation("SELDALIX.SSP.DistrictEnergyApplication", districtEnergy, CALCULATIONINTERFACETYPE.IAPPLICATION));
-            ApplicationCalculation tab = (ApplicationCalculation)m_Form.GetActiveCalculation();
-            tab.Calculate();
+            ApplicationCalculation tab = ApplicationInMainWindow("DISTRICTENERGYAPPLICATION", "District Energy", "SELDALIX.SSP.DistrictEnergyApplication");
             DataGridView grid = (DataGridView)tab.Controls.Find("treeGridViewResults", true)[0];
             grid.GetType().GetMethod("ExpandNode", Private).Invoke(grid, new object[] { grid.Rows[0] });
             foreach (MouseButtons button in new[] { MouseButtons.Left, MouseButtons.Right })
@@ -783,14 +771,14 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(new object[] { "B*25T*H*SC*M*1P*S" }, ProductBasketDataBase.ReadPBSdfData().Rows.Cast<System.Data.DataRow>().Select(r => r["Type"]));
         }
 
-        /// <summary>The main window (licensed for Two Stage) with the default Two Stage quickstart calculated in a tab.</summary>
-        private ApplicationCalculation TwoStageInMainWindow()
+        /// <summary>The main window (licensed for the application) with the application's default quickstart calculated in a tab.</summary>
+        private ApplicationCalculation ApplicationInMainWindow(string licence, string quickstart, string calculation)
         {
-            StartMainWindow("TWOSTAGEAPPLICATION");
+            StartMainWindow(licence);
             XmlDocument quickstarts = new XmlDocument();
             quickstarts.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default Quickstarts.xml"));
-            string twoStage = "<SSP>" + quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='Two Stage']").OuterXml + "</SSP>";
-            Assert.True(m_Form.OpenQuickStartCalculation("SELDALIX.SSP.TwoStageApplication", twoStage, CALCULATIONINTERFACETYPE.IAPPLICATION));
+            string application = "<SSP>" + quickstarts.SelectSingleNode("SSP/QuickstartApp[@name='" + quickstart + "']").OuterXml + "</SSP>";
+            Assert.True(m_Form.OpenQuickStartCalculation(calculation, application, CALCULATIONINTERFACETYPE.IAPPLICATION));
             ApplicationCalculation tab = (ApplicationCalculation)m_Form.GetActiveCalculation();
             tab.Calculate();
             return tab;
