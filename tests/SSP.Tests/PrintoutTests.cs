@@ -160,7 +160,8 @@ namespace SELDALIX.SSP.Tests
 
         // Printout > English > All prints a Two Stage result (unweighted, so recommended) with no box;
         // so it does on its tab after a system of another tab (District Energy) was selected, with
-        // the dimensions of both its units.
+        // the dimensions of both its units; English > Technical prints that District Energy system's
+        // technical data.
         [Fact]
         public void LanguageAllPrintsATwoStageResult()
         {
@@ -184,6 +185,12 @@ namespace SELDALIX.SSP.Tests
 
                 Assert.Empty(boxes);
                 Assert.Equal(2, rows.Count(r => r[0] == "DIMENSIONS"));
+
+                ChildForm districtEnergy = (ChildForm)form.ActiveMdiChild;
+                rows = PrintedRows(() => CalculationScreenTests.Answering(() => districtEnergy.CreatePrintout("en", "Technical"), box => { boxes.Add(box.Text); return false; }));
+
+                Assert.Empty(boxes);
+                Assert.Contains(rows, r => r[0] == "Heat load");
             }
             finally
             {
