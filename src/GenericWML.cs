@@ -3334,7 +3334,7 @@ namespace SELDALIX.SSP
 
 
                     System.Xml.XmlNode pStyleNode = myDocument.CreateNode(XmlNodeType.Element, "w", "pStyle", WORDML_NAMESPACE);
-                    P.AppendChild(pStyleNode);
+                    pPr.AppendChild(pStyleNode);
                     System.Xml.XmlNode pStyleAtt = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                     // The style id is the enum name, "Header", "Footer" or "Body". Only Header and
                     // Footer are defined in fn_DefaultStyles.
@@ -3462,7 +3462,7 @@ namespace SELDALIX.SSP
                     System.Xml.XmlElement pPr = fn_CreateParagraphProperty_pPr();
                     P.AppendChild(pPr);
                     System.Xml.XmlNode pStyleNode = myDocument.CreateNode(XmlNodeType.Element, "w", "pStyle", WORDML_NAMESPACE);
-                    P.AppendChild(pStyleNode);
+                    pPr.AppendChild(pStyleNode);
                     System.Xml.XmlNode pStyleAtt = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                     pStyleAtt.Value = "Body Table";
                     pStyleNode.Attributes.SetNamedItem(pStyleAtt);
@@ -3703,7 +3703,7 @@ namespace SELDALIX.SSP
                 if (NextLine)
                 {
                     // <w:p>
-                    //  <w:pPr> <w:rPr> <w:pStyle w:val="Hyperlink"/> </w:rPr> </w:pPr>
+                    //  <w:pPr> <w:pStyle w:val="Hyperlink"/> </w:pPr>
                     // <w:hlink w:dest="DestinationURL">
                     // <w:r>
                     // <w:t>DisplayText</w:t>
@@ -3720,7 +3720,7 @@ namespace SELDALIX.SSP
 
                     // Paragraph Style Property
                     System.Xml.XmlNode pStyleNode = myDocument.CreateNode(XmlNodeType.Element, "w", "pStyle", WORDML_NAMESPACE);
-                    P.AppendChild(pStyleNode);
+                    PPrNode.AppendChild(pStyleNode);
                     System.Xml.XmlNode pStyleAtt = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                     pStyleAtt.Value = "Hyperlink";
                     pStyleNode.Attributes.SetNamedItem(pStyleAtt);
@@ -3911,7 +3911,7 @@ namespace SELDALIX.SSP
 
 
                     System.Xml.XmlNode pStyleNode = myDocument.CreateNode(XmlNodeType.Element, "w", "pStyle", WORDML_NAMESPACE);
-                    P.AppendChild(pStyleNode);
+                    pPr.AppendChild(pStyleNode);
                     System.Xml.XmlNode pStyleAtt = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                     pStyleAtt.Value = Location.ToString();
                     pStyleNode.Attributes.SetNamedItem(pStyleAtt);

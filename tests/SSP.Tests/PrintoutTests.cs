@@ -83,6 +83,16 @@ namespace SELDALIX.SSP.Tests
             Assert.Equal(new[] { "Total pressure drop", dp1.Unit.Name, dp1.FormattedValue, "", dp2.FormattedValue }, cells);
             string[] depth = Calculation_Basket.ProductData.ExtraDataForQuote.GetRow("F");
             Assert.Contains(report.SelectNodes("//w:t", ns).Cast<XmlNode>(), t => t.InnerText == depth[2] + " " + depth[5]);
+            AssertValidWordML(report);
+        }
+
+        /// <summary>Paragraph styles stand in the paragraph properties.</summary>
+        private static void AssertValidWordML(XmlDocument report)
+        {
+            XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
+            ns.AddNamespace("w", WordML);
+            Assert.Empty(report.SelectNodes("//w:p/w:pStyle", ns));
+            Assert.NotEmpty(report.SelectNodes("//w:pPr/w:pStyle", ns));
         }
 
         // The Printout button prints in the printout language chosen in the status bar, also on a
@@ -352,8 +362,10 @@ namespace SELDALIX.SSP.Tests
                 {
                     Thread.CurrentThread.CurrentCulture = culture;
                 }
+                wml.InsertTextIntoTable(table, 1, 1, true, "Sketch of the plate", "Arial", 9.5, Color.Black, "left", false, false, false);
             }, box => { boxes.Add(box.Text); return false; });
             Assert.Empty(boxes);
+            AssertValidWordML(wml.myDocument);
             wml.myDocument.Save(wml.xmlTxtWriter);
             wml.xmlTxtWriter.Close();
 
