@@ -3350,7 +3350,7 @@ namespace SELDALIX.SSP
                     System.Xml.XmlElement run = fn_CreateRun_r();
                     P.AppendChild(run);
 
-                    fn_RunProperty_rPr(run, Font, false, color.Name, Bold, Italic, UnderLine, Size, "EN-US");
+                    fn_RunProperty_rPr(run, Font, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), Bold, Italic, UnderLine, Size, "EN-US");
                     fn_text(run, Data);
                 }
                 else
@@ -3381,7 +3381,7 @@ namespace SELDALIX.SSP
                     System.Xml.XmlElement run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
 
-                    fn_RunProperty_rPr(run, Font, false, color.Name, Bold, Italic, UnderLine, Size, "EN-US");
+                    fn_RunProperty_rPr(run, Font, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), Bold, Italic, UnderLine, Size, "EN-US");
                     fn_text(run, Data);
                 }
             }
@@ -3474,7 +3474,7 @@ namespace SELDALIX.SSP
 
                     System.Xml.XmlElement run = fn_CreateRun_r();
                     P.AppendChild(run);
-                    fn_RunProperty_rPr(run, Font, false, color.Name, Bold, Italic, UnderLine, Size, "EN-US");
+                    fn_RunProperty_rPr(run, Font, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), Bold, Italic, UnderLine, Size, "EN-US");
                     fn_text(run, Data);
                     return TableNode;
                 }
@@ -3502,7 +3502,7 @@ namespace SELDALIX.SSP
 
                     System.Xml.XmlElement run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, Font, false, color.Name, Bold, Italic, UnderLine, Size, "EN-US");
+                    fn_RunProperty_rPr(run, Font, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), Bold, Italic, UnderLine, Size, "EN-US");
                     fn_text(run, Data);
 
                     return TableNode;
@@ -3744,7 +3744,7 @@ namespace SELDALIX.SSP
 
                     System.Xml.XmlElement run = fn_CreateRun_r();
                     hLinkNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, Font, false, color.Name, Bold, Italic, UnderLine, Size, "EN-US");
+                    fn_RunProperty_rPr(run, Font, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), Bold, Italic, UnderLine, Size, "EN-US");
                     fn_text(run, DisplayText);
                 }
                 else
@@ -3784,7 +3784,7 @@ namespace SELDALIX.SSP
 
                     System.Xml.XmlElement run = fn_CreateRun_r();
                     hLinkNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, Font, false, color.Name, Bold, Italic, UnderLine, Size, "EN-US");
+                    fn_RunProperty_rPr(run, Font, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), Bold, Italic, UnderLine, Size, "EN-US");
                     fn_text(run, DisplayText);
 
                 }
@@ -3926,7 +3926,7 @@ namespace SELDALIX.SSP
                     P.AppendChild(run);
                     // The font is left empty so no w:rFonts is written and the runs inherit the
                     // paragraph style. The language is "EN-GB", unlike the "EN-US" used elsewhere.
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     // A page field is built from five runs in order: begin, the instruction,
                     // separate, the shown result, and end. Word shows "1" until it updates the
                     // fields.
@@ -3934,59 +3934,59 @@ namespace SELDALIX.SSP
 
                     run = fn_CreateRun_r();
                     P.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_instrText(run, " PAGE ");
 
                     run = fn_CreateRun_r();
                     P.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_fldChar(run, "separate");
 
                     run = fn_CreateRun_r();
                     P.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, true, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), true, false, false, Size, "EN-GB");
                     fn_text(run, "1");
 
                     run = fn_CreateRun_r();
                     P.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_fldChar(run, "end");
 
                     run = fn_CreateRun_r();
                     P.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_text(run, "(");
 
                     run = fn_CreateRun_r();
                     P.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_fldChar(run, "begin");
 
                     run = fn_CreateRun_r();
                     P.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     // NUMPAGES gives the total page count in Arabic digits, so the line reads
                     // "page (total)".
                     fn_instrText(run, " NUMPAGES " + " \\# "  + "0" + " \\* Arabic "+ " \\* MERGEFORMAT ");
 
                     run = fn_CreateRun_r();
                     P.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_fldChar(run, "separate");
 
                     run = fn_CreateRun_r();
                     P.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_text(run, "1");
 
                     run = fn_CreateRun_r();
                     P.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_fldChar(run, "end");
 
                     run = fn_CreateRun_r();
                     P.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_text(run, ")");
 
                 }
@@ -4013,62 +4013,62 @@ namespace SELDALIX.SSP
 
                     System.Xml.XmlElement run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_fldChar(run, "begin");
 
                     run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_instrText(run, " PAGE ");
 
                     run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_fldChar(run, "separate");
 
                     run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, true, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), true, false, false, Size, "EN-GB");
                     fn_text(run, "1");
 
                     run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_fldChar(run, "end");
 
                     run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_text(run, "(");
 
                     run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_fldChar(run, "begin");
 
                     run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_instrText(run, " NUMPAGES " + " \\# " + "0" + " \\* Arabic " + " \\* MERGEFORMAT ");
 
                     run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_fldChar(run, "separate");
 
                     run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, true, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), true, false, false, Size, "EN-GB");
                     fn_text(run, "1");
 
                     run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_fldChar(run, "end");
 
                     run = fn_CreateRun_r();
                     myParaNode.AppendChild(run);
-                    fn_RunProperty_rPr(run, string.Empty, false, color.Name, false, false, false, Size, "EN-GB");
+                    fn_RunProperty_rPr(run, string.Empty, false, (color.ToArgb() & 0xFFFFFF).ToString("X6"), false, false, false, Size, "EN-GB");
                     fn_text(run, ")");
 
                 }

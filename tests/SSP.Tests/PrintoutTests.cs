@@ -86,13 +86,14 @@ namespace SELDALIX.SSP.Tests
             AssertValidWordML(report);
         }
 
-        /// <summary>Paragraph styles stand in the paragraph properties.</summary>
+        /// <summary>Paragraph styles stand in the paragraph properties and text colours are hex RGB.</summary>
         private static void AssertValidWordML(XmlDocument report)
         {
             XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
             ns.AddNamespace("w", WordML);
             Assert.Empty(report.SelectNodes("//w:p/w:pStyle", ns));
             Assert.NotEmpty(report.SelectNodes("//w:pPr/w:pStyle", ns));
+            Assert.All(report.SelectNodes("//w:color/@w:val", ns).Cast<XmlNode>(), c => Assert.Matches("^[0-9a-f]{6}$", c.Value));
         }
 
         // The Printout button prints in the printout language chosen in the status bar, also on a
