@@ -1501,8 +1501,8 @@ namespace SELDALIX.SSP
 
         private void fn_DefaultBodyNodes()
         {
-            // Every body element is later placed inside this single wx:sect. w:sectPr is added
-            // first here, so body content appended later comes after it.
+            // Every body element is later placed inside this single wx:sect, before the w:sectPr
+            // added here, which stays its last child.
             bodyNode = myDocument.CreateNode(XmlNodeType.Element, "w", "body", WORDML_NAMESPACE);
             docRoot.AppendChild(bodyNode);
             
@@ -2088,7 +2088,7 @@ namespace SELDALIX.SSP
         public void AddBodyText(string sText, string sFont, double Size, string sAlignment, string sColor = "", bool bBold = false, bool bItalic = false, bool bUnderLine = false)
         {
             System.Xml.XmlElement BodyPNode = fn_CreateParagraph_p();
-            sectNode.AppendChild(BodyPNode);
+            sectNode.InsertBefore(BodyPNode, sectPrNode);
 
             System.Xml.XmlElement PPrNode = fn_ParagraphProperty_pPr(BodyPNode, string.Empty, "off", sAlignment);
             // An rPr inside pPr formats the paragraph mark, not the text. The text's own
@@ -2106,7 +2106,7 @@ namespace SELDALIX.SSP
                                         bool bBold = false, bool bItalic = false, bool bUnderLine = false)
         {
             System.Xml.XmlElement BodyPNode = fn_CreateParagraph_p();
-            sectNode.AppendChild(BodyPNode);
+            sectNode.InsertBefore(BodyPNode, sectPrNode);
 
             System.Xml.XmlElement PPrNode = fn_CreateParagraphProperty_pPr();
             BodyPNode.AppendChild(PPrNode);
@@ -2155,7 +2155,7 @@ namespace SELDALIX.SSP
                 throw new Exception(FormTranslator.Translate("SELDALIX.SSP.Message.LenghtOfTheTextArrayMustBeEqualToLenghtOfNoOfTabs", Properties.Settings.Default.WorkingLanguage, "Lenght of the Text array must be equal to lenght of No. of tabs"));
 
             System.Xml.XmlElement BodyPNode = fn_CreateParagraph_p();
-            sectNode.AppendChild(BodyPNode);
+            sectNode.InsertBefore(BodyPNode, sectPrNode);
 
             System.Xml.XmlElement PPrNode = fn_CreateParagraphProperty_pPr();
             BodyPNode.AppendChild(PPrNode);
@@ -2236,7 +2236,7 @@ namespace SELDALIX.SSP
 
                 //Create Table Node - <w:tbl>
                 System.Xml.XmlNode tblNode = myDocument.CreateNode(XmlNodeType.Element, "w", "tbl", WORDML_NAMESPACE);
-                InsertNode.AppendChild(tblNode);
+                InsertNode.InsertBefore(tblNode, InsertNode["sectPr", WORDML_NAMESPACE]);
 
 
                 //Table Style Properties Node - <w:tblPr>
@@ -2481,7 +2481,7 @@ namespace SELDALIX.SSP
 
                 //Create Table Node - <w:tbl>
                 System.Xml.XmlNode tblNode = myDocument.CreateNode(XmlNodeType.Element, "w", "tbl", WORDML_NAMESPACE);
-                InsertNode.AppendChild(tblNode);
+                InsertNode.InsertBefore(tblNode, InsertNode["sectPr", WORDML_NAMESPACE]);
 
 
                 //Table Style Properties Node - <w:tblPr>

@@ -86,7 +86,7 @@ namespace SELDALIX.SSP.Tests
             AssertValidWordML(report);
         }
 
-        /// <summary>Paragraph styles stand in the paragraph properties and text colours are hex RGB.</summary>
+        /// <summary>Paragraph styles stand in the paragraph properties, text colours are hex RGB and the section's properties close it.</summary>
         private static void AssertValidWordML(XmlDocument report)
         {
             XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
@@ -94,6 +94,7 @@ namespace SELDALIX.SSP.Tests
             Assert.Empty(report.SelectNodes("//w:p/w:pStyle", ns));
             Assert.NotEmpty(report.SelectNodes("//w:pPr/w:pStyle", ns));
             Assert.All(report.SelectNodes("//w:color/@w:val", ns).Cast<XmlNode>(), c => Assert.Matches("^[0-9a-f]{6}$", c.Value));
+            Assert.Null(report.SelectSingleNode("//w:sectPr", ns).NextSibling);
         }
 
         // The Printout button prints in the printout language chosen in the status bar, also on a
@@ -156,7 +157,7 @@ namespace SELDALIX.SSP.Tests
                 report.Load(Assert.Single(ReportFiles().Except(before)));
                 XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
                 ns.AddNamespace("w", WordML);
-                List<string> texts = report.SelectNodes("//w:t", ns).Cast<XmlNode>().Select(t => t.InnerText).ToList();
+                List<string> texts = report.SelectNodes("//w:t[not(ancestor::w:sectPr)]", ns).Cast<XmlNode>().Select(t => t.InnerText).ToList();
                 Assert.Empty(boxes);
                 Assert.Equal("Total weight", texts[texts.LastIndexOf("TOTALS") + 1]);
                 int dimensions = texts.LastIndexOf("DIMENSIONS");
