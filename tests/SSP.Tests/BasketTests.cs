@@ -751,6 +751,9 @@ namespace SELDALIX.SSP.Tests
             basket.Load(BasketFile);
             foreach (XmlElement product in basket.SelectNodes("PRODUCTBASKET/System/Product"))
                 Assert.Equal(new[] { product.SelectSingleNode("CalculatedData/Plates").InnerText }, product.SelectNodes("CBE/Plates1").Cast<XmlNode>().Select(n => n.InnerText));
+            // Each product carries the inputs of its own component.
+            Assert.Equal(new[] { "RefToAir", "AirToAir" }.Select(c => ((ApplicationBPHEComponent)((IApplicationInput)tab.CalculationData).ApplicationComponents[c]).Inputs.Cast<SSPValue>().Select(v => v.Name)),
+                basket.SelectNodes("PRODUCTBASKET/System/Product").Cast<XmlNode>().Select(p => p.SelectNodes("InputData/*").Cast<XmlNode>().Select(n => n.Name)));
         }
 
         // District Energy: a component row chosen with a left click and then right-clicked for its

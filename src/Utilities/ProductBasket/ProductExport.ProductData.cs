@@ -187,8 +187,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
                 #region Input Data
                 XmlElement xmlInput = AddPBXMLElement("InputData", "", xmlProduct);
-                // Inputs are always read from product "0", whatever iIndex is.
-                foreach (SSPValue sspI in SystemData.Products["0"].CalculationInputs)
+                foreach (SSPValue sspI in SystemData.Products[iIndex.ToString()].CalculationInputs)
                 {
 
                     XmlElement xmlInputValue = AddPBXMLElement(sspI.Name, sspI.FormattedValue, xmlInput);

@@ -179,9 +179,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
 
             // Input Data
             XmlElement xmlInput = AddPBXMLElement("InputData", "", xmlProduct);
-            // The inputs come from product "1" whatever iIndex is, while most other data uses
-            // iIndex.
-            foreach (SSPValue objin in SystemData.Products["1"].CalculationInputs)
+            foreach (SSPValue objin in SystemData.Products[iIndex.ToString()].CalculationInputs)
             {
                 // Each input name becomes an element name, so it must be a legal XML name or
                 // CreateElement will fail.
