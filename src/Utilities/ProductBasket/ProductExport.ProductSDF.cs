@@ -58,15 +58,15 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 #region parallel units for configuring more than one PHEs in one calculation
                 int par_count = 1;
 
-                // Int32.TryParse rejects "1.00", so the common value is rewritten as "1" before
-                // parsing. Any other decimal text, such as "2.00", fails to parse and leaves
-                // par_count at 0. That gives no "x" prefix and a Quantity of 1.
+                // The count may be stored as decimal text, such as "2.00"; it parses when its
+                // decimals are zero. Text that does not parse leaves par_count at 0. That gives no
+                // "x" prefix and a Quantity of 1.
                 if (xmlProduct.SelectSingleNode("/CalculatedData/ParallelUnits").InnerText.Equals("1.00"))
                 {
                     xmlProduct.SelectSingleNode("/CalculatedData/ParallelUnits").InnerText = "1";
                 }
 
-                if (Int32.TryParse(xmlProduct.SelectSingleNode("/CalculatedData/ParallelUnits").InnerText, out par_count))
+                if (Int32.TryParse(xmlProduct.SelectSingleNode("/CalculatedData/ParallelUnits").InnerText, System.Globalization.NumberStyles.Number, null, out par_count))
                     if (par_count > 1)
                     {
                         desc = par_count.ToString() + "x " + desc;

@@ -51,7 +51,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             int parsedUnits;
             // The parsed parallel unit count feeds both the description prefix and Quantity. If
             // parsing fails, numUnits stays 1.
-            if (int.TryParse(xmlProduct.SelectSingleNode("CalculatedData/ParallelUnits").InnerText, out parsedUnits))
+            if (int.TryParse(xmlProduct.SelectSingleNode("CalculatedData/ParallelUnits").InnerText, System.Globalization.NumberStyles.Number, null, out parsedUnits))
             {
                 // The description is prefixed only for more than one unit. For example, 3 units
                 // turn "X" into "3x X".

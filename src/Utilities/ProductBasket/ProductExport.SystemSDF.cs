@@ -68,7 +68,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
                 // ParallelUnits prefixes the description: 3 units turn "X" into "3x X". A single
                 // unit leaves it unchanged. If TryParse fails, parallelUnits becomes 0, and 0 is
                 // then written as Quantity.
-                if (Int32.TryParse(xmlProduct.SelectSingleNode("/Product/CalculatedData/ParallelUnits").InnerText, out parallelUnits) && parallelUnits > 1)
+                if (Int32.TryParse(xmlProduct.SelectSingleNode("/Product/CalculatedData/ParallelUnits").InnerText, System.Globalization.NumberStyles.Number, null, out parallelUnits) && parallelUnits > 1)
                     description = String.Format("{0}x {1}", parallelUnits.ToString(), description);
                 this.AddXMLNode("ArtDesc", description, curProdElem, xmlDoc);
 

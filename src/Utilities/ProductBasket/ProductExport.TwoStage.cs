@@ -76,7 +76,7 @@ namespace SELDALIX.SSP.Utilities.ProductBasket
             int iParsedUnits;
             // This XPath searches from xmlProduct. The quantity stays 1 unless the text parses as
             // an integer greater than 1. For example, 3 parallel units turns "X" into "3x X".
-            if (int.TryParse(xmlProduct.SelectSingleNode("CalculatedData/ParallelUnits").InnerText, out iParsedUnits) && (iParsedUnits > 1))
+            if (int.TryParse(xmlProduct.SelectSingleNode("CalculatedData/ParallelUnits").InnerText, System.Globalization.NumberStyles.Number, null, out iParsedUnits) && (iParsedUnits > 1))
             {
                 iParallelUnits = iParsedUnits;
                 artDesc = string.Format("{0}x {1}", iParallelUnits.ToString(), artDesc);
