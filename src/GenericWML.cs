@@ -3368,8 +3368,10 @@ namespace SELDALIX.SSP
                             {
                                 System.Xml.XmlNode jcNode = myDocument.CreateNode(XmlNodeType.Element, "w", "jc", WORDML_NAMESPACE);
                                 System.Xml.XmlElement runNode = (System.Xml.XmlElement)runNodeList[0];
-                                // Each call in place mode prepends another w:jc to the same w:pPr,
-                                // so repeated calls stack several jc elements.
+                                // In place mode the paragraph keeps one w:jc: an earlier one gives
+                                // way to this call's.
+                                if (runNode["jc", WORDML_NAMESPACE] != null)
+                                    runNode.RemoveChild(runNode["jc", WORDML_NAMESPACE]);
                                 runNode.PrependChild(jcNode);
                                 System.Xml.XmlNode value = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                                 value.Value = Alignment;
@@ -3492,6 +3494,8 @@ namespace SELDALIX.SSP
                             {
                                 System.Xml.XmlNode jcNode = myDocument.CreateNode(XmlNodeType.Element, "w", "jc", WORDML_NAMESPACE);
                                 System.Xml.XmlElement runNode = (System.Xml.XmlElement)runNodeList[0];
+                                if (runNode["jc", WORDML_NAMESPACE] != null)
+                                    runNode.RemoveChild(runNode["jc", WORDML_NAMESPACE]);
                                 runNode.PrependChild(jcNode);
                                 System.Xml.XmlNode value = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                                 value.Value = Alignment;
@@ -3760,6 +3764,8 @@ namespace SELDALIX.SSP
                             {
                                 System.Xml.XmlNode jcNode = myDocument.CreateNode(XmlNodeType.Element, "w", "jc", WORDML_NAMESPACE);
                                 System.Xml.XmlElement PPrNode = (System.Xml.XmlElement)paraNode[0];
+                                if (PPrNode["jc", WORDML_NAMESPACE] != null)
+                                    PPrNode.RemoveChild(PPrNode["jc", WORDML_NAMESPACE]);
                                 PPrNode.PrependChild(jcNode);
                                 System.Xml.XmlNode value = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                                 value.Value = Alignment;
@@ -4003,6 +4009,8 @@ namespace SELDALIX.SSP
                             {
                                 System.Xml.XmlNode jcNode = myDocument.CreateNode(XmlNodeType.Element, "w", "jc", WORDML_NAMESPACE);
                                 System.Xml.XmlElement PPrNode = (System.Xml.XmlElement)runNodeList[0];
+                                if (PPrNode["jc", WORDML_NAMESPACE] != null)
+                                    PPrNode.RemoveChild(PPrNode["jc", WORDML_NAMESPACE]);
                                 PPrNode.PrependChild(jcNode);
                                 System.Xml.XmlNode value = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                                 value.Value = Alignment;

@@ -86,7 +86,7 @@ namespace SELDALIX.SSP.Tests
             AssertValidWordML(report);
         }
 
-        /// <summary>Paragraph styles stand in the paragraph properties, text colours are hex RGB and the section's properties close it.</summary>
+        /// <summary>Paragraph styles stand in the paragraph properties, a paragraph has one alignment, text colours are hex RGB and the section's properties close it.</summary>
         private static void AssertValidWordML(XmlDocument report)
         {
             XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
@@ -95,6 +95,7 @@ namespace SELDALIX.SSP.Tests
             Assert.NotEmpty(report.SelectNodes("//w:pPr/w:pStyle", ns));
             Assert.All(report.SelectNodes("//w:color/@w:val", ns).Cast<XmlNode>(), c => Assert.Matches("^[0-9a-f]{6}$", c.Value));
             Assert.Null(report.SelectSingleNode("//w:sectPr", ns).NextSibling);
+            Assert.Empty(report.SelectNodes("//w:pPr[count(w:jc) > 1]", ns));
         }
 
         // The Printout button prints in the printout language chosen in the status bar, also on a
