@@ -3342,7 +3342,7 @@ namespace SELDALIX.SSP
                     pStyleNode.Attributes.SetNamedItem(pStyleAtt);
 
                     System.Xml.XmlNode pAlgt = myDocument.CreateNode(XmlNodeType.Element, "w", "jc", WORDML_NAMESPACE);
-                    pPr.PrependChild(pAlgt);
+                    pPr.AppendChild(pAlgt);
                     System.Xml.XmlNode pAlgtAtt = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                     pAlgtAtt.Value = Alignment;
                     pAlgt.Attributes.SetNamedItem(pAlgtAtt);
@@ -3372,7 +3372,7 @@ namespace SELDALIX.SSP
                                 // way to this call's.
                                 if (runNode["jc", WORDML_NAMESPACE] != null)
                                     runNode.RemoveChild(runNode["jc", WORDML_NAMESPACE]);
-                                runNode.PrependChild(jcNode);
+                                runNode.InsertAfter(jcNode, runNode["pStyle", WORDML_NAMESPACE]);
                                 System.Xml.XmlNode value = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                                 value.Value = Alignment;
                                 jcNode.Attributes.SetNamedItem(value);
@@ -3469,7 +3469,7 @@ namespace SELDALIX.SSP
                     pStyleAtt.Value = "Body Table";
                     pStyleNode.Attributes.SetNamedItem(pStyleAtt);
                     System.Xml.XmlNode pAlgt = myDocument.CreateNode(XmlNodeType.Element, "w", "jc", WORDML_NAMESPACE);
-                    pPr.PrependChild(pAlgt);
+                    pPr.AppendChild(pAlgt);
                     System.Xml.XmlNode pAlgtAtt = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                     pAlgtAtt.Value = Alignment;
                     pAlgt.Attributes.SetNamedItem(pAlgtAtt);
@@ -3496,7 +3496,7 @@ namespace SELDALIX.SSP
                                 System.Xml.XmlElement runNode = (System.Xml.XmlElement)runNodeList[0];
                                 if (runNode["jc", WORDML_NAMESPACE] != null)
                                     runNode.RemoveChild(runNode["jc", WORDML_NAMESPACE]);
-                                runNode.PrependChild(jcNode);
+                                runNode.InsertAfter(jcNode, runNode["pStyle", WORDML_NAMESPACE]);
                                 System.Xml.XmlNode value = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                                 value.Value = Alignment;
                                 jcNode.Attributes.SetNamedItem(value);
@@ -3731,7 +3731,7 @@ namespace SELDALIX.SSP
 
                     // Paragraph Alignment section
                     System.Xml.XmlNode pAlgt = myDocument.CreateNode(XmlNodeType.Element, "w", "jc", WORDML_NAMESPACE);
-                    PPrNode.PrependChild(pAlgt);
+                    PPrNode.AppendChild(pAlgt);
                     System.Xml.XmlNode pAlgtAtt = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                     pAlgtAtt.Value = Alignment;
                     pAlgt.Attributes.SetNamedItem(pAlgtAtt);
@@ -3766,7 +3766,7 @@ namespace SELDALIX.SSP
                                 System.Xml.XmlElement PPrNode = (System.Xml.XmlElement)paraNode[0];
                                 if (PPrNode["jc", WORDML_NAMESPACE] != null)
                                     PPrNode.RemoveChild(PPrNode["jc", WORDML_NAMESPACE]);
-                                PPrNode.PrependChild(jcNode);
+                                PPrNode.InsertAfter(jcNode, PPrNode["pStyle", WORDML_NAMESPACE]);
                                 System.Xml.XmlNode value = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                                 value.Value = Alignment;
                                 jcNode.Attributes.SetNamedItem(value);
@@ -3923,7 +3923,7 @@ namespace SELDALIX.SSP
                     pStyleNode.Attributes.SetNamedItem(pStyleAtt);
 
                     System.Xml.XmlNode pAlgt = myDocument.CreateNode(XmlNodeType.Element, "w", "jc", WORDML_NAMESPACE);
-                    pPr.PrependChild(pAlgt);
+                    pPr.AppendChild(pAlgt);
                     System.Xml.XmlNode pAlgtAtt = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                     pAlgtAtt.Value = Alignment;
                     pAlgt.Attributes.SetNamedItem(pAlgtAtt);
@@ -4011,7 +4011,7 @@ namespace SELDALIX.SSP
                                 System.Xml.XmlElement PPrNode = (System.Xml.XmlElement)runNodeList[0];
                                 if (PPrNode["jc", WORDML_NAMESPACE] != null)
                                     PPrNode.RemoveChild(PPrNode["jc", WORDML_NAMESPACE]);
-                                PPrNode.PrependChild(jcNode);
+                                PPrNode.InsertAfter(jcNode, PPrNode["pStyle", WORDML_NAMESPACE]);
                                 System.Xml.XmlNode value = myDocument.CreateNode(XmlNodeType.Attribute, "w", "val", WORDML_NAMESPACE);
                                 value.Value = Alignment;
                                 jcNode.Attributes.SetNamedItem(value);

@@ -86,13 +86,14 @@ namespace SELDALIX.SSP.Tests
             AssertValidWordML(report);
         }
 
-        /// <summary>Paragraph styles stand in the paragraph properties, a paragraph has one alignment, text colours are hex RGB and the section's properties close it.</summary>
+        /// <summary>Paragraph styles stand first in the paragraph properties, a paragraph has one alignment, text colours are hex RGB and the section's properties close it.</summary>
         private static void AssertValidWordML(XmlDocument report)
         {
             XmlNamespaceManager ns = new XmlNamespaceManager(report.NameTable);
             ns.AddNamespace("w", WordML);
             Assert.Empty(report.SelectNodes("//w:p/w:pStyle", ns));
             Assert.NotEmpty(report.SelectNodes("//w:pPr/w:pStyle", ns));
+            Assert.Empty(report.SelectNodes("//w:pPr[w:pStyle/preceding-sibling::*]", ns));
             Assert.All(report.SelectNodes("//w:color/@w:val", ns).Cast<XmlNode>(), c => Assert.Matches("^[0-9a-f]{6}$", c.Value));
             Assert.Null(report.SelectSingleNode("//w:sectPr", ns).NextSibling);
             Assert.Empty(report.SelectNodes("//w:pPr[count(w:jc) > 1]", ns));
